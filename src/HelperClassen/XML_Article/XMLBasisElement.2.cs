@@ -1,0 +1,47 @@
+using WPFFramework.ViewModel;
+using imos.XMLHandler.Logic;
+using imosXMLHandler.Logic;
+using imos.Data.Model.Basisdaten;
+using imosXMLHandler.Logic.XMLSimulate;
+using System.Windows;
+using imos.Data.Model.Attribute;
+using Telerik.Windows.Data;
+using Microsoft.Win32;
+using imos.Globals;
+
+namespace HelperClassen.XML_Article
+{
+    /// <summary>
+    /// BE_NONE is the default 0 and marks an element with no basis type.
+    /// </summary>
+    public enum BASIS_ELEMENT_TYPE
+    {
+        BE_NONE,
+        BE_ARTICLE_GROUP,
+        BE_VARIO,
+        BE_ANGOLO,
+        BE_PURCHASE,
+    }
+
+    /// <summary>
+    /// PT_NONE is the default 0. The trailing comments name the editor each kind is shown with.
+    /// </summary>
+    public enum PARAMETER_TYPE
+    {
+        PT_NONE,
+        PT_FOLDER,
+        PT_NUM_PARAMETER, // NumericUpDownEditor
+        PT_COMBOBOX,
+        PT_CHECKBOX_PARAMETER, // CheckBoxField
+        PT_GROUP, // PropertyGroupDescription
+        PT_BUTTON,
+        PT_TEXTBLOCK
+    }
+
+    /// <summary>
+    /// Raised with the element whose value changed.
+    /// </summary>
+    public delegate void EventValueChanged(XMLBasisElement classBasisElement);
+
+    public delegate void ItemsFilterChangeEvent(XMLArticleComboboxProperty sender);
+}

@@ -1,0 +1,13 @@
+using imos.Base;
+using imos.MVVMHelper;
+using ImosGenPainter;
+
+namespace ElementManagerControl.Services.Message
+{
+    /// <summary>
+    /// Messagetype um den Refreshvoerhang in der Umtschaltung Parameter/Renderung auszulösen.
+    /// </summary>
+    public class RefreshInteractiveControlMessage : IRefreshInteractiveControlMessage
+    {
+    }
+}

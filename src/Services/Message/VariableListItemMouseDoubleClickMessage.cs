@@ -1,0 +1,14 @@
+using ElementManagerControl.Services;
+using imos.MVVMHelper;
+using WPFFramework.Services.Message;
+
+namespace ElementManagerControl.Services.Message
+{
+    /// <summary>
+    /// Signal without payload for a double click on a variable list item.
+    /// </summary>
+    public class VariableListItemMouseDoubleClickMessage : IVariableListItemMouseDoubleClickMessage
+    {
+
+    }
+}

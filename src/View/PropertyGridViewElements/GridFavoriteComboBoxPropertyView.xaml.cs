@@ -1,0 +1,37 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace ElementManagerControl.View.PropertyGridViewElements
+{
+    /// <summary>
+    /// Logik für GridFavoriteComboBoxPropertyView.xaml
+    /// </summary>
+    public partial class GridFavoriteComboBoxPropertyView : UserControl
+    {
+        #region Contructors
+        /// <summary>
+        /// Default Standard Constructor
+        /// </summary>
+        public GridFavoriteComboBoxPropertyView()
+        {
+            this.InitializeComponent();
+            // Marks GotFocus as handled so the focus event does not bubble up to the property
+            // grid.
+            this.GotFocus += this.ComboBoxPropertyView_GotFocus;
+        }
+        #endregion
+
+        #region Event Handlers
+
+        /// <summary>
+        /// Got focus event handler for stopping the bubbling
+        /// </summary>
+        /// <param name="sender">the sender which has fired the event</param>
+        /// <param name="e">routed event Arguments for the got focus event</param>
+        private void ComboBoxPropertyView_GotFocus(object sender, RoutedEventArgs e)
+        {
+            e.Handled = true;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,63 @@
+namespace ElementManagerControl.View.PropertyGridViewElements
+{
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Input;
+    using ElementView.ApplicationToViewModel;
+    using ElementManagerControl.Services.Views;
+    using WPFFramework.ViewModel;
+
+    /// <summary>
+    ///     Interaktionslogik für VarEditableComboBoxPropertyView.xaml
+    /// </summary>
+    public partial class VarEditableComboBoxPropertyView : UserControl
+    {
+        public VarEditableComboBoxPropertyView()
+        {
+            InitializeComponent();
+
+            GotFocus += ComboBoxPropertyView_GotFocus;
+
+            var widthProvider = new PropertyViewColumnWidths();
+            widthProvider.Init(this, comboBoxGrid, ComboBoxValue);
+        }
+
+        /// <summary>
+        ///     Verhindert das die gesamte Zeile markiert wird.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void ComboBoxPropertyView_GotFocus(object sender, RoutedEventArgs e)
+        {
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// Same as the Favorite variant, but without first writing the typed text back to the view
+        /// model.
+        /// </summary>
+        private void RadComboBox_ContextMenuOpening(object sender, ContextMenuEventArgs e)
+        {
+            var viewModel = DataContext as BasePropertyViewModel;
+            if (viewModel == null) return;
+
+            if (viewModel.ContextMenuVisibility)
+            {
+                if (!(sender is Telerik.Windows.Controls.RadComboBox radCombo))
+                    return;
+
+                // Offsets are the mouse position relative to comboBox, so the menu appears under
+                // the pointer.
+                ContextMenu contextMenu = comboBox.ContextMenu;
+                contextMenu.PlacementTarget = comboBox;
+                contextMenu.Placement = System.Windows.Controls.Primitives.PlacementMode.Relative;
+                contextMenu.HorizontalOffset = Mouse.GetPosition(comboBox).X;
+                contextMenu.VerticalOffset = Mouse.GetPosition(comboBox).Y;
+                contextMenu.IsOpen = true;
+            }
+            // Always handled: either the menu was opened manually above, or it must not appear at
+            // all.
+            e.Handled = true;
+        }
+    }
+}

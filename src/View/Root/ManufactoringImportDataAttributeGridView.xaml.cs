@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+using Telerik.Windows.Controls;
+using Telerik.Windows.Controls.GridView;
+
+namespace ElementManagerControl.View.Root
+{
+	/// <summary>
+	/// Interaction logic for ManufactoringImportDataAttributeGridView.xaml
+	/// </summary>
+	public partial class ManufactoringImportDataAttributeGridView : UserControl
+	{
+		/// <summary>
+		/// This panel has only a constructor, so it provides no row delete handler.
+		/// </summary>
+		public ManufactoringImportDataAttributeGridView()
+		{
+			this.InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace ElementManagerControl.ViewModel.PropertyGridViewModel
+{
+    /// <summary>
+    /// Returns whether the given thickness text is accepted.
+    /// </summary>
+    public delegate bool CheckThkEvent(string thk);
+}

@@ -1,0 +1,8 @@
+using WPFFramework.Services;
+
+namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
+{
+    public class GridFavoriteMultipleComboBoxPropertyViewModel : FavoriteMultipleComboBoxPropertyViewModel
+    {
+    }
+}

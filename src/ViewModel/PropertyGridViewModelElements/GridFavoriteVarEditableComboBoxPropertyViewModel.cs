@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
+{
+	/// <summary>
+	/// Grid variant; adds nothing to its base.
+	/// </summary>
+	public class GridFavoriteVarEditableComboBoxPropertyViewModel : FavoriteVarEditableComboBoxPropertyViewModel
+	{
+	}
+}
