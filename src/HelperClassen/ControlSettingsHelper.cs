@@ -8,7 +8,6 @@ using imos.Data;
 using imos.Data.Properties;
 using imos.MVVMHelper;
 using imosLibrary.imos.Base;
-using EnumShare = ElementManagerControl.ViewModel.EnumShare;
 
 
 namespace ElementManagerControl.HelperClassen

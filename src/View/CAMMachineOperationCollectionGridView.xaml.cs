@@ -1,4 +1,4 @@
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 using Telerik.Windows.Controls;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,4 +1,4 @@
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using System.Windows.Controls;
 

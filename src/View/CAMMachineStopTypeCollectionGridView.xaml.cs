@@ -1,5 +1,5 @@
-using dorrono.Translation;
-using dorrono.MVVMHelper;
+using imos.Translation;
+using imos.MVVMHelper;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;

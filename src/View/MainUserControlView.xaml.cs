@@ -3,11 +3,11 @@ using System.Windows;
 using System.Windows.Controls;
 using WPFFramework.Behaviors;
 using WPFFramework.Services.Message;
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElements;
 using ElementManagerControl.ViewModel;
-using dorrono.Base;
+using imos.Base;
 
 namespace ElementManagerControl.View
 {
@@ -23,7 +23,7 @@ namespace ElementManagerControl.View
             TimeSpanLog.TimeLog("Start constructor of MainUserControlView()");
             InitializeComponent();
 
-            dorrono.MVVMHelper.ServiceLocator.TryResolve<dorrono.MVVMHelper.IMessageBroker>(out _messageBroker);
+            imos.MVVMHelper.ServiceLocator.TryResolve<imos.MVVMHelper.IMessageBroker>(out _messageBroker);
             TimeSpanLog.TimeLog("End constructor of MainUserControlView()");
         }
 
@@ -40,7 +40,7 @@ namespace ElementManagerControl.View
             // If no UI dispatcher is registered, the current thread's dispatcher is used. The
             // message may arrive on a thread other than the UI thread.
             var dispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
-            dorrono.MVVMHelper.IUIDispatcher uiDispatcher = null;
+            imos.MVVMHelper.IUIDispatcher uiDispatcher = null;
             if (ServiceLocator.TryResolve<IUIDispatcher>(out uiDispatcher))
             {
                 dispatcher = uiDispatcher.Dispatcher;
@@ -121,7 +121,7 @@ namespace ElementManagerControl.View
             }
             catch(Exception ex)
             {
-                dorronoLogging.Log(CoderE.HM, SeverityE.ERR, "MainUserControlView UserControl_Loaded Error:" + ex.ToString());
+                imosLogging.Log(CoderE.HM, SeverityE.ERR, "MainUserControlView UserControl_Loaded Error:" + ex.ToString());
             }
             TimeSpanLog.TimeLog("End MainUserControlView.UserControl_Loaded(sedner, e)");
         }

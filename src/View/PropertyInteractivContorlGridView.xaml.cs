@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using WPFFramework.Services.Message;
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 using WPFFramework.Constants;
 using ElementManagerControl.Services.Views.Constraints;
 using ElementManagerControl.Services.Views;
@@ -31,7 +31,7 @@ namespace ElementManagerControl.View
         {
             InitializeComponent();
 
-            dorrono.MVVMHelper.ServiceLocator.TryResolve<dorrono.MVVMHelper.IMessageBroker>(out _messageBroker);
+            imos.MVVMHelper.ServiceLocator.TryResolve<imos.MVVMHelper.IMessageBroker>(out _messageBroker);
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)

@@ -1,7 +1,7 @@
 using WPFFramework.ViewModel.FolderTree.Constraints;
 using EnumShare;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 using System.Windows.Controls;
 using ElementManagerControl.HelperClassen;
 

@@ -2,11 +2,11 @@ using System;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using System.Windows.Controls;
 using EnumShare;
-using dorrono.MVVMHelper;
-using dorrono.Base;
+using imos.MVVMHelper;
+using imos.Base;
 using ElementManagerControl.HelperClassen;
 using WPFFramework.ViewModel.FolderTree.Constraints;
-using dorrono.Data.Model.Folder.Folder;
+using imos.Data.Model.Folder.Folder;
 
 namespace ElementManagerControl.ViewModel
 {
@@ -86,7 +86,7 @@ namespace ElementManagerControl.ViewModel
       }
       catch (Exception ex)
       {
-        dorronoLogging.Log(CoderE.WPF_FRAMEWORK, ex, "Error in IsNameChanged()!");
+        imosLogging.Log(CoderE.WPF_FRAMEWORK, ex, "Error in IsNameChanged()!");
       }
 
       return retVal;

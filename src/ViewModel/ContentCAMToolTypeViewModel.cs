@@ -1,10 +1,10 @@
 using System;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using WPFFramework.ViewModel.FolderTree.Constraints;
-using dorrono.Data.Model.Folder.Folder;
+using imos.Data.Model.Folder.Folder;
 using EnumShare;
-using dorrono.MVVMHelper;
-using dorrono.Base;
+using imos.MVVMHelper;
+using imos.Base;
 using ElementManagerControl.ViewModel.Content;
 using ElementManagerControl.HelperClassen;
 using WPFFramework.HelperClassen;
@@ -105,7 +105,7 @@ namespace ElementManagerControl.ViewModel
       }
       catch (Exception ex)
       {
-        dorronoLogging.Log(CoderE.WPF_FRAMEWORK, ex, "Error in IsNameChanged()!");
+        imosLogging.Log(CoderE.WPF_FRAMEWORK, ex, "Error in IsNameChanged()!");
       }
 
       return retVal;

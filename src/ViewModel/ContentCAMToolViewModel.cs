@@ -2,9 +2,9 @@ using System;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using EnumShare;
 using WPFFramework.ViewModel.FolderTree.Constraints;
-using dorrono.Data.Model.Folder.Folder;
-using dorrono.MVVMHelper;
-using dorrono.Base;
+using imos.Data.Model.Folder.Folder;
+using imos.MVVMHelper;
+using imos.Base;
 using ElementManagerControl.ViewModel.Content;
 using ElementManagerControl.HelperClassen;
 using WPFFramework.HelperClassen;
@@ -82,7 +82,7 @@ namespace ElementManagerControl.ViewModel
       }
       catch (Exception ex)
       {
-        dorronoLogging.Log(CoderE.WPF_FRAMEWORK, ex, "Error in IsNameChanged()!");
+        imosLogging.Log(CoderE.WPF_FRAMEWORK, ex, "Error in IsNameChanged()!");
       }
 
       return retVal;

@@ -6,7 +6,7 @@ using imos.Data.Model.Folder.Folder;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 using static ElementManagerControl.Contract.CommonNames;
-using static EnumShare;
+using EnumShare;
 
 namespace ElementManagerControl.ViewModel
 {

@@ -1,6 +1,6 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using EnumShare;
-using dorrono.Data.Model.Folder;
+using imos.Data.Model.Folder;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 
@@ -67,7 +67,7 @@ namespace ElementManagerControl.ViewModel
             }
             catch (System.Exception ex)
             {
-                dorrono.Base.dorronoLogging.Log(dorrono.Base.CoderE.dorrono, ex, "Error in IsNameChanged()!");
+                imos.Base.imosLogging.Log(imos.Base.CoderE.imos, ex, "Error in IsNameChanged()!");
             }
             return isNameChanged;
         }

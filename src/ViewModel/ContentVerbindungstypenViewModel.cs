@@ -2,11 +2,11 @@ using System;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 using EnumShare;
-using dorrono.MVVMHelper;
-using dorrono.Data.Model.Folder.Folder;
+using imos.MVVMHelper;
+using imos.Data.Model.Folder.Folder;
 using WPFFramework.HelperClassen;
 using ElementManagerControl.ViewModel.Content;
-using dorrono.Base;
+using imos.Base;
 
 
 namespace ElementManagerControl.ViewModel
@@ -105,7 +105,7 @@ namespace ElementManagerControl.ViewModel
       }
       catch (Exception ex)
       {
-        dorronoLogging.Log(CoderE.WPF_FRAMEWORK, ex, "Error in IsNameChanged()!");
+        imosLogging.Log(CoderE.WPF_FRAMEWORK, ex, "Error in IsNameChanged()!");
       }
 
       return retVal;

@@ -3,7 +3,7 @@ using System.Windows;
 using ElementManagerControl.ViewModel.Content;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using EnumShare;
-using dorrono.Data.Model.Folder;
+using imos.Data.Model.Folder;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 
@@ -71,7 +71,7 @@ namespace ElementManagerControl.ViewModel
             }
             catch (Exception ex)
             {
-                dorrono.Base.dorronoLogging.Log(dorrono.Base.CoderE.dorrono, ex, "Error in IsNameChanged()!");
+                imos.Base.imosLogging.Log(imos.Base.CoderE.imos, ex, "Error in IsNameChanged()!");
             }
             return isNameChanged;
         }
@@ -206,7 +206,7 @@ namespace ElementManagerControl.ViewModel
             }
             catch (Exception ex)
             {
-                dorrono.Base.dorronoLogging.Log(dorrono.Base.CoderE.dorrono, ex, "Error in IsNameChanged()!");
+                imos.Base.imosLogging.Log(imos.Base.CoderE.imos, ex, "Error in IsNameChanged()!");
             }
             return isNameChanged;
         }

@@ -1,9 +1,9 @@
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Media;
 using EnumShare;
-using dorrono.Base;
+using imos.Base;
 
 namespace ElementManagerControl.ViewModel
 {
@@ -76,7 +76,7 @@ namespace ElementManagerControl.ViewModel
     {
       // A null child is logged as an error and ignored; otherwise the child's Parent is set before
       // it is added.
-      if (dorronoLogging.CheckBool(childItem != null, CoderE.WPF_FRAMEWORK, SeverityE.ERROR, "HierachyTreeViewItem.AddChildItem(HierachyTreeViewItem): childItem == null"))
+      if (imosLogging.CheckBool(childItem != null, CoderE.WPF_FRAMEWORK, SeverityE.ERROR, "HierachyTreeViewItem.AddChildItem(HierachyTreeViewItem): childItem == null"))
       {
         childItem.Parent = this;
         this.Children.Add(childItem);

@@ -38,10 +38,6 @@ namespace HelperClassen.XML_Article
         PT_TEXTBLOCK
     }
 
-    /// <summary>
-    /// Raised with the element whose value changed.
-    /// </summary>
-    public delegate void EventValueChanged(XMLBasisElement classBasisElement);
 
     public delegate void ItemsFilterChangeEvent(XMLArticleComboboxProperty sender);
 }

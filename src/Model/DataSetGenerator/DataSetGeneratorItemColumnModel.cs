@@ -1,4 +1,4 @@
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 
 namespace ElementManagerControl.Model.DataSetGenerator
 {

@@ -1,4 +1,4 @@
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 using System.Collections.ObjectModel;
 
 namespace ElementManagerControl.Model.DataSetGenerator

@@ -5,7 +5,7 @@ namespace ElementManagerControl.View.PropertyGridViewElements
     using System.Windows.Controls;
     using ElementManagerControl.Services.Views;
     using Telerik.Windows.Controls;
-    using dorrono.Data.Model.Basisdaten;
+    using imos.Data.Model.Basisdaten;
 
     // ReSharper disable once RedundantExtendsListEntry
     public partial class ComboBoxAndComboBoxWithCheckBoxPropertyView : UserControl

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using dorrono.MVVMHelper;
-using dorrono.Translation;
+using imos.MVVMHelper;
+using imos.Translation;
 
 namespace ElementManagerControl.View.PropertyGridViewElements
 {

@@ -1,4 +1,4 @@
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 using System.Windows;
 using System.Windows.Controls;
 using ElementManagerControl.Services.Views;

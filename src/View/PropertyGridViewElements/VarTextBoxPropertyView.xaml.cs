@@ -1,6 +1,6 @@
 using ElementManagerControl.Services.Views;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using ElementManagerControl.Services.Message;

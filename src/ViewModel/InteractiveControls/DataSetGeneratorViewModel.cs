@@ -5,19 +5,19 @@ using System.Windows;
 using System.Linq.Expressions;
 using System.Collections.ObjectModel;
 using System.Xml.Linq;
-using dorrono.Data;
-using dorrono.Data.Model.Artikel;
+using imos.Data;
+using imos.Data.Model.Artikel;
 
 using WPFFramework.HelperClassen;
 using WPFFramework.AbstractClassen;
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 
 using ElementManagerControl.Model.DataSetGenerator;
 using ElementManagerControl.View.InteractiveControls;
 using System.IO;
 using WPFFramework.ViewModel.FolderTree;
 using WPFFramework.ViewModel.FolderTree.Constraints;
-using dorrono.Base;
+using imos.Base;
 
 namespace ElementManagerControl.ViewModel.InteractiveControls
 {
@@ -235,7 +235,7 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
                     DataSetGeneratorTreeItemModel _treeitemgroup = new DataSetGeneratorTreeItemModel(null, item.FromExpression, item.JoinsSwitchList, item.Expression, 0);
                     _treeitemgroup.Name = item.DefinitionName;
                     _treeitemgroup.Parent = null;
-                    _treeitemgroup.SubItems = new FolderItemCollection(_sqlConnect, dorrono.Data.Model.Folder.Folder.FolderTable.Undefiniert, null);
+                    _treeitemgroup.SubItems = new FolderItemCollection(_sqlConnect, imos.Data.Model.Folder.Folder.FolderTable.Undefiniert, null);
                     (_treeitemgroup.SubItems as FolderItemCollection).ParentItem = _treeitemgroup;
                     foreach (DataSetGeneratorItemColumnModel column in item.ColumnList)
                     {
@@ -295,11 +295,11 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
                     }
                 }
                 else
-                    dorronoLogging.Log(CoderE.DORRONO_WPFLib, SeverityE.ERROR, "DataSetGenerator ReadXMLFiles -> Missing Folder: " + m_ConfigDefinitionPath);
+                    imosLogging.Log(CoderE.DORRONO_WPFLib, SeverityE.ERROR, "DataSetGenerator ReadXMLFiles -> Missing Folder: " + m_ConfigDefinitionPath);
             }
             catch (Exception ex)
             {
-                dorronoLogging.Log(CoderE.DORRONO_WPFLib, ex);
+                imosLogging.Log(CoderE.DORRONO_WPFLib, ex);
             }
         }
 
@@ -614,7 +614,7 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
                 }
                 catch (Exception ex1)
                 {
-                    dorronoLogging.Log(CoderE.DORRONO_WPFLib, ex1);
+                    imosLogging.Log(CoderE.DORRONO_WPFLib, ex1);
                 }
             }
             return returnVal;
@@ -752,20 +752,20 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
             bool returnVal = false;
             BinData _datamodel = new BinData(_sqlConnect);
             _datamodel.ReadEmptyFields();
-            dorrono.Data.WhereTemplate[] _whereTemplates = new dorrono.Data.WhereTemplate[]
+            imos.Data.WhereTemplate[] _whereTemplates = new imos.Data.WhereTemplate[]
 			{
-				new dorrono.Data.WhereTemplate
+				new imos.Data.WhereTemplate
 				{
 					ID = "NAME",
 					Value = ReportName,
-					condition = dorrono.Data.WhereCondition.AND
+					condition = imos.Data.WhereCondition.AND
 				},
-				new dorrono.Data.WhereTemplate
+				new imos.Data.WhereTemplate
 				{
 					ID = "INTERNTYPE",
 					Value = "RDL",
-					condition = dorrono.Data.WhereCondition.AND,
-					type = dorrono.Data.WhereType.EQUAL
+					condition = imos.Data.WhereCondition.AND,
+					type = imos.Data.WhereType.EQUAL
 				}
 			};
             // The report definition is fetched into a local file by report name and type RDL. The
@@ -855,7 +855,7 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
             }
             catch (Exception ex1)
             {
-                dorronoLogging.Log(CoderE.DORRONO_WPFLib, ex1);
+                imosLogging.Log(CoderE.DORRONO_WPFLib, ex1);
             }
             return returnVal;
         }
@@ -919,7 +919,7 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
             }
             catch (Exception ex1)
             {
-                dorronoLogging.Log(CoderE.DORRONO_WPFLib, ex1);
+                imosLogging.Log(CoderE.DORRONO_WPFLib, ex1);
             }
         }
 

@@ -2,19 +2,19 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Input;
-using DorronoGenPainter;
+using ImosGenPainter;
 using WPFFramework;
 
 namespace ElementManagerControl.ViewModel.InteractiveControls
 {
     public class LdDialogDataContext : INotifyPropertyChanged
     {
-        public LdDialogDataContext(IDorronoGen dorronoGen)
+        public LdDialogDataContext(IImosGen imosGen)
         {
             // ModelLindiv must exist before the drawing model is wired up, because every property
             // getter that GenerateParameter reads goes through it.
             ModelLindiv = new LdDialogData();
-            DrawingViewModel = new DrawingViewModel("LINEARDIVISION", dorronoGen);
+            DrawingViewModel = new DrawingViewModel("LINEARDIVISION", imosGen);
             DrawingViewModel.GenerateParameter += new DrawingViewModel.DGenerateParameter(GenerateParameter);
             DrawingViewModel.ResponceToParameterChanges += new DrawingViewModel.DResponceToParameterChanges(ResponceToParameterChanges);
             CommandRefPointsChanged = new CommandButtonClick(new CommandButtonClick.OnClick(UpdatePicture));

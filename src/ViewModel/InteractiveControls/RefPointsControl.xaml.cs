@@ -11,24 +11,6 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
     /// </summary>
     public partial class RefPointsControl : UserControl
     {
-        public RefPointsControl()
-        {
-            InitializeComponent();
-        }
-
-        /// <summary>
-        /// This default RefPointsData instance is shared by every RefPointsControl that has no
-        /// value set, so changing its fields in place changes the default for all of them.
-        /// </summary>
-        public static DependencyProperty RefPointsProperty =
-            DependencyProperty.Register("RefPoints", typeof(RefPointsData), typeof(RefPointsControl),
-            new FrameworkPropertyMetadata(new RefPointsData(), new PropertyChangedCallback(RefPointsPropertyChanged)));
-
-        public RefPointsData RefPoints
-        {
-            get { return (RefPointsData)GetValue(RefPointsProperty); }
-            set { SetValue(RefPointsProperty, value); }
-        }
 
         private static void RefPointsPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {

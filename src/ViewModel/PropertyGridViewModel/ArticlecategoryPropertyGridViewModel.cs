@@ -1,9 +1,9 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.HelperClassen.FieldGenerators;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.MVVMHelper;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.MVVMHelper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -132,12 +132,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         #region construction
         public ArticlecategoryPropertyGridViewModel()
         {
-            dorrono.MVVMHelper.ServiceLocator.TryResolve(out _favouriteList);
-            dorrono.MVVMHelper.ServiceLocator.TryResolve(out _dataList);
+            imos.MVVMHelper.ServiceLocator.TryResolve(out _favouriteList);
+            imos.MVVMHelper.ServiceLocator.TryResolve(out _dataList);
         }
         #endregion
 
-        #region dorrono
+        #region imos
         protected override void Initialize()
         {
             base.Initialize();
@@ -456,12 +456,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             }
         }
 
-        #region dorronoData
+        #region imosData
         /// <summary>
         /// When nothing has been loaded yet, this creates a category filled with empty default
         /// fields, so callers always receive an object.
         /// </summary>
-        public override DorronoDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             if (_articleCategory == null)
             {
@@ -790,7 +790,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     length = articleCategory.GetFieldInfo("Text").ColumnSize;
                     break;
                 default:
-                    dorrono.Base.dorronoLogging.Log(dorrono.Base.CoderE.ELEMENTMANAGER_CONTROL, dorrono.Base.SeverityE.SEVERITY_ERROR, String.Format("ArticlecategoryPropertyGridViewModel.GetStringLength(IArticlecategory, FIELD_ID): type {0} not implemented, res == 0", type));
+                    imos.Base.imosLogging.Log(imos.Base.CoderE.ELEMENTMANAGER_CONTROL, imos.Base.SeverityE.SEVERITY_ERROR, String.Format("ArticlecategoryPropertyGridViewModel.GetStringLength(IArticlecategory, FIELD_ID): type {0} not implemented, res == 0", type));
                     length = 0;
                     break;
             }
@@ -809,7 +809,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     length = articleValue.GetFieldInfo("VALUE").ColumnSize;
                     break;
                 default:
-                    dorrono.Base.dorronoLogging.Log(dorrono.Base.CoderE.ELEMENTMANAGER_CONTROL, dorrono.Base.SeverityE.SEVERITY_ERROR, String.Format("ArticlecategoryPropertyGridViewModel.GetStringLength(IArticlecategoryAttrValue, FIELD_ID): type {0} not implemented, res == 0", type));
+                    imos.Base.imosLogging.Log(imos.Base.CoderE.ELEMENTMANAGER_CONTROL, imos.Base.SeverityE.SEVERITY_ERROR, String.Format("ArticlecategoryPropertyGridViewModel.GetStringLength(IArticlecategoryAttrValue, FIELD_ID): type {0} not implemented, res == 0", type));
                     length = 0;
                     break;
             }

@@ -1,8 +1,8 @@
 using ElementManagerControl.HelperClassen;
-using dorrono.Base;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.MVVMHelper;
+using imos.Base;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.MVVMHelper;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -151,8 +151,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 			return ret;
 		}
 
-		public override DorronoDataBase GetMainDataBaseItem() {
-			DorronoDataBase ret = null;
+		public override ImosDataBase GetMainDataBaseItem() {
+			ImosDataBase ret = null;
             if (_workflowStepsGruppe != null)
             {
                 ret = _workflowStepsGruppe.GetMainDataBaseItem();
@@ -163,7 +163,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             // null here.
             if (ret == null)
 			{
-                dorronoLogging.Log(CoderE.Obbefen, SeverityE.Warning,
+                imosLogging.Log(CoderE.Obbefen, SeverityE.Warning,
                     "BearbeitungsgruppenPropertyGridViewModel.GetMainDataBaseItem(): res == null --> res = _workgroup");
 				if (_workgroup == null)
 				{

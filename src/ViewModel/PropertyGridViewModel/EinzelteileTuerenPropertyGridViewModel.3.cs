@@ -1,9 +1,9 @@
-using dorrono.Data;
-using dorrono.Data.Actions;
-using dorrono.Data.Model.Basisdaten;
+using imos.Data;
+using imos.Data.Actions;
+using imos.Data.Model.Basisdaten;
 using ElementManagerControl.View.PropertyGrid;
 using ElementManagerControl.ViewModel.Dialogs;
-using dorronoLibrary;
+using imosLibrary;
 using System;
 using System.Windows;
 using System.Windows.Media;
@@ -19,10 +19,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
     public partial class EinzelteileTuerenPropertyGridViewModel : BasePropertyGridViewModel
     {
         /// <summary>
-        /// Gets an image depending on given dorronoData and enumeration type
+        /// Gets an image depending on given imosData and enumeration type
         /// </summary>
         /// <typeparam name="T">enumeration type</typeparam>
-        /// <param name="fields">given dorronoData filled with model data</param>
+        /// <param name="fields">given imosData filled with model data</param>
         /// <param name="type">entry of given enumeration type T </param>
         /// <exception cref="System.NotSupportedException"></exception>
         protected override ImageSource GetImage<T>(IimosData fields, T type)

@@ -23,7 +23,6 @@ using WPFFramework.HelperClassen;
 using WPFFramework.Messages;
 using WPFFramework.ViewModel;
 using WpfControlLibrary.Telerik;
-using EnumShare = ElementManagerControl.HelperClassen.EnumShare;
 using Rectangle = System.Windows.Shapes.Rectangle;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

@@ -1,9 +1,9 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.MVVMHelper;
-using dorrono.WPFFramework.Contracts;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.MVVMHelper;
+using imos.WPFFramework.Contracts;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -20,7 +20,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         IimosDataList _dataList;
         IimosFavoriteList _favouriteList;
         protected PullheightItem _pullheightItem;
-        protected IimosAPIInterface _dorronoInterface;
+        protected IimosAPIInterface _imosInterface;
         NumVarTextBoxPropertyViewModel _fangradius;
         NumVarTextBoxPropertyViewModel _abstandOben;
         NumVarTextBoxPropertyViewModel _abstandUnten;
@@ -28,11 +28,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         public GriffhoehenPropertyGridViewModel()
         {
-            // TryResolve may leave any of these fields null. Only _dorronoInterface is
+            // TryResolve may leave any of these fields null. Only _imosInterface is
             // null-checked before use in this class.
             ServiceLocator.TryResolve<IimosDataList>(out _dataList);
             ServiceLocator.TryResolve<IimosFavoriteList>(out _favouriteList);
-            ServiceLocator.TryResolve<IimosAPIInterface>(out _dorronoInterface);
+            ServiceLocator.TryResolve<IimosAPIInterface>(out _imosInterface);
         }
 
         protected override void Initialize()
@@ -188,9 +188,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         protected double mm2unit(double valueMM)
         {
             double? valueUNIT = null;
-            if(_dorronoInterface != null)
+            if(_imosInterface != null)
             {
-                valueUNIT = _dorronoInterface.mm2unit(valueMM);
+                valueUNIT = _imosInterface.mm2unit(valueMM);
             }
 
             if(valueUNIT == null)
@@ -206,9 +206,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         protected string mm2unit(string valueMM)
         {
             string valueUNIT = null;
-            if( _dorronoInterface != null)
+            if( _imosInterface != null)
             {
-                valueUNIT = _dorronoInterface.mm2unit(valueMM);
+                valueUNIT = _imosInterface.mm2unit(valueMM);
             }
 
             if(!string.IsNullOrEmpty(valueUNIT))
@@ -224,9 +224,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         protected double unit2mm(double valueUNIT)
         {
             double? valueMM = null;
-            if (_dorronoInterface != null)
+            if (_imosInterface != null)
             {
-                valueMM = _dorronoInterface.unit2mm(valueUNIT);
+                valueMM = _imosInterface.unit2mm(valueUNIT);
             }
 
             if (valueMM == null)
@@ -242,9 +242,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         protected string unit2mm(string valueUNIT)
         {
             string valueMM = null;
-            if (_dorronoInterface != null)
+            if (_imosInterface != null)
             {
-                valueMM = _dorronoInterface.unit2mm(valueUNIT);
+                valueMM = _imosInterface.unit2mm(valueUNIT);
             }
 
             if (!string.IsNullOrEmpty(valueMM))

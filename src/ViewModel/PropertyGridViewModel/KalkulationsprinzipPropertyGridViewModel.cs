@@ -1,10 +1,10 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Base;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Model.Organizer;
-using dorrono.MVVMHelper;
+using imos.Base;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Organizer;
+using imos.MVVMHelper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -85,7 +85,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             // is expected to succeed.
             ServiceLocator.TryResolve<IimosDataList>(out this._dataList);
             this.Image1 = ResourceHelper.GetImageSourceFromConstantResource(ImageResources.PREV_CALCULATION);
-            if (ServiceLocator.TryResolve<dorrono.MVVMHelper.IApplicationSettings>(out this.settings))
+            if (ServiceLocator.TryResolve<imos.MVVMHelper.IApplicationSettings>(out this.settings))
             {
                 object objValue = this.settings.GetSetting("ENABLE_PRICE_WEBREQUEST");
                 if(objValue != null)
@@ -456,7 +456,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
    
     
-        public override DorronoDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             // When nothing is loaded, an empty record with field metadata is created lazily, so
             // callers always receive an object.
@@ -503,7 +503,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             {
                 // A failure is only logged and not rethrown. The caller still goes on to Update or
                 // Insert, so more than one default row can then remain.
-                dorronoLogging.Log((CoderE)3, SeverityE.Error, "ResetStandardFlag Error:" + e.ToString());
+                imosLogging.Log((CoderE)3, SeverityE.Error, "ResetStandardFlag Error:" + e.ToString());
             }
             finally
             {
@@ -615,7 +615,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 default:
                     // Fields other than NAME and COMMENT have no length limit here. A warning is
                     // logged and 0 is returned.
-                    dorronoLogging.Log((CoderE)6, SeverityE.Warning, string.Format("KalkulationsprinzipPropertyGridViewModel.GetStringLength(ICalcSheme, FIELD_ID): type {0} not implemented, res == 0", type));
+                    imosLogging.Log((CoderE)6, SeverityE.Warning, string.Format("KalkulationsprinzipPropertyGridViewModel.GetStringLength(ICalcSheme, FIELD_ID): type {0} not implemented, res == 0", type));
                     length = 0;
                     break;
             }

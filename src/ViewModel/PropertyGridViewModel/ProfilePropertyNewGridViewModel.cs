@@ -1,9 +1,9 @@
 using ElementManagerControl.ViewModel.InteractiveControls;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Base;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.MVVMHelper;
+using imos.Base;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.MVVMHelper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -22,7 +22,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 		protected Profil _profil;
 		private ContelemCollection _contelemCollection;
 		
-		private DorronoGenPainterControlViewModel _dorronoGenPainterControl;
+		private ImosGenPainterControlViewModel _imosGenPainterControl;
 		private ProfileCollectionGroupGridViewModel _profilGroup;
 		private ArticleXmlItemGroupPropertyViewModel _articleXmlGroup;
 
@@ -42,8 +42,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 			// The geometry painter is created once and reused; every later refresh only feeds it
 			// new parameters.
 			_contelemCollection = new ContelemCollection(_sqlConnect);
-			_dorronoGenPainterControl = new DorronoGenPainterControlViewModel("PROFILE_GEOMETRY");
-			this.InteractiveControlTop = _dorronoGenPainterControl;
+			_imosGenPainterControl = new ImosGenPainterControlViewModel("PROFILE_GEOMETRY");
+			this.InteractiveControlTop = _imosGenPainterControl;
 		}
 
 		protected override void Initialize()
@@ -151,7 +151,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             ImageSource mainImage = GetRenderMatImage();
             SetBottomImage(mainImage);
             
-            InteractiveControlTop = _dorronoGenPainterControl;
+            InteractiveControlTop = _imosGenPainterControl;
             InteractiveControlTop.Refresh(elementeControlParameters(_profil.Prfdescr));
 
             OnPropertyChanged(() => InteractiveControlTop);
@@ -172,7 +172,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                         geometryNameTemp = geometryName; 
                     }
                     
-                    InteractiveControlTop = _dorronoGenPainterControl;
+                    InteractiveControlTop = _imosGenPainterControl;
                     InteractiveControlTop.Refresh(elementeControlParameters(geometryNameTemp));
 
                     OnPropertyChanged(() => InteractiveControlTop);
@@ -315,30 +315,30 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 		{			
 			Profil.Delete(sqlConnect, name, temporary);
 			
-			HelperClassen.IimosFavoriteList dorronoFavoriteList = null;
-			if (ServiceLocator.TryResolve(out dorronoFavoriteList))
+			HelperClassen.IimosFavoriteList imosFavoriteList = null;
+			if (ServiceLocator.TryResolve(out imosFavoriteList))
 			{
-				dorronoFavoriteList.RemoveFavourite(EnumShare.FavoriteListType.PROFILE, name);
+				imosFavoriteList.RemoveFavourite(EnumShare.FavoriteListType.PROFILE, name);
 			}
 
 			//remove XMLItem Attributes
-			new dorrono.Data.Services.Data.ArticleXmlItemAttrData().Delete((int)WPFFramework.HelperClassen.IMOSVARIABLELIST_TYPE.DORRONO_PROFILE_BASE, name);
+			new imos.Data.Services.Data.ArticleXmlItemAttrData().Delete((int)WPFFramework.HelperClassen.IMOSVARIABLELIST_TYPE.DORRONO_PROFILE_BASE, name);
 		}
 
 		/// <summary>
 		/// Always returns _profil; the group's item is only used to decide whether to log a
 		/// warning. Creates an empty profile if none has been loaded yet.
 		/// </summary>
-		public override DorronoDataBase GetMainDataBaseItem()
+		public override ImosDataBase GetMainDataBaseItem()
 		{
-			DorronoDataBase res = null;
+			ImosDataBase res = null;
 			if (_profilGroup != null)
 			{
 				res = _profilGroup.GetMainDataBaseItem();
 			}
 			if (res == null)
 			{
-				dorronoLogging.Log(CoderE.VIEWMODEL, SeverityE.WARNING, "ProfilePropertyNewGridViewModel.GetMainDataBaseItem(): res == null --> res = _profil");
+				imosLogging.Log(CoderE.VIEWMODEL, SeverityE.WARNING, "ProfilePropertyNewGridViewModel.GetMainDataBaseItem(): res == null --> res = _profil");
 				if (_profil == null)
 				{
 					_profil = new Profil(_sqlConnect);

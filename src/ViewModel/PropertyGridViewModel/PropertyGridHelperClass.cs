@@ -8,22 +8,22 @@ using ElementManagerControl.ViewModel.PropertyGridViewModelElements.Constraints;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements.DynamicListPolicies;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements.DynamicListPolicies.Parameters;
 using EnumShare;
-using dorrono.Data;
-using dorrono.Data.DataCollectionUpdater;
-using dorrono.Data.DataListUpdater;
-using dorrono.Data.IPartListUpdater;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Model.DataCollectionUpdater;
-using dorrono.Data.Taskmanager;
-using dorrono.MVVMHelper;
-using dorrono.Translation;
-using dorrono.Utilities;
-using dorrono.ViewModel;
-using dorronoLibrary;
-using DorronoGenPainter.Canvas.Drawables.DrawStyle;
-using DorronoGenPainter.PraemienViewModel;
-using DorronoGenPainterViewModel;
-using DorronoGenPainterViewModel.FormelnViewModel;
+using imos.Data;
+using imos.Data.DataCollectionUpdater;
+using imos.Data.DataListUpdater;
+using imos.Data.IPartListUpdater;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.DataCollectionUpdater;
+using imos.Data.Taskmanager;
+using imos.MVVMHelper;
+using imos.Translation;
+using imos.Utilities;
+using imos.ViewModel;
+using imosLibrary;
+using ImosGenPainter.Canvas.Drawables.DrawStyle;
+using ImosGenPainter.PraemienViewModel;
+using ImosGenPainterViewModel;
+using ImosGenPainterViewModel.FormelnViewModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -66,30 +66,30 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// This overload leaves GetLength unset, unlike the five-argument overload further down, so
         /// the resulting model has no length callback.
         /// </summary>
-        public static TextBoxPropertyViewModel GetTextBoxProperty(string name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) {
-            return new TextBoxPropertyViewModel { Label = name, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc };
+        public static TextBoxPropertyViewModel GetTextBoxProperty(string name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) {
+            return new TextBoxPropertyViewModel { Label = name, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc };
         }
 
         /// <summary>
         /// The grid variant of the file-dialog text box passes a null label through the generic
         /// builder.
         /// </summary>
-        public static GridTextBoxWithOpenFiledialogPropertyViewModel GetGridTextBoxWithOpenFiledialogProperty(IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return GetTextBoxWithOpenFiledialogProperty<GridTextBoxWithOpenFiledialogPropertyViewModel>(null, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static GridTextBoxWithOpenFiledialogPropertyViewModel GetGridTextBoxWithOpenFiledialogProperty(IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return GetTextBoxWithOpenFiledialogProperty<GridTextBoxWithOpenFiledialogPropertyViewModel>(null, imosData, getFunc, setFunc, getLengthFunc);
         }
 
-        public static TextBoxWithOpenFiledialogPropertyViewModel GetTextBoxWithOpenFiledialogProperty(string name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return GetTextBoxWithOpenFiledialogProperty<TextBoxWithOpenFiledialogPropertyViewModel>(name, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static TextBoxWithOpenFiledialogPropertyViewModel GetTextBoxWithOpenFiledialogProperty(string name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return GetTextBoxWithOpenFiledialogProperty<TextBoxWithOpenFiledialogPropertyViewModel>(name, imosData, getFunc, setFunc, getLengthFunc);
         }
 
         /// <summary>
         /// Shared builder for both file-dialog text box models. T needs a public parameterless
         /// constructor, so subclasses with constructor arguments cannot be built here.
         /// </summary>
-        public static T GetTextBoxWithOpenFiledialogProperty<T>(string name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) where T : TextBoxWithOpenFiledialogPropertyViewModel, new() {
+        public static T GetTextBoxWithOpenFiledialogProperty<T>(string name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) where T : TextBoxWithOpenFiledialogPropertyViewModel, new() {
             T p = new T();
             p.Label = name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;
@@ -97,16 +97,16 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
 
         }
 
-        public static TextBoxWithSelectFolderDialogPropertyViewModel GetTextBoxWithSelectFolderDialogProperty(string name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return new TextBoxWithSelectFolderDialogPropertyViewModel { Label = name, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc, GetLength = getLengthFunc };
+        public static TextBoxWithSelectFolderDialogPropertyViewModel GetTextBoxWithSelectFolderDialogProperty(string name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return new TextBoxWithSelectFolderDialogPropertyViewModel { Label = name, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc, GetLength = getLengthFunc };
         }
 
-        public static TextBoxWithButtonPropertyViewModel GetTextBoxWithButtonProperty(string name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return new TextBoxWithButtonPropertyViewModel { Label = name, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc, GetLength = getLengthFunc };
+        public static TextBoxWithButtonPropertyViewModel GetTextBoxWithButtonProperty(string name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return new TextBoxWithButtonPropertyViewModel { Label = name, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc, GetLength = getLengthFunc };
         }
 
-        public static FormulaTextBoxPropertyViewModel GetFormulaTextBoxProperty(string name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return new FormulaTextBoxPropertyViewModel { Label = name, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc, GetLength = getLengthFunc };
+        public static FormulaTextBoxPropertyViewModel GetFormulaTextBoxProperty(string name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return new FormulaTextBoxPropertyViewModel { Label = name, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc, GetLength = getLengthFunc };
         }
 
         /// <summary>
@@ -114,20 +114,20 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// other grid factories. Code that tests the label for null will therefore treat these two
         /// differently.
         /// </summary>
-        public static GridFormulaTextBoxPropertyViewModel GetGridFormulaTextBoxProperty(IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return new GridFormulaTextBoxPropertyViewModel { Label = string.Empty, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc, GetLength = getLengthFunc };
+        public static GridFormulaTextBoxPropertyViewModel GetGridFormulaTextBoxProperty(IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return new GridFormulaTextBoxPropertyViewModel { Label = string.Empty, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc, GetLength = getLengthFunc };
         }
 
         /// <summary>
         /// The method name starts with CAM, not Get, so a search for the Get prefix misses this
         /// factory.
         /// </summary>
-        public static CAMGridFormulaTextBoxPropertyViewModel CAMGetGridFormulaTextBoxProperty(IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return new CAMGridFormulaTextBoxPropertyViewModel { Label = string.Empty, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc, GetLength = getLengthFunc };
+        public static CAMGridFormulaTextBoxPropertyViewModel CAMGetGridFormulaTextBoxProperty(IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return new CAMGridFormulaTextBoxPropertyViewModel { Label = string.Empty, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc, GetLength = getLengthFunc };
         }
 
-        public static GridTextBoxPropertyViewModel GetGridTextBoxProperty(IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return GetTextBoxProperty<GridTextBoxPropertyViewModel>(null, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static GridTextBoxPropertyViewModel GetGridTextBoxProperty(IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return GetTextBoxProperty<GridTextBoxPropertyViewModel>(null, imosData, getFunc, setFunc, getLengthFunc);
         }
 
         /// <summary>
@@ -135,14 +135,14 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// call that passes the length callback resolves here and sets GetLength. A call without it
         /// resolves to the four-argument overload above, which leaves GetLength unset.
         /// </summary>
-        public static TextBoxPropertyViewModel GetTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return GetTextBoxProperty<TextBoxPropertyViewModel>(Name, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static TextBoxPropertyViewModel GetTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return GetTextBoxProperty<TextBoxPropertyViewModel>(Name, imosData, getFunc, setFunc, getLengthFunc);
         }
 
-        public static T GetTextBoxProperty<T>(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) where T : TextBoxPropertyViewModel, new() {
+        public static T GetTextBoxProperty<T>(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) where T : TextBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = Name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;
@@ -154,11 +154,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// The name-taking editable string combo builds the same way as the grid one below, but it
         /// is constrained to the non-grid base type.
         /// </summary>
-        public static EditableStringComboBoxPropertyViewModel GetEditableStringComboBoxProperty(string Name, IimosData dorronoData, IEnumerable<string> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return GetEditableStringComboBoxProperty<EditableStringComboBoxPropertyViewModel>(Name, dorronoData, list, getFunc, setFunc, getLengthFunc);
+        public static EditableStringComboBoxPropertyViewModel GetEditableStringComboBoxProperty(string Name, IimosData imosData, IEnumerable<string> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return GetEditableStringComboBoxProperty<EditableStringComboBoxPropertyViewModel>(Name, imosData, list, getFunc, setFunc, getLengthFunc);
         }
 
-        public static T GetEditableStringComboBoxProperty<T>(string Name, IimosData dorronoData, IEnumerable<string> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) where T : EditableStringComboBoxPropertyViewModel, new() {
+        public static T GetEditableStringComboBoxProperty<T>(string Name, IimosData imosData, IEnumerable<string> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) where T : EditableStringComboBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = Name;
             // The incoming sequence is enumerated once, here, into a new ObservableCollection.
@@ -166,7 +166,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
             // or removes do not reach the caller. A null list throws ArgumentNullException from
             // the collection constructor.
             p.Items = new System.Collections.ObjectModel.ObservableCollection<string>(list);
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;
@@ -174,20 +174,20 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
 
         }
 
-        public static GridEditableStringComboBoxPropertyViewModel GetGridEditableStringComboBoxProperty(IimosData dorronoData, IEnumerable<string> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return GetGridEditableStringComboBoxProperty<GridEditableStringComboBoxPropertyViewModel>(null, dorronoData, list, getFunc, setFunc, getLengthFunc);
+        public static GridEditableStringComboBoxPropertyViewModel GetGridEditableStringComboBoxProperty(IimosData imosData, IEnumerable<string> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return GetGridEditableStringComboBoxProperty<GridEditableStringComboBoxPropertyViewModel>(null, imosData, list, getFunc, setFunc, getLengthFunc);
         }
 
         /// <summary>
         /// Although this builder takes a Name, the only shown caller passes null for it.
         /// </summary>
-        public static T GetGridEditableStringComboBoxProperty<T>(string Name, IimosData dorronoData, IEnumerable<string> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) where T : GridEditableStringComboBoxPropertyViewModel, new() {
+        public static T GetGridEditableStringComboBoxProperty<T>(string Name, IimosData imosData, IEnumerable<string> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) where T : GridEditableStringComboBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = Name;
             // Copies the list once, the same way as the editable string combo above. A null list
             // throws here as well.
             p.Items = new System.Collections.ObjectModel.ObservableCollection<string>(list);
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;
@@ -199,22 +199,22 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// getLengthFunc defaults to null here. A comment model built without it gets a null
         /// GetLength.
         /// </summary>
-        public static GridCommentTextBoxPropertyViewModel GetCommentTextBoxProperty(IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
-            return GetCommentTextBoxProperty<GridCommentTextBoxPropertyViewModel>(null, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static GridCommentTextBoxPropertyViewModel GetCommentTextBoxProperty(IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
+            return GetCommentTextBoxProperty<GridCommentTextBoxPropertyViewModel>(null, imosData, getFunc, setFunc, getLengthFunc);
         }
 
-        public static CommentTextBoxPropertyViewModel GetCommentTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
-            return GetCommentTextBoxProperty<CommentTextBoxPropertyViewModel>(Name, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static CommentTextBoxPropertyViewModel GetCommentTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
+            return GetCommentTextBoxProperty<CommentTextBoxPropertyViewModel>(Name, imosData, getFunc, setFunc, getLengthFunc);
         }
 
         /// <summary>
         /// Shared builder for both comment text box models. The grid overload above passes a null
         /// label.
         /// </summary>
-        public static T GetCommentTextBoxProperty<T>(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) where T : CommentTextBoxPropertyViewModel, new() {
+        public static T GetCommentTextBoxProperty<T>(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) where T : CommentTextBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = Name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;
@@ -222,14 +222,14 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
 
         }
 
-        public static CommentNumVarTextBoxPropertyViewModel GetCommentNumVarTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
-            return GetCommentNumVarTextBoxProperty<CommentNumVarTextBoxPropertyViewModel>(Name, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static CommentNumVarTextBoxPropertyViewModel GetCommentNumVarTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
+            return GetCommentNumVarTextBoxProperty<CommentNumVarTextBoxPropertyViewModel>(Name, imosData, getFunc, setFunc, getLengthFunc);
         }
 
-        public static T GetCommentNumVarTextBoxProperty<T>(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) where T : CommentNumVarTextBoxPropertyViewModel, new() {
+        public static T GetCommentNumVarTextBoxProperty<T>(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) where T : CommentNumVarTextBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = Name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;
@@ -240,52 +240,52 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// The caller's ObservableCollection is assigned by reference, not copied, so adding or
         /// removing items in it changes what the combo shows.
         /// </summary>
-        public static GridComboBoxPropertyViewModel GetGridComboBoxProperty(IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetComboBoxProperty<GridComboBoxPropertyViewModel>(null, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static GridComboBoxPropertyViewModel GetGridComboBoxProperty(IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetComboBoxProperty<GridComboBoxPropertyViewModel>(null, imosData, list, getSelectFunc, setSelectFunc);
         }
 
         /// <summary>
-        /// The enum list is fetched from DorronoEnumHelper on every call, in declaration order.
+        /// The enum list is fetched from ImosEnumHelper on every call, in declaration order.
         /// GetSortedGridComboBoxProperty below is the same except for the sorted fetch.
         /// </summary>
-        public static GridComboBoxPropertyViewModel GetGridComboBoxProperty(IimosData dorronoData, EnumListType enumListType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            var list = DorronoEnumHelper.GetEnumList(enumListType);
-            return GetComboBoxProperty<GridComboBoxPropertyViewModel>(null, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static GridComboBoxPropertyViewModel GetGridComboBoxProperty(IimosData imosData, EnumListType enumListType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            var list = ImosEnumHelper.GetEnumList(enumListType);
+            return GetComboBoxProperty<GridComboBoxPropertyViewModel>(null, imosData, list, getSelectFunc, setSelectFunc);
         }
 
-        public static GridComboBoxWithCheckBoxPropertyViewModel GetGridComboBoxWithCheckBoxProperty(IimosData dorronoData, ObservableCollection<DataListCheckedElement> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) {
-            return GetComboBoxWithCheckBoxProperty<GridComboBoxWithCheckBoxPropertyViewModel>(null, dorronoData, list, getFunc, setFunc);
+        public static GridComboBoxWithCheckBoxPropertyViewModel GetGridComboBoxWithCheckBoxProperty(IimosData imosData, ObservableCollection<DataListCheckedElement> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) {
+            return GetComboBoxWithCheckBoxProperty<GridComboBoxWithCheckBoxPropertyViewModel>(null, imosData, list, getFunc, setFunc);
         }
 
         /// <summary>
         /// With no getter, GetFunc is null on the returned model, so it has only a write path to
         /// the record.
         /// </summary>
-        public static GridComboBoxWithCheckBoxPropertyViewModel GetGridComboBoxWithCheckBoxProperty(IimosData dorronoData, ObservableCollection<DataListCheckedElement> list, Action<IimosData, string> setFunc) {
-            return GetComboBoxWithCheckBoxProperty<GridComboBoxWithCheckBoxPropertyViewModel>(null, dorronoData, list, null, setFunc);
+        public static GridComboBoxWithCheckBoxPropertyViewModel GetGridComboBoxWithCheckBoxProperty(IimosData imosData, ObservableCollection<DataListCheckedElement> list, Action<IimosData, string> setFunc) {
+            return GetComboBoxWithCheckBoxProperty<GridComboBoxWithCheckBoxPropertyViewModel>(null, imosData, list, null, setFunc);
         }
 
-        public static GridComboBoxPropertyViewModel GetSortedGridComboBoxProperty(IimosData dorronoData, EnumListType enumListType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            var list = DorronoEnumHelper.GetSortedEnumList(enumListType);
-            return GetComboBoxProperty<GridComboBoxPropertyViewModel>(null, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static GridComboBoxPropertyViewModel GetSortedGridComboBoxProperty(IimosData imosData, EnumListType enumListType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            var list = ImosEnumHelper.GetSortedEnumList(enumListType);
+            return GetComboBoxProperty<GridComboBoxPropertyViewModel>(null, imosData, list, getSelectFunc, setSelectFunc);
         }
 
         /// <summary>
         /// The name-taking counterpart of the grid combo. It keeps the caller's collection by
         /// reference.
         /// </summary>
-        public static ComboBoxPropertyViewModel GetComboBoxProperty(string name, IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetComboBoxProperty<ComboBoxPropertyViewModel>(name, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static ComboBoxPropertyViewModel GetComboBoxProperty(string name, IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetComboBoxProperty<ComboBoxPropertyViewModel>(name, imosData, list, getSelectFunc, setSelectFunc);
         }
 
-        public static ComboBoxPropertyViewModel GetComboBoxProperty(string name, IimosData dorronoData, EnumListType enumListType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            var list = DorronoEnumHelper.GetEnumList(enumListType);
-            return GetComboBoxProperty<ComboBoxPropertyViewModel>(name, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static ComboBoxPropertyViewModel GetComboBoxProperty(string name, IimosData imosData, EnumListType enumListType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            var list = ImosEnumHelper.GetEnumList(enumListType);
+            return GetComboBoxProperty<ComboBoxPropertyViewModel>(name, imosData, list, getSelectFunc, setSelectFunc);
         }
 
-        public static ComboBoxPropertyViewModel GetSortedComboBoxProperty(string name, IimosData dorronoData, EnumListType enumListType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            var list = DorronoEnumHelper.GetSortedEnumList(enumListType);
-            return GetComboBoxProperty<ComboBoxPropertyViewModel>(name, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static ComboBoxPropertyViewModel GetSortedComboBoxProperty(string name, IimosData imosData, EnumListType enumListType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            var list = ImosEnumHelper.GetSortedEnumList(enumListType);
+            return GetComboBoxProperty<ComboBoxPropertyViewModel>(name, imosData, list, getSelectFunc, setSelectFunc);
         }
 
         /// <summary>
@@ -293,11 +293,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// written as DataListElement, so a getter may return a key or an element, as the model
         /// accepts.
         /// </summary>
-        public static T GetComboBoxProperty<T>(string name, IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : ComboBoxPropertyViewModel, new() {
+        public static T GetComboBoxProperty<T>(string name, IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : ComboBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = name;
             p.Items = list;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             return p;
@@ -308,11 +308,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// The checked combo uses string get and set delegates rather than element ones. The
         /// selection travels to and from the record as a single string.
         /// </summary>
-        public static T GetComboBoxWithCheckBoxProperty<T>(string name, IimosData dorronoData, ObservableCollection<DataListCheckedElement> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) where T : ComboBoxWithCheckBoxPropertyViewModel, new() {
+        public static T GetComboBoxWithCheckBoxProperty<T>(string name, IimosData imosData, ObservableCollection<DataListCheckedElement> list, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) where T : ComboBoxWithCheckBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = name;
             p.Items = list;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetFunc = getFunc;
             p.SetFunc = setFunc;
             return p;
@@ -323,22 +323,22 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// This overload takes a list factory instead of a list. The model's ItemsFn, not Items, is
         /// set, so the items can be produced later rather than at build time.
         /// </summary>
-        public static GridComboBoxPropertyViewModel GetGridComboBoxProperty(IimosData dorronoData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetComboBoxProperty<GridComboBoxPropertyViewModel>(null, dorronoData, listFn, getSelectFunc, setSelectFunc);
+        public static GridComboBoxPropertyViewModel GetGridComboBoxProperty(IimosData imosData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetComboBoxProperty<GridComboBoxPropertyViewModel>(null, imosData, listFn, getSelectFunc, setSelectFunc);
         }
 
-        public static ComboBoxPropertyViewModel GetComboBoxProperty(string name, IimosData dorronoData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetComboBoxProperty<ComboBoxPropertyViewModel>(name, dorronoData, listFn, getSelectFunc, setSelectFunc);
+        public static ComboBoxPropertyViewModel GetComboBoxProperty(string name, IimosData imosData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetComboBoxProperty<ComboBoxPropertyViewModel>(name, imosData, listFn, getSelectFunc, setSelectFunc);
         }
 
         /// <summary>
         /// Only ItemsFn is assigned; Items is left at whatever the model type initialises it to.
         /// </summary>
-        public static T GetComboBoxProperty<T>(string name, IimosData dorronoData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : ComboBoxPropertyViewModel, new() {
+        public static T GetComboBoxProperty<T>(string name, IimosData imosData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : ComboBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = name;
             p.ItemsFn = listFn;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             return p;
@@ -349,19 +349,19 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// The read-only combo accepts any IEnumerable of elements, not only an
         /// ObservableCollection, and stores it by reference without copying.
         /// </summary>
-        public static GridRoComboBoxPropertyViewModel GetGridRoComboBoxProperty(IimosData dorronoData, IEnumerable<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetRoComboBoxProperty<GridRoComboBoxPropertyViewModel>(null, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static GridRoComboBoxPropertyViewModel GetGridRoComboBoxProperty(IimosData imosData, IEnumerable<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetRoComboBoxProperty<GridRoComboBoxPropertyViewModel>(null, imosData, list, getSelectFunc, setSelectFunc);
         }
 
-        public static RoComboBoxPropertyViewModel GetRoComboBoxProperty(string name, IimosData dorronoData, IEnumerable<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetRoComboBoxProperty<RoComboBoxPropertyViewModel>(name, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static RoComboBoxPropertyViewModel GetRoComboBoxProperty(string name, IimosData imosData, IEnumerable<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetRoComboBoxProperty<RoComboBoxPropertyViewModel>(name, imosData, list, getSelectFunc, setSelectFunc);
         }
 
-        public static T GetRoComboBoxProperty<T>(string name, IimosData dorronoData, IEnumerable<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : RoComboBoxPropertyViewModel, new() {
+        public static T GetRoComboBoxProperty<T>(string name, IimosData imosData, IEnumerable<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : RoComboBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = name;
             p.Items = list;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             return p;
@@ -372,19 +372,19 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// The partType goes to the constructor, not to a property, so it is fixed before any of
         /// the initialiser assignments below run.
         /// </summary>
-        public static EditableComboBoxPropertyViewModel GetEditableComboBoxProperty(string name, IimosData dorronoData, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, Func<IimosData, int> getLengthFunc = null) {
-            return new EditableComboBoxPropertyViewModel(partType) { Label = name, DorronoData = dorronoData, GetSelectFunc = getSelectFunc, SetSelectFunc = setSelectFunc, GetLength = getLengthFunc };
+        public static EditableComboBoxPropertyViewModel GetEditableComboBoxProperty(string name, IimosData imosData, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, Func<IimosData, int> getLengthFunc = null) {
+            return new EditableComboBoxPropertyViewModel(partType) { Label = name, ImosData = imosData, GetSelectFunc = getSelectFunc, SetSelectFunc = setSelectFunc, GetLength = getLengthFunc };
         }
 
         /// <summary>
         /// Init(policy) runs before the label, record and delegates are set. An Init that reads
         /// those members would see them unset.
         /// </summary>
-        public static T GetEditableComboBoxProperty<T>(string name, IimosData dorronoData, IEditableListPolicy policy, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, Func<IimosData, int> getLengthFunc = null) where T : EditableComboBoxPropertyViewModel, new() {
+        public static T GetEditableComboBoxProperty<T>(string name, IimosData imosData, IEditableListPolicy policy, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, Func<IimosData, int> getLengthFunc = null) where T : EditableComboBoxPropertyViewModel, new() {
             var p = new T();
             p.Init(policy);
             p.Label = name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             p.GetLength = getLengthFunc;
@@ -395,11 +395,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// Same order as the editable combo above: policy first, then the record and the string
         /// accessors.
         /// </summary>
-        public static T GetEditableDataListComboBoxProperty<T>(string name, IimosData dorronoData, IEditableListPolicy policy, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) where T : EditableDataListComboBoxPropertyViewModel, new() {
+        public static T GetEditableDataListComboBoxProperty<T>(string name, IimosData imosData, IEditableListPolicy policy, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) where T : EditableDataListComboBoxPropertyViewModel, new() {
             var p = new T();
             p.Init(policy);
             p.Label = name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetFunc = getFunc;
             p.SetFunc = setFunc;
             p.GetLength = getLengthFunc;
@@ -410,30 +410,30 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// Same shape as GetEditableComboBoxProperty, with partType again passed through the
         /// constructor.
         /// </summary>
-        public static VarEditableComboBoxPropertyViewModel GetVarEditableComboBoxProperty(string name, IimosData dorronoData, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, Func<IimosData, int> getLengthFunc = null) {
-            return new VarEditableComboBoxPropertyViewModel(partType) { Label = name, DorronoData = dorronoData, GetSelectFunc = getSelectFunc, SetSelectFunc = setSelectFunc, GetLength = getLengthFunc };
+        public static VarEditableComboBoxPropertyViewModel GetVarEditableComboBoxProperty(string name, IimosData imosData, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, Func<IimosData, int> getLengthFunc = null) {
+            return new VarEditableComboBoxPropertyViewModel(partType) { Label = name, ImosData = imosData, GetSelectFunc = getSelectFunc, SetSelectFunc = setSelectFunc, GetLength = getLengthFunc };
         }
 
-        public static GridFavoriteComboBoxPropertyViewModel GetGridFavoriteComboBoxProperty(IimosData dorronoData, FavoriteListType favoriteType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) {
-            return GetFavoriteComboBoxProperty<GridFavoriteComboBoxPropertyViewModel>(null, dorronoData, favoriteType, getSelectFunc, setSelectFunc, favoritesEnabled);
+        public static GridFavoriteComboBoxPropertyViewModel GetGridFavoriteComboBoxProperty(IimosData imosData, FavoriteListType favoriteType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) {
+            return GetFavoriteComboBoxProperty<GridFavoriteComboBoxPropertyViewModel>(null, imosData, favoriteType, getSelectFunc, setSelectFunc, favoritesEnabled);
         }
 
-        public static FavoriteComboBoxPropertyViewModel GetFavoriteComboBoxProperty(string Name, IimosData dorronoData, FavoriteListType favoriteType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) {
-            return GetFavoriteComboBoxProperty<FavoriteComboBoxPropertyViewModel>(Name, dorronoData, favoriteType, getSelectFunc, setSelectFunc, favoritesEnabled);
+        public static FavoriteComboBoxPropertyViewModel GetFavoriteComboBoxProperty(string Name, IimosData imosData, FavoriteListType favoriteType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) {
+            return GetFavoriteComboBoxProperty<FavoriteComboBoxPropertyViewModel>(Name, imosData, favoriteType, getSelectFunc, setSelectFunc, favoritesEnabled);
         }
 
         /// <summary>
         /// FavoritesEnabled is written only when the caller passes a value. A null argument leaves
         /// the model's own default in place instead of forcing false.
         /// </summary>
-        public static T GetFavoriteComboBoxProperty<T>(string Name, IimosData dorronoData, FavoriteListType favoriteType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) where T : FavoriteComboBoxPropertyViewModel, new() {
+        public static T GetFavoriteComboBoxProperty<T>(string Name, IimosData imosData, FavoriteListType favoriteType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) where T : FavoriteComboBoxPropertyViewModel, new() {
             T p = new T();
             // Set before the favourite type and the record are assigned, so any setter logic on
             // FavoritesEnabled runs without them.
             if (favoritesEnabled.HasValue) p.FavoritesEnabled = favoritesEnabled.Value;
             p.Label = Name;
             p.FavoriteType = favoriteType;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             return p;
@@ -444,67 +444,67 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// This reuses the single-type favourite builder with a derived model type, so it takes
         /// exactly the same arguments and applies the same null rule for favoritesEnabled.
         /// </summary>
-        public static FavoriteComboBoxDynamicallyContextMenuPropertyViewModel GetFavoriteComboBoxDynamicallyContextMenuProperty(string Name, IimosData dorronoData, FavoriteListType favoriteType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) {
+        public static FavoriteComboBoxDynamicallyContextMenuPropertyViewModel GetFavoriteComboBoxDynamicallyContextMenuProperty(string Name, IimosData imosData, FavoriteListType favoriteType, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) {
 
-            return GetFavoriteComboBoxProperty<FavoriteComboBoxDynamicallyContextMenuPropertyViewModel>(Name, dorronoData, favoriteType, getSelectFunc, setSelectFunc, favoritesEnabled);
+            return GetFavoriteComboBoxProperty<FavoriteComboBoxDynamicallyContextMenuPropertyViewModel>(Name, imosData, favoriteType, getSelectFunc, setSelectFunc, favoritesEnabled);
         }
 
 
-        public static FavoriteMultipleComboBoxPropertyViewModel GetFavoriteMultipleComboBoxProperty(string Name, IimosData dorronoData, List<FavoriteListType> favoriteTypes, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) {
-            return GetFavoriteMultipleComboBoxProperty<FavoriteMultipleComboBoxPropertyViewModel>(Name, dorronoData, favoriteTypes, getSelectFunc, setSelectFunc, favoritesEnabled);
+        public static FavoriteMultipleComboBoxPropertyViewModel GetFavoriteMultipleComboBoxProperty(string Name, IimosData imosData, List<FavoriteListType> favoriteTypes, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) {
+            return GetFavoriteMultipleComboBoxProperty<FavoriteMultipleComboBoxPropertyViewModel>(Name, imosData, favoriteTypes, getSelectFunc, setSelectFunc, favoritesEnabled);
         }
 
 
-        public static GridFavoriteMultipleComboBoxPropertyViewModel GetGridFavoriteMultipleComboBoxProperty(IimosData dorronoData, List<FavoriteListType> favoriteTypes, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) {
-            return GetFavoriteMultipleComboBoxProperty<GridFavoriteMultipleComboBoxPropertyViewModel>(null, dorronoData, favoriteTypes, getSelectFunc, setSelectFunc, favoritesEnabled);
+        public static GridFavoriteMultipleComboBoxPropertyViewModel GetGridFavoriteMultipleComboBoxProperty(IimosData imosData, List<FavoriteListType> favoriteTypes, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) {
+            return GetFavoriteMultipleComboBoxProperty<GridFavoriteMultipleComboBoxPropertyViewModel>(null, imosData, favoriteTypes, getSelectFunc, setSelectFunc, favoritesEnabled);
         }
 
         /// <summary>
         /// Several favourite lists feed one combo. The caller's List is stored by reference, so
         /// later changes to it are visible to the model.
         /// </summary>
-        public static T GetFavoriteMultipleComboBoxProperty<T>(string Name, IimosData dorronoData, List<FavoriteListType> favoriteTypes, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) where T : FavoriteMultipleComboBoxPropertyViewModel, new() {
+        public static T GetFavoriteMultipleComboBoxProperty<T>(string Name, IimosData imosData, List<FavoriteListType> favoriteTypes, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, bool? favoritesEnabled = default(bool?)) where T : FavoriteMultipleComboBoxPropertyViewModel, new() {
             T p = new T();
             if (favoritesEnabled.HasValue) p.FavoritesEnabled = favoritesEnabled.Value;
             p.Label = Name;
             p.FavoriteTypes = favoriteTypes;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             return p;
         }
 
 
-        public static FavoriteMultipleEditableComboBoxPropertyViewModel GetFavoriteMultipleEditableComboBoxProperty(string Name, IimosData dorronoData, List<FavoriteListType> favoriteTypes, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
-            return GetFavoriteMultipleEditableComboBoxProperty<FavoriteMultipleEditableComboBoxPropertyViewModel>(Name, dorronoData, favoriteTypes, getFunc, setFunc, getLengthFunc, favoritesEnabled);
+        public static FavoriteMultipleEditableComboBoxPropertyViewModel GetFavoriteMultipleEditableComboBoxProperty(string Name, IimosData imosData, List<FavoriteListType> favoriteTypes, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
+            return GetFavoriteMultipleEditableComboBoxProperty<FavoriteMultipleEditableComboBoxPropertyViewModel>(Name, imosData, favoriteTypes, getFunc, setFunc, getLengthFunc, favoritesEnabled);
         }
 
-        public static GridFavoriteMultipleEditableComboBoxPropertyViewModel GetGridFavoriteMultipleEditableComboBoxProperty(IimosData dorronoData, List<FavoriteListType> favoriteTypes, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
-            return GetFavoriteMultipleEditableComboBoxProperty<GridFavoriteMultipleEditableComboBoxPropertyViewModel>(null, dorronoData, favoriteTypes, getFunc, setFunc, getLengthFunc, favoritesEnabled);
+        public static GridFavoriteMultipleEditableComboBoxPropertyViewModel GetGridFavoriteMultipleEditableComboBoxProperty(IimosData imosData, List<FavoriteListType> favoriteTypes, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
+            return GetFavoriteMultipleEditableComboBoxProperty<GridFavoriteMultipleEditableComboBoxPropertyViewModel>(null, imosData, favoriteTypes, getFunc, setFunc, getLengthFunc, favoritesEnabled);
         }
 
         /// <summary>
         /// This is the editable multi-list variant. It writes the record through string delegates
         /// rather than DataListElement, so free text can be stored.
         /// </summary>
-        public static T GetFavoriteMultipleEditableComboBoxProperty<T>(string Name, IimosData dorronoData, List<FavoriteListType> favoriteTypes, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) where T : FavoriteMultipleEditableComboBoxPropertyViewModel, new() {
+        public static T GetFavoriteMultipleEditableComboBoxProperty<T>(string Name, IimosData imosData, List<FavoriteListType> favoriteTypes, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) where T : FavoriteMultipleEditableComboBoxPropertyViewModel, new() {
             T p = new T();
             if (favoritesEnabled.HasValue) p.FavoritesEnabled = favoritesEnabled.Value;
             p.Label = Name;
             p.FavoriteTypes = favoriteTypes;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetFunc = getFunc;
             p.SetFunc = setFunc;
             p.GetLength = getLengthFunc;
             return p;
         }
 
-        public static FavoriteEditableComboBoxPropertyViewModel GetFavoriteEditableComboBoxProperty(string Name, IimosData dorronoData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
-            return GetFavoriteEditableComboBoxProperty<FavoriteEditableComboBoxPropertyViewModel>(Name, dorronoData, favoriteType, getFunc, setFunc, getLengthFunc, favoritesEnabled);
+        public static FavoriteEditableComboBoxPropertyViewModel GetFavoriteEditableComboBoxProperty(string Name, IimosData imosData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
+            return GetFavoriteEditableComboBoxProperty<FavoriteEditableComboBoxPropertyViewModel>(Name, imosData, favoriteType, getFunc, setFunc, getLengthFunc, favoritesEnabled);
         }
 
-        public static GridFavoriteEditableComboBoxPropertyViewModel GetGridFavoriteEditableComboBoxProperty(IimosData dorronoData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
-            return GetFavoriteEditableComboBoxProperty<GridFavoriteEditableComboBoxPropertyViewModel>(null, dorronoData, favoriteType, getFunc, setFunc, getLengthFunc, favoritesEnabled);
+        public static GridFavoriteEditableComboBoxPropertyViewModel GetGridFavoriteEditableComboBoxProperty(IimosData imosData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
+            return GetFavoriteEditableComboBoxProperty<GridFavoriteEditableComboBoxPropertyViewModel>(null, imosData, favoriteType, getFunc, setFunc, getLengthFunc, favoritesEnabled);
         }
 
         /// <summary>
@@ -512,20 +512,20 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// GetFavoriteVarEditableComboBoxProperty. So T only has to derive from
         /// FavoriteEditableComboBoxPropertyViewModel here.
         /// </summary>
-        public static GridFavoriteVarEditableComboBoxPropertyViewModel GetGridFavoriteVarEditableComboBoxProperty(IimosData dorronoData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
-            return GetFavoriteEditableComboBoxProperty<GridFavoriteVarEditableComboBoxPropertyViewModel>(null, dorronoData, favoriteType, getFunc, setFunc, getLengthFunc, favoritesEnabled);
+        public static GridFavoriteVarEditableComboBoxPropertyViewModel GetGridFavoriteVarEditableComboBoxProperty(IimosData imosData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
+            return GetFavoriteEditableComboBoxProperty<GridFavoriteVarEditableComboBoxPropertyViewModel>(null, imosData, favoriteType, getFunc, setFunc, getLengthFunc, favoritesEnabled);
         }
 
         /// <summary>
         /// Shared builder for the editable favourite combos. Typed text goes to the record as a
         /// string, and GetLength is null when omitted.
         /// </summary>
-        public static T GetFavoriteEditableComboBoxProperty<T>(string Name, IimosData dorronoData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) where T : FavoriteEditableComboBoxPropertyViewModel, new() {
+        public static T GetFavoriteEditableComboBoxProperty<T>(string Name, IimosData imosData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) where T : FavoriteEditableComboBoxPropertyViewModel, new() {
             T p = new T();
             if (favoritesEnabled.HasValue) p.FavoritesEnabled = favoritesEnabled.Value;
             p.Label = Name;
             p.FavoriteType = favoriteType;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetFunc = getFunc;
             p.SetFunc = setFunc;
             p.GetLength = getLengthFunc;
@@ -533,20 +533,20 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
 
         }
 
-        public static FavoriteVarEditableComboBoxPropertyViewModel GetFavoriteVarEditableComboBoxProperty(string Name, IimosData dorronoData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
-            return GetFavoriteVarEditableComboBoxProperty<FavoriteVarEditableComboBoxPropertyViewModel>(Name, dorronoData, favoriteType, getFunc, setFunc, getLengthFunc, favoritesEnabled);
+        public static FavoriteVarEditableComboBoxPropertyViewModel GetFavoriteVarEditableComboBoxProperty(string Name, IimosData imosData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) {
+            return GetFavoriteVarEditableComboBoxProperty<FavoriteVarEditableComboBoxPropertyViewModel>(Name, imosData, favoriteType, getFunc, setFunc, getLengthFunc, favoritesEnabled);
         }
 
         /// <summary>
         /// The same steps as the editable favourite builder, but constrained to the var-editable
         /// base type.
         /// </summary>
-        public static T GetFavoriteVarEditableComboBoxProperty<T>(string Name, IimosData dorronoData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) where T : FavoriteVarEditableComboBoxPropertyViewModel, new() {
+        public static T GetFavoriteVarEditableComboBoxProperty<T>(string Name, IimosData imosData, FavoriteListType favoriteType, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, bool? favoritesEnabled = default(bool?)) where T : FavoriteVarEditableComboBoxPropertyViewModel, new() {
             T p = new T();
             if (favoritesEnabled.HasValue) p.FavoritesEnabled = favoritesEnabled.Value;
             p.Label = Name;
             p.FavoriteType = favoriteType;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetFunc = getFunc;
             p.SetFunc = setFunc;
             p.GetLength = getLengthFunc;
@@ -554,124 +554,124 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
 
         }
 
-        public static GridEditableComboBoxSimplePropertyViewModel GetGridEditableComboBoxSimpleProperty(IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetEditableComboBoxSimpleProperty<GridEditableComboBoxSimplePropertyViewModel>(null, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static GridEditableComboBoxSimplePropertyViewModel GetGridEditableComboBoxSimpleProperty(IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetEditableComboBoxSimpleProperty<GridEditableComboBoxSimplePropertyViewModel>(null, imosData, list, getSelectFunc, setSelectFunc);
         }
 
-        public static EditableComboBoxSimplePropertyViewModel GetEditableComboBoxSimpleProperty(string name, IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetEditableComboBoxSimpleProperty<EditableComboBoxSimplePropertyViewModel>(name, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static EditableComboBoxSimplePropertyViewModel GetEditableComboBoxSimpleProperty(string name, IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetEditableComboBoxSimpleProperty<EditableComboBoxSimplePropertyViewModel>(name, imosData, list, getSelectFunc, setSelectFunc);
         }
 
         /// <summary>
         /// The simple editable combo keeps the caller's list by reference. The listFn overload
         /// below sets ItemsFn instead.
         /// </summary>
-        public static T GetEditableComboBoxSimpleProperty<T>(string name, IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : EditableComboBoxSimplePropertyViewModel, new() {
+        public static T GetEditableComboBoxSimpleProperty<T>(string name, IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : EditableComboBoxSimplePropertyViewModel, new() {
             T p = new T();
             p.Label = name;
             p.Items = list;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             return p;
 
         }
 
-        public static T GetEditableComboBoxSimpleProperty<T>(string name, IimosData dorronoData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : EditableComboBoxSimplePropertyViewModel, new() {
+        public static T GetEditableComboBoxSimpleProperty<T>(string name, IimosData imosData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : EditableComboBoxSimplePropertyViewModel, new() {
             T p = new T();
             p.Label = name;
             p.ItemsFn = listFn;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             return p;
 
         }
 
-        public static GridComboBoxAndButtonPropertyViewModel GetGridComboBoxAndButtonProperty(IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetComboBoxAndButtonProperty<GridComboBoxAndButtonPropertyViewModel>(null, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static GridComboBoxAndButtonPropertyViewModel GetGridComboBoxAndButtonProperty(IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetComboBoxAndButtonProperty<GridComboBoxAndButtonPropertyViewModel>(null, imosData, list, getSelectFunc, setSelectFunc);
         }
 
-        public static ComboBoxAndButtonPropertyViewModel GetComboBoxAndButtonProperty(string name, IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetComboBoxAndButtonProperty<ComboBoxAndButtonPropertyViewModel>(name, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static ComboBoxAndButtonPropertyViewModel GetComboBoxAndButtonProperty(string name, IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetComboBoxAndButtonProperty<ComboBoxAndButtonPropertyViewModel>(name, imosData, list, getSelectFunc, setSelectFunc);
         }
 
         /// <summary>
         /// The combo-and-button builder comes in two forms: one takes a fixed list into Items, the
         /// other a factory into ItemsFn. Exactly one of the two is assigned.
         /// </summary>
-        public static T GetComboBoxAndButtonProperty<T>(string name, IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : ComboBoxAndButtonPropertyViewModel, new() {
+        public static T GetComboBoxAndButtonProperty<T>(string name, IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : ComboBoxAndButtonPropertyViewModel, new() {
             T p = new T();
             p.Label = name;
             p.Items = list;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             return p;
 
         }
 
-        public static T GetComboBoxAndButtonProperty<T>(string name, IimosData dorronoData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : ComboBoxAndButtonPropertyViewModel, new() {
+        public static T GetComboBoxAndButtonProperty<T>(string name, IimosData imosData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : ComboBoxAndButtonPropertyViewModel, new() {
             T p = new T();
             p.Label = name;
             p.ItemsFn = listFn;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             return p;
 
         }
 
-        public static GridEditableComboBoxAndButtonPropertyViewModel GetGridEditableComboBoxAndButtonProperty(IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetEditableComboBoxAndButtonProperty<GridEditableComboBoxAndButtonPropertyViewModel>(null, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static GridEditableComboBoxAndButtonPropertyViewModel GetGridEditableComboBoxAndButtonProperty(IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetEditableComboBoxAndButtonProperty<GridEditableComboBoxAndButtonPropertyViewModel>(null, imosData, list, getSelectFunc, setSelectFunc);
         }
 
-        public static EditableComboBoxAndButtonPropertyViewModel GetEditableComboBoxAndButtonProperty(string name, IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return GetEditableComboBoxAndButtonProperty<EditableComboBoxAndButtonPropertyViewModel>(name, dorronoData, list, getSelectFunc, setSelectFunc);
+        public static EditableComboBoxAndButtonPropertyViewModel GetEditableComboBoxAndButtonProperty(string name, IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return GetEditableComboBoxAndButtonProperty<EditableComboBoxAndButtonPropertyViewModel>(name, imosData, list, getSelectFunc, setSelectFunc);
         }
 
         /// <summary>
         /// The same split as the combo-and-button builders: a fixed list goes into Items here, and
         /// the factory form below assigns ItemsFn.
         /// </summary>
-        public static T GetEditableComboBoxAndButtonProperty<T>(string name, IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : EditableComboBoxAndButtonPropertyViewModel, new() {
+        public static T GetEditableComboBoxAndButtonProperty<T>(string name, IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : EditableComboBoxAndButtonPropertyViewModel, new() {
             T p = new T();
             p.Label = name;
             p.Items = list;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             return p;
 
         }
 
-        public static T GetEditableComboBoxAndButtonProperty<T>(string name, IimosData dorronoData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : EditableComboBoxAndButtonPropertyViewModel, new() {
+        public static T GetEditableComboBoxAndButtonProperty<T>(string name, IimosData imosData, Func<ObservableCollection<DataListElement>> listFn, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) where T : EditableComboBoxAndButtonPropertyViewModel, new() {
             T p = new T();
             p.Label = name;
             p.ItemsFn = listFn;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.GetSelectFunc = getSelectFunc;
             p.SetSelectFunc = setSelectFunc;
             return p;
 
         }
 
-        public static CheckBoxPropertyViewModel GetCheckBoxProperty(string name, IimosData dorronoData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc) {
-            return GetCheckBoxProperty<CheckBoxPropertyViewModel>(name, dorronoData, getFunc, setFunc);
+        public static CheckBoxPropertyViewModel GetCheckBoxProperty(string name, IimosData imosData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc) {
+            return GetCheckBoxProperty<CheckBoxPropertyViewModel>(name, imosData, getFunc, setFunc);
         }
 
-        public static GridCheckBoxPropertyViewModel GetGridCheckBoxProperty(IimosData dorronoData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc) {
-            return GetCheckBoxProperty<GridCheckBoxPropertyViewModel>(null, dorronoData, getFunc, setFunc);
+        public static GridCheckBoxPropertyViewModel GetGridCheckBoxProperty(IimosData imosData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc) {
+            return GetCheckBoxProperty<GridCheckBoxPropertyViewModel>(null, imosData, getFunc, setFunc);
         }
 
         /// <summary>
         /// Shared builder for check box models. The get and set delegates carry bool, so there is
         /// no length callback.
         /// </summary>
-        public static T GetCheckBoxProperty<T>(string name, IimosData dorronoData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc) where T : CheckBoxPropertyViewModel, new() {
+        public static T GetCheckBoxProperty<T>(string name, IimosData imosData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc) where T : CheckBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             return p;
@@ -682,8 +682,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// Two text boxes share one label. Each side has its own accessor pair, and the 1 and 2
         /// suffixes must line up between getter and setter.
         /// </summary>
-        public static DoubleTextBoxPropertyViewModel GetDoubleTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc1, Action<IimosData, string> setFunc1, Func<IimosData, string> getFunc2, Action<IimosData, string> setFunc2) {
-            return new DoubleTextBoxPropertyViewModel { Label = Name, DorronoData = dorronoData, SetFunc1 = setFunc1, GetFunc1 = getFunc1, SetFunc2 = setFunc2, GetFunc2 = getFunc2 };
+        public static DoubleTextBoxPropertyViewModel GetDoubleTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc1, Action<IimosData, string> setFunc1, Func<IimosData, string> getFunc2, Action<IimosData, string> setFunc2) {
+            return new DoubleTextBoxPropertyViewModel { Label = Name, ImosData = imosData, SetFunc1 = setFunc1, GetFunc1 = getFunc1, SetFunc2 = setFunc2, GetFunc2 = getFunc2 };
         }
 
         /// <summary>
@@ -691,27 +691,27 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// GetLength2 afterwards. Any logic in the constructor or initialiser therefore sees them
         /// null.
         /// </summary>
-        public static DoubleTextBoxPropertyViewModel GetDoubleTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc1, Action<IimosData, string> setFunc1, Func<IimosData, int> getLengthFunc1, Func<IimosData, string> getFunc2, Action<IimosData, string> setFunc2, Func<IimosData, int> getLengthFunc2) {
-            var p = GetDoubleTextBoxProperty(Name, dorronoData, getFunc1, setFunc1, getFunc2, setFunc2);
+        public static DoubleTextBoxPropertyViewModel GetDoubleTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc1, Action<IimosData, string> setFunc1, Func<IimosData, int> getLengthFunc1, Func<IimosData, string> getFunc2, Action<IimosData, string> setFunc2, Func<IimosData, int> getLengthFunc2) {
+            var p = GetDoubleTextBoxProperty(Name, imosData, getFunc1, setFunc1, getFunc2, setFunc2);
             p.GetLength1 = getLengthFunc1;
             p.GetLength2 = getLengthFunc2;
             return p;
         }
 
-        public static DoubleCheckBoxPropertyViewModel GetDoubleCheckBoxProperty(string Name, IimosData dorronoData, Func<IimosData, bool> getFunc1, Action<IimosData, bool> setFunc1, Func<IimosData, bool> getFunc2, Action<IimosData, bool> setFunc2) {
-            return new DoubleCheckBoxPropertyViewModel { Label = Name, DorronoData = dorronoData, SetFunc1 = setFunc1, GetFunc1 = getFunc1, SetFunc2 = setFunc2, GetFunc2 = getFunc2 };
+        public static DoubleCheckBoxPropertyViewModel GetDoubleCheckBoxProperty(string Name, IimosData imosData, Func<IimosData, bool> getFunc1, Action<IimosData, bool> setFunc1, Func<IimosData, bool> getFunc2, Action<IimosData, bool> setFunc2) {
+            return new DoubleCheckBoxPropertyViewModel { Label = Name, ImosData = imosData, SetFunc1 = setFunc1, GetFunc1 = getFunc1, SetFunc2 = setFunc2, GetFunc2 = getFunc2 };
         }
 
         /// <summary>
         /// The check box's own value and its checked state are separate bool accessor pairs on the
         /// record.
         /// </summary>
-        public static CheckCheckBoxPropertyViewModel GetCheckCheckBoxProperty(string Name, IimosData dorronoData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
-            return new CheckCheckBoxPropertyViewModel { Label = Name, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc, GetCheckedFunc = getCheckedFunc, SetCheckedFunc = setCheckedFunc };
+        public static CheckCheckBoxPropertyViewModel GetCheckCheckBoxProperty(string Name, IimosData imosData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
+            return new CheckCheckBoxPropertyViewModel { Label = Name, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc, GetCheckedFunc = getCheckedFunc, SetCheckedFunc = setCheckedFunc };
         }
 
-        public static CheckCheckBoxPropertyViewModel GetCheckCheckBoxProperty(string Name, IimosData dorronoData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc, Func<IimosData, int> getLengthFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
-            var p = GetCheckCheckBoxProperty(Name, dorronoData, getFunc, setFunc, getCheckedFunc, setCheckedFunc);
+        public static CheckCheckBoxPropertyViewModel GetCheckCheckBoxProperty(string Name, IimosData imosData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc, Func<IimosData, int> getLengthFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
+            var p = GetCheckCheckBoxProperty(Name, imosData, getFunc, setFunc, getCheckedFunc, setCheckedFunc);
             p.GetLength = getLengthFunc;
             return p;
         }
@@ -720,12 +720,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// Without checked accessors, GetCheckedFunc and SetCheckedFunc stay null on the returned
         /// model.
         /// </summary>
-        public static CheckCheckBoxPropertyViewModel GetCheckCheckBoxProperty(string Name, IimosData dorronoData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc) {
-            return new CheckCheckBoxPropertyViewModel { Label = Name, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc };
+        public static CheckCheckBoxPropertyViewModel GetCheckCheckBoxProperty(string Name, IimosData imosData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc) {
+            return new CheckCheckBoxPropertyViewModel { Label = Name, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc };
         }
 
-        public static CheckCheckBoxPropertyViewModel GetCheckCheckBoxProperty(string Name, IimosData dorronoData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc, Func<IimosData, int> getLengthFunc) {
-            var p = GetCheckCheckBoxProperty(Name, dorronoData, getFunc, setFunc);
+        public static CheckCheckBoxPropertyViewModel GetCheckCheckBoxProperty(string Name, IimosData imosData, Func<IimosData, bool> getFunc, Action<IimosData, bool> setFunc, Func<IimosData, int> getLengthFunc) {
+            var p = GetCheckCheckBoxProperty(Name, imosData, getFunc, setFunc);
             p.GetLength = getLengthFunc;
             return p;
         }
@@ -734,22 +734,22 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// This method is named Grid and builds the grid model, but it still forwards the caller's
         /// Name, and its declared return type is the base CheckTextBoxPropertyViewModel.
         /// </summary>
-        public static CheckTextBoxPropertyViewModel GetGridCheckTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, Func<IimosData, bool> getCheckedFunc = null, Action<IimosData, bool> setCheckedFunc = null) {
-            return GetCheckTextBoxProperty<GridCheckTextBoxPropertyViewModel>(Name, dorronoData, getFunc, setFunc, getLengthFunc, getCheckedFunc, setCheckedFunc);
+        public static CheckTextBoxPropertyViewModel GetGridCheckTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, Func<IimosData, bool> getCheckedFunc = null, Action<IimosData, bool> setCheckedFunc = null) {
+            return GetCheckTextBoxProperty<GridCheckTextBoxPropertyViewModel>(Name, imosData, getFunc, setFunc, getLengthFunc, getCheckedFunc, setCheckedFunc);
         }
 
-        public static CheckTextBoxPropertyViewModel GetCheckTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, Func<IimosData, bool> getCheckedFunc = null, Action<IimosData, bool> setCheckedFunc = null) {
-            return GetCheckTextBoxProperty<CheckTextBoxPropertyViewModel>(Name, dorronoData, getFunc, setFunc, getLengthFunc, getCheckedFunc, setCheckedFunc);
+        public static CheckTextBoxPropertyViewModel GetCheckTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, Func<IimosData, bool> getCheckedFunc = null, Action<IimosData, bool> setCheckedFunc = null) {
+            return GetCheckTextBoxProperty<CheckTextBoxPropertyViewModel>(Name, imosData, getFunc, setFunc, getLengthFunc, getCheckedFunc, setCheckedFunc);
         }
 
         /// <summary>
         /// Every optional delegate defaults to null, so callers may omit the length callback and
         /// the checked accessors in any combination.
         /// </summary>
-        public static T GetCheckTextBoxProperty<T>(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, Func<IimosData, bool> getCheckedFunc = null, Action<IimosData, bool> setCheckedFunc = null) where T : CheckTextBoxPropertyViewModel, new() {
+        public static T GetCheckTextBoxProperty<T>(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, Func<IimosData, bool> getCheckedFunc = null, Action<IimosData, bool> setCheckedFunc = null) where T : CheckTextBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = Name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;
@@ -764,66 +764,66 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// resolve to the non-generic overload with defaults. That overload builds a
         /// CheckTextBoxPropertyViewModel.
         /// </summary>
-        public static CheckTextBoxPropertyViewModel GetCheckTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
-            return GetCheckTextBoxProperty(Name, dorronoData, getFunc, setFunc, null, getCheckedFunc, setCheckedFunc);
+        public static CheckTextBoxPropertyViewModel GetCheckTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
+            return GetCheckTextBoxProperty(Name, imosData, getFunc, setFunc, null, getCheckedFunc, setCheckedFunc);
         }
 
-        public static CheckTextBoxPropertyViewModel GetCheckTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) {
-            return GetCheckTextBoxProperty(Name, dorronoData, getFunc, setFunc, null, null, null);
+        public static CheckTextBoxPropertyViewModel GetCheckTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) {
+            return GetCheckTextBoxProperty(Name, imosData, getFunc, setFunc, null, null, null);
         }
 
-        public static CheckTextBoxPropertyViewModel GetCheckTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return GetCheckTextBoxProperty(Name, dorronoData, getFunc, setFunc, getLengthFunc, null, null);
+        public static CheckTextBoxPropertyViewModel GetCheckTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return GetCheckTextBoxProperty(Name, imosData, getFunc, setFunc, getLengthFunc, null, null);
         }
 
         /// <summary>
         /// The num-var and num check text boxes are built inline rather than through a generic
         /// builder, so no length callback can be attached.
         /// </summary>
-        public static CheckNumVarTextBoxPropertyViewModel GetCheckNumVarTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
-            return new CheckNumVarTextBoxPropertyViewModel { Label = Name, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc, GetCheckedFunc = getCheckedFunc, SetCheckedFunc = setCheckedFunc };
+        public static CheckNumVarTextBoxPropertyViewModel GetCheckNumVarTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
+            return new CheckNumVarTextBoxPropertyViewModel { Label = Name, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc, GetCheckedFunc = getCheckedFunc, SetCheckedFunc = setCheckedFunc };
         }
 
-        public static CheckNumTextBoxPropertyViewModel GetCheckNumTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
-            return new CheckNumTextBoxPropertyViewModel { Label = Name, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc, GetCheckedFunc = getCheckedFunc, SetCheckedFunc = setCheckedFunc };
+        public static CheckNumTextBoxPropertyViewModel GetCheckNumTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
+            return new CheckNumTextBoxPropertyViewModel { Label = Name, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc, GetCheckedFunc = getCheckedFunc, SetCheckedFunc = setCheckedFunc };
         }
 
-        public static CheckNumVarTextBoxPropertyViewModel GetCheckNumVarTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) {
-            return new CheckNumVarTextBoxPropertyViewModel { Label = Name, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc };
+        public static CheckNumVarTextBoxPropertyViewModel GetCheckNumVarTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) {
+            return new CheckNumVarTextBoxPropertyViewModel { Label = Name, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc };
         }
 
-        public static CheckNumTextBoxPropertyViewModel GetCheckNumTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) {
-            return new CheckNumTextBoxPropertyViewModel { Label = Name, DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc };
+        public static CheckNumTextBoxPropertyViewModel GetCheckNumTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc) {
+            return new CheckNumTextBoxPropertyViewModel { Label = Name, ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc };
         }
 
         /// <summary>
         /// The checked combo keeps the caller's list by reference. The shorter overload leaves the
         /// checked accessors null.
         /// </summary>
-        public static CheckComboBoxPropertyViewModel GetCheckComboBoxProperty(string Name, IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
-            return new CheckComboBoxPropertyViewModel { Label = Name, Items = list, DorronoData = dorronoData, GetSelectFunc = getSelectFunc, SetSelectFunc = setSelectFunc, GetCheckedFunc = getCheckedFunc, SetCheckedFunc = setCheckedFunc };
+        public static CheckComboBoxPropertyViewModel GetCheckComboBoxProperty(string Name, IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc, Func<IimosData, bool> getCheckedFunc, Action<IimosData, bool> setCheckedFunc) {
+            return new CheckComboBoxPropertyViewModel { Label = Name, Items = list, ImosData = imosData, GetSelectFunc = getSelectFunc, SetSelectFunc = setSelectFunc, GetCheckedFunc = getCheckedFunc, SetCheckedFunc = setCheckedFunc };
         }
 
-        public static CheckComboBoxPropertyViewModel GetCheckComboBoxProperty(string Name, IimosData dorronoData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
-            return new CheckComboBoxPropertyViewModel { Label = Name, Items = list, DorronoData = dorronoData, GetSelectFunc = getSelectFunc, SetSelectFunc = setSelectFunc };
+        public static CheckComboBoxPropertyViewModel GetCheckComboBoxProperty(string Name, IimosData imosData, ObservableCollection<DataListElement> list, Func<IimosData, object> getSelectFunc, Action<IimosData, DataListElement> setSelectFunc) {
+            return new CheckComboBoxPropertyViewModel { Label = Name, Items = list, ImosData = imosData, GetSelectFunc = getSelectFunc, SetSelectFunc = setSelectFunc };
         }
 
-        public static GridNumTextBoxPropertyViewModel GetGridNumTextBoxProperty(IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
-            return GetNumTextBoxProperty<GridNumTextBoxPropertyViewModel>(null, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static GridNumTextBoxPropertyViewModel GetGridNumTextBoxProperty(IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
+            return GetNumTextBoxProperty<GridNumTextBoxPropertyViewModel>(null, imosData, getFunc, setFunc, getLengthFunc);
         }
 
-        public static NumTextBoxPropertyViewModel GetNumTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
-            return GetNumTextBoxProperty<NumTextBoxPropertyViewModel>(Name, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static NumTextBoxPropertyViewModel GetNumTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
+            return GetNumTextBoxProperty<NumTextBoxPropertyViewModel>(Name, imosData, getFunc, setFunc, getLengthFunc);
         }
 
         /// <summary>
         /// Shared builder for numeric text boxes. The value still goes to and from the record as a
         /// string.
         /// </summary>
-        public static T GetNumTextBoxProperty<T>(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) where T : NumTextBoxPropertyViewModel, new() {
+        public static T GetNumTextBoxProperty<T>(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) where T : NumTextBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = Name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;
@@ -831,22 +831,22 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
 
         }
 
-        public static GridNumVarTextBoxPropertyViewModel GetGridNumVarTextBoxProperty(IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
-            return GetNumVarTextBoxProperty<GridNumVarTextBoxPropertyViewModel>(null, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static GridNumVarTextBoxPropertyViewModel GetGridNumVarTextBoxProperty(IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
+            return GetNumVarTextBoxProperty<GridNumVarTextBoxPropertyViewModel>(null, imosData, getFunc, setFunc, getLengthFunc);
         }
 
-        public static NumVarTextBoxPropertyViewModel GetNumVarTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, NumBasePropertyViewModel.CONV_TYPE conversionType = NumBasePropertyViewModel.CONV_TYPE.BASE_CONV) {
-            return GetNumVarTextBoxProperty<NumVarTextBoxPropertyViewModel>(Name, dorronoData, getFunc, setFunc, getLengthFunc, conversionType);
+        public static NumVarTextBoxPropertyViewModel GetNumVarTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, NumBasePropertyViewModel.CONV_TYPE conversionType = NumBasePropertyViewModel.CONV_TYPE.BASE_CONV) {
+            return GetNumVarTextBoxProperty<NumVarTextBoxPropertyViewModel>(Name, imosData, getFunc, setFunc, getLengthFunc, conversionType);
         }
 
         /// <summary>
         /// conversionType defaults to BASE_CONV and is assigned last, after the accessors. The
         /// plain numeric builder above has no such setting.
         /// </summary>
-        public static T GetNumVarTextBoxProperty<T>(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, NumBasePropertyViewModel.CONV_TYPE conversionType = NumBasePropertyViewModel.CONV_TYPE.BASE_CONV) where T : NumVarTextBoxPropertyViewModel, new() {
+        public static T GetNumVarTextBoxProperty<T>(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null, NumBasePropertyViewModel.CONV_TYPE conversionType = NumBasePropertyViewModel.CONV_TYPE.BASE_CONV) where T : NumVarTextBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = Name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;
@@ -855,21 +855,21 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
 
         }
 
-        public static LinDivTextBoxPropertyViewModel GetLinDivTextBoxProperty(string name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return GetLinDivTextBoxProperty<LinDivTextBoxPropertyViewModel>(name, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static LinDivTextBoxPropertyViewModel GetLinDivTextBoxProperty(string name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return GetLinDivTextBoxProperty<LinDivTextBoxPropertyViewModel>(name, imosData, getFunc, setFunc, getLengthFunc);
         }
 
-        public static GridLinDivTextBoxPropertyViewModel GetGridLinDivTextBoxProperty(IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
-            return GetLinDivTextBoxProperty<GridLinDivTextBoxPropertyViewModel>(null, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static GridLinDivTextBoxPropertyViewModel GetGridLinDivTextBoxProperty(IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) {
+            return GetLinDivTextBoxProperty<GridLinDivTextBoxPropertyViewModel>(null, imosData, getFunc, setFunc, getLengthFunc);
         }
 
         /// <summary>
         /// Shared builder for both LinDiv text box models. The grid variant passes a null label.
         /// </summary>
-        public static T GetLinDivTextBoxProperty<T>(string name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) where T : LinDivTextBoxPropertyViewModel, new() {
+        public static T GetLinDivTextBoxProperty<T>(string name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc) where T : LinDivTextBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;
@@ -881,18 +881,18 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// Builds the grid model but declares the base VarTextBoxPropertyViewModel as its return
         /// type, so callers see only base members without a cast.
         /// </summary>
-        public static VarTextBoxPropertyViewModel GetGridVarTextBoxProperty(IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
-            return GetVarTextBoxProperty<GridVarTextBoxPropertyViewModel>(null, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static VarTextBoxPropertyViewModel GetGridVarTextBoxProperty(IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
+            return GetVarTextBoxProperty<GridVarTextBoxPropertyViewModel>(null, imosData, getFunc, setFunc, getLengthFunc);
         }
 
-        public static VarTextBoxPropertyViewModel GetVarTextBoxProperty(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
-            return GetVarTextBoxProperty<VarTextBoxPropertyViewModel>(Name, dorronoData, getFunc, setFunc, getLengthFunc);
+        public static VarTextBoxPropertyViewModel GetVarTextBoxProperty(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) {
+            return GetVarTextBoxProperty<VarTextBoxPropertyViewModel>(Name, imosData, getFunc, setFunc, getLengthFunc);
         }
 
-        public static T GetVarTextBoxProperty<T>(string Name, IimosData dorronoData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) where T : VarTextBoxPropertyViewModel, new() {
+        public static T GetVarTextBoxProperty<T>(string Name, IimosData imosData, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc, Func<IimosData, int> getLengthFunc = null) where T : VarTextBoxPropertyViewModel, new() {
             T p = new T();
             p.Label = Name;
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;
@@ -904,12 +904,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// The two halves bind separately. The left half writes DataListElement, the right half
         /// writes DataListCheckedElement, and both read as object.
         /// </summary>
-        public static ComboBoxAndComboBoxWithCheckBoxPropertyViewModel GetComboBoxAndComboBoxWithCheckBoxProperty(string Name, IimosData dorronoData, ObservableCollection<DataListElement> leftList, Func<IimosData, object> getLeftSelectFunc, Action<IimosData, DataListElement> setLeftSelectFunc, ObservableCollection<DataListCheckedElement> rightList, Func<IimosData, object> getRightSelectFunc, Action<IimosData, DataListCheckedElement> setRightSelectFunc) {
-            return new ComboBoxAndComboBoxWithCheckBoxPropertyViewModel { Label = Name, DorronoData = dorronoData, LeftItems = leftList, RightItems = rightList, GetLeftSelectFunc = getLeftSelectFunc, SetLeftSelectFunc = setLeftSelectFunc, GetRightSelectFunc = getRightSelectFunc, SetRightSelectFunc = setRightSelectFunc };
+        public static ComboBoxAndComboBoxWithCheckBoxPropertyViewModel GetComboBoxAndComboBoxWithCheckBoxProperty(string Name, IimosData imosData, ObservableCollection<DataListElement> leftList, Func<IimosData, object> getLeftSelectFunc, Action<IimosData, DataListElement> setLeftSelectFunc, ObservableCollection<DataListCheckedElement> rightList, Func<IimosData, object> getRightSelectFunc, Action<IimosData, DataListCheckedElement> setRightSelectFunc) {
+            return new ComboBoxAndComboBoxWithCheckBoxPropertyViewModel { Label = Name, ImosData = imosData, LeftItems = leftList, RightItems = rightList, GetLeftSelectFunc = getLeftSelectFunc, SetLeftSelectFunc = setLeftSelectFunc, GetRightSelectFunc = getRightSelectFunc, SetRightSelectFunc = setRightSelectFunc };
         }
 
-        public static DoubleComboBoxPropertyViewModel GetDoubleComboBoxProperty(string Name, IimosData dorronoData, ObservableCollection<DataListElement> leftList, Func<IimosData, object> getLeftSelectFunc, Action<IimosData, DataListElement> setLeftSelectFunc, ObservableCollection<DataListElement> rightList, Func<IimosData, object> getRightSelectFunc, Action<IimosData, DataListElement> setRightSelectFunc) {
-            return new DoubleComboBoxPropertyViewModel { Label = Name, DorronoData = dorronoData, LeftItems = leftList, RightItems = rightList, GetLeftSelectFunc = getLeftSelectFunc, SetLeftSelectFunc = setLeftSelectFunc, GetRightSelectFunc = getRightSelectFunc, SetRightSelectFunc = setRightSelectFunc };
+        public static DoubleComboBoxPropertyViewModel GetDoubleComboBoxProperty(string Name, IimosData imosData, ObservableCollection<DataListElement> leftList, Func<IimosData, object> getLeftSelectFunc, Action<IimosData, DataListElement> setLeftSelectFunc, ObservableCollection<DataListElement> rightList, Func<IimosData, object> getRightSelectFunc, Action<IimosData, DataListElement> setRightSelectFunc) {
+            return new DoubleComboBoxPropertyViewModel { Label = Name, ImosData = imosData, LeftItems = leftList, RightItems = rightList, GetLeftSelectFunc = getLeftSelectFunc, SetLeftSelectFunc = setLeftSelectFunc, GetRightSelectFunc = getRightSelectFunc, SetRightSelectFunc = setRightSelectFunc };
         }
 
         /// <summary>
@@ -917,19 +917,19 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// the caller narrows it. Label stays unset here; the named overload below sets it
         /// afterwards.
         /// </summary>
-        public static DateTimePickerPropertyViewModel GetDateTimePickerProperty(IimosData dorronoData, Func<IimosData, DateTime?> getFunc, Action<IimosData, DateTime?> setFunc, DateTimePickerPropertyViewModel.InputModeFlags inputMode = DateTimePickerPropertyViewModel.InputModeFlags.Date | DateTimePickerPropertyViewModel.InputModeFlags.Time) {
-            return new DateTimePickerPropertyViewModel { DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc, InputMode = inputMode };
+        public static DateTimePickerPropertyViewModel GetDateTimePickerProperty(IimosData imosData, Func<IimosData, DateTime?> getFunc, Action<IimosData, DateTime?> setFunc, DateTimePickerPropertyViewModel.InputModeFlags inputMode = DateTimePickerPropertyViewModel.InputModeFlags.Date | DateTimePickerPropertyViewModel.InputModeFlags.Time) {
+            return new DateTimePickerPropertyViewModel { ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc, InputMode = inputMode };
         }
 
-        public static DateTimePickerPropertyViewModel GetDateTimePickerProperty(string Name, IimosData dorronoData, Func<IimosData, DateTime?> getFunc, Action<IimosData, DateTime?> setFunc, DateTimePickerPropertyViewModel.InputModeFlags inputMode = DateTimePickerPropertyViewModel.InputModeFlags.Date | DateTimePickerPropertyViewModel.InputModeFlags.Time) {
-            DateTimePickerPropertyViewModel p = GetDateTimePickerProperty(dorronoData, getFunc, setFunc, inputMode);
+        public static DateTimePickerPropertyViewModel GetDateTimePickerProperty(string Name, IimosData imosData, Func<IimosData, DateTime?> getFunc, Action<IimosData, DateTime?> setFunc, DateTimePickerPropertyViewModel.InputModeFlags inputMode = DateTimePickerPropertyViewModel.InputModeFlags.Date | DateTimePickerPropertyViewModel.InputModeFlags.Time) {
+            DateTimePickerPropertyViewModel p = GetDateTimePickerProperty(imosData, getFunc, setFunc, inputMode);
             p.Label = Name;
             return p;
 
         }
 
-        public static GridDateTimePickerPropertyViewModel GetGridDateTimePickerProperty(IimosData dorronoData, Func<IimosData, DateTime?> getFunc, Action<IimosData, DateTime?> setFunc, DateTimePickerPropertyViewModel.InputModeFlags inputMode = DateTimePickerPropertyViewModel.InputModeFlags.Date | DateTimePickerPropertyViewModel.InputModeFlags.Time) {
-            return new GridDateTimePickerPropertyViewModel { DorronoData = dorronoData, SetFunc = setFunc, GetFunc = getFunc, InputMode = inputMode };
+        public static GridDateTimePickerPropertyViewModel GetGridDateTimePickerProperty(IimosData imosData, Func<IimosData, DateTime?> getFunc, Action<IimosData, DateTime?> setFunc, DateTimePickerPropertyViewModel.InputModeFlags inputMode = DateTimePickerPropertyViewModel.InputModeFlags.Date | DateTimePickerPropertyViewModel.InputModeFlags.Time) {
+            return new GridDateTimePickerPropertyViewModel { ImosData = imosData, SetFunc = setFunc, GetFunc = getFunc, InputMode = inputMode };
         }
 
         /// <summary>
@@ -937,8 +937,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// also hold non-date values such as a variable. The label is added after the generic
         /// builder returns.
         /// </summary>
-        public static DateTimePickerVarPropertyViewModel GetDateTimePickerVarProperty(string Name, IimosData dorronoData, Func<IimosData, object> getFunc, Action<IimosData, object> setFunc, Func<IimosData, int> getLengthFunc, DateTimePickerVarPropertyViewModel.InputModeFlags inputMode = DateTimePickerVarPropertyViewModel.InputModeFlags.Date | DateTimePickerVarPropertyViewModel.InputModeFlags.Time) {
-            var p = GetDateTimePickerVarProperty<DateTimePickerVarPropertyViewModel>(dorronoData, getFunc, setFunc, getLengthFunc, inputMode);
+        public static DateTimePickerVarPropertyViewModel GetDateTimePickerVarProperty(string Name, IimosData imosData, Func<IimosData, object> getFunc, Action<IimosData, object> setFunc, Func<IimosData, int> getLengthFunc, DateTimePickerVarPropertyViewModel.InputModeFlags inputMode = DateTimePickerVarPropertyViewModel.InputModeFlags.Date | DateTimePickerVarPropertyViewModel.InputModeFlags.Time) {
+            var p = GetDateTimePickerVarProperty<DateTimePickerVarPropertyViewModel>(imosData, getFunc, setFunc, getLengthFunc, inputMode);
             p.Label = Name;
             return p;
         }
@@ -947,9 +947,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
         /// This builder sets no label, so Label stays at the model's default unless the caller
         /// assigns it, as the named overload above does.
         /// </summary>
-        public static T GetDateTimePickerVarProperty<T>(IimosData dorronoData, Func<IimosData, object> getFunc, Action<IimosData, object> setFunc, Func<IimosData, int> getLengthFunc, DateTimePickerVarPropertyViewModel.InputModeFlags inputMode = DateTimePickerVarPropertyViewModel.InputModeFlags.Date | DateTimePickerVarPropertyViewModel.InputModeFlags.Time) where T : DateTimePickerVarPropertyViewModel, new() {
+        public static T GetDateTimePickerVarProperty<T>(IimosData imosData, Func<IimosData, object> getFunc, Action<IimosData, object> setFunc, Func<IimosData, int> getLengthFunc, DateTimePickerVarPropertyViewModel.InputModeFlags inputMode = DateTimePickerVarPropertyViewModel.InputModeFlags.Date | DateTimePickerVarPropertyViewModel.InputModeFlags.Time) where T : DateTimePickerVarPropertyViewModel, new() {
             T p = new T();
-            p.DorronoData = dorronoData;
+            p.ImosData = imosData;
             p.SetFunc = setFunc;
             p.GetFunc = getFunc;
             p.GetLength = getLengthFunc;

@@ -1,6 +1,6 @@
 using EnumShare;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data;
+using imos.Data.Model.Basisdaten;
+using imos.Data;
 using System.Windows.Media.Imaging;
 using ElementManagerControl.HelperClassen;
 
@@ -13,7 +13,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 	public abstract class RenderDataPropertyGridViewModel : BasePropertyGridViewModel
 	{		
 		protected MatFarbPrinzipienHelper _matFarbprinzipienHelper;
-		protected dorrono.Data.Model.Basisdaten.Render _render;
+		protected imos.Data.Model.Basisdaten.Render _render;
 
 		bool _successfullyLoaded;
 		protected bool SupportingMaterialDwg { get { return _matFarbprinzipienHelper.SupportingMaterialDwg; } }
@@ -31,7 +31,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 		{
 			if (_render == null)
 			{
-				_render = new dorrono.Data.Model.Basisdaten.Render(_sqlConnect);
+				_render = new imos.Data.Model.Basisdaten.Render(_sqlConnect);
 			}
 			bool wasSuccesfull = _successfullyLoaded;
 			_successfullyLoaded = !string.IsNullOrWhiteSpace(renderName) && _render.Read(renderName) > 0;

@@ -10,9 +10,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
     using ElementManagerControl.Services.Message;
     using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
     using EnumShare;
-    using dorrono.Data;
-    using dorrono.Data.Model.Basisdaten;
-    using dorrono.MVVMHelper;
+    using imos.Data;
+    using imos.Data.Model.Basisdaten;
+    using imos.MVVMHelper;
     using WPFFramework.HelperClassen;
     using WPFFramework.ViewModel;
 
@@ -401,7 +401,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         /// Creates an empty record on first request, so callers always get a non-null record even
         /// before anything has been loaded.
         /// </summary>
-        public override DorronoDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             if (_design == null)
             {

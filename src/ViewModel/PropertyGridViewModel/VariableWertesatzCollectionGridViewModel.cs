@@ -2,15 +2,15 @@ using ElementManagerControl.HelperClassen.FieldGenerators;
 using ElementManagerControl.HelperClassen.FieldGenerators.FieldHandler;
 using ElementManagerControl.Services;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Base;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Model.Variables;
-using dorrono.Data.Services;
-using dorrono.Data.Services.Data;
-using dorrono.Data.Services.Data.Mem.Constraints;
-using dorrono.LogHandler;
-using dorrono.MVVMHelper;
-using dorronoLibrary.dorrono.Base;
+using imos.Base;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Variables;
+using imos.Data.Services;
+using imos.Data.Services.Data;
+using imos.Data.Services.Data.Mem.Constraints;
+using imos.LogHandler;
+using imos.MVVMHelper;
+using imosLibrary.imos.Base;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -124,7 +124,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         /// The wertesaetze collection is shared with the caller and the item view models; removing
         /// rows here also removes their entries from it.
         /// </summary>
-        public VariableWertesatzCollectionGridViewModel(DorronoFolderItem folderItem, ObservableCollection<DataListElement> wertesaetze)
+        public VariableWertesatzCollectionGridViewModel(ImosFolderItem folderItem, ObservableCollection<DataListElement> wertesaetze)
         {
             _folderItem = folderItem;
             _wertesaetze = wertesaetze;
@@ -153,7 +153,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             DataChanged = true;
         }
 
-        public void FillPropertyGridByFolderItem(DorronoFolderItem folderItem)
+        public void FillPropertyGridByFolderItem(ImosFolderItem folderItem)
         {
             List<VariableWertesatzItemPropertyGridViewModel> wItemCollection = new List<VariableWertesatzItemPropertyGridViewModel>();
 
@@ -181,7 +181,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 if (!wsHash.ContainsKey(transvarItem.Codewert))
                 {                    
                     wsHash[transvarItem.Codewert] = new Dictionary<string, Transvar>();
-                    dorronoLogging.Log(CoderE.SystemComponent, SeverityE.Debug, "VariableWertesatzCollectionGridViewModel.FillPropertyGridByFolderItem(): Check Transvar.CODEWERT with Value '" + transvarItem.Codewert + "'. Perhaps there are problems with trailing spaces.");
+                    imosLogging.Log(CoderE.SystemComponent, SeverityE.Debug, "VariableWertesatzCollectionGridViewModel.FillPropertyGridByFolderItem(): Check Transvar.CODEWERT with Value '" + transvarItem.Codewert + "'. Perhaps there are problems with trailing spaces.");
                 }
                 // If a set holds the same variable twice, the later row wins.
                 wsHash[transvarItem.Codewert][transvarItem.Fuer_Var] = transvarItem;                
@@ -279,7 +279,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 // by the maximum number of SQL parameters.
                 if (TransvarData.DeleteBig(codes, typs, new EnvironmentService().MaxSqlParameters) > 0)
                 {
-                    dorronoLogging.Log(CoderE.ConfigError, SeverityE.Info, "VariableWertesatzCollectionGridViewModel.SaveData(): Deleted Defaultvalues with Emptystrings");
+                    imosLogging.Log(CoderE.ConfigError, SeverityE.Info, "VariableWertesatzCollectionGridViewModel.SaveData(): Deleted Defaultvalues with Emptystrings");
                 }
             }
 
@@ -373,7 +373,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             _savedTransvar = currentElements;
 
             // Clears cached family values for this variable, so they are read again.
-            VariableFamilyWerteService.RemoveFamily((_folderItem.Data as Dorrono)?.Name);
+            VariableFamilyWerteService.RemoveFamily((_folderItem.Data as Imos)?.Name);
 
             foreach (VariableWertesatzItemPropertyGridViewModel variableWertesatzItem in VariableWertesatzItemCollection)
             {
@@ -464,7 +464,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             {
                 if (!transvarItem.Value.IsVorgabeActive)
                 {
-                    ITransvar vargabe = transvarItem.Value.DorronoData as ITransvar;
+                    ITransvar vargabe = transvarItem.Value.ImosData as ITransvar;
                     if (vargabe != null)
                     {
                         Transvar newItem = new Transvar(_sqlConnect);

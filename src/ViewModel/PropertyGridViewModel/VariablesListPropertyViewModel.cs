@@ -2,11 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Media;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Base;
-using dorrono.Data;
+using imos.Base;
+using imos.Data;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
-using dorrono.Data.Model.Basisdaten;
+using imos.Data.Model.Basisdaten;
 using System.Collections.ObjectModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
@@ -183,7 +183,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 		}
 
 		#region Properties set field values
-		public override DorronoDataBase GetMainDataBaseItem()
+		public override ImosDataBase GetMainDataBaseItem()
 		{
 			return _varListPrinciple;
 			
@@ -268,7 +268,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 					res = _varListPrinciple.GetFieldInfo("COMMENT").ColumnSize;
 					break;
 				default:
-					dorronoLogging.Log(CoderE.VIEWMODEL, SeverityE.ERROR, string.Format("VariablesListPropertyViewModel.GetStringLength(IVariablesListPrinciple, FIELD_ID): type {0} not implemented, res == 0", type));
+					imosLogging.Log(CoderE.VIEWMODEL, SeverityE.ERROR, string.Format("VariablesListPropertyViewModel.GetStringLength(IVariablesListPrinciple, FIELD_ID): type {0} not implemented, res == 0", type));
 					res = 0;
 					break;
 			}
@@ -327,7 +327,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 		{
 			if (_varListPrinciple != null)
 			{
-				((DorronoDataBase)_varListPrinciple).Update();
+				((ImosDataBase)_varListPrinciple).Update();
 			}
 
 			if (_variablesListGrid != null)
@@ -345,7 +345,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 			if (_varListPrinciple != null)
 			{
 				_varListPrinciple.Name = newname;
-				((DorronoDataBase)_varListPrinciple).Insert();
+				((ImosDataBase)_varListPrinciple).Insert();
 			}
 
 			if (_variablesListGrid != null)

@@ -3,9 +3,9 @@ using ElementManagerControl.Dialogs.Variable.Services;
 using ElementManagerControl.Dialogs.VariableDesignSpecs.ViewModel;
 using ElementManagerControl.HelperClassen.FieldGenerators;
 using ElementManagerControl.HelperClassen.FieldGenerators.Handler;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Services.Data;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Services.Data;
 using ElementManagerControl.Dialogs.VariableDesignSpecs.Model;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
-using dorrono.Data.Model.Basisdaten;
-using dorrono.MVVMHelper;
+using imos.Data.Model.Basisdaten;
+using imos.MVVMHelper;
 using System;
 using System.Windows.Media;
 using WPFFramework.Services;
@@ -69,7 +69,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
             if (_variablesValue != null)
             {
-                ((dorrono.Data.IimosData)_variablesValue).Insert();
+                ((imos.Data.IimosData)_variablesValue).Insert();
             }
             DataChanged = false;
         }

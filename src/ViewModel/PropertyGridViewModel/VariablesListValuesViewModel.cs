@@ -1,9 +1,9 @@
 using ElementManagerControl.Dialogs.Variable.Messages;
 using ElementManagerControl.Dialogs.Variable.ViewModel.FolderTree;
 using ElementManagerControl.Services;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.MVVMHelper;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.MVVMHelper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -60,7 +60,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 // before any field assignment.
                 if(_messageBrokerService == null)
                 {
-                    _messageBrokerService = dorrono.MVVMHelper.ServiceLocator.Resolve<dorrono.MVVMHelper.IMessageBroker>();
+                    _messageBrokerService = imos.MVVMHelper.ServiceLocator.Resolve<imos.MVVMHelper.IMessageBroker>();
                 }
                 return _messageBrokerService;
             }
@@ -103,7 +103,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             VariablesListValuesItemViewModel tempViewModel = null;
             foreach (IVariablesListValues wertesatz in wertesätze)
             {
-                DorronoFolderTreeImageLibrary imagelibrary = new DorronoFolderTreeImageLibrary();
+                ImosFolderTreeImageLibrary imagelibrary = new ImosFolderTreeImageLibrary();
                 ImageSource image = imagelibrary.GetImage(wertesatz.VarTyp);                
                 tempViewModel = new VariablesListValuesItemViewModel(wertesatz);
                 tempViewModel.OnArrowDownButtonClick += ArrowDownButtonClickEvent;
@@ -207,14 +207,14 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return ret;
         }
 
-        private dorrono.MVVMHelper.RelayCommand _addNewItemsClick;
-        public dorrono.MVVMHelper.RelayCommand AddNewItemsClick
+        private imos.MVVMHelper.RelayCommand _addNewItemsClick;
+        public imos.MVVMHelper.RelayCommand AddNewItemsClick
         {
             get
             {
                 if (_addNewItemsClick == null)
                 {
-                    _addNewItemsClick = new dorrono.MVVMHelper.RelayCommand(AddNewItemsClickMethod);
+                    _addNewItemsClick = new imos.MVVMHelper.RelayCommand(AddNewItemsClickMethod);
                     this.Commands.Add(_addNewItemsClick);
                 }
                 return _addNewItemsClick;
@@ -232,11 +232,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 {                    
                     foreach(IFolderItem folderItem in _selectedItems)
                     {
-                        if(folderItem is VariableDialogDorronoFolderItem dorronoFolderItem)
+                        if(folderItem is VariableDialogImosFolderItem imosFolderItem)
                         {
-                            DorronoFolderTreeImageLibrary imagelibrary = new DorronoFolderTreeImageLibrary();
-                            ImageSource image = imagelibrary.GetImage(dorronoFolderItem.Dorrono.Typ);
-                            AddNewValue(dorronoFolderItem.Dorrono.Name, dorronoFolderItem.Dorrono.Typ, dorronoFolderItem.Dorrono.Optinfo, image);
+                            ImosFolderTreeImageLibrary imagelibrary = new ImosFolderTreeImageLibrary();
+                            ImageSource image = imagelibrary.GetImage(imosFolderItem.Imos.Typ);
+                            AddNewValue(imosFolderItem.Imos.Name, imosFolderItem.Imos.Typ, imosFolderItem.Imos.Optinfo, image);
                         }
                     }
                 }

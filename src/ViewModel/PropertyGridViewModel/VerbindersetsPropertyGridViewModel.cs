@@ -2,12 +2,12 @@ using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridElements;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements.TextBoxHelper;
-using dorrono.Base;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Model.Connections;
-using dorrono.Data.Model.Projektdaten;
-using dorrono.MVVMHelper;
+using imos.Base;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Connections;
+using imos.Data.Model.Projektdaten;
+using imos.MVVMHelper;
 using System.Linq;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
@@ -18,10 +18,10 @@ using EnumShare;
 using System.Collections.ObjectModel;
 using WPFFramework.Controls.TextBoxHelper;
 using System.Windows;
-using dorronoMVVMCommunication;
+using imosMVVMCommunication;
 using WPFFramework.HelperClassen;
 using ElementManagerControl.ViewModel.Content.Datenhaltung.Hierarchie;
-using dorrono.Data.Model.Bedienung;
+using imos.Data.Model.Bedienung;
 using ElementManagerControl.ViewModel.Content.Datenhaltung.Bedienung.PropertyGridElements;
 using ElementManagerControl.ViewModel.Content.Datenhaltung.Projektgliederung.PropertyGridElements;
 using ElementManagerControl.ViewModel.Content.Verbindungen.Verbindungen;
@@ -94,12 +94,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             // Returns null when the API service is not registered or is null; callers ignore the
             // result.
             Int32? result = null;
-            IimosAPIInterface dorronoInterface;
-            if (ServiceLocator.TryResolve<IimosAPIInterface>(out dorronoInterface))
+            IimosAPIInterface imosInterface;
+            if (ServiceLocator.TryResolve<IimosAPIInterface>(out imosInterface))
             {
-                if (dorronoLogging.CheckBool(dorronoInterface != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.ResetConnectionCacheResultDbCache(): dorronoInterface == null"))
+                if (imosLogging.CheckBool(imosInterface != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.ResetConnectionCacheResultDbCache(): imosInterface == null"))
                 {
-                    result = dorronoInterface.ResetConnectionCacheResultDbCache();
+                    result = imosInterface.ResetConnectionCacheResultDbCache();
                 }
             }
 
@@ -114,7 +114,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return retVal;
         }
 
-        public override DorronoDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             if (_connectionset == null)
             {
@@ -342,7 +342,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 return;
             }
 
-            _acl_ConnSelAttr = new ConnSelAttrCollection(_sqlConnect).GetAccumulatedDorronoDataCollection(new WhereTemplate()
+            _acl_ConnSelAttr = new ConnSelAttrCollection(_sqlConnect).GetAccumulatedImosDataCollection(new WhereTemplate()
             {
                 ID = "NAME",
                 condition = WhereCondition.Equal,
@@ -360,7 +360,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             ServiceLocator.TryResolve<IimosAPIInterface>(out api);
             if (api != null)
             {
-                api.GetDorronoEnvSetting("CONNECTOR_PATH", out _str_ConnImgPath);
+                api.GetImosEnvSetting("CONNECTOR_PATH", out _str_ConnImgPath);
             }
             // A trailing backslash is appended so that GetImage can concatenate the photo file
             // name directly, e.g. "C:\img" + "a.png" becomes "C:\img\a.png".
@@ -511,7 +511,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             {
                 if (_connAttrArray == null)
                 {
-                    _connAttrArray = ConnAttrCollection.GetStaticDorronoDataCollection(_sqlConnect).ToArray();
+                    _connAttrArray = ConnAttrCollection.GetStaticImosDataCollection(_sqlConnect).ToArray();
                 }
 
                 // Looks up the attribute definition by exact, case-sensitive name; the definition
@@ -537,7 +537,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     case ConnAttr.CONNATTR_DATATYPE_ENUM.CHAR:
                         {
                             TextBoxPropertyViewModel italVMm = CreateTextBox(iAttrItem.Msgnum, str_Attribute, FIELD_ID.ATTRIBUTE_GROUP, dbAttrItem);
-                            if (!dorronoLogging.CheckBool(italVMm != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
+                            if (!imosLogging.CheckBool(italVMm != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
                             {
                                 break;
                             }
@@ -550,7 +550,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                         {
                             ObservableCollection<DataListElement> olistY = _dataList.GetList(IMOSDATALIST_TYPE.BOOL);
                             ComboBoxPropertyViewModel propCmpItalVMm = CreateComboBox(iAttrItem.Msgnum, str_Attribute, FIELD_ID.ATTRIBUTE_GROUP, dbAttrItem, olistY);
-                            if (!dorronoLogging.CheckBool(propCmpItalVMm != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
+                            if (!imosLogging.CheckBool(propCmpItalVMm != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
                             {
                                 break;
                             }
@@ -562,7 +562,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     case ConnAttr.CONNATTR_DATATYPE_ENUM.NUMBER:
                         {
                             NumTextBoxPropertyViewModel numtalVMm = CreateNumTextBox(iAttrItem.Msgnum, str_Attribute, FIELD_ID.ATTRIBUTE_GROUP, dbAttrItem, NumBasePropertyViewModel.CONV_TYPE.INT);
-                            if (!dorronoLogging.CheckBool(numtalVMm != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
+                            if (!imosLogging.CheckBool(numtalVMm != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
                             {
                                 break;
                             }
@@ -605,7 +605,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                             ObservableCollection<DataListElement> olistS = new ObservableCollection<DataListElement>(listy.OrderBy(item => item.Name));
 
                             ComboBoxPropertyViewModel propCmpItabVMm = CreateComboBox(iAttrItem.Msgnum, str_Attribute, FIELD_ID.ATTRIBUTE_GROUP, dbAttrItem, olistS);
-                            if (!dorronoLogging.CheckBool(propCmpItabVMm != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
+                            if (!imosLogging.CheckBool(propCmpItabVMm != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
                             {
                                 break;
                             }
@@ -616,7 +616,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     case ConnAttr.CONNATTR_DATATYPE_ENUM.DOUBLE:
                         {
                             NumTextBoxPropertyViewModel numtalVM = CreateNumTextBox(iAttrItem.Msgnum, str_Attribute, FIELD_ID.ATTRIBUTE_GROUP, dbAttrItem, NumBasePropertyViewModel.CONV_TYPE.DOUBLE);
-                            if (!dorronoLogging.CheckBool(numtalVM != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
+                            if (!imosLogging.CheckBool(numtalVM != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
                             {
                                 break;
                             }
@@ -629,7 +629,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     case ConnAttr.CONNATTR_DATATYPE_ENUM.DATETIME:
                         {
                             DateTimePickerPropertyViewModel dtpVM = CreateDateTimePicker(iAttrItem.Msgnum, str_Attribute, FIELD_ID.ATTRIBUTE_GROUP, dbAttrItem, DateTimePickerPropertyViewModel.InputModeFlags.Date | DateTimePickerPropertyViewModel.InputModeFlags.Time);
-                            if (!dorronoLogging.CheckBool(dtpVM != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
+                            if (!imosLogging.CheckBool(dtpVM != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
                             {
                                 break;
                             }
@@ -640,7 +640,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     case ConnAttr.CONNATTR_DATATYPE_ENUM.VARCHAR2:
                         {
                             NumVarTextBoxPropertyViewModel nvtalVM = CreateNumVarTextBox(iAttrItem.Msgnum, str_Attribute, FIELD_ID.ATTRIBUTE_GROUP, dbAttrItem, NumBasePropertyViewModel.CONV_TYPE.DOUBLE);
-                            if (!dorronoLogging.CheckBool(nvtalVM != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
+                            if (!imosLogging.CheckBool(nvtalVM != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
                             {
                                 break;
                             }
@@ -654,7 +654,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     case ConnAttr.CONNATTR_DATATYPE_ENUM.VARCHAR2TRANS:
                         {
                             NumVarTextBoxPropertyViewModel nvtalVM = CreateNumVarTextBox(iAttrItem.Msgnum, str_Attribute, FIELD_ID.ATTRIBUTE_GROUP, dbAttrItem, NumBasePropertyViewModel.CONV_TYPE.INT);
-                            if (!dorronoLogging.CheckBool(nvtalVM != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
+                            if (!imosLogging.CheckBool(nvtalVM != null, CoderE.WPFFramework_C, SeverityE.ERROR, "VerbindersetsPropertyGridViewModel.AddAttribute(string, IimosData): Can't create control for e_DataType = " + ((ConnAttr.CONNATTR_DATATYPE_ENUM)iAttrItem.DataType).ToString()))
                             {
                                 break;
                             }
@@ -899,7 +899,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     // to parse are logged.
                     if (!String.IsNullOrWhiteSpace(iCTA.Connvalue) && !MerkmaleRowItemViewModel.ConvertDateTimeAttributeValue(iCTA.Connvalue, out result))
                     {
-                        dorronoLogging.Log(CoderE.WPFFramework_C, SeverityE.WARN, String.Format("VerbindersetsPropertyGridViewModel.GetDateTimeValue<T>(IimosData, T): Can't parse string \"{0}\" for DateTime.", iCTA.Connvalue));
+                        imosLogging.Log(CoderE.WPFFramework_C, SeverityE.WARN, String.Format("VerbindersetsPropertyGridViewModel.GetDateTimeValue<T>(IimosData, T): Can't parse string \"{0}\" for DateTime.", iCTA.Connvalue));
                     }
                 }
             }
@@ -911,7 +911,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 {
                     if (!String.IsNullOrWhiteSpace(iCSA.Connvalue) && !MerkmaleRowItemViewModel.ConvertDateTimeAttributeValue(iCSA.Connvalue, out result))
                     {
-                        dorronoLogging.Log(CoderE.WPFFramework_C, SeverityE.WARN, String.Format("VerbindersetsPropertyGridViewModel.GetDateTimeValue<T>(IimosData, T): Can't parse string \"{0}\" for DateTime.", iCSA.Connvalue));
+                        imosLogging.Log(CoderE.WPFFramework_C, SeverityE.WARN, String.Format("VerbindersetsPropertyGridViewModel.GetDateTimeValue<T>(IimosData, T): Can't parse string \"{0}\" for DateTime.", iCSA.Connvalue));
                     }
                 }
             }
@@ -1144,7 +1144,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             catch (Exception ex)
             {
                 // A file that exists but cannot be decoded is logged and shown as no image.
-                dorronoLogging.Log(CoderE.WPFFramework_C, ex, "VerbindersetsPropertyGridViewModel.GetImage<T>(IimosData, T): ");
+                imosLogging.Log(CoderE.WPFFramework_C, ex, "VerbindersetsPropertyGridViewModel.GetImage<T>(IimosData, T): ");
                 bitmapImage = null;
             }
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ElementManagerControl.HelperClassen.FieldGenerators.Handler.Constraints;
 using ElementManagerControl.Services;
-using ElementManagerControl.Services.HistroyTree;
+using ElementManagerControl.Services.HistoryTree;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using imos.MVVMHelper;

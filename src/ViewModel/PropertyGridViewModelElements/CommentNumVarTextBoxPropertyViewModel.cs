@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using ElementManagerControl.HelperClassen.FieldGenerators.Handler.Constraints;
 using ElementManagerControl.Services;
-using ElementManagerControl.Services.HistroyTree;
+using ElementManagerControl.Services.HistoryTree;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using EnumShare;

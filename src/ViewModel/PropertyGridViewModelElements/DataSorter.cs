@@ -45,8 +45,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 
             // Elements without Data get an empty category, so they sort ahead of every translated
             // one.
-            string kx = (x.Data == null ? "" : El.Translate((ElementManagerControl.Services.EnumShare.FavoriteListType)x.Data));
-            string ky = (y.Data == null ? "" : El.Translate((ElementManagerControl.Services.EnumShare.FavoriteListType)y.Data));
+            string kx = (x.Data == null ? "" : El.Translate((EnumShare.FavoriteListType)x.Data));
+            string ky = (y.Data == null ? "" : El.Translate((EnumShare.FavoriteListType)y.Data));
 
             // Uses culture-sensitive string comparison, so the order of categories can differ
             // between UI languages.

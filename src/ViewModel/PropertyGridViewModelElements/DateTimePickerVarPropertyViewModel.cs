@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using ElementManagerControl.HelperClassen.FieldGenerators.Handler.Constraints;
 using ElementManagerControl.Services;
-using ElementManagerControl.Services.HistroyTree;
+using ElementManagerControl.Services.HistoryTree;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.Services.MessageBroker;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;

@@ -1,6 +1,6 @@
 using ElementManagerControl.HelperClassen.FieldGenerators.Handler.Constraints;
 using ElementManagerControl.Services;
-using ElementManagerControl.Services.HistroyTree;
+using ElementManagerControl.Services.HistoryTree;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using imos.MVVMHelper;

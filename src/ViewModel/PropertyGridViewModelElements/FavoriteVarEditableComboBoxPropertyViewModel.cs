@@ -1,6 +1,6 @@
 using ElementManagerControl.Model;
 using ElementManagerControl.Services;
-using ElementManagerControl.Services.HistroyTree;
+using ElementManagerControl.Services.HistoryTree;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.TreeControl;
 using ElementManagerControl.ViewModel.TreeControl.TreeItems;

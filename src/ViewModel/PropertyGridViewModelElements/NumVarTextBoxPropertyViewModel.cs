@@ -5,7 +5,7 @@ using System;
 using WPFFramework.Behaviors.Constraints;
 using System.Windows;
 using imos.MVVMHelper;
-using ElementManagerControl.Services.HistroyTree;
+using ElementManagerControl.Services.HistoryTree;
 using WPFFramework.HelperClassen;
 using WPFFramework.Behaviors.Model;
 using EnumShare;

@@ -6,7 +6,7 @@ using WPFFramework.HelperClassen;
 using System.Windows;
 using WPFFramework.Behaviors.Constraints;
 using imos.MVVMHelper;
-using ElementManagerControl.Services.HistroyTree;
+using ElementManagerControl.Services.HistoryTree;
 using WPFFramework.Behaviors.Model;
 using EnumShare;
 using ElementManagerControl.HelperClassen.FieldGenerators.Handler.Constraints;

@@ -1,6 +1,6 @@
 using ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements;
 using EnumShare;
-using dorrono.Data.Model.Folder.Folder;
+using imos.Data.Model.Folder.Folder;
 using WPFFramework.ViewModel.ContentPanes;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 
@@ -58,7 +58,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe
             }
             catch (System.Exception ex)
             {
-                dorrono.Base.dorronoLogging.Log(dorrono.Base.CoderE._ERROR, ex, "Error in IsNameChanged()!");
+                imos.Base.imosLogging.Log(imos.Base.CoderE._ERROR, ex, "Error in IsNameChanged()!");
             }
             return changed;
         }

@@ -1,8 +1,8 @@
 using ElementManagerControl.View.OrderData;
 using WPFFramework.HelperClassen;
 using WPFFramework.HelperClassen.Database;
-using dorrono.Data;
-using dorrono.MVVMHelper;
+using imos.Data;
+using imos.MVVMHelper;
 using System;
 using System.Windows;
 
@@ -203,13 +203,13 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
                 {
                     // Type 173 is used for orders and save as; projects switch to 1000001 and are
                     // checked as folders under ParentID.
-                    int dorrono_itype = 173;
+                    int imos_itype = 173;
                     bool bOrderExist = false;
 
                     if (DlgMode == 1)
                     {
-                        dorrono_itype = 1000001;
-                        bOrderExist = sqlConnect.FolderExists(NewName, dorrono_itype, ParentID);
+                        imos_itype = 1000001;
+                        bOrderExist = sqlConnect.FolderExists(NewName, imos_itype, ParentID);
                     }
                     else if (DlgMode == 3)
                     {
@@ -220,7 +220,7 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
                     {
                         // iTestOrder and iTestElements are filled by the lookup but only the
                         // returned flag decides here.
-                        bOrderExist = sqlConnect.OrderExists(NewName, dorrono_itype, ParentID,
+                        bOrderExist = sqlConnect.OrderExists(NewName, imos_itype, ParentID,
                             ref iTestOrder, ref iTestElements);
                     }
 

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using Telerik.Windows.Controls;
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 
 namespace ElementManagerControl.View.Content.Basisdaten.PropertyGridElements
 {

@@ -1,18 +1,18 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
-using dorrono.Data.Model.Basisdaten;
+using imos.Data.Model.Basisdaten;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
-using dorrono.Data.Services.Data;
-using dorronoLibrary.dorrono.Translation.Constraints;
-using dorrono.Base;
+using imos.Data.Services.Data;
+using imosLibrary.imos.Translation.Constraints;
+using imos.Base;
 using ElementManagerControl.HelperClassen.FieldGenerators;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Data.Model.Conditions;
+using imos.Data.Model.Conditions;
 using ElementManagerControl.HelperClassen;
 using WPFFramework.HelperClassen;
-using dorrono.Data;
-using dorrono.MVVMHelper;
+using imos.Data;
+using imos.MVVMHelper;
 using System.Linq;
 using WPFFramework.ViewModel;
 using ElementManagerControl.Services.HistoryTree;
@@ -200,7 +200,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             }
             catch (Exception ex)
             {
-                dorronoLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->FillPropertyGrid: ", ex.ToString()));
+                imosLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->FillPropertyGrid: ", ex.ToString()));
             }
         }
 
@@ -219,7 +219,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             }
             catch (Exception ex)
             {
-                dorronoLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->FillObjectFilterProperty: ", ex.ToString()));
+                imosLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->FillObjectFilterProperty: ", ex.ToString()));
             }
         }
 
@@ -289,7 +289,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             }
             catch (Exception ex)
             {
-                dorronoLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->SetAttributeListByObjectFilter: ", ex.ToString()));
+                imosLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->SetAttributeListByObjectFilter: ", ex.ToString()));
             }
         }
 
@@ -313,7 +313,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             }
             catch (Exception ex)
             {
-                dorronoLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->OnRemoveRowMethod: ", ex.ToString()));
+                imosLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->OnRemoveRowMethod: ", ex.ToString()));
             }
         }
 
@@ -331,7 +331,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             try
             {
                 BarcodeContentAttr barcodeContentAttr = new BarcodeContentAttr(_sqlConnect);
-                ((DorronoDataBase)barcodeContentAttr).ReadEmptyFields();
+                ((ImosDataBase)barcodeContentAttr).ReadEmptyFields();
                 barcodeContentAttr.AttributeType = 1;
                 barcodeContentAttr.Name = _name;
                 barcodeContentAttr.LNum = _barcodeLayouts.LNum;
@@ -346,7 +346,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             }
             catch (Exception ex)
             {
-                dorronoLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->AddNewItem: ", ex.ToString()));
+                imosLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->AddNewItem: ", ex.ToString()));
             }
         }
 
@@ -361,7 +361,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             {
                 foreach (BarcodeContentItemViewModel item in FileNameCollection)
                 {
-                    returnVar = ((dorrono.MVVMHelper.ViewModelBase)item).DataChanged;
+                    returnVar = ((imos.MVVMHelper.ViewModelBase)item).DataChanged;
                     if (returnVar)
                         break;
                 }
@@ -372,7 +372,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
         /// <summary>
         /// There is no single backing record; each row saves its own data.
         /// </summary>
-        public override DorronoDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             return null;
         }
@@ -393,7 +393,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             }
             catch (Exception ex)
             {
-                dorronoLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->SaveAs: ", ex.ToString()));
+                imosLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->SaveAs: ", ex.ToString()));
             }
         }
 
@@ -412,7 +412,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             }
             catch (Exception ex)
             {
-                dorronoLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->RefreshNumber: ", ex.ToString()));
+                imosLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->RefreshNumber: ", ex.ToString()));
             }
         }
 

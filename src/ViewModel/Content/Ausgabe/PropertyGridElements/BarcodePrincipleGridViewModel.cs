@@ -1,11 +1,11 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Base;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.LicenseManager;
-using dorrono.MVVMHelper;
+using imos.Base;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.LicenseManager;
+using imos.MVVMHelper;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -65,7 +65,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
         /// Creates an empty principle on first call so a new record can be edited; a failure is
         /// logged and null is returned.
         /// </summary>
-        public override DorronoDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             if (_barcodePrinciple == null)
             {
@@ -76,7 +76,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 }
                 catch (Exception ex)
                 {
-                    dorronoLogging.Log(CoderE.dorrono, SeverityE.Error, "BarcodePrincipleGridViewModel->GetMainDataBaseItem Error:" + ex.ToString());
+                    imosLogging.Log(CoderE.imos, SeverityE.Error, "BarcodePrincipleGridViewModel->GetMainDataBaseItem Error:" + ex.ToString());
                 }
             }
 
@@ -117,7 +117,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 }
                 catch (Exception ex)
                 {
-                    dorronoLogging.Log(CoderE.dorrono, SeverityE.Error, "BarcodePrincipleGridViewModel->SaveData Error:" + ex.ToString());
+                    imosLogging.Log(CoderE.imos, SeverityE.Error, "BarcodePrincipleGridViewModel->SaveData Error:" + ex.ToString());
                 }
             }
         }
@@ -144,7 +144,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 }
                 catch (Exception ex)
                 {
-                    dorronoLogging.Log(CoderE.dorrono, SeverityE.Error, "BarcodePrincipleGridViewModel->SaveAs Error:" + ex.ToString());
+                    imosLogging.Log(CoderE.imos, SeverityE.Error, "BarcodePrincipleGridViewModel->SaveAs Error:" + ex.ToString());
                 }
             }
         }
@@ -177,7 +177,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 }
                 catch (Exception ex)
                 {
-                    dorronoLogging.Log(CoderE.dorrono, SeverityE.Error, "BarcodePrincipleGridViewModel->DeleteData Error:" + ex.ToString());
+                    imosLogging.Log(CoderE.imos, SeverityE.Error, "BarcodePrincipleGridViewModel->DeleteData Error:" + ex.ToString());
                 }
             }
 
@@ -202,7 +202,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 }
                 catch (Exception ex)
                 {
-                    dorronoLogging.Log(CoderE.dorrono, SeverityE.Error, "BarcodePrincipleGridViewModel->DeleteDatabaseData Error:" + ex.ToString());
+                    imosLogging.Log(CoderE.imos, SeverityE.Error, "BarcodePrincipleGridViewModel->DeleteDatabaseData Error:" + ex.ToString());
                 }
             }
         }
@@ -253,7 +253,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             }
             catch (Exception ex)
             {
-                dorronoLogging.Log(CoderE.dorrono, SeverityE.Error, "BarcodePrincipleGridViewModel->LoadPrincipleData Error:" + ex.ToString());
+                imosLogging.Log(CoderE.imos, SeverityE.Error, "BarcodePrincipleGridViewModel->LoadPrincipleData Error:" + ex.ToString());
             }
         }
 
@@ -270,7 +270,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 }
                 catch (Exception ex)
                 {
-                    dorronoLogging.Log(CoderE.dorrono, SeverityE.Error, "BarcodePrincipleGridViewModel->LoadData Error:" + ex.ToString());
+                    imosLogging.Log(CoderE.imos, SeverityE.Error, "BarcodePrincipleGridViewModel->LoadData Error:" + ex.ToString());
                 }
             }
         }
@@ -324,7 +324,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
         /// <summary>
         /// Writes only the comment; field ids other than COMMENT are ignored without error.
         /// </summary>
-        protected override void SetStringValue<T>(dorrono.Data.IimosData fields, T type, string newValue)
+        protected override void SetStringValue<T>(imos.Data.IimosData fields, T type, string newValue)
         {
             FIELD_ID currType;
             if (type is FIELD_ID == false)
@@ -348,7 +348,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             }
         }
 
-        protected override string GetStringValue<T>(dorrono.Data.IimosData fields, T type)
+        protected override string GetStringValue<T>(imos.Data.IimosData fields, T type)
         {
             FIELD_ID currType;
             if (type is FIELD_ID == false)

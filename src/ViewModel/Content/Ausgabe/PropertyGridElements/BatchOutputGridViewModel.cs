@@ -2,10 +2,10 @@ using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using EnumShare;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Model.Bots;
-using dorrono.MVVMHelper;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Bots;
+using imos.MVVMHelper;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -230,7 +230,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
         /// <summary>
         /// Unlike the barcode view, errors here are not caught and reach the caller.
         /// </summary>
-        public override DorronoDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             if (_batchdef == null)
             {
@@ -256,7 +256,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
 
         #region private methods
 
-        protected override string GetStringValue<T>(dorrono.Data.IimosData fields, T type)
+        protected override string GetStringValue<T>(imos.Data.IimosData fields, T type)
         {
             FIELD_ID? currType = type as FIELD_ID?;
             if (currType == null || fields is IOutputBatchDefinition == false)
@@ -286,7 +286,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             return retVal;
         }
 
-        protected override bool GetCheckBoxValue<T>(dorrono.Data.IimosData fields, T type)
+        protected override bool GetCheckBoxValue<T>(imos.Data.IimosData fields, T type)
         {
             FIELD_ID? currType = type as FIELD_ID?;
             if (currType == null || fields is IOutputBatchDefinition == false)
@@ -353,7 +353,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
         /// Private and non-generic, so it does not override the base GetStringLength; -1 means no
         /// limit, and TEXT takes its limit from the TEXTLONG column.
         /// </summary>
-        private int GetStringLength(dorrono.Data.IimosData fields, FIELD_ID type)
+        private int GetStringLength(imos.Data.IimosData fields, FIELD_ID type)
         {
             if (fields is IOutputBatchDefinition == false)
             {
@@ -372,7 +372,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             return retVal;
         }
 
-        protected override object GetComboBoxValue<T>(dorrono.Data.IimosData fields, T type)
+        protected override object GetComboBoxValue<T>(imos.Data.IimosData fields, T type)
         {
             object retVal = null;
 
@@ -398,7 +398,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
         }
 
 
-        protected override void SetStringValue<T>(dorrono.Data.IimosData fields, T type, string newValue)
+        protected override void SetStringValue<T>(imos.Data.IimosData fields, T type, string newValue)
         {
             FIELD_ID? currType = type as FIELD_ID?;
             if (currType == null || fields is IOutputBatchDefinition == false)
@@ -426,7 +426,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             }
         }
 
-        protected override void SetCheckBoxValue<T>(dorrono.Data.IimosData fields, T type, bool newValue)
+        protected override void SetCheckBoxValue<T>(imos.Data.IimosData fields, T type, bool newValue)
         {
             FIELD_ID? currType = type as FIELD_ID?;
             if (currType == null || fields is IOutputBatchDefinition == false)
@@ -449,7 +449,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
         }
 
 
-        protected override void SetComboBoxValue<T>(dorrono.Data.IimosData fields, T type, DataListElement newValue)
+        protected override void SetComboBoxValue<T>(imos.Data.IimosData fields, T type, DataListElement newValue)
         {
             FIELD_ID? currType = type as FIELD_ID?;
             if (currType == null || fields is IOutputBatchDefinition == false)

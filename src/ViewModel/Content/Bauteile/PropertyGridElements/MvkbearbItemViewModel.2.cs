@@ -1,8 +1,8 @@
 using ElementManagerControl.Model.Bauteile;
 using ElementManagerControl.View;
 using ElementManagerControl.View.Converter;
-using dorrono.Data;
-using dorrono.Data.Model.Bauteile;
+using imos.Data;
+using imos.Data.Model.Bauteile;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using ElementManagerControl.ViewModel.CanActivateElements;
 using WPFFramework.HelperClassen;

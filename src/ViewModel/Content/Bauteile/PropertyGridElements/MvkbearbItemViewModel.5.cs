@@ -3,14 +3,14 @@ using ElementManagerControl.Helpers;
 using ElementManagerControl.Helpers.Unterem;
 using ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridBauteilItemViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Base;
-using dorrono.Data;
-using dorrono.Data.Helpers;
-using dorrono.Data.Model.Bauteile;
-using dorrono.Data.ModelEx;
-using dorrono.Data.UnteremData;
-using dorrono.Data.DAOs;
-using dorrono.Data.Initializers;
+using imos.Base;
+using imos.Data;
+using imos.Data.Helpers;
+using imos.Data.Model.Bauteile;
+using imos.Data.ModelEx;
+using imos.Data.UnteremData;
+using imos.Data.DAOs;
+using imos.Data.Initializers;
 using WPFFramework.HelperClassen;
 using System;
 
@@ -658,7 +658,7 @@ namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
         {
             // A null operation is logged and the method returns, leaving both properties
             // unchanged.
-            if (!dorronoLogging.CheckBool(bearbeitung != null, CoderE.Programming, SeverityE.Error, "static MvkbearbItemViewModel.UpdateSenkungDurchmesser(IBearbeitung): bearbeitung == <null>"))
+            if (!imosLogging.CheckBool(bearbeitung != null, CoderE.Programming, SeverityE.Error, "static MvkbearbItemViewModel.UpdateSenkungDurchmesser(IBearbeitung): bearbeitung == <null>"))
                 return;
 
 
@@ -682,7 +682,7 @@ namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
         /// </summary>
         protected void UpdateCountersink_B(IBearbeitung bearbeitung)
         {
-            if (!dorronoLogging.CheckBool(bearbeitung != null, CoderE.Programming, SeverityE.Error, "static MvkbearbItemViewModel.UpdateCountersink_B(IBearbeitung): bearbeitung == <null>"))
+            if (!imosLogging.CheckBool(bearbeitung != null, CoderE.Programming, SeverityE.Error, "static MvkbearbItemViewModel.UpdateCountersink_B(IBearbeitung): bearbeitung == <null>"))
                 return;
 
             var floatEmpty = String.IsNullOrEmpty(bearbeitung.SDiameter);

@@ -1,9 +1,9 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using EnumShare;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Model.Bauteile;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Bauteile;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -13,7 +13,7 @@ using System.Windows;
 using WPFFramework.ContextMenus;
 using WPFFramework.ContextMenus.DynContextMenus;
 using WPFFramework.ViewModel;
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 
 namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
 {
@@ -169,7 +169,7 @@ namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
 
             // TryResolve may leave _dataList null; the next line dereferences it, so the data list
             // service must be registered before any instance is built.
-            dorrono.MVVMHelper.ServiceLocator.TryResolve(out _dataList);
+            imos.MVVMHelper.ServiceLocator.TryResolve(out _dataList);
 
             OrientierungSet = _dataList.GetList(IMOSDATALIST_TYPE.BEARBEITUNG_ORIENTIERUNG);
 
@@ -223,7 +223,7 @@ namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
             _lineareTeilungMemorizer = new string[6];
             _lineareTeilungMemorizerFloat = new[] { 0, 0, 0, 0, 0, 0f };
 
-            dorrono.MVVMHelper.ServiceLocator.TryResolve(out _dataList);
+            imos.MVVMHelper.ServiceLocator.TryResolve(out _dataList);
 
             OrientierungSet = _dataList.GetList(IMOSDATALIST_TYPE.BEARBEITUNG_ORIENTIERUNG);
 

@@ -1,6 +1,6 @@
-using dorrono.Base;
-using dorrono.MVVMHelper;
-using dorrono.Data.Model.Dimensioning;
+using imos.Base;
+using imos.MVVMHelper;
+using imos.Data.Model.Dimensioning;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using System;
 using System.Collections.Generic;
@@ -68,7 +68,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 			}
 			catch (Exception ex)
 			{
-				dorronoLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->_rowCollection_CollectionChanged: ", ex.ToString()));
+				imosLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->_rowCollection_CollectionChanged: ", ex.ToString()));
 			}
 
 		}
@@ -93,7 +93,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 			}
 			catch (Exception ex)
 			{
-				dorronoLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->CreateNew: ", ex.ToString()));
+				imosLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->CreateNew: ", ex.ToString()));
 			}
 			return newRow;
 		}
@@ -110,7 +110,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 			}
 			catch (Exception ex)
 			{
-				dorronoLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->Duplicate: ", ex.ToString()));
+				imosLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->Duplicate: ", ex.ToString()));
 			}
 		}
 		public void Remove(FloorDimensioningItemViewModel child)
@@ -122,7 +122,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 			}
 			catch (Exception ex)
 			{
-				dorronoLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->Remove: ", ex.ToString()));
+				imosLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->Remove: ", ex.ToString()));
 			}
 
 		}
@@ -142,7 +142,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 			}
 			catch (Exception ex)
 			{
-				dorronoLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->Clean: ", ex.ToString()));
+				imosLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->Clean: ", ex.ToString()));
 			}
 		}
 
@@ -163,13 +163,13 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 			}
 			catch (Exception ex)
 			{
-				dorronoLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->FillPropertyGrid: ", ex.ToString()));
+				imosLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->FillPropertyGrid: ", ex.ToString()));
 			}
 
 
 		}
 
-		public override dorrono.Data.DorronoDataBase GetMainDataBaseItem()
+		public override imos.Data.ImosDataBase GetMainDataBaseItem()
 		{
 			// This grid has no database record of its own; its rows are saved through SaveAsData.
 			return null;
@@ -195,7 +195,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 			}
 			catch (Exception ex)
 			{
-				dorronoLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->GetDataChanged: ", ex.ToString()));
+				imosLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->GetDataChanged: ", ex.ToString()));
 			}
 			return hasDataChanged;
 		}
@@ -219,7 +219,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 			catch (Exception ex)
 			{
 				success = false;
-				dorronoLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->save failed! ", ex.ToString()));
+				imosLogging.Log(CoderE.GENERIC, ex, String.Format("FloorDimensioningLayoutPropertyGridViewModel->save failed! ", ex.ToString()));
 			}
 
 			if (!success)
@@ -265,7 +265,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 			}
 			catch (Exception ex)
 			{
-				dorronoLogging.Log(CoderE.GENERIC, ex, String.Format("BarcodeContentCollectionGridViewModel->RefreshNumber: ", ex.ToString()));
+				imosLogging.Log(CoderE.GENERIC, ex, String.Format("BarcodeContentCollectionGridViewModel->RefreshNumber: ", ex.ToString()));
 			}
 		}
 

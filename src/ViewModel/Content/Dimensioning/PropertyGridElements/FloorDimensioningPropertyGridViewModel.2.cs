@@ -2,11 +2,11 @@ using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.ContentPropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Base;
-using dorrono.Begin;
-using dorrono.Data;
-using dorrono.Data.Model.Dimensioning;
-using dorrono.MVVMHelper;
+using imos.Base;
+using imos.Begin;
+using imos.Data;
+using imos.Data.Model.Dimensioning;
+using imos.MVVMHelper;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -14,7 +14,7 @@ using System.Windows.Media;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
 using WPFFramework.ViewModel.HelperClassen;
-using ISQLConnect = dorrono.Data.ISQLConnect;
+using ISQLConnect = imos.Data.ISQLConnect;
 
 namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridElements
 {
@@ -77,9 +77,9 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 		}
 
 
-		public override DorronoDataBase GetMainDataBaseItem()
+		public override ImosDataBase GetMainDataBaseItem()
 		{
-			DorronoDataBase mainDataBaseItem;
+			ImosDataBase mainDataBaseItem;
 			if (_dimPlan == null)
 			{
 				mainDataBaseItem = new DimPlan(_sqlConnect);
@@ -128,7 +128,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 				}
 				catch (Exception ex)
 				{
-					dorronoLogging.Log(CoderE.GENERIC, SeverityE.ERROR, "FloorDimensioningPropertyGridViewModel->SaveData Error:" + ex.ToString());
+					imosLogging.Log(CoderE.GENERIC, SeverityE.ERROR, "FloorDimensioningPropertyGridViewModel->SaveData Error:" + ex.ToString());
 				}
 			}
 		}
@@ -151,7 +151,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 				}
 				catch (Exception ex)
 				{
-					dorronoLogging.Log(CoderE.GENERIC, SeverityE.ERROR, "FloorDimensioningPropertyGridViewModel->SaveAs Error:" + ex.ToString());
+					imosLogging.Log(CoderE.GENERIC, SeverityE.ERROR, "FloorDimensioningPropertyGridViewModel->SaveAs Error:" + ex.ToString());
 				}
 			}
 		}
@@ -180,7 +180,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 				}
 				catch (Exception ex)
 				{
-					dorronoLogging.Log(CoderE.GENERIC, SeverityE.ERROR, "FloorDimensioningPropertyGridViewModel->DeleteData Error:" + ex.ToString());
+					imosLogging.Log(CoderE.GENERIC, SeverityE.ERROR, "FloorDimensioningPropertyGridViewModel->DeleteData Error:" + ex.ToString());
 				}
 			}
 			return success;
@@ -199,7 +199,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 				}
 				catch (Exception ex)
 				{
-					dorronoLogging.Log(CoderE.GENERIC, SeverityE.ERROR, "FloorDimensioningPropertyGridViewModel->DeleteDatabaseData Error:" + ex.ToString());
+					imosLogging.Log(CoderE.GENERIC, SeverityE.ERROR, "FloorDimensioningPropertyGridViewModel->DeleteDatabaseData Error:" + ex.ToString());
 				}
 			}
 		}
@@ -371,7 +371,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 					result = dimPlan.GetFieldInfo("DIST_OTHER").ColumnSize;
 					break;
 				default:
-					dorronoLogging.Log(CoderE.COMMON_CASE, SeverityE.WARNING, String.Format("FloorDimensioningPropertyGridViewModel.GetStringLength(IDimPlan, FIELD_ID): type {0} not implemented, res == 0", type));
+					imosLogging.Log(CoderE.COMMON_CASE, SeverityE.WARNING, String.Format("FloorDimensioningPropertyGridViewModel.GetStringLength(IDimPlan, FIELD_ID): type {0} not implemented, res == 0", type));
 					result = 0;
 					break;
 			}

@@ -1,10 +1,10 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Base;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.MVVMHelper;
+using imos.Base;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.MVVMHelper;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq.Expressions;
@@ -202,7 +202,7 @@ namespace ElementManagerControl.ViewModel.Content.Kalkulation.PropertyGridElemen
             }
             if (_usercalcsheme != null)
             {
-                var templatedel = new dorrono.Data.WhereTemplate();
+                var templatedel = new imos.Data.WhereTemplate();
                 templatedel.ID = "NAME";
                 templatedel.Value = delname;
                 _usercalcsheme.Delete(templatedel);
@@ -217,7 +217,7 @@ namespace ElementManagerControl.ViewModel.Content.Kalkulation.PropertyGridElemen
             }
         }
 
-        public override DorronoDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             // Creates an empty scheme on demand so that callers always receive a data object, even
             // before FillPropertyGrid has run.
@@ -232,14 +232,14 @@ namespace ElementManagerControl.ViewModel.Content.Kalkulation.PropertyGridElemen
         public virtual UsersCalculationPrinciple LoadUserCalcShemeData(string ElementID)
         {
             UsersCalculationPrinciple cs = new UsersCalculationPrinciple(_sqlConnect);
-            var template = new dorrono.Data.WhereTemplate();
+            var template = new imos.Data.WhereTemplate();
             template.ID = "NAME";
             template.Value = ElementID;
 
             // A result of zero or less means no row with this name was found.
             if (cs.Read(template) <= 0)
             {
-                dorrono.Base.dorronoLogging.Log(CoderE.IMOSCLIENT, SeverityE.ERROR, "Can't find UsersCalculationPrinciple:" + ElementID);
+                imos.Base.imosLogging.Log(CoderE.IMOSCLIENT, SeverityE.ERROR, "Can't find UsersCalculationPrinciple:" + ElementID);
             }
             return cs;
         }
@@ -317,7 +317,7 @@ namespace ElementManagerControl.ViewModel.Content.Kalkulation.PropertyGridElemen
                     res = usersheme.GetFieldInfo("CURRENCY").ColumnSize;
                     break;
                 default:
-                    dorronoLogging.Log(CoderE.IMOSCLIENT, SeverityE.WARNING,
+                    imosLogging.Log(CoderE.IMOSCLIENT, SeverityE.WARNING,
                         string.Format("KalkulationsprinzipPropertyGridViewModel.GetStringLength(ICalcSheme, FIELD_ID): type {0} not implemented, res == 0", type));
                     break;
             }

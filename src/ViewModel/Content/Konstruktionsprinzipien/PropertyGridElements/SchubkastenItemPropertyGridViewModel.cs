@@ -19,8 +19,6 @@ using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.Content.Konstruktionsprinzipien.PropertyGridElements
 {
-    public delegate void SelectedFirstEdgeHandler(int iElement);
-    public delegate void SelectedBaseEdgeHandler(int iElement);
     public class SchubkastenItemPropertyGridViewModel : ElementManagerControl.ViewModel.PropertyGridViewModelElements.GridRowItemViewModel, IContextMenuHandler, IGridViewAddNewRowViewModel, IGridViewRemoveRowViewModel
     {
         #region Constructor

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Xml.Linq;
-using dorrono;
-using dorrono.Base;
-using dorrono.Data;
-using dorrono.Data.Model.Schubkasten;
-using dorrono.MVVMHelper;
+using imos;
+using imos.Base;
+using imos.Data;
+using imos.Data.Model.Schubkasten;
+using imos.MVVMHelper;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.InteractiveControls;
@@ -338,7 +338,7 @@ namespace ElementManagerControl.ViewModel.Content.Konstruktionsprinzipien.Proper
             AddNewSchubkastenSeite();
         }
 
-        public override DorronoDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             return null;
         }

@@ -1,9 +1,9 @@
 using System;
 using System.Globalization;
 using WPFFramework.Services;
-using dorrono.Base;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.MVVMHelper;
+using imos.Base;
+using imos.Data.Model.Basisdaten;
+using imos.MVVMHelper;
 
 namespace ElementManagerControl.ViewModel.Content.Konturen.PropertyGridElements
 {
@@ -62,14 +62,14 @@ namespace ElementManagerControl.ViewModel.Content.Konturen.PropertyGridElements
         /// </summary>
         public bool Convert()
         {
-            bool bRet = dorronoLogging.CheckBool(contelem != null, CoderE.dorronoForms, SeverityE.Error, "class ContourConverterDefinitionType, contelem != null")
+            bool bRet = imosLogging.CheckBool(contelem != null, CoderE.imosForms, SeverityE.Error, "class ContourConverterDefinitionType, contelem != null")
                 && contelem.Deftype != newDeftype;
             if (bRet)
             {
                 contelem.Deftype = newDeftype;
-                if (dorronoLogging.CheckBool(currentArc != null, CoderE.dorronoForms, SeverityE.Error, "class ContourConverterDefinitionType, current != null")
-                    && dorronoLogging.CheckBool(currentArc.Startpoint != null, CoderE.dorronoForms, SeverityE.Error, "class ContourConverterDefinitionType, current.Startpoint != null")
-                    && dorronoLogging.CheckBool(currentArc.Endpoint != null, CoderE.dorronoForms, SeverityE.Error, "class ContourConverterDefinitionType, current.Endpoint != null"))
+                if (imosLogging.CheckBool(currentArc != null, CoderE.imosForms, SeverityE.Error, "class ContourConverterDefinitionType, current != null")
+                    && imosLogging.CheckBool(currentArc.Startpoint != null, CoderE.imosForms, SeverityE.Error, "class ContourConverterDefinitionType, current.Startpoint != null")
+                    && imosLogging.CheckBool(currentArc.Endpoint != null, CoderE.imosForms, SeverityE.Error, "class ContourConverterDefinitionType, current.Endpoint != null"))
                 {
                     // Anything other than a line, including start elements, is converted as an
                     // arc.
@@ -224,14 +224,14 @@ namespace ElementManagerControl.ViewModel.Content.Konturen.PropertyGridElements
         private bool SetupLineLINTEILUNG()
         {
             // Without the API service the split falls back to millimetres.
-            if (!dorronoLogging.CheckBool(ServiceLocator.TryResolve(out IimosAPIInterface dorronoAPI) && (dorronoAPI != null),
-                CoderE.dorronoForms, SeverityE.Error, "SetupLineLINTEILUNG: dorronoAPI==null, using mm as unit"))
-                dorronoAPI = null;
+            if (!imosLogging.CheckBool(ServiceLocator.TryResolve(out IimosAPIInterface imosAPI) && (imosAPI != null),
+                CoderE.imosForms, SeverityE.Error, "SetupLineLINTEILUNG: imosAPI==null, using mm as unit"))
+                imosAPI = null;
 
             GetEndpoint(out var xe, out var ye);
-            var unit = IsInch(dorronoAPI) ? "in" : "mm";
-            var xRet = mm2inch(dorronoAPI, xe).ToString(CultureInfo.InvariantCulture.NumberFormat);
-            var yRet = mm2inch(dorronoAPI, ye).ToString(CultureInfo.InvariantCulture.NumberFormat);
+            var unit = IsInch(imosAPI) ? "in" : "mm";
+            var xRet = mm2inch(imosAPI, xe).ToString(CultureInfo.InvariantCulture.NumberFormat);
+            var yRet = mm2inch(imosAPI, ye).ToString(CultureInfo.InvariantCulture.NumberFormat);
 
             // Writes e.g. "12.5mm:1"; invariant culture keeps the dot decimal separator in any
             // locale.
@@ -240,15 +240,15 @@ namespace ElementManagerControl.ViewModel.Content.Konturen.PropertyGridElements
             return true;
         }
 
-        private bool IsInch(IimosAPIInterface dorronoAPI)
+        private bool IsInch(IimosAPIInterface imosAPI)
         {
             bool bRet = false;
             string language = default, country = default;
             Unit unit = default;
             bool flag = default;
-            if (dorronoAPI != null)
+            if (imosAPI != null)
             {
-                dorronoAPI.GetLocaleSettings(ref language, ref country, ref unit, ref flag);
+                imosAPI.GetLocaleSettings(ref language, ref country, ref unit, ref flag);
                 bRet = unit == Unit.inch;
             }
 
@@ -258,10 +258,10 @@ namespace ElementManagerControl.ViewModel.Content.Konturen.PropertyGridElements
         /// <summary>
         /// Returns the value unchanged when the API is missing or gives no result.
         /// </summary>
-        private double mm2inch(IimosAPIInterface dorronoAPI, double value)
+        private double mm2inch(IimosAPIInterface imosAPI, double value)
         {
-            double? rightRet = dorronoAPI?.mm2unit(value);
-            if (!dorronoLogging.CheckBool(rightRet.HasValue, CoderE.dorronoForms, SeverityE.Error, "mm2unit returned null"))
+            double? rightRet = imosAPI?.mm2unit(value);
+            if (!imosLogging.CheckBool(rightRet.HasValue, CoderE.imosForms, SeverityE.Error, "mm2unit returned null"))
                 return value;
 
             return rightRet.Value;
@@ -272,7 +272,7 @@ namespace ElementManagerControl.ViewModel.Content.Konturen.PropertyGridElements
             GetStartEndpoint(out xs, out ys, out xe, out ye);
             // When the bulge is too flat for a center, a default center is computed with the
             // tolerance as height instead of failing.
-            if (dorronoLogging.CheckBool(!currentArc.CalcArcCenter(out xc, out yc, ABW), CoderE.dorronoForms, SeverityE.Error, "Calculate default center of arc"))
+            if (imosLogging.CheckBool(!currentArc.CalcArcCenter(out xc, out yc, ABW), CoderE.imosForms, SeverityE.Error, "Calculate default center of arc"))
                 currentArc.CalcDefaultArcCenter(out xc, out yc, ABW);
         }
 

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Base;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Model.Conditions;
+using imos.Base;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Conditions;
 using WPFFramework.ViewModel;
-using ConditionPrinciple = dorrono.Data.Model.Conditions.ConditionPrinciple;
-using dorrono.MVVMHelper;
+using ConditionPrinciple = imos.Data.Model.Conditions.ConditionPrinciple;
+using imos.MVVMHelper;
 using System.Windows.Media;
 using WPFFramework.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
@@ -243,14 +243,14 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
                 IimosFavoriteList service = null;
                 // The favourite is removed only when a favourites service is registered; without
                 // one the delete still succeeds and the favourite entry stays.
-                if (dorrono.MVVMHelper.ServiceLocator.TryResolve<IimosFavoriteList>(out service))
+                if (imos.MVVMHelper.ServiceLocator.TryResolve<IimosFavoriteList>(out service))
                 {
                     service.RemoveFavourite(EnumShare.FavoriteListType.CONDITION_PRINCIPLE, name);
                 }
             }
         }
 
-        public override DorronoDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             // Test ob _conditions schon initialisiert ist, wenn nicht leeren Datensatz anlegen
             if (_conditions == null)
@@ -416,7 +416,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
             {
                 // Only the comment has a length limit. Other keys are logged as fatal and return 0
                 // rather than throwing.
-                dorronoLogging.Log(CoderE.PPL_ConditionPrinciple, SeverityE.FATAL, string.Format("ConditionsPrinciplePropertyGridViewModel.GetStringLength(IConditionPrinciple, FIELD_ID): type {0} not implemented, res == 0", type));
+                imosLogging.Log(CoderE.PPL_ConditionPrinciple, SeverityE.FATAL, string.Format("ConditionsPrinciplePropertyGridViewModel.GetStringLength(IConditionPrinciple, FIELD_ID): type {0} not implemented, res == 0", type));
                 result = 0;
             }
             return result;

@@ -1,7 +1,7 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.MVVMHelper;
+using imos.MVVMHelper;
 using System;
 using System.Windows;
 using System.Collections.ObjectModel;
@@ -53,7 +53,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
         #endregion
 
         #region Methods
-        public override dorrono.Data.DorronoDataBase GetMainDataBaseItem()
+        public override imos.Data.ImosDataBase GetMainDataBaseItem()
         {
             return null;
         }
@@ -106,7 +106,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
                     string inifile = obj.ToString();
                     if (!string.IsNullOrEmpty(inifile))
                     {
-                        dorrono.Base.IniFile ini = new dorrono.Base.IniFile(inifile);
+                        imos.Base.IniFile ini = new imos.Base.IniFile(inifile);
 
                         ini.IniWriteValue("PlanLink", "PLANLINKPOLLTIME", polltime);
                         ini.IniWriteValue("PlanLink", "PLANLINKCREATEFOLDERSTRUCT", createtree);
@@ -268,7 +268,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
             return imageSource;
         }
 
-        protected override void SetStringValue<T>(dorrono.Data.IimosData fields, T type, string newValue)
+        protected override void SetStringValue<T>(imos.Data.IimosData fields, T type, string newValue)
         {
             // The generic override only accepts this grid's own field enum and element interface;
             // anything else is rejected instead of being ignored silently.
@@ -302,7 +302,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
             }
         }
 
-        protected override string GetStringValue<T>(dorrono.Data.IimosData fields, T type)
+        protected override string GetStringValue<T>(imos.Data.IimosData fields, T type)
         {
             if (!(type is FIELD_ID) || !(fields is IPlanLinkPropertyDataElem))
             {
@@ -331,7 +331,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
             return retval;
         }
 
-        protected override bool GetCheckBoxValue<T>(dorrono.Data.IimosData fields, T type)
+        protected override bool GetCheckBoxValue<T>(imos.Data.IimosData fields, T type)
         {
             if (!(type is FIELD_ID) || !(fields is IPlanLinkPropertyDataElem))
             {
@@ -360,7 +360,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
             return value;
         }
 
-        protected override void SetCheckBoxValue<T>(dorrono.Data.IimosData fields, T type, bool newValue)
+        protected override void SetCheckBoxValue<T>(imos.Data.IimosData fields, T type, bool newValue)
         {
             if (!(type is FIELD_ID) || !(fields is IPlanLinkPropertyDataElem))
             {

@@ -1,6 +1,6 @@
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.MVVMHelper;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.MVVMHelper;
 using WPFFramework.ViewModel;
 using System;
 using System.Collections.ObjectModel;
@@ -192,7 +192,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 		/// Returns null because no single database item backs this grid. The values live in the
 		/// properties of this class.
 		/// </summary>
-		public override dorrono.Data.DorronoDataBase GetMainDataBaseItem()
+		public override imos.Data.ImosDataBase GetMainDataBaseItem()
 		{
 			return null;
 		}
@@ -706,13 +706,13 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 
 			_groupBot.Properties.Add(new EmptyPropertyViewModel());
 
-            TextBoxPropertyViewModel imosnetURL = CreateTextBox<FIELD_ID>(19850, "dorrono Net Kontext URL", FIELD_ID.SIM_URL);
+            TextBoxPropertyViewModel imosnetURL = CreateTextBox<FIELD_ID>(19850, "imos Net Kontext URL", FIELD_ID.SIM_URL);
 			imosnetURL.Enabled = EnableTheFields;
 			_groupBot.Properties.Add(imosnetURL);
-            TextBoxPropertyViewModel imosnetUsrnm = CreateTextBox<FIELD_ID>(19851, "dorrono Net Benutzername", FIELD_ID.SIM_USER);
+            TextBoxPropertyViewModel imosnetUsrnm = CreateTextBox<FIELD_ID>(19851, "imos Net Benutzername", FIELD_ID.SIM_USER);
 			imosnetUsrnm.Enabled = EnableTheFields;
 			_groupBot.Properties.Add(imosnetUsrnm);
-            TextBoxPropertyViewModel imosnetPWD = CreateTextBox<FIELD_ID>(19852, "dorrono Net Passwort", FIELD_ID.SIM_PASSWORD);
+            TextBoxPropertyViewModel imosnetPWD = CreateTextBox<FIELD_ID>(19852, "imos Net Passwort", FIELD_ID.SIM_PASSWORD);
 			imosnetPWD.Enabled = EnableTheFields;
 			_groupBot.Properties.Add(imosnetPWD);
             // In this group SIM_PID is labelled "PID" and SIM_USERCONTENT "User Content". The net
@@ -1013,13 +1013,13 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 			_groupBot.Properties.Add(gname);
 			_groupBot.Properties.Add(new EmptyPropertyViewModel());
 
-            TextBoxPropertyViewModel imosnetURL = CreateTextBox<FIELD_ID>(19850, "dorrono Net Kontext URL", FIELD_ID.SIM_URL);
+            TextBoxPropertyViewModel imosnetURL = CreateTextBox<FIELD_ID>(19850, "imos Net Kontext URL", FIELD_ID.SIM_URL);
 			imosnetURL.Enabled = EnableTheFields;
 			_groupBot.Properties.Add(imosnetURL);
-            TextBoxPropertyViewModel imosnetUsrnm = CreateTextBox<FIELD_ID>(19851, "dorrono Net Benutzername", FIELD_ID.SIM_USER);
+            TextBoxPropertyViewModel imosnetUsrnm = CreateTextBox<FIELD_ID>(19851, "imos Net Benutzername", FIELD_ID.SIM_USER);
 			imosnetUsrnm.Enabled = EnableTheFields;
 			_groupBot.Properties.Add(imosnetUsrnm);
-            TextBoxPropertyViewModel imosnetPWD = CreateTextBox<FIELD_ID>(19852, "dorrono Net Passwort", FIELD_ID.SIM_PASSWORD);
+            TextBoxPropertyViewModel imosnetPWD = CreateTextBox<FIELD_ID>(19852, "imos Net Passwort", FIELD_ID.SIM_PASSWORD);
 			imosnetPWD.Enabled = EnableTheFields;
 			_groupBot.Properties.Add(imosnetPWD);
             // Key SIM_PID with text 19854, and SIM_USERCONTENT with 19853 below. This is the

@@ -1,11 +1,11 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Base;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Model.Organizer;
-using dorrono.MVVMHelper;
+using imos.Base;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Organizer;
+using imos.MVVMHelper;
 using Newtonsoft.Json;
 using Telerik.Windows.Controls;
 using WPFFramework.Classes.HelperClassen;
@@ -362,7 +362,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 		/// Gives the base class a group object even before any data is loaded, by creating one with
 		/// empty fields.
 		/// </summary>
-		public override DorronoDataBase GetMainDataBaseItem()
+		public override ImosDataBase GetMainDataBaseItem()
 		{
 			if (_usergroup == null)
 			{
@@ -767,7 +767,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 
 				// Fields without a text column log the case and return a length of 0.
 				default:
-					dorronoLogging.Log(CoderE.NOT_IMPLEMENTED, SeverityE.INFO, String.Format("{0}.{1}(IUsersGroupPrinciple, FIELD_ID): type {2} not implemented, res == 0", "UserGrouprightsPropertyGridViewModel", "GetStringLength", type));
+					imosLogging.Log(CoderE.NOT_IMPLEMENTED, SeverityE.INFO, String.Format("{0}.{1}(IUsersGroupPrinciple, FIELD_ID): type {2} not implemented, res == 0", "UserGrouprightsPropertyGridViewModel", "GetStringLength", type));
 					res = 0;
 					break;
 			}

@@ -2,11 +2,11 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Base;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Model.Connections;
-using dorrono.MVVMHelper;
+using imos.Base;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Connections;
+using imos.MVVMHelper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -168,7 +168,7 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
             ServiceLocator.TryResolve(out iapi);
             if (iapi != null)
             {
-                iapi.GetDorronoEnvSetting("BESCHLAGDWG", out _str_IvisPath);
+                iapi.GetImosEnvSetting("BESCHLAGDWG", out _str_IvisPath);
             }
 
             // The separator is appended here once, so the file dialog for drawing references can
@@ -576,7 +576,7 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
             
         }
 
-        public override DorronoDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             throw new NotSupportedException();
         }
@@ -743,7 +743,7 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
                         // is left unchanged.
                         if (!string.IsNullOrWhiteSpace(connExtra.Connvalue) && !ConvertDateTimeAttributeValue(connExtra.Connvalue, out object_value))
                         {
-                            dorronoLogging.Log(CoderE.General, SeverityE.Warning, $"{nameof(MerkmaleRowItemViewModel)}.GetDateTimeValue<T>(IimosData, T): Can't parse string \"{connExtra.Connvalue}\" for DateTime.");
+                            imosLogging.Log(CoderE.General, SeverityE.Warning, $"{nameof(MerkmaleRowItemViewModel)}.GetDateTimeValue<T>(IimosData, T): Can't parse string \"{connExtra.Connvalue}\" for DateTime.");
                         }
                         break;
                 }

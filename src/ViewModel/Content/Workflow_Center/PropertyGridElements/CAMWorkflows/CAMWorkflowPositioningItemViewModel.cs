@@ -1,11 +1,11 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModel.CAMMachine;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Model.Conditions;
-using dorrono.Data.Model.PXM;
-using dorrono.MVVMHelper;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Conditions;
+using imos.Data.Model.PXM;
+using imos.MVVMHelper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,21 +1,21 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using dorrono.Data;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.MVVMHelper;
-using dorrono.Translation;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.MVVMHelper;
+using imos.Translation;
 
 namespace ElementManagerControl.HelperClassen
 {
-    public partial class dorronoDataList : IimosDataList
+    public partial class imosDataList : IimosDataList
     {
         private IMSGFile _trainsaltion;
         private ISQLConnect _connect;
 
         private Dictionary<IMOSDATALIST_TYPE, ObservableCollection<DataListElement>> _list = new Dictionary<IMOSDATALIST_TYPE, ObservableCollection<DataListElement>>();
 
-        public dorronoDataList()
+        public imosDataList()
         {
             // TryResolve may leave the field null when no service is registered. Translate checks
             // for this, so lists are still built, with the built-in German texts.

@@ -1,11 +1,11 @@
 using ElementManagerControl.Services;
-using dorrono.Data;
-using dorrono.Data.Model;
-using dorrono.Data.Model.Basisdaten;
-using dorrono.Data.Model.Builder;
-using dorrono.Data.Model.Einkauf;
-using dorrono.Data.Model.Meldungen;
-using dorrono.Data.Model.Verkauf;
+using imos.Data;
+using imos.Data.Model;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Builder;
+using imos.Data.Model.Einkauf;
+using imos.Data.Model.Meldungen;
+using imos.Data.Model.Verkauf;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -27,7 +27,7 @@ using System.Windows.Controls;
 
 namespace ElementManagerControl.HelperClassen
 {
-    public partial class dorronoDataList : IimosDataList
+    public partial class imosDataList : IimosDataList
     {
         #region Private Fill-Methods
 
