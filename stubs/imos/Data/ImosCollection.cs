@@ -1,0 +1,42 @@
+// Stand-in for imos.Data.ImosCollection: queries over the variables table (IMOS: NAME, TYP) of ImosTableStore.
+namespace imos.Data
+{
+    public class ImosCollection
+    {
+        public enum VariablenType
+        {
+            GenericVar,
+            MaterialVar,
+            SurfaceVar,
+            ProfilVar,
+            KmsVar,
+            VerbindVar,
+            WandKonstVar,
+            RenderVar,
+            ConnDescVar,
+            ConnSituVar,
+            GriffVar,
+            DesignVar,
+            CSideVar,
+            CabbackVar,
+            DoorVar,
+            ArtikelVar,
+            KorpusMaterialVar,
+            BodenRueckVar,
+            DreVar,
+            DRMainVar,
+            KorpusVar,
+            ArbeitsplatteVar,
+            KranzleisteVar,
+            LichtleisteVar,
+            SockelVar,
+            CampathVar,
+        }
+
+        /// <summary>True when a variable of that name and type is stored.</summary>
+        public static bool ExistsVar(ISQLConnect sqlConnect, string name, VariablenType type)
+        {
+            return ImosTableStore.Table("IMOS").Select(ImosDataBase.Where("NAME", name), ImosDataBase.Where("TYP", (int)type)).Count > 0;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for imos.Data.Model.Basisdaten.DataListElement: one entry of a selection list.
+namespace imos.Data.Model.Basisdaten
+{
+    public class DataListElement
+    {
+        public string Name { get; set; }
+
+        public int Index { get; set; }
+
+        public string Key { get; set; }
+
+        public object Data { get; set; }
+    }
+}
