@@ -1,11 +1,15 @@
 // Stand-in for imos.MVVMHelper.ViewModelBaseDisposable: a view model with an Initialize/Deinitialize life cycle that Dispose ends.
 using System;
+using System.Collections.Generic;
 
 namespace imos.MVVMHelper
 {
     public abstract class ViewModelBaseDisposable : ViewModelBase, IDisposable
     {
         private bool _disposed;
+
+        /// <summary>The commands this view model created; Dispose lets go of them.</summary>
+        protected IList<RelayCommand> Commands { get; } = new List<RelayCommand>();
         private string _saveAsName;
 
         /// <summary>The name under which "save as" stores the data.</summary>
@@ -39,6 +43,7 @@ namespace imos.MVVMHelper
                 return;
             _disposed = true;
             Deinitialize();
+            Commands.Clear();
             GC.SuppressFinalize(this);
         }
     }

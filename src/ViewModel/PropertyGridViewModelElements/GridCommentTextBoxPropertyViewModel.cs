@@ -1,0 +1,6 @@
+namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
+{
+    public class GridCommentTextBoxPropertyViewModel : CommentTextBoxPropertyViewModel
+    {
+    }
+}

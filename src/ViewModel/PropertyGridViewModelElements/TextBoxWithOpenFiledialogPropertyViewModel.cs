@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using imos.MVVMHelper;
+using Microsoft.Win32;
+
+namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
+{
+    /// <summary>
+    /// Text field for a file name with a button that opens a file dialog in InitialDir. A file
+    /// chosen inside InitialDir is kept relative to it. ImagePath is the file that the field shows
+    /// as picture; a change of it raises OnImageShiftChange.
+    /// </summary>
+    public class TextBoxWithOpenFiledialogPropertyViewModel : TextBoxPropertyViewModel
+    {
+        private string _initialDir = string.Empty;
+        private string _filter = string.Empty;
+        private string _imagePath;
+        private RelayCommand _openFileDialogCommand;
+
+        public event EventHandler OnImageShiftChange;
+
+        public string InitialDir
+        {
+            get { return _initialDir; }
+            set { SetProperty(ref _initialDir, value, () => InitialDir); }
+        }
+
+        /// <summary>
+        /// The file types offered by the dialog, e.g. "PNG|*.png"; empty offers every file.
+        /// </summary>
+        public string Filter
+        {
+            get { return _filter; }
+            set { SetProperty(ref _filter, value, () => Filter); }
+        }
+
+        public string ImagePath
+        {
+            get { return _imagePath; }
+            set
+            {
+                if (SetProperty(ref _imagePath, value, () => ImagePath))
+                    OnImageShiftChange?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public RelayCommand OpenFileDialogCommand
+        {
+            get
+            {
+                if (_openFileDialogCommand == null)
+                {
+                    _openFileDialogCommand = new RelayCommand(OpenFileDialogCommandMethod);
+                    Commands.Add(_openFileDialogCommand);
+                }
+                return _openFileDialogCommand;
+            }
+        }
+
+        private void OpenFileDialogCommandMethod(object param)
+        {
+            var dialog = new OpenFileDialog
+            {
+                Filter = string.IsNullOrEmpty(Filter) ? "*.*|*.*" : Filter,
+                InitialDirectory = InitialDir ?? string.Empty,
+                CheckFileExists = true
+            };
+            if (dialog.ShowDialog() == true)
+            {
+                Value = GetPathRelativeToInitialDir(dialog.FileName);
+                ImagePath = Value;
+            }
+        }
+
+        /// <summary>
+        /// "C:\dir\sub\a.png" with InitialDir "C:\dir" gives "sub\a.png"; a file outside InitialDir
+        /// keeps its full path.
+        /// </summary>
+        public string GetPathRelativeToInitialDir(string fileName)
+        {
+            if (string.IsNullOrEmpty(InitialDir) || string.IsNullOrEmpty(fileName))
+                return fileName;
+            var dir = InitialDir.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            return fileName.StartsWith(dir, StringComparison.OrdinalIgnoreCase) ? fileName.Substring(dir.Length) : fileName;
+        }
+    }
+}

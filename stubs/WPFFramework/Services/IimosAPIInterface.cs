@@ -1,0 +1,33 @@
+// Stand-in for WPFFramework.Services.IimosAPIInterface: the host program's API (its implementation is the host's).
+using System;
+using WPFFramework.HelperClassen;
+
+namespace WPFFramework.Services
+{
+    public interface IimosAPIInterface
+    {
+        /// <summary>Evaluates <paramref name="formula"/>; false with <paramref name="error"/> set when it is not valid.</summary>
+        bool CalculateFormula(CalculationContextType context, string formula, ref double result, ref string error);
+
+        /// <summary>The number of zones of a linear division text; 0 when it is not valid.</summary>
+        int GetNumberOfLindivZones(string linearDivision);
+
+        /// <summary>Whether a variable of kind <paramref name="type"/> can be put in place of the selection.</summary>
+        bool CanSelectFormulaEditVariable(ImosVarTyp type, string text, int selectionStart, int selectionLength);
+
+        /// <summary>Lets the user choose a variable of kind <paramref name="type"/> for the selection of <paramref name="text"/>; true when chosen.</summary>
+        bool SelectFormulaEditVariable(ImosVarTyp type, ref string text, int selectionStart, int selectionLength, IntPtr windowHandle);
+
+        /// <summary>A length in millimetres in the user's unit.</summary>
+        double mm2unit(double valueMM);
+
+        /// <summary>A length text in millimetres in the user's unit.</summary>
+        string mm2unit(string valueMM);
+
+        /// <summary>A length in the user's unit in millimetres.</summary>
+        double unit2mm(double valueUnit);
+
+        /// <summary>A length text in the user's unit in millimetres.</summary>
+        string unit2mm(string valueUnit);
+    }
+}
