@@ -1,4 +1,3 @@
-using Telerik.Windows.Controls.Navigation;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using imos.Data;
 using imos.Data.Model.Basisdaten;

@@ -17,7 +17,6 @@ using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Connections;
 using imos.MVVMHelper;
-using Telerik.Windows.Controls.PropertyGrid;
 using WPFFramework.Base.Interfaces;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;

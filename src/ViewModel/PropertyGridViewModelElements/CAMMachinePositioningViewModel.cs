@@ -6,7 +6,6 @@ using ElementManagerControl.ViewModel.PropertyGridViewModel.ProcessEditor;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements.Constraints;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
-using Telerik.Windows.Controls.RibbonView;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 {

@@ -14,7 +14,6 @@ using Telerik.Windows.Controls.TreeListView;
 using Telerik.Windows.Data;
 using Telerik.Windows.DragDrop;
 using Telerik.Windows.DragDrop.Behaviors;
-using Telerik.Windows.Input;
 using WPFFramework.HelperClassen;
 using imos.Base;
 using WPFFramework.ViewModel.FolderTree.Common;

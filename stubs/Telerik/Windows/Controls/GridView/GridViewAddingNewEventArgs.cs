@@ -1,0 +1,15 @@
+// Stand-in for Telerik.Windows.Controls.GridView.GridViewAddingNewEventArgs: a new row is being added to a grid.
+using System.ComponentModel;
+
+namespace Telerik.Windows.Controls.GridView
+{
+    public class GridViewAddingNewEventArgs : CancelEventArgs
+    {
+        public GridViewAddingNewEventArgs(GridViewDataControl ownerGridViewItemsControl)
+        {
+            OwnerGridViewItemsControl = ownerGridViewItemsControl;
+        }
+
+        public GridViewDataControl OwnerGridViewItemsControl { get; }
+    }
+}
