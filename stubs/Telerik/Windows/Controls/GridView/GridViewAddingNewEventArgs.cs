@@ -1,9 +1,9 @@
 // Stand-in for Telerik.Windows.Controls.GridView.GridViewAddingNewEventArgs: a new row is being added to a grid.
-using System.ComponentModel;
+using System;
 
 namespace Telerik.Windows.Controls.GridView
 {
-    public class GridViewAddingNewEventArgs : CancelEventArgs
+    public class GridViewAddingNewEventArgs : EventArgs
     {
         public GridViewAddingNewEventArgs(GridViewDataControl ownerGridViewItemsControl)
         {

@@ -38,6 +38,8 @@ namespace Telerik.Windows.Controls.GridView
 
         public event EventHandler DataLoaded;
 
+        public event EventHandler<GridViewAddingNewEventArgs> AddingNewDataItem;
+
         /// <summary>Raised by the column filter of the Telerik grid; the DataGrid has no column filter, so it is never raised.</summary>
         public event EventHandler<GridViewDistinctValuesLoadingEventArgs> DistinctValuesLoading;
 
@@ -68,6 +70,12 @@ namespace Telerik.Windows.Controls.GridView
         {
             base.OnItemsSourceChanged(oldValue, newValue);
             DataLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected override void OnAddingNewItem(AddingNewItemEventArgs e)
+        {
+            AddingNewDataItem?.Invoke(this, new GridViewAddingNewEventArgs(this));
+            base.OnAddingNewItem(e);
         }
 
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
