@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using ElementManagerControl.Properties;
 using ElementManagerControl.ViewModel;
 using imos.Base;
-using imos.Base.Base;
 using imos.Data;
-using imos.Data.Properties;
 using imos.MVVMHelper;
 using imosLibrary.imos.Base;
 

@@ -1,8 +1,5 @@
 using System;
 
-using imos.Data.DbConnection.DbConnectionFactory;
-using imos.Data.DbTable;
-using imos.Data.Services.DataContracts;
 using imos.Data.Services.Data;
 
 namespace ElementManagerControl.HelperClassen

@@ -173,11 +173,11 @@ public class XMLArticleCheckboxProperty : XMLArticleProperty
             {
                 foreach (XAttribute attribute in attributes)
                 {
-                    if (string.Compare(attribute.Name.LocalName, XMLConstant.DORRONO_VAR_CHECKED, StringComparison.InvariantCultureIgnoreCase) == 0)
+                    if (string.Compare(attribute.Name.LocalName, XMLConstant.IMOS_VAR_CHECKED, StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
                         Checked = attribute.Value;
                     }
-                    if (string.Compare(attribute.Name.LocalName, XMLConstant.DORRONO_VAR_UNCHECKED, StringComparison.InvariantCultureIgnoreCase) == 0)
+                    if (string.Compare(attribute.Name.LocalName, XMLConstant.IMOS_VAR_UNCHECKED, StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
                         Unchecked = attribute.Value;
                     }

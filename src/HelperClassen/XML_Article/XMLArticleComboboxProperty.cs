@@ -406,35 +406,35 @@ public class XMLArticleComboboxProperty : XMLArticleProperty
     {
         // Values are inserted without XML escaping, so a quote or '<' in an item produces invalid
         // XML.
-        string strXml = string.Format("{0}<{1} {2}=\"{3}\" {4}=\"{5}\"", strEinrueckung, XMLConstant.DORRONO_VAR_COMBOBOX_ITEM, XMLConstant.DORRONO_VAR_NAME, m_ComboListe[iIndex], XMLConstant.DORRONO_VAR_LABEL, m_GuiLabelListe[iIndex]);
+        string strXml = string.Format("{0}<{1} {2}=\"{3}\" {4}=\"{5}\"", strEinrueckung, XMLConstant.IMOS_VAR_COMBOBOX_ITEM, XMLConstant.IMOS_VAR_NAME, m_ComboListe[iIndex], XMLConstant.IMOS_VAR_LABEL, m_GuiLabelListe[iIndex]);
         if (m_Image1Liste != null && m_Image1Liste[iIndex] != null && m_Image1Liste[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.DORRONO_VAR_IMAGE1, m_Image1Liste[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_IMAGE1, m_Image1Liste[iIndex]);
             strXml += strAttribute;
         }
         if (m_Image2Liste != null && m_Image2Liste[iIndex] != null && m_Image2Liste[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.DORRONO_VAR_IMAGE2, m_Image2Liste[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_IMAGE2, m_Image2Liste[iIndex]);
             strXml += strAttribute;
         }
         if (m_InfoListe != null && m_InfoListe[iIndex] != null && m_InfoListe[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.DORRONO_VAR_INFO, m_InfoListe[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_INFO, m_InfoListe[iIndex]);
             strXml += strAttribute;
         }
         if (m_VisibleListe != null && m_VisibleListe[iIndex] != null && m_VisibleListe[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.DORRONO_VAR_VISIBLE, m_VisibleListe[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_VISIBLE, m_VisibleListe[iIndex]);
             strXml += strAttribute;
         }
         if (m_Info1_Liste != null && m_Info1_Liste[iIndex] != null && m_Info1_Liste[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.DORRONO_VAR_INFO1, m_Info1_Liste[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_INFO1, m_Info1_Liste[iIndex]);
             strXml += strAttribute;
         }
         if (m_Info2_Liste != null && m_Info2_Liste[iIndex] != null && m_Info2_Liste[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.DORRONO_VAR_INFO2, m_Info2_Liste[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_INFO2, m_Info2_Liste[iIndex]);
             strXml += strAttribute;
         }
         return strXml + "/>\n";
@@ -443,26 +443,26 @@ public class XMLArticleComboboxProperty : XMLArticleProperty
     public override string GetXMLTag(string strEinrueckung)
     {
         string strXml = string.Format("{0}<{1} {2}", strEinrueckung, XMLConstant.XML_COMBOBOX, base.GetXMLTag(strEinrueckung));
-        string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.DORRONO_VAR_LOCKED, Locked ? "TRUE" : "FALSE");
+        string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_LOCKED, Locked ? "TRUE" : "FALSE");
         strXml += strAttribute;
         if (ValueType != null && ValueType.Length > 0)
         {
-            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.DORRONO_VAR_VALUETYPE, ValueType);
+            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_VALUETYPE, ValueType);
             strXml += strAttribute;
         }
         if (Dim != null && Dim.Length > 0)
         {
-            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.DORRONO_VAR_DIM, Dim);
+            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_DIM, Dim);
             strXml += strAttribute;
         }
         if (m_strMin != null && m_strMin.Length > 0)
         {
-            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.DORRONO_VAR_MIN, m_strMin);
+            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_MIN, m_strMin);
             strXml += strAttribute;
         }
         if (m_strMax != null && m_strMax.Length > 0)
         {
-            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.DORRONO_VAR_MAX, m_strMax);
+            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_MAX, m_strMax);
             strXml += strAttribute;
         }
         strXml += ">\n";
@@ -489,15 +489,15 @@ public class XMLArticleComboboxProperty : XMLArticleProperty
             {
                 foreach (XAttribute attribute in ((XElement)xmlNode).Attributes())
                 {
-                    if (string.Compare(attribute.Name.LocalName, XMLConstant.DORRONO_VAR_VALUETYPE, StringComparison.InvariantCultureIgnoreCase) == 0)
+                    if (string.Compare(attribute.Name.LocalName, XMLConstant.IMOS_VAR_VALUETYPE, StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
                         ValueType = attribute.Value;
                     }
-                    if (string.Compare(attribute.Name.LocalName, XMLConstant.DORRONO_VAR_MIN, StringComparison.InvariantCultureIgnoreCase) == 0)
+                    if (string.Compare(attribute.Name.LocalName, XMLConstant.IMOS_VAR_MIN, StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
                         Min = attribute.Value;
                     }
-                    if (string.Compare(attribute.Name.LocalName, XMLConstant.DORRONO_VAR_MAX, StringComparison.InvariantCultureIgnoreCase) == 0)
+                    if (string.Compare(attribute.Name.LocalName, XMLConstant.IMOS_VAR_MAX, StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
                         Max = attribute.Value;
                     }
@@ -517,7 +517,7 @@ public class XMLArticleComboboxProperty : XMLArticleProperty
                 string strVisible = "TRUE";
                 foreach (XElement itemElement in ((XElement)xmlNode).Elements())
                 {
-                    if (string.Compare(itemElement.Name.LocalName, XMLConstant.DORRONO_VAR_COMBOBOX_ITEM, StringComparison.InvariantCultureIgnoreCase) != 0)
+                    if (string.Compare(itemElement.Name.LocalName, XMLConstant.IMOS_VAR_COMBOBOX_ITEM, StringComparison.InvariantCultureIgnoreCase) != 0)
                     {
                         continue;
                     }
@@ -528,35 +528,35 @@ public class XMLArticleComboboxProperty : XMLArticleProperty
                     }
                     foreach (XAttribute itemAttribute in itemAttributes)
                     {
-                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.DORRONO_VAR_NAME, StringComparison.InvariantCultureIgnoreCase) == 0)
+                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.IMOS_VAR_NAME, StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
                             strName = itemAttribute.Value;
                         }
-                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.DORRONO_VAR_LABEL, StringComparison.InvariantCultureIgnoreCase) == 0)
+                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.IMOS_VAR_LABEL, StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
                             strLabel = itemAttribute.Value;
                         }
-                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.DORRONO_VAR_VISIBLE, StringComparison.InvariantCultureIgnoreCase) == 0)
+                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.IMOS_VAR_VISIBLE, StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
                             strVisible = itemAttribute.Value;
                         }
-                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.DORRONO_VAR_IMAGE1, StringComparison.InvariantCultureIgnoreCase) == 0)
+                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.IMOS_VAR_IMAGE1, StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
                             strImage1 = itemAttribute.Value;
                         }
-                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.DORRONO_VAR_IMAGE2, StringComparison.InvariantCultureIgnoreCase) == 0)
+                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.IMOS_VAR_IMAGE2, StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
                             strImage2 = itemAttribute.Value;
                         }
-                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.DORRONO_VAR_INFO, StringComparison.InvariantCultureIgnoreCase) == 0)
+                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.IMOS_VAR_INFO, StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
                             strInfo = itemAttribute.Value;
                         }
-                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.DORRONO_VAR_INFO1, StringComparison.InvariantCultureIgnoreCase) == 0)
+                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.IMOS_VAR_INFO1, StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
                             strInfo1 = itemAttribute.Value;
                         }
-                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.DORRONO_VAR_INFO2, StringComparison.InvariantCultureIgnoreCase) == 0)
+                        if (string.Compare(itemAttribute.Name.LocalName, XMLConstant.IMOS_VAR_INFO2, StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
                             strInfo2 = itemAttribute.Value;
                         }

@@ -1310,7 +1310,7 @@ namespace HelperClassen.XML_Article
         /// instead. The folder itself is checked before its children, so a folder and a leaf with
         /// the same name resolve to the folder. Only the first match found depth-first is returned.
         /// </summary>
-        public XMLArticleProperty FindProperty(string strName, XMLArticleFolderTree pFolder)
+        public XMLArticleProperty FindProperty(string strName, XMLArticleFolderTree pFolder = null)
         {
             XMLArticleProperty pProp;
             XMLArticleProperty pResult = null;

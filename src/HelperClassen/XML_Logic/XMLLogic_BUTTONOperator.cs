@@ -71,7 +71,7 @@ namespace HelperClassen.XML_Logic
                 strBuffer = strBuffer.ToUpper();
                 // Any other property name leaves BPT_NONE without an error, and GetValue then
                 // returns an empty string.
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_BUTTON_CLICKED, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_BUTTON_CLICKED, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = BUTTON_PROPERTY_TYPE.BPT_CLICKED;
                 }

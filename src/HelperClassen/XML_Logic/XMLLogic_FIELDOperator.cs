@@ -424,57 +424,57 @@ namespace HelperClassen.XML_Logic
                 strBuffer = strBuffer.ToUpper();
                 // These are independent ifs, not else-ifs. If two constants were ever equal, the
                 // later match would win.
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_VALUE, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_VALUE, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_VALUE;
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_MIN, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_MIN, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_MIN;
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_MAX, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_MAX, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_MAX;
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_VISIBLE, StringComparison.CurrentCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_VISIBLE, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_VISIBLE;
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_ACTIVE, StringComparison.CurrentCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_ACTIVE, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_ACTIVE;
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_LOCKED, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_LOCKED, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_LOCKED;
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_IMAGE1, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_IMAGE1, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_IMAGE1;
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_IMAGE2, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_IMAGE2, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_IMAGE2;
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_CHANGED, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_CHANGED, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_CHANGED;
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_LAST, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_LAST, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_LAST;
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_INFO, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_INFO, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_INFO;
                 }
                 // Parsed here, but GetValue and SetValue have no case for it, so it reads as empty
                 // and writes are ignored.
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_IS_GLOBAL_VISIBLE, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_IS_GLOBAL_VISIBLE, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_IS_GLOBAL_VISIBLE;
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_ITEM_LIST, StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_ITEM_LIST, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_ITEM_LIST;
                     // The argument list is taken from the first bracket after the dot. For example
@@ -487,7 +487,7 @@ namespace HelperClassen.XML_Logic
                         m_strItemList.Add(strEntry);
                     }
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_INFO1_LIST, StringComparison.CurrentCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_INFO1_LIST, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_INFO1_LIST;
                     string text = strText.GibTextInDerKlammern(nPointIndex + 1, false);
@@ -498,7 +498,7 @@ namespace HelperClassen.XML_Logic
                         m_strInfo1List.Add(strEntry);
                     }
                 }
-                if (string.Compare(strBuffer, XMLLogicConstant.DORRONO_XML_LOGIC_FIELD_INFO2_LIST, StringComparison.CurrentCultureIgnoreCase) == 0)
+                if (string.Compare(strBuffer, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_INFO2_LIST, StringComparison.CurrentCultureIgnoreCase) == 0)
                 {
                     m_PropertyType = FIELD_PROPERTY_TYPE.FPT_INFO2_LIST;
                     string text = strText.GibTextInDerKlammern(nPointIndex + 1, false);

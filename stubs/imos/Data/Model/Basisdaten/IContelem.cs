@@ -1,0 +1,8 @@
+// Stand-in for imos.Data.Model.Basisdaten.IContelem: a record of the host's database (members are added as the code needs them).
+namespace imos.Data.Model.Basisdaten
+{
+    public interface IContelem : IimosData
+    {
+        string Conttype { get; set; }
+    }
+}

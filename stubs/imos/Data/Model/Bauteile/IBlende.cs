@@ -1,0 +1,7 @@
+// Stand-in for imos.Data.Model.Bauteile.IBlende: a record of the host's database (members are added as the code needs them).
+namespace imos.Data.Model.Bauteile
+{
+    public interface IBlende : IimosData
+    {
+    }
+}
