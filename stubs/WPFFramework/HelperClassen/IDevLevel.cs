@@ -3,6 +3,6 @@ namespace WPFFramework.HelperClassen
 {
     public interface IDevLevel
     {
-        bool IsDevLevelBiggerOrEqual(int level);
+        bool IsDevLevelBiggerOrEqual(float level);
     }
 }

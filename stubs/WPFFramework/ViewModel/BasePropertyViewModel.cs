@@ -91,6 +91,7 @@ namespace WPFFramework.ViewModel
                     _isChanged = value;
                     OnPropertyChanged(() => IsChanged);
                     OnPropertyChanged(() => BackgroundColor);
+                    OnPropertyChanged(() => BackgroundColorBool);
                 }
             }
         }
@@ -99,6 +100,12 @@ namespace WPFFramework.ViewModel
         public virtual Brush BackgroundColor
         {
             get { return IsChanged ? Brushes.LightYellow : Brushes.Transparent; }
+        }
+
+        /// <summary>True while the background is marked (see BackgroundColor).</summary>
+        public bool BackgroundColorBool
+        {
+            get { return IsChanged; }
         }
 
         public bool ContextMenuVisibility

@@ -13,6 +13,7 @@ namespace WPFFramework.ViewModel
         private string _value;
         private string _vorgabe;
         private bool _isVorgabeActive;
+        private string _comboEmptyText;
         private RelayCommand _setVorgabeCommand;
         private RelayCommand _setEmptyStringCommand;
 
@@ -51,6 +52,13 @@ namespace WPFFramework.ViewModel
         public string VorgabePlaceholder
         {
             get { return string.Format("<{0}>", Vorgabe); }
+        }
+
+        /// <summary>The text a list field shows while nothing is chosen.</summary>
+        public string ComboEmptyText
+        {
+            get { return _comboEmptyText; }
+            set { SetProperty(ref _comboEmptyText, value, () => ComboEmptyText); }
         }
 
         /// <summary>Makes the field use its default.</summary>
