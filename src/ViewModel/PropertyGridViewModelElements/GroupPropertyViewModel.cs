@@ -15,8 +15,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
     public class GroupPropertyViewModel : BasePropertyViewModel, ICopyPasteFunctionality
     {
         private ObservableCollection<BasePropertyViewModel> _properties = new ObservableCollection<BasePropertyViewModel>();
-        // Kept as object, so the class loads without PresentationCore.
-        private object _icon;
+        private ImageSource _icon;
         private bool _isExpanded = true;
         private EXPANDER_BUTTON_FLAGS _expanderButtons = EXPANDER_BUTTON_FLAGS.NONE;
         private RelayCommand _newButtonClickCommand;
@@ -40,12 +39,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 
         public ImageSource Icon
         {
-            get { return (ImageSource)_icon; }
-            set
-            {
-                _icon = value;
-                OnPropertyChanged(() => Icon);
-            }
+            get { return _icon; }
+            set { SetProperty(ref _icon, value, () => Icon); }
         }
 
         /// <summary>

@@ -9,7 +9,6 @@ namespace WPFFramework.ViewModel
     /// <summary>
     /// A field of a property grid: label, image, visibility, enabled state and the changed flag
     /// (IsChanged), with the record (ImosData) that its Get/Set functions read and write.
-    /// The image is kept as object so that the class does not need PresentationCore to load.
     /// </summary>
     public abstract class BasePropertyViewModel : ViewModelBaseTranslate
     {
@@ -18,8 +17,8 @@ namespace WPFFramework.ViewModel
         private bool _isVisible = true;
         private string _label;
         private IimosData _imosData;
-        private object _image;
-        private Func<IimosData, object> _imageFunc;
+        private ImageSource _image;
+        private Func<IimosData, ImageSource> _imageFunc;
         private object _tag;
         private bool _contextMenuVisibility;
         private bool _editMenuItemCopyVisibility;
@@ -50,7 +49,7 @@ namespace WPFFramework.ViewModel
         /// <summary>The image beside the label: from the function given to SetImage, else the one set here.</summary>
         public ImageSource Image
         {
-            get { return (ImageSource)(_imageFunc != null ? _imageFunc(ImosData) : _image); }
+            get { return _imageFunc != null ? _imageFunc(ImosData) : _image; }
             set
             {
                 _imageFunc = null;
@@ -141,7 +140,7 @@ namespace WPFFramework.ViewModel
         public void SetImage(IimosData imosData, Func<IimosData, ImageSource> getImage)
         {
             ImosData = imosData;
-            _imageFunc = getImage == null ? (Func<IimosData, object>)null : data => getImage(data);
+            _imageFunc = getImage;
             OnPropertyChanged(() => Image);
         }
 
