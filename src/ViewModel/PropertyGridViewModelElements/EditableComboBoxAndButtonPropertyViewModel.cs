@@ -4,7 +4,6 @@ using ElementManagerControl.Services.HistoryTree;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using imos.MVVMHelper;
-using WPFBasics;
 using WPFFramework.Behaviors.Constraints;
 using WPFFramework.Behaviors.Model;
 using WPFFramework.HelperClassen;

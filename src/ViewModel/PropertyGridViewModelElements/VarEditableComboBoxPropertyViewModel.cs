@@ -9,7 +9,6 @@ using WPFFramework.Behaviors.Constraints;
 using WPFFramework.Behaviors.Model;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;
-using WPFFramework.ViewModel.Wpf;
 using imos.Data;
 using imos.MVVMHelper;
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
