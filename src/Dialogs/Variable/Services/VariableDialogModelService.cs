@@ -1,7 +1,6 @@
 using ElementManagerControl.Dialogs.Variable.Model;
 using imos.Data;
 using imos.Data.Services;
-using imos.DialogApplication;
 using imos.Settings.Constraints;
 using System.Collections.Generic;
 

@@ -3,5 +3,9 @@ namespace imos.Data.Model.Variables
 {
     public interface IDesignSpecPrim : IimosData
     {
+        string Name { get; set; }
+
+        /// <summary>The hash of the spec's values when it was last saved.</summary>
+        string Version { get; set; }
     }
 }

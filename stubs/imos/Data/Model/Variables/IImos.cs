@@ -3,5 +3,16 @@ namespace imos.Data.Model.Variables
 {
     public interface IImos : IimosData
     {
+        string Name { get; set; }
+
+        string Wert { get; set; }
+
+        int Typ { get; set; }
+
+        string Family { get; set; }
+
+        string Optinfo { get; set; }
+
+        string Category { get; set; }
     }
 }

@@ -1,0 +1,9 @@
+// Stand-in for WPFFramework.Services.EnvironmentService: facts about the program's environment.
+namespace WPFFramework.Services
+{
+    public class EnvironmentService
+    {
+        /// <summary>True when one SQL statement may insert many rows (SQL Server does).</summary>
+        public bool IsSqlMultiInsertAllowed => true;
+    }
+}
