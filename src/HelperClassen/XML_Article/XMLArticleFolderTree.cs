@@ -8,8 +8,6 @@ using System.Windows.Documents;
 using System.Xml;
 using System.Xml.Linq;
 using HelperClassen;
-using imos.BLL;
-using imos.BLL.Constants;
 
 namespace HelperClassen.XML_Article
 {

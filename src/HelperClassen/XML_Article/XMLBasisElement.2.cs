@@ -1,13 +1,8 @@
 using WPFFramework.ViewModel;
-using imos.XMLHandler.Logic;
-using imosXMLHandler.Logic;
 using imos.Data.Model.Basisdaten;
-using imosXMLHandler.Logic.XMLSimulate;
 using System.Windows;
-using imos.Data.Model.Attribute;
 using Telerik.Windows.Data;
 using Microsoft.Win32;
-using imos.Globals;
 
 namespace HelperClassen.XML_Article
 {

@@ -1,12 +1,4 @@
-using HelperClassen.XML_Logic.Condition;
-using imos.Data.Enums;
-using imos.Globals;
-using imosSimulator.Base;
-using imosXMLHandler.Logic;
 using WPFFramework.ViewModel;
-using WPFFramework.ViewModel.Model;
-using WPFFramework.ViewModel.OptionElements.Option;
-using WPFFramework.ViewModel.OptionElements.Option.Selection;
 
 namespace HelperClassen.XML_Logic
 {

@@ -1,5 +1,3 @@
-using HelperClassen.XML_Logic.Operator;
-using imosXMLHandler.Logic;
 
 namespace HelperClassen.XML_Logic
 {

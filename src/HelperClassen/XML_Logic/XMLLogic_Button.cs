@@ -1,7 +1,5 @@
 using imos.Data.Model;
 using imos.MVVMHelper;
-using imosXMLHandler.Logic;
-using imosXMLHandler.Logic.XMLSimulate;
 using WPFFramework.ViewModel;
 
 namespace HelperClassen.XML_Logic

@@ -1,8 +1,6 @@
-using COMMON;
 using System;
 using System.Collections.Generic;
 using imos.MathParser;
-using ImosGenPainter.Configuration;
 using WPFFramework.HelperClassen;
 using HelperClassen.XML_Article;
 

@@ -1,7 +1,4 @@
 using imos.Data.Model;
-using imos.Globals;
-using imosSimulator;
-using imosXMLHandler.Logic;
 
 namespace HelperClassen.XML_Logic
 {

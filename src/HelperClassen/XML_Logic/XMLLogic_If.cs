@@ -1,5 +1,3 @@
-using imosXMLHandler.Logic;
-using imosXMLHandler.Logic.XMLSystem;
 
 namespace HelperClassen.XML_Logic
 {

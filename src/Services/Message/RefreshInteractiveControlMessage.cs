@@ -1,6 +1,5 @@
 using imos.Base;
 using imos.MVVMHelper;
-using ImosGenPainter;
 
 namespace ElementManagerControl.Services.Message
 {

@@ -1,6 +1,5 @@
 using ElementManagerControl.Services;
 using imos.MVVMHelper;
-using WPFFramework.Services.Message;
 
 namespace ElementManagerControl.Services.Message
 {
