@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using imos.Data.Model.Basisdaten;
 
 namespace imos.Data
 {
@@ -51,6 +52,21 @@ namespace imos.Data
             return Collection.Count;
         }
 
+        /// <summary>One entry per record (Index its position, Name and Key the column's value, Data the record); distinct keeps the first record of each value.</summary>
+        protected internal ObservableCollection<DataListElement> ToNameList(IEnumerable<T> records, string column = "NAME", bool distinct = false)
+        {
+            var list = new ObservableCollection<DataListElement>();
+            var seen = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            foreach (T record in records)
+            {
+                string value = Convert.ToString((record as ImosDataBase)?.GetValue(column), System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty;
+                if (distinct && !seen.Add(value))
+                    continue;
+                list.Add(new DataListElement { Index = list.Count, Name = value, Key = value, Data = record });
+            }
+            return list;
+        }
+
         /// <summary>Deletes the matching rows; the number deleted.</summary>
         public int DeleteAll(params WhereTemplate[] where)
         {
@@ -70,7 +86,7 @@ namespace imos.Data
 
         private WhereTemplate[] All(WhereTemplate[] where)
         {
-            return BaseWhere.Concat(where ?? new WhereTemplate[0]).ToArray();
+            return BaseWhere.Concat(where ?? new WhereTemplate[0]).Where(w => w != null).ToArray();
         }
     }
 }

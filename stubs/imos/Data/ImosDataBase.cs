@@ -61,6 +61,16 @@ namespace imos.Data
             _values[column] = value;
         }
 
+        /// <summary>The stored value of a column; null when it is not set.</summary>
+        protected internal object GetValue(string column)
+        {
+            _values.TryGetValue(column, out object value);
+            return value;
+        }
+
+        /// <summary>The columns that hold a value.</summary>
+        protected internal IEnumerable<string> Columns => _values.Keys.ToList();
+
         protected internal static WhereTemplate Where(string column, object value)
         {
             return new WhereTemplate { ID = column, Value = value };

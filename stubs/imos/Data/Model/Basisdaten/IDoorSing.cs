@@ -1,7 +1,19 @@
-// Stand-in for imos.Data.Model.Basisdaten.IDoorSing: a record of the host's database (members are added as the code needs them).
+// Stand-in for imos.Data.Model.Basisdaten.IDoorSing: a record of table DOORSING of the host's database (see DoorSing).
+using System;
+using System.Collections.Generic;
+
 namespace imos.Data.Model.Basisdaten
 {
     public interface IDoorSing : IimosData
     {
+        string AltLin_Buffer { get; set; }
+
+        string Griff_L { get; set; }
+
+        string Griff_MitT { get; set; }
+
+        string Griff_R { get; set; }
+
+        string Kms { get; set; }
     }
 }

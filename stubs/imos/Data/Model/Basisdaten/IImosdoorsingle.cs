@@ -1,4 +1,7 @@
-// Stand-in for imos.Data.Model.Basisdaten.IImosdoorsingle: a record of the host's database (members are added as the code needs them).
+// Stand-in for imos.Data.Model.Basisdaten.IImosdoorsingle: a record of table IMOSDOORSINGLE of the host's database (see Imosdoorsingle).
+using System;
+using System.Collections.Generic;
+
 namespace imos.Data.Model.Basisdaten
 {
     public interface IImosdoorsingle : IimosData

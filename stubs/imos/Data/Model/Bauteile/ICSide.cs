@@ -1,4 +1,7 @@
-// Stand-in for imos.Data.Model.Bauteile.ICSide: a record of the host's database (members are added as the code needs them).
+// Stand-in for imos.Data.Model.Bauteile.ICSide: a record of table CSIDE of the host's database (see CSide).
+using System;
+using System.Collections.Generic;
+
 namespace imos.Data.Model.Bauteile
 {
     public interface ICSide : IimosData

@@ -1,4 +1,7 @@
-// Stand-in for imos.Data.Model.PXM.ICamDlTool: a record of the host's database (members are added as the code needs them).
+// Stand-in for imos.Data.Model.PXM.ICamDlTool: a record of table CAMDLTOOL of the host's database (see CamDlTool).
+using System;
+using System.Collections.Generic;
+
 namespace imos.Data.Model.PXM
 {
     public interface ICamDlTool : IimosData

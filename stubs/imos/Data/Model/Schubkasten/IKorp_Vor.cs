@@ -1,4 +1,8 @@
-// Stand-in for imos.Data.Model.Schubkasten.IKorp_Vor: a record of the host's database (members are added as the code needs them).
+// Stand-in for imos.Data.Model.Schubkasten.IKorp_Vor: a record of table KORP_VOR of the host's database (see Korp_Vor).
+using System;
+using System.Collections.Generic;
+using imos.Data.Model.Basisdaten;
+
 namespace imos.Data.Model.Schubkasten
 {
     public interface IKorp_Vor : IimosData

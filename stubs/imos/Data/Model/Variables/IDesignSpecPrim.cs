@@ -1,7 +1,11 @@
-// Stand-in for imos.Data.Model.Variables.IDesignSpecPrim: a record of the host's database (members are added as the code needs them).
+// Stand-in for imos.Data.Model.Variables.IDesignSpecPrim: a record of table DESIGNSPECPRIM of the host's database (see DesignSpecPrim).
+using System;
+using System.Collections.Generic;
+
 namespace imos.Data.Model.Variables
 {
     public interface IDesignSpecPrim : IimosData
     {
+        string Description { get; set; }
     }
 }

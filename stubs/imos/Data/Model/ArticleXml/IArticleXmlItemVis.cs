@@ -1,0 +1,11 @@
+// Stand-in for imos.Data.Model.ArticleXml.IArticleXmlItemVis: a record of table ARTICLEXMLITEMVIS of the host's database (see ArticleXmlItemVis).
+using System;
+using System.Collections.Generic;
+
+namespace imos.Data.Model.ArticleXml
+{
+    public interface IArticleXmlItemVis : IimosData
+    {
+        string Value { get; set; }
+    }
+}

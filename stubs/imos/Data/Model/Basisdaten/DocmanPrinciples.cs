@@ -1,0 +1,26 @@
+// Stand-in for imos.Data.Model.Basisdaten.DocmanPrinciples: a record of table DOCMANPRINCIPLES of the host's database (key NAME).
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using imos.Data.Model.Basisdaten;
+
+namespace imos.Data.Model.Basisdaten
+{
+    public class DocmanPrinciples : ImosDataBase, IDocmanPrinciples
+    {
+        public DocmanPrinciples(ISQLConnect sqlConnect) : base(sqlConnect, "DOCMANPRINCIPLES", "NAME") { }
+
+        public string Comment { get => Get<string>("COMMENT"); set => Set("COMMENT", value); }
+
+        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
+
+        public int PDFOutput { get => Get<int>("PDFOUTPUT"); set => Set("PDFOUTPUT", value); }
+
+        public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
+
+        public int Read(string name) => Read(Where("NAME", name));
+
+        public static int Delete(ISQLConnect sqlConnect, string name) => new DocmanPrinciples(sqlConnect).Delete(Where("NAME", name));
+    }
+}

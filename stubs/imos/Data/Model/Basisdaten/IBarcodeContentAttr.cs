@@ -1,0 +1,11 @@
+// Stand-in for imos.Data.Model.Basisdaten.IBarcodeContentAttr: a record of table BARCODECONTENTATTR of the host's database (see BarcodeContentAttr).
+using System;
+using System.Collections.Generic;
+
+namespace imos.Data.Model.Basisdaten
+{
+    public interface IBarcodeContentAttr : IimosData
+    {
+        int LNum { get; set; }
+    }
+}

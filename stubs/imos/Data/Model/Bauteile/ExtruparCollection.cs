@@ -1,0 +1,18 @@
+// Stand-in for imos.Data.Model.Bauteile.ExtruparCollection: the rows of table EXTRUPAR.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using imos.Data.Model.Basisdaten;
+
+namespace imos.Data.Model.Bauteile
+{
+    public class ExtruparCollection : ImosCollection<IExtrupar>
+    {
+        public ExtruparCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new Extrupar(c)) { }
+
+        public ObservableCollection<DataListElement> GetNameList() => ToNameList(GetimosDataCollection());
+
+        public bool Exists(string name) => GetimosDataCollection(Where("NAME", name)).Count > 0;
+    }
+}

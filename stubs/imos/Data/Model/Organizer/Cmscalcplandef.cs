@@ -1,0 +1,14 @@
+// Stand-in for imos.Data.Model.Organizer.Cmscalcplandef: a record of table CMSCALCPLANDEF of the host's database (key NAME).
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using imos.Data.Model.Basisdaten;
+
+namespace imos.Data.Model.Organizer
+{
+    public class Cmscalcplandef : ImosDataBase, ICmscalcplandef
+    {
+        public Cmscalcplandef(ISQLConnect sqlConnect) : base(sqlConnect, "CMSCALCPLANDEF", "NAME") { }
+    }
+}

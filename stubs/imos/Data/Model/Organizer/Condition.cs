@@ -1,0 +1,20 @@
+// Stand-in for imos.Data.Model.Organizer.Condition: a record of table CONDITION of the host's database (key NAME).
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using imos.Data.Model.Basisdaten;
+
+namespace imos.Data.Model.Organizer
+{
+    public class Condition : ImosDataBase, ICondition
+    {
+        public Condition(ISQLConnect sqlConnect) : base(sqlConnect, "CONDITION", "NAME") { }
+
+        public System.Guid Id { get => Get<System.Guid>("ID"); set => Set("ID", value); }
+
+        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
+
+        public string Value { get => Get<string>("VALUE"); set => Set("VALUE", value); }
+    }
+}

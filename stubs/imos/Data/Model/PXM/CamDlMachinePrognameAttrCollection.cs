@@ -1,0 +1,18 @@
+// Stand-in for imos.Data.Model.PXM.CamDlMachinePrognameAttrCollection: the rows of table CAMDLMACHINEPROGNAMEATTR.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using imos.Data.Model.Basisdaten;
+
+namespace imos.Data.Model.PXM
+{
+    public class CamDlMachinePrognameAttrCollection : ImosCollection<ICamDlMachinePrognameAttr>
+    {
+        public CamDlMachinePrognameAttrCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlMachinePrognameAttr(c)) { }
+
+        public CamDlMachinePrognameAttrCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new CamDlMachinePrognameAttr(c), Where("NAME", name)) { }
+
+        public static int Delete(ISQLConnect sqlConnect, string name) => new CamDlMachinePrognameAttrCollection(sqlConnect).DeleteAll(Where("NAME", name));
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for imos.Data.Model.PXM.ICamDlMachineStopType: a record of table CAMDLMACHINESTOPTYPE of the host's database (see CamDlMachineStopType).
+using System;
+using System.Collections.Generic;
+
+namespace imos.Data.Model.PXM
+{
+    public interface ICamDlMachineStopType : IimosData
+    {
+        bool ConvertCoords { get; set; }
+
+        float OffsetX { get; set; }
+
+        float OffsetY { get; set; }
+
+        float OffsetZ { get; set; }
+
+        float SizeX { get; set; }
+
+        float SizeY { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for imos.Data.Model.Schubkasten.DRAnglclie: a record of table DRANGLCLIE of the host's database (key NAME).
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using imos.Data.Model.Basisdaten;
+
+namespace imos.Data.Model.Schubkasten
+{
+    public class DRAnglclie : ImosDataBase, IDRAnglclie
+    {
+        public DRAnglclie(ISQLConnect sqlConnect) : base(sqlConnect, "DRANGLCLIE", "NAME") { }
+    }
+}
