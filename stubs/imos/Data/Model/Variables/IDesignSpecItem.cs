@@ -1,13 +1,14 @@
-// Stand-in for imos.Data.Model.Variables.IDesignSpecItem: a record of table DESIGNSPECITEM of the host's database (see DesignSpecItem).
-using System;
-using System.Collections.Generic;
-
+// Stand-in for imos.Data.Model.Variables.IDesignSpecItem: a record of the host's database (members are added as the code needs them).
 namespace imos.Data.Model.Variables
 {
     public interface IDesignSpecItem : IimosData
     {
+        string Name { get; set; }
+
         string VarName { get; set; }
 
         string Wert { get; set; }
+
+        int Typ { get; set; }
     }
 }

@@ -1,17 +1,18 @@
-// Stand-in for imos.Data.Model.Variables.IImos: a record of table IMOS of the host's database (see Imos).
-using System;
-using System.Collections.Generic;
-
+// Stand-in for imos.Data.Model.Variables.IImos: a record of the host's database (members are added as the code needs them).
 namespace imos.Data.Model.Variables
 {
     public interface IImos : IimosData
     {
         string Name { get; set; }
 
-        string Optinfo { get; set; }
+        string Wert { get; set; }
 
         int Typ { get; set; }
 
-        string Wert { get; set; }
+        string Family { get; set; }
+
+        string Optinfo { get; set; }
+
+        string Category { get; set; }
     }
 }
