@@ -11,5 +11,7 @@ namespace imos.Data.Model.Variables
         public int Typ { get => Get<int>("TYP"); set => Set("TYP", value); }
 
         public int Read(string name, string varName) => Read(Where("NAME", name), Where("VARNAME", varName));
+
+        public static int Delete(ISQLConnect sqlConnect, string name) => new DesignSpecItem(sqlConnect).Delete(Where("NAME", name));
     }
 }

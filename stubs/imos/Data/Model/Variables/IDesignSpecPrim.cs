@@ -7,5 +7,7 @@ namespace imos.Data.Model.Variables
 
         /// <summary>The hash of the spec's values when it was last saved.</summary>
         string Version { get; set; }
+
+        string Description { get; set; }
     }
 }

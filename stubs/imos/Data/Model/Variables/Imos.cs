@@ -18,7 +18,24 @@ namespace imos.Data.Model.Variables
         public string Family { get => Get<string>("FAMILY"); set => Set("FAMILY", value); }
         public string Optinfo { get => Get<string>("OPTINFO"); set => Set("OPTINFO", value); }
         public string Category { get => Get<string>("CATEGORY"); set => Set("CATEGORY", value); }
+        public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
 
         public int Read(string name) => Read(Where("NAME", name));
+
+        public int Read(int typ, string name) => Read(Where("TYP", typ), Where("NAME", name));
+
+        public int Read(int typ, string name, int orderId) => Read(Where("TYP", typ), Where("NAME", name), Where("ORDERID", orderId));
+
+        /// <summary>The conditions that find this variable's row (its key values), for a later Update(parameters, where).</summary>
+        public WhereTemplate[] BuildWhereListForUpdate() => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(TableKeys, k => Where(k, GetValue(k))));
+
+        /// <summary>A copy of the record with the same values.</summary>
+        public Imos Clone()
+        {
+            var copy = new Imos(SqlConnect);
+            foreach (string column in Columns)
+                copy.Set(column, GetValue(column));
+            return copy;
+        }
     }
 }
