@@ -1,4 +1,5 @@
 // Stand-in for WPFFramework.ViewModel.FolderTree.Constraints.IFolderItem: a node of a folder tree (a folder or a record).
+using System.Collections;
 using System.Collections.ObjectModel;
 using imos.Data;
 
@@ -14,6 +15,9 @@ namespace WPFFramework.ViewModel.FolderTree.Constraints
         IFolderItem Parent { get; set; }
 
         ObservableCollection<IFolderItem> SubItems { get; set; }
+
+        /// <summary>The sub items the view shows.</summary>
+        IEnumerable SubItemsView { get; }
 
         bool HasSubItems { get; }
 

@@ -1,0 +1,12 @@
+// Stand-in for WPFFramework.HelperClassen.IImosUserRights: the rights of the signed-in user.
+namespace WPFFramework.HelperClassen
+{
+    public interface IImosUserRights
+    {
+        /// <summary>The functions the user may use.</summary>
+        ImosUserRights.GuiFunctionality GuiRights { get; }
+
+        /// <summary>The functions the user may use on the item (a folder item or a record).</summary>
+        ImosUserRights.GuiFunctionality GetGuiRights(object item, object context);
+    }
+}

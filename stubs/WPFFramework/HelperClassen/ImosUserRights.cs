@@ -1,0 +1,39 @@
+// Stand-in for WPFFramework.HelperClassen.ImosUserRights: the user's rights. There is no user management here: the rights are those given, by default all.
+using System;
+
+namespace WPFFramework.HelperClassen
+{
+    public class ImosUserRights : IImosUserRights
+    {
+        [Flags]
+        public enum GuiFunctionality
+        {
+            None = 0,
+            Read = 1,
+            Write = 2,
+            Save = 4,
+            Rename = 8,
+            Delete = 16,
+            NewOrder = 32,
+            NewVariable = 64,
+            FUNCTIONALITY_GUI_EDIT_IMPORT_EXPORT = 128,
+            All = Read | Write | Save | Rename | Delete | NewOrder | NewVariable | FUNCTIONALITY_GUI_EDIT_IMPORT_EXPORT,
+        }
+
+        public ImosUserRights() : this(GuiFunctionality.All)
+        {
+        }
+
+        public ImosUserRights(GuiFunctionality guiRights)
+        {
+            GuiRights = guiRights;
+        }
+
+        public GuiFunctionality GuiRights { get; set; }
+
+        public GuiFunctionality GetGuiRights(object item, object context)
+        {
+            return GuiRights;
+        }
+    }
+}

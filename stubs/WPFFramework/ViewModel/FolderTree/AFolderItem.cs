@@ -1,0 +1,113 @@
+// Stand-in for WPFFramework.ViewModel.FolderTree.AFolderItem: the base of the folder tree nodes; a container node takes dropped nodes.
+using System.Collections;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Media;
+using imos.Data;
+using imos.MVVMHelper;
+using WPFFramework.ViewModel.FolderTree.Common;
+using WPFFramework.ViewModel.FolderTree.Constraints;
+
+namespace WPFFramework.ViewModel.FolderTree
+{
+    public abstract class AFolderItem : ViewModelBase, IFolderItem, IDropable
+    {
+        private string _name;
+        private IimosData _data;
+        private IFolderItem _parent;
+        private ObservableCollection<IFolderItem> _subItems;
+        private bool _isExpanded;
+        private FOLDERITEM_STATE _folderitemState;
+        private bool _isSticky;
+        private ImageSource _icon;
+        private bool _isEditMode;
+
+        public string Name
+        {
+            get { return _name; }
+            set { SetProperty(ref _name, value, () => Name); OnPropertyChanged(() => DisplayedName); }
+        }
+
+        /// <summary>The name the tree shows.</summary>
+        public virtual string DisplayedName => Name;
+
+        public IimosData Data
+        {
+            get { return _data; }
+            set { SetProperty(ref _data, value, () => Data); }
+        }
+
+        public IFolderItem Parent
+        {
+            get { return _parent; }
+            set { SetProperty(ref _parent, value, () => Parent); }
+        }
+
+        IDropable IDropable.Parent => _parent as IDropable;
+
+        public ObservableCollection<IFolderItem> SubItems
+        {
+            get { return _subItems; }
+            set { SetProperty(ref _subItems, value, () => SubItems); OnPropertyChanged(() => SubItemsView); }
+        }
+
+        public virtual IEnumerable SubItemsView => SubItems;
+
+        public bool HasSubItems => SubItems != null && SubItems.Count > 0;
+
+        public bool IsExpanded
+        {
+            get { return _isExpanded; }
+            set { SetProperty(ref _isExpanded, value, () => IsExpanded); }
+        }
+
+        public FOLDERITEM_STATE FolderitemState
+        {
+            get { return _folderitemState; }
+            set { SetProperty(ref _folderitemState, value, () => FolderitemState); }
+        }
+
+        public bool IsSticky
+        {
+            get { return _isSticky; }
+            set { SetProperty(ref _isSticky, value, () => IsSticky); }
+        }
+
+        public ImageSource Icon
+        {
+            get { return _icon; }
+            set { SetProperty(ref _icon, value, () => Icon); }
+        }
+
+        public bool IsEditMode
+        {
+            get { return _isEditMode; }
+            set { SetProperty(ref _isEditMode, value, () => IsEditMode); }
+        }
+
+        public virtual bool IsContainer => false;
+
+        /// <summary>True for a container that is none of the dragged nodes nor below one of them.</summary>
+        public virtual bool IsDroppable(object draggedData)
+        {
+            if (!IsContainer || !(draggedData is IEnumerable items))
+                return false;
+            var dragged = items.OfType<IFolderItem>().ToList();
+            for (IFolderItem node = this; node != null; node = node.Parent)
+                if (dragged.Contains(node))
+                    return false;
+            return dragged.Count > 0;
+        }
+
+        /// <summary>Takes the node out of its parent's sub items and adds it to this node's.</summary>
+        public virtual void Add(IFolderItem child)
+        {
+            child.Parent?.SubItems?.Remove(child);
+            if (SubItems == null)
+                SubItems = new ObservableCollection<IFolderItem>();
+            SubItems.Add(child);
+            child.Parent = this;
+            OnPropertyChanged(() => HasSubItems);
+        }
+    }
+}
