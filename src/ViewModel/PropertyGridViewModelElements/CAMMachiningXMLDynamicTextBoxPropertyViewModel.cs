@@ -90,7 +90,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
                 // Unit&DI
                 if (VarHandler != null)
                 {
-                    VarHandler.Handle(handler, variableIndex, ImosVarTyp.PXM);
+                    VarHandler.Handle(handler, variableIndex, (IMOSVARIABLELIST_TYPE)ImosVarTyp.PXM);
                 }
                 else
                 {

@@ -4,12 +4,10 @@ using ElementManagerControl.HelperClassen.FieldGenerators.Handler.Constraints;
 using ElementManagerControl.Services;
 using ElementManagerControl.Services.HistoryTree;
 using ElementManagerControl.Services.Message;
-using ElementManagerControl.Services.MessageBroker;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using imos.Data;
 using imos.MVVMHelper;
 using Telerik.Windows.Controls;
-using WPFBasics;
 using WPFFramework.Behaviors.Constraints;
 using WPFFramework.Behaviors.Model;
 using WPFFramework.HelperClassen;
@@ -297,7 +295,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
                 // template target parameter tree.
                 if (VarHandler != null)
                 {
-                    VarHandler.Handle(hHandler, filter, ImosVarTyp.TEMPLATE_ZIEL_PARAMETER);
+                    VarHandler.Handle(hHandler, filter, (IMOSVARIABLELIST_TYPE)ImosVarTyp.TEMPLATE_ZIEL_PARAMETER);
                 }
                 else
                 {

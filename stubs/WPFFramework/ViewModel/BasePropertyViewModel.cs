@@ -2,6 +2,7 @@
 using System;
 using System.Windows.Media;
 using imos.Data;
+using imos.MVVMHelper;
 using WPFFramework.HelperClassen;
 
 namespace WPFFramework.ViewModel
@@ -24,6 +25,8 @@ namespace WPFFramework.ViewModel
         private bool _editMenuItemCopyVisibility;
         private bool _editMenuItemCutVisibility;
         private bool _editMenuItemPasteVisibility;
+        private bool _imosVariablenVisibility;
+        private RelayCommand _variableMenuButtonClick;
 
         public string Label
         {
@@ -129,6 +132,37 @@ namespace WPFFramework.ViewModel
         {
             get { return _editMenuItemPasteVisibility; }
             set { SetProperty(ref _editMenuItemPasteVisibility, value, () => EditMenuItemPasteVisibility); }
+        }
+
+        /// <summary>Whether the field offers the menu of the host's variables.</summary>
+        public bool ImosVariablenVisibility
+        {
+            get { return _imosVariablenVisibility; }
+            set { SetProperty(ref _imosVariablenVisibility, value, () => ImosVariablenVisibility); }
+        }
+
+        /// <summary>Whether the variable menu can be used now; the fields with such a menu override it.</summary>
+        public virtual bool IsVarMenuItemEnabled
+        {
+            get { return false; }
+        }
+
+        public RelayCommand VariableMenuButtonClick
+        {
+            get
+            {
+                if (_variableMenuButtonClick == null)
+                {
+                    _variableMenuButtonClick = new RelayCommand(VariableMenuButtonClickMethod);
+                    Commands.Add(_variableMenuButtonClick);
+                }
+                return _variableMenuButtonClick;
+            }
+        }
+
+        /// <summary>Offers the host's variables; the fields that have a variable menu override it.</summary>
+        protected virtual void VariableMenuButtonClickMethod(object param)
+        {
         }
 
         public virtual void SetEnabled(bool value)

@@ -3,7 +3,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using imos.Data;
-using imos.MVVMHelper;
 
 namespace WPFFramework.ViewModel
 {
@@ -75,8 +74,6 @@ namespace WPFFramework.ViewModel
         private string _value = string.Empty;
         private int _maxLength;
         private string[] _separatorItems;
-        private bool _imosVariablenVisibility;
-        private RelayCommand _variableMenuButtonClick;
 
         public CONV_TYPE ConversionType { get; set; }
 
@@ -93,31 +90,6 @@ namespace WPFFramework.ViewModel
         public string[] SeparatorItems
         {
             get { return _separatorItems; }
-        }
-
-        /// <summary>Whether the field offers the variable menu.</summary>
-        public bool ImosVariablenVisibility
-        {
-            get { return _imosVariablenVisibility; }
-            set { SetProperty(ref _imosVariablenVisibility, value, () => ImosVariablenVisibility); }
-        }
-
-        public virtual bool IsVarMenuItemEnabled
-        {
-            get { return false; }
-        }
-
-        public RelayCommand VariableMenuButtonClick
-        {
-            get
-            {
-                if (_variableMenuButtonClick == null)
-                {
-                    _variableMenuButtonClick = new RelayCommand(VariableMenuButtonClickMethod);
-                    Commands.Add(_variableMenuButtonClick);
-                }
-                return _variableMenuButtonClick;
-            }
         }
 
         /// <summary>The shown text: the record's text converted for display.</summary>
@@ -152,11 +124,6 @@ namespace WPFFramework.ViewModel
         public override void RefreshValue()
         {
             OnPropertyChanged(() => Value);
-        }
-
-        /// <summary>Offers the host's variables; the fields that have a variable menu override it.</summary>
-        protected virtual void VariableMenuButtonClickMethod(object param)
-        {
         }
 
         /// <summary>Converts the record's text to the shown text.</summary>
