@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ElementManagerControl.Dialogs.Variable.ViewModel.FolderTree;
-using ImosLib;
 using WPFFramework.ViewModel.FolderTree;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 

@@ -9,5 +9,7 @@ namespace imos.Data.Model.Basisdaten
         public string Fuer_Var { get => Get<string>("FUER_VAR"); set => Set("FUER_VAR", value); }
         public string Imoswert { get => Get<string>("IMOSWERT"); set => Set("IMOSWERT", value); }
         public int Typ { get => Get<int>("TYP"); set => Set("TYP", value); }
+
+        public int Read(string codewert, string fuerVar) => Read(Where("CODEWERT", codewert), Where("FUER_VAR", fuerVar));
     }
 }
