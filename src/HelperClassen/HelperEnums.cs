@@ -27,6 +27,12 @@ namespace ElementManagerControl.HelperClassen
         PXM_BAUTEIL = 10300,
         PXM_AUFTRAG = 10200,
         PXM_GRUPPE = 10250,
+        COND_PRINC_TYPE_CONDITION = 0,
+        COND_PRINC_TYPE_CONDITION_PARTIAL = 10100,
+        COND_PRINC_TYPE_CONDITION_GROUP = 10150,
+        ASSEMBLY_OBJECT_FILTER = PXM_GRUPPE,
+        CONSTRUCTION_OBJECT_FILTER = PXM_BAUTEIL,
+        IFC_OBJECT_FILTER = 10450,
     }
 
     /// <summary>

@@ -1,19 +1,4 @@
 using System;
-using ElementManagerControl.ViewModel.PropertyGridViewModelElements.Constraints;
-using imos.Data;
-using imos.Data.Model.Basisdaten;
-using imos.Data.Model.BlockArtenGruppen;
-using imos.Data.Model.BlockArtenGruppen.Mapper;
-using imos.Data.Model.CAMRufer;
-using imos.Data.Model.Cond;
-using imos.Data.Model.Cond.Mapper;
-using imos.Data.Model.Mapper;
-using imos.Data.Model.PXM;
-using imos.MVVMHelper;
-using imos.XMLHandler.Logic;
-using imosXMLHandler;
-using Infragistics.Documents.Report.Report;
-using IsolationLevel = System.Data.IsolationLevel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {
@@ -26,7 +11,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         SOCKEL = 0x1,
         ARBEISTPLATTE = 0x2,
         LICHTLEISTE = 0x4,
-        KRANZLEISTE = 0x8
+        KRANZLEISTE = 0x8,
+        ACVALUE_SOCKELLEISTE = SOCKEL,
+        ACVALUE_ARBEITSPLATTE = ARBEISTPLATTE,
+        ACVALUE_LICHTLEISTE = LICHTLEISTE,
+        ACVALUE_KRANZLEISTE = KRANZLEISTE
     }
 
     /// <summary>
@@ -44,6 +33,14 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         RVU = 0x10,  // Unterlagsfläche stehend
         RVO = 0x20,  // Arbeitsfläche stehend
         RHU = 0x40,  // Vorderfläche direkt hinter Lochreihe stehend
-        RHO = 0x80  // Rückseite stehend
+        RHO = 0x80,  // Rückseite stehend
+        ACVALUE_LVU = LVU,
+        ACVALUE_LVO = LVO,
+        ACVALUE_LHU = LHU,
+        ACVALUE_LHO = LHO,
+        ACVALUE_RVU = RVU,
+        ACVALUE_RVO = RVO,
+        ACVALUE_RHU = RHU,
+        ACVALUE_RHO = RHO
     }
 }

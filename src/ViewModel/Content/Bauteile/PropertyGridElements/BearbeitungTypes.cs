@@ -4,6 +4,7 @@ namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
     {
         KMS,
         MVK,
+        MACHINING,
     }
 
     /// <summary>
@@ -27,6 +28,13 @@ namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
         StartPunkt_XY_Z_LT,
         EndPunkt_XY_Z_LT,
         EndPunkt_XY_LT,
+        None = Kein,
+        StartPunkt_Z,
+        Tiefe,
+        Breite,
+        Gewindetiefe,
+        Rakel,
+        Umleimung,
     }
 
     public enum BearbeitungPrinzType
