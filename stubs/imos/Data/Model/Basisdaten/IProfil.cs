@@ -1,7 +1,8 @@
-// Stand-in for imos.Data.Model.Basisdaten.IProfil: a record of the host's database (members are added as the code needs them).
+// Stand-in for imos.Data.Model.Basisdaten.IProfil: a profile in one thickness (table PROFIL: NAME, THK).
 namespace imos.Data.Model.Basisdaten
 {
     public interface IProfil : IimosData
     {
+        float Thk { get; set; }
     }
 }

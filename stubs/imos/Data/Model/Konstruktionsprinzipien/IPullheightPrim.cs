@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Konstruktionsprinzipien.IPullheightPrim: a record of the host's database (members are added as the code needs them).
+// Stand-in for imos.Data.Model.Konstruktionsprinzipien.IPullheightPrim: a pull height principle (table PULLHEIGHTPRIM).
 namespace imos.Data.Model.Konstruktionsprinzipien
 {
     public interface IPullheightPrim : IimosData

@@ -1,0 +1,29 @@
+// Stand-in for imos.Data.Model.Basisdaten.ProfilCollection: the profiles (table PROFIL).
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using imos.Data.Model.Basisdaten;
+
+namespace imos.Data.Model.Basisdaten
+{
+    public class ProfilCollection : ImosCollection<IProfil>
+    {
+        public ProfilCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new Profil(c)) { }
+
+        /// <summary>True when a row of that name is stored.</summary>
+        public bool Exists(string name)
+        {
+            return GetimosDataCollection(Where("NAME", name)).Count > 0;
+        }
+
+        /// <summary>The distinct names, sorted, as list entries (Name and Key the name, Index the position).</summary>
+        public ObservableCollection<DataListElement> GetProfilNameList()
+        {
+            return new ObservableCollection<DataListElement>(ReadColumn<string>("NAME").Distinct().OrderBy(n => n, StringComparer.Ordinal)
+                .Select((n, i) => new DataListElement { Name = n, Key = n, Index = i }));
+        }
+
+        /// <summary>The thicknesses of the profile of that name.</summary>
+        public ObservableCollection<IProfil> GetimosDataCollection(string name) => GetimosDataCollection(Where("NAME", name));
+    }
+}
