@@ -1,0 +1,11 @@
+using imos.MVVMHelper;
+
+namespace ElementManagerControl.ViewModel.PropertyGridViewModel
+{
+    /// <summary>
+    /// Marker message: its receivers rebind the positioning grid of a workflow.
+    /// </summary>
+    public interface ICAMWorkflowPositioningGridRebindMessage : IMessage
+    {
+    }
+}
