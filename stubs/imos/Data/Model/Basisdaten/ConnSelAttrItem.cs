@@ -7,17 +7,9 @@ using imos.Data.Model.Basisdaten;
 
 namespace imos.Data.Model.Basisdaten
 {
-    public class ConnSelAttrItem : ImosDataBase, IConnSelAttrItem
+    public class ConnSelAttrItem : ConnSelAttr, IConnSelAttrItem
     {
-        public ConnSelAttrItem(ISQLConnect sqlConnect) : base(sqlConnect, "CONNSELATTRITEM", "NAME") { }
-
-        public string Attribute { get => Get<string>("ATTRIBUTE"); set => Set("ATTRIBUTE", value); }
-
-        public string Connvalue { get => Get<string>("CONNVALUE"); set => Set("CONNVALUE", value); }
-
-        public string InOrder { get => Get<string>("INORDER"); set => Set("INORDER", value); }
-
-        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
+        public ConnSelAttrItem(ISQLConnect sqlConnect) : base(sqlConnect) { }
 
         public string Separator { get => Get<string>("SEPARATOR"); set => Set("SEPARATOR", value); }
     }

@@ -23,11 +23,11 @@ namespace imos.Data.Model.Basisdaten
 
         public string Endpointr { get => Get<string>("ENDPOINTR"); set => Set("ENDPOINTR", value); }
 
-        public double Endpointx { get => Get<double>("ENDPOINTX"); set => Set("ENDPOINTX", value); }
+        public float Endpointx { get => Get<float>("ENDPOINTX"); set => Set("ENDPOINTX", value); }
 
         public string Endpointxg { get => Get<string>("ENDPOINTXG"); set => Set("ENDPOINTXG", value); }
 
-        public double Endpointy { get => Get<double>("ENDPOINTY"); set => Set("ENDPOINTY", value); }
+        public float Endpointy { get => Get<float>("ENDPOINTY"); set => Set("ENDPOINTY", value); }
 
         public string Endpointyg { get => Get<string>("ENDPOINTYG"); set => Set("ENDPOINTYG", value); }
 
@@ -41,11 +41,11 @@ namespace imos.Data.Model.Basisdaten
 
         public string Point2r { get => Get<string>("POINT2R"); set => Set("POINT2R", value); }
 
-        public double Point2x { get => Get<double>("POINT2X"); set => Set("POINT2X", value); }
+        public float Point2x { get => Get<float>("POINT2X"); set => Set("POINT2X", value); }
 
         public string Point2xg { get => Get<string>("POINT2XG"); set => Set("POINT2XG", value); }
 
-        public double Point2y { get => Get<double>("POINT2Y"); set => Set("POINT2Y", value); }
+        public float Point2y { get => Get<float>("POINT2Y"); set => Set("POINT2Y", value); }
 
         public string Point2yg { get => Get<string>("POINT2YG"); set => Set("POINT2YG", value); }
 

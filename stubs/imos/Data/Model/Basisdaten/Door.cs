@@ -41,7 +41,7 @@ namespace imos.Data.Model.Basisdaten
 
         public float FrontDist { get => Get<float>("FRONTDIST"); set => Set("FRONTDIST", value); }
 
-        public string FrontDistR { get => Get<string>("FRONTDISTR"); set => Set("FRONTDISTR", value); }
+        public float FrontDistR { get => Get<float>("FRONTDISTR"); set => Set("FRONTDISTR", value); }
 
         public string Fuge2_form { get => Get<string>("FUGE2_FORM"); set => Set("FUGE2_FORM", value); }
 

@@ -18,11 +18,11 @@ namespace imos.Data.Model.Basisdaten
 
         string Endpointr { get; set; }
 
-        double Endpointx { get; set; }
+        float Endpointx { get; set; }
 
         string Endpointxg { get; set; }
 
-        double Endpointy { get; set; }
+        float Endpointy { get; set; }
 
         string Endpointyg { get; set; }
 
@@ -36,11 +36,11 @@ namespace imos.Data.Model.Basisdaten
 
         string Point2r { get; set; }
 
-        double Point2x { get; set; }
+        float Point2x { get; set; }
 
         string Point2xg { get; set; }
 
-        double Point2y { get; set; }
+        float Point2y { get; set; }
 
         string Point2yg { get; set; }
 

@@ -36,7 +36,7 @@ namespace imos.Data.Model.Basisdaten
 
         float FrontDist { get; set; }
 
-        string FrontDistR { get; set; }
+        float FrontDistR { get; set; }
 
         string Fuge2_form { get; set; }
 

@@ -12,5 +12,7 @@ namespace imos.Data.Model.Basisdaten
         public Imosdoorsingle(ISQLConnect sqlConnect) : base(sqlConnect, "IMOSDOORSINGLE", "NAME") { }
 
         public string DataCollection { get => Get<string>("DATACOLLECTION"); set => Set("DATACOLLECTION", value); }
+
+        public static int Delete(ISQLConnect sqlConnect, string name, bool temporary = false) => new Imosdoorsingle(sqlConnect).Delete(Where("NAME", name));
     }
 }

@@ -13,6 +13,9 @@ namespace imos.Data.Model.Basisdaten
 
         public ImosdoorsingleCollection(ISQLConnect sqlConnect, string name, int tuerPos) : base(sqlConnect, c => new Imosdoorsingle(c), Where("NAME", name), Where("TUERPOS", tuerPos)) { }
 
+        /// <summary>What ReadImosDataCollection read last.</summary>
+                public ObservableCollection<IImosdoorsingle> DataCollection => Collection;
+
         /// <summary>Reads the single doors of the door and position into Collection.</summary>
 
         public int ReadImosDataCollection() => FillimosDataCollection();

@@ -15,7 +15,7 @@ namespace imos.Data.Model.Bauteile
 
         public int CounterSinkType { get => Get<int>("COUNTERSINKTYPE"); set => Set("COUNTERSINKTYPE", value); }
 
-        public int CounterSink_B { get => Get<int>("COUNTERSINK_B"); set => Set("COUNTERSINK_B", value); }
+        public float CounterSink_B { get => Get<float>("COUNTERSINK_B"); set => Set("COUNTERSINK_B", value); }
 
         public float CounterSink_H { get => Get<float>("COUNTERSINK_H"); set => Set("COUNTERSINK_H", value); }
 

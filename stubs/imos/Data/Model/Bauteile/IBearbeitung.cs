@@ -10,7 +10,7 @@ namespace imos.Data.Model.Bauteile
 
         int CounterSinkType { get; set; }
 
-        int CounterSink_B { get; set; }
+        float CounterSink_B { get; set; }
 
         float CounterSink_H { get; set; }
 

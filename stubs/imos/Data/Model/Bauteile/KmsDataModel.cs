@@ -7,9 +7,9 @@ using imos.Data.Model.Basisdaten;
 
 namespace imos.Data.Model.Bauteile
 {
-    public class KmsDataModel : ImosDataBase, IKmsDataModel
+    public class KmsDataModel : Kms, IKmsDataModel
     {
-        public KmsDataModel(ISQLConnect sqlConnect) : base(sqlConnect, "KMSDATAMODEL", "NAME") { }
+        public KmsDataModel(ISQLConnect sqlConnect) : base(sqlConnect) { }
 
         public string Bendcont { get => Get<string>("BENDCONT"); set => Set("BENDCONT", value); }
 
@@ -25,11 +25,11 @@ namespace imos.Data.Model.Bauteile
 
         public string Grainor { get => Get<string>("GRAINOR"); set => Set("GRAINOR", value); }
 
-        public string HasMatGrain { get => Get<string>("HASMATGRAIN"); set => Set("HASMATGRAIN", value); }
+        public bool HasMatGrain { get => Get<bool>("HASMATGRAIN"); set => Set("HASMATGRAIN", value); }
 
-        public string HasSurfBottomGrain { get => Get<string>("HASSURFBOTTOMGRAIN"); set => Set("HASSURFBOTTOMGRAIN", value); }
+        public bool HasSurfBottomGrain { get => Get<bool>("HASSURFBOTTOMGRAIN"); set => Set("HASSURFBOTTOMGRAIN", value); }
 
-        public string HasSurfTopGrain { get => Get<string>("HASSURFTOPGRAIN"); set => Set("HASSURFTOPGRAIN", value); }
+        public bool HasSurfTopGrain { get => Get<bool>("HASSURFTOPGRAIN"); set => Set("HASSURFTOPGRAIN", value); }
 
         public string Infoname { get => Get<string>("INFONAME"); set => Set("INFONAME", value); }
 
@@ -37,15 +37,7 @@ namespace imos.Data.Model.Bauteile
 
         public int Mppstat { get => Get<int>("MPPSTAT"); set => Set("MPPSTAT", value); }
 
-        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
-
         public int Partcatego { get => Get<int>("PARTCATEGO"); set => Set("PARTCATEGO", value); }
-
-        public string Planname { get => Get<string>("PLANNAME"); set => Set("PLANNAME", value); }
-
-        public float Sampdim_X { get => Get<float>("SAMPDIM_X"); set => Set("SAMPDIM_X", value); }
-
-        public float Sampdim_Y { get => Get<float>("SAMPDIM_Y"); set => Set("SAMPDIM_Y", value); }
 
         public string Surf0 { get => Get<string>("SURF0"); set => Set("SURF0", value); }
 
@@ -56,8 +48,6 @@ namespace imos.Data.Model.Bauteile
         public string Surf1_Grnor { get => Get<string>("SURF1_GRNOR"); set => Set("SURF1_GRNOR", value); }
 
         public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
-
-        public string Thk { get => Get<string>("THK"); set => Set("THK", value); }
 
         public int Read(string name) => Read(Where("NAME", name));
 
@@ -77,6 +67,14 @@ namespace imos.Data.Model.Bauteile
                 {
                     var row = ImosTableStore.Table(table).Select(Where("NAME", name)).FirstOrDefault();
                     return row != null && row.TryGetValue("GRAIN", out object v) && v != null ? Convert.ToInt32(v) : 0;
+                }
+
+        private readonly Func<string, string> _variableValue;
+
+        /// <param name="variableValue">gives the value of a variable of the host by its name</param>
+                public KmsDataModel(ISQLConnect sqlConnect, Func<string, string> variableValue) : this(sqlConnect)
+                {
+                    _variableValue = variableValue;
                 }
     }
 }

@@ -17,7 +17,7 @@ namespace imos.Data.Model.Descriptor
 
         public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 
-        public double SampDim { get => Get<double>("SAMPDIM"); set => Set("SAMPDIM", value); }
+        public float SampDim { get => Get<float>("SAMPDIM"); set => Set("SAMPDIM", value); }
 
         public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
 

@@ -8,6 +8,6 @@ namespace imos.Data.Model.Descriptor
     {
         string Comment { get; set; }
 
-        double SampDim { get; set; }
+        float SampDim { get; set; }
     }
 }

@@ -22,5 +22,9 @@ namespace imos.Data.Model.Organizer
         public int Read(string name) => Read(Where("NAME", name));
 
         public static int Delete(ISQLConnect sqlConnect, string name) => new CmsDataMappingPrinciple(sqlConnect).Delete(Where("NAME", name));
+
+        /// <summary>The column of the principle's name.</summary>
+
+        public const string FIELD_ID_NAME = "NAME";
     }
 }

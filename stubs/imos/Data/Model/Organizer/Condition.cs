@@ -15,6 +15,8 @@ namespace imos.Data.Model.Organizer
 
         public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 
+        public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
+
         public string Value { get => Get<string>("VALUE"); set => Set("VALUE", value); }
     }
 }

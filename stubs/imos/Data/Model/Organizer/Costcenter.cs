@@ -13,7 +13,7 @@ namespace imos.Data.Model.Organizer
 
         public string Comment { get => Get<string>("COMMENT"); set => Set("COMMENT", value); }
 
-        public int Cost { get => Get<int>("COST"); set => Set("COST", value); }
+        public float Cost { get => Get<float>("COST"); set => Set("COST", value); }
 
         public string Cost_Unit { get => Get<string>("COST_UNIT"); set => Set("COST_UNIT", value); }
 

@@ -8,7 +8,7 @@ namespace imos.Data.Model.Organizer
     {
         string Comment { get; set; }
 
-        int Cost { get; set; }
+        float Cost { get; set; }
 
         string Cost_Unit { get; set; }
 

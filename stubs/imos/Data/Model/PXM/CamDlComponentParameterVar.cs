@@ -10,5 +10,9 @@ namespace imos.Data.Model.PXM
     public class CamDlComponentParameterVar : ImosDataBase, ICamDlComponentParameterVar
     {
         public CamDlComponentParameterVar(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLCOMPONENTPARAMETERVAR", "NAME") { }
+
+        public int MsgNum { get => Get<int>("MSGNUM"); set => Set("MSGNUM", value); }
+
+        public string ParameterVar { get => Get<string>("PARAMETERVAR"); set => Set("PARAMETERVAR", value); }
     }
 }

@@ -13,6 +13,8 @@ namespace imos.Data.Model.PXM
 
         public string MachineClass { get => Get<string>("MACHINECLASS"); set => Set("MACHINECLASS", value); }
 
+        public int MsgNum { get => Get<int>("MSGNUM"); set => Set("MSGNUM", value); }
+
         public int Read(string name) => Read(Where("NAME", name));
     }
 }

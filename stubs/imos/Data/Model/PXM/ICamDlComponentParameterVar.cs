@@ -6,5 +6,8 @@ namespace imos.Data.Model.PXM
 {
     public interface ICamDlComponentParameterVar : IimosData
     {
+        int MsgNum { get; set; }
+
+        string ParameterVar { get; set; }
     }
 }

@@ -6,5 +6,8 @@ namespace imos.Data.Model.PXM
 {
     public interface ICamDlMachineClass : IimosData
     {
+        string MachineClass { get; set; }
+
+        int MsgNum { get; set; }
     }
 }

@@ -10,5 +10,7 @@ namespace imos.Data.Model.Schubkasten
     public class DRAnglclie : ImosDataBase, IDRAnglclie
     {
         public DRAnglclie(ISQLConnect sqlConnect) : base(sqlConnect, "DRANGLCLIE", "NAME") { }
+
+        public static int Delete(ISQLConnect sqlConnect, string name, bool temporary = false) => new DRAnglclie(sqlConnect).Delete(Where("NAME", name));
     }
 }

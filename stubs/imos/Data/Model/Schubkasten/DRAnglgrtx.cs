@@ -10,5 +10,7 @@ namespace imos.Data.Model.Schubkasten
     public class DRAnglgrtx : ImosDataBase, IDRAnglgrtx
     {
         public DRAnglgrtx(ISQLConnect sqlConnect) : base(sqlConnect, "DRANGLGRTX", "NAME") { }
+
+        public static int Delete(ISQLConnect sqlConnect, string name, bool temporary = false) => new DRAnglgrtx(sqlConnect).Delete(Where("NAME", name));
     }
 }

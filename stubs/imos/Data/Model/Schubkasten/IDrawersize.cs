@@ -8,6 +8,8 @@ namespace imos.Data.Model.Schubkasten
     {
         float Boxsize { get; set; }
 
+        int Dim { get; set; }
+
         string Name { get; set; }
     }
 }

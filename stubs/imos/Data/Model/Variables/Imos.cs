@@ -29,6 +29,9 @@ namespace imos.Data.Model.Variables
         /// <summary>The conditions that find this variable's row (its key values), for a later Update(parameters, where).</summary>
         public WhereTemplate[] BuildWhereListForUpdate() => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(TableKeys, k => Where(k, GetValue(k))));
 
+        /// <summary>Writes all columns to the rows that match the conditions (e.g. BuildWhereListForUpdate taken before a rename); the number of rows changed.</summary>
+        public int Update(params WhereTemplate[] whereList) => Update(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(Columns, c => new ParameterTemplate { ID = c, Value = GetValue(c) })), whereList);
+
         /// <summary>A copy of the record with the same values.</summary>
         public Imos Clone()
         {

@@ -1,11 +1,12 @@
-// Stand-in for imos.Data.Model.Schubkasten.Korp_Vor: a record of table KORP_VOR of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Basisdaten.Korp_Vor: a record of table KORP_VOR of the host's database (key NAME).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Schubkasten;
 
-namespace imos.Data.Model.Schubkasten
+namespace imos.Data.Model.Basisdaten
 {
     public class Korp_Vor : ImosDataBase, IKorp_Vor
     {

@@ -1,11 +1,11 @@
-// Stand-in for imos.Data.Model.FavoritesCollection: the rows of table FAVORITES.
+// Stand-in for imos.Data.Model.Favorites.FavoritesCollection: the rows of table FAVORITES.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using imos.Data.Model.Basisdaten;
 
-namespace imos.Data.Model
+namespace imos.Data.Model.Favorites
 {
     public class FavoritesCollection : ImosCollection<IFavorites>
     {
