@@ -174,12 +174,12 @@ namespace ElementManagerControl.Dialogs.Variable
 
                 
 
-                // None means no spec was applied; otherwise True or False says whether conflicts
-                // still need resolving. It is read before Dispose because it goes through the view
+                // NotApplied means no spec was applied; otherwise Conflict or NoConflict says whether
+                // conflicts still need resolving. It is read before Dispose because it goes through the view
                 // model.
                 EHasSpecConflict hasSpecConflict = designSpecService.IsApplied ?
-                       (viewModel.SnapIn.HasToResolveSpecConflicts() ? EHasSpecConflict.True : EHasSpecConflict.False)
-                       : EHasSpecConflict.None;
+                       (viewModel.SnapIn.HasToResolveSpecConflicts() ? EHasSpecConflict.Conflict : EHasSpecConflict.NoConflict)
+                       : EHasSpecConflict.NotApplied;
 
                 viewModel.Dispose();
 

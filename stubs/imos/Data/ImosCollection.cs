@@ -1,8 +1,10 @@
-// Stand-in for imos.Data.ImosCollection: queries over the variables table (IMOS: NAME, TYP) of ImosTableStore.
+// Stand-in for imos.Data.ImosCollection: the variables (table IMOS: NAME, TYP ...) of ImosTableStore.
 namespace imos.Data
 {
-    public class ImosCollection
+    public class ImosCollection : ImosCollection<Model.Variables.IImos>
     {
+        public ImosCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new Model.Variables.Imos(c)) { }
+
         public enum VariablenType
         {
             GenericVar,

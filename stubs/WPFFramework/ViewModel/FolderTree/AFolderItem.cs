@@ -19,7 +19,7 @@ namespace WPFFramework.ViewModel.FolderTree
         private bool _isExpanded;
         private FOLDERITEM_STATE _folderitemState;
         private bool _isSticky;
-        private ImageSource _icon;
+        private object _icon;
         private bool _isEditMode;
 
         public string Name
@@ -75,7 +75,7 @@ namespace WPFFramework.ViewModel.FolderTree
 
         public ImageSource Icon
         {
-            get { return _icon; }
+            get { return _icon as ImageSource; }
             set { SetProperty(ref _icon, value, () => Icon); }
         }
 

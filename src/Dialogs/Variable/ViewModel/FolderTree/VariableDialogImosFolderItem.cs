@@ -253,7 +253,7 @@ namespace ElementManagerControl.Dialogs.Variable.ViewModel.FolderTree
 
         /// <summary>
         /// The order value came from a spec and that spec (the detail spec before the global one)
-        /// now gives another value.
+        /// now gives another value. An order value of null is taken from the spec anew.
         /// </summary>
         public bool FromSpecChanged()
         {
@@ -262,8 +262,8 @@ namespace ElementManagerControl.Dialogs.Variable.ViewModel.FolderTree
             {
                 return false;
             }
-            var specValue = DetailSpecString ?? GlobalSpecString;
-            return specValue != VariableDialogModelService.GetOrderValue(Imos.Name);
+            var orderValue = VariableDialogModelService.GetOrderValue(Imos.Name);
+            return orderValue != null && orderValue != (DetailSpecString ?? GlobalSpecString);
         }
 
         /// <summary>
