@@ -99,6 +99,15 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             get { return true; }
         }
 
+        /// <summary>
+        /// The header's context menu offers copy and paste of the group, so it is hidden when
+        /// copying is not enabled.
+        /// </summary>
+        public bool IsContextMenuNotVisible
+        {
+            get { return !IsCopyValueEnabled; }
+        }
+
         private RelayCommand CreateCommand(Action<object> execute)
         {
             var command = new RelayCommand(execute);
