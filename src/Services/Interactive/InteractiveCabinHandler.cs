@@ -2,7 +2,6 @@ using ElementManagerControl.ViewModel.InteractiveControls;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Konstruktionsprinzipien;
 using imos.Data.Services.Data;
-using ElementManagerControl.Services.Variables.Handler;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using imos.Data.Model.Variables;
 

@@ -1,5 +1,4 @@
 using ElementManagerControl.Services.Variables;
-using ElementManagerControl.Services.Variables.Handler;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Bauteile;
 using imos.Data.Model.Variables;

@@ -1,7 +1,5 @@
 using System;
-using ElementManagerControl.Services.Variables.Handler;
 using ElementManagerControl.ViewModel.InteractiveControls;
-using ElementManagerControl.ViewModel.Variables;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Bauteile;
 using imos.Data.Model.Konstruktionsprinzipien;

@@ -80,6 +80,10 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
         
         public event InteractiveControlPropertyChangedEvent OnControlPropertyChanged;
         
+        public override void ResetProperties()
+        {
+        }
+
         /// <summary>
         /// Applies values pushed from the host by key and ignores unknown keys. Change
         /// notifications are raised once after the whole batch, so several keys in one call cause

@@ -144,6 +144,10 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
             }
         }
 
+        public override void ResetProperties()
+        {
+        }
+
         public override void Refresh(params InteractiveControlProperty[] property)
         {
 

@@ -1,4 +1,3 @@
-using ElementManagerControl.Utils;
 using System;
 using System.Collections;
 using System.Collections.Generic;

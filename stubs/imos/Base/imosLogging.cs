@@ -11,6 +11,12 @@ namespace imos.Base
             Trace.WriteLine(string.Format("{0:O} [{1}] {2}: {3}", DateTime.Now, severity, coder, text));
         }
 
+        /// <summary>Builds the text only for the log.</summary>
+        public static void Log(CoderE coder, SeverityE severity, Func<string> text)
+        {
+            Log(coder, severity, text());
+        }
+
         public static void Log(CoderE coder, Exception exception, string text = null)
         {
             Log(coder, SeverityE.Error, string.IsNullOrEmpty(text) ? Convert.ToString(exception) : text + " " + exception);

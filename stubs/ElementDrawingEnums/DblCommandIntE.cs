@@ -1,0 +1,7 @@
+// Stand-in for ElementDrawingEnums.DblCommandIntE: the command numbers of the host's drawing engine (the library passes them on as int; no member is named in its code).
+namespace ElementDrawingEnums
+{
+    public enum DblCommandIntE
+    {
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for ImosGenPainter.DrawingModel, the parameter set of one drawing of the host's painter.
+using System.Collections.Generic;
+
+namespace ImosGenPainter
+{
+    public class DrawingModel
+    {
+        private readonly Dictionary<string, string> _parameter = new Dictionary<string, string>();
+
+        public DrawingModel(string drawingType)
+        {
+            DrawingType = drawingType;
+        }
+
+        public string DrawingType { get; private set; }
+
+        public void SetParameter(string key, string value)
+        {
+            _parameter[key] = value;
+        }
+
+        public IDictionary<string, string> GetParameter()
+        {
+            return _parameter;
+        }
+
+        /// <summary>The host's painter reads the stored drawing data here; without its database there is nothing to add.</summary>
+        public void LoadParameterFromDb()
+        {
+        }
+    }
+}
