@@ -9,7 +9,6 @@ using imos.Data;
 using imos.Data.Model.Artikel;
 
 using WPFFramework.HelperClassen;
-using WPFFramework.AbstractClassen;
 using imos.MVVMHelper;
 
 using ElementManagerControl.Model.DataSetGenerator;

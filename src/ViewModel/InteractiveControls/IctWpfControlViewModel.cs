@@ -1,11 +1,8 @@
 using imos.Data;
-using imos.Data.Interface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using WPFFramework;
-using WPFFramework.Functionality.PlanControl;
-using WPFFramework.TreeView;
 
 namespace ElementManagerControl.ViewModel.InteractiveControls
 {

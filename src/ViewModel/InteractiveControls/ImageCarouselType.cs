@@ -1,5 +1,4 @@
 using imos.Data.Model;
-using WPFFramework.Contracts.InteractiveControls.Contracts;
 
 namespace ElementManagerControl.ViewModel.InteractiveControls
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Windows;
-using imos.Data.Enums;
 using System.Linq.Expressions;
 
-using WPFFramework.Contracts;
 
 namespace ElementManagerControl.ViewModel.InteractiveControls
 {

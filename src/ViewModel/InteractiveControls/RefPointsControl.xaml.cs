@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 using WPFFramework;
-using WPFFramework.Drawing;
 namespace ElementManagerControl.ViewModel.InteractiveControls
 {
     /// <summary>

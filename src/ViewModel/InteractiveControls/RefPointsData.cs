@@ -98,7 +98,8 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
 
 
         /// <summary>
-        /// Sets ret to -1, 0 or 1 and returns true only when the two values differ.
+        /// Sets ret to -1, 0 or 1 and returns true when the two values are equal, so that CompareTo
+        /// goes on to the next point only then.
         /// </summary>
         private bool Compare(ref int ret, RefEnum v1, RefEnum v2)
         {
@@ -109,7 +110,7 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
             else
                 ret = 0;
 
-            return ret != 0;
+            return ret == 0;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using Telerik.Windows.Controls;
-using WPFFramework.Contracts.InteractiveControls.Contracts;
 using imos.MVVMHelper;
 using IOStream = System.IO.Stream;
 using UriKind = System.UriKind;

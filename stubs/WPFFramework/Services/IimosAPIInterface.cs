@@ -29,5 +29,30 @@ namespace WPFFramework.Services
 
         /// <summary>A length text in the user's unit in millimetres.</summary>
         string unit2mm(string valueUnit);
+
+        /// <summary>Opens a drawing of the host's drawing engine; its id.</summary>
+        int OpenDrawing(string drawingType);
+
+        void CloseDrawing(int id);
+
+        double DblCommandDbl(int id, int command, double dbl, int num1, int num2);
+
+        double DblCommandInt(int id, int command, int num1, int num2, int num3);
+
+        double DblCommandTxt(int id, int command, string txt, int num1, int num2);
+
+        int IntCommandDbl(int id, int command, double dbl, int num1, int num2);
+
+        int IntCommandInt(int id, int command, int num1, int num2, int num3);
+
+        int IntCommandTxt(int id, int command, string txt, int num1, int num2);
+
+        int IntCommandTxt2(int id, int command, string txt1, string txt2, int num1);
+
+        string TxtCommandDbl(int id, int command, double dbl, int num1, int num2);
+
+        string TxtCommandInt(int id, int command, int num1, int num2, int num3);
+
+        string TxtCommandTxt(int id, int command, string txt, int num1, int num2);
     }
 }

@@ -12,6 +12,8 @@ namespace imos.Data.Model.Basisdaten
     {
         public CSide(ISQLConnect sqlConnect) : base(sqlConnect, "CSIDE", "NAME") { }
 
+        public string Kms { get => Get<string>("KMS"); set => Set("KMS", value); }
+
         public int Read(string name) => Read(Where("NAME", name));
     }
 }

@@ -22,5 +22,7 @@ namespace imos.Data.Model.Basisdaten
         public string Kms { get => Get<string>("KMS"); set => Set("KMS", value); }
 
         public static int Delete(ISQLConnect sqlConnect, string name, bool temporary = false) => new DoorSing(sqlConnect).Delete(Where("NAME", name));
+
+        public int Read(string name) => Read(Where("NAME", name));
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Bauteile.KmsDataModel: a record of table KMSDATAMODEL of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Bauteile.KmsDataModel: a part definition (table KMS, key NAME) with the data its page edits.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -7,9 +7,9 @@ using imos.Data.Model.Basisdaten;
 
 namespace imos.Data.Model.Bauteile
 {
-    public class KmsDataModel : ImosDataBase, IKmsDataModel
+    public class KmsDataModel : Kms, IKmsDataModel
     {
-        public KmsDataModel(ISQLConnect sqlConnect) : base(sqlConnect, "KMSDATAMODEL", "NAME") { }
+        public KmsDataModel(ISQLConnect sqlConnect) : base(sqlConnect) { }
 
         public string Bendcont { get => Get<string>("BENDCONT"); set => Set("BENDCONT", value); }
 

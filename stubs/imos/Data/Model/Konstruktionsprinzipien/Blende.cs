@@ -12,6 +12,8 @@ namespace imos.Data.Model.Konstruktionsprinzipien
     {
         public Blende(ISQLConnect sqlConnect) : base(sqlConnect, "BLENDE", "NAME") { }
 
+        public string Kms { get => Get<string>("KMS"); set => Set("KMS", value); }
+
         public int Read(string name) => Read(Where("NAME", name));
     }
 }

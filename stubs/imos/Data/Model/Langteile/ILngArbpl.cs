@@ -1,7 +1,7 @@
 // Stand-in for imos.Data.Model.Langteile.ILngArbpl: a record of the host's database (members are added as the code needs them).
 namespace imos.Data.Model.Langteile
 {
-    public interface ILngArbpl : IimosData
+    public interface ILngArbpl : ILng
     {
     }
 }

@@ -1,0 +1,14 @@
+// Stand-in for imos.Data.Model.Basisdaten.Surface: a record of table SURFACE of the host's database (key NAME).
+namespace imos.Data.Model.Basisdaten
+{
+    public class Surface : ImosDataBase, ISurface
+    {
+        public Surface(ISQLConnect sqlConnect) : base(sqlConnect, "SURFACE", "NAME") { }
+
+        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
+
+        public string Render_Prz { get => Get<string>("RENDER_PRZ"); set => Set("RENDER_PRZ", value); }
+
+        public int Read(string name) => Read(Where("NAME", name));
+    }
+}
