@@ -1,12 +1,23 @@
-// Stand-in for imos.Data.Model.Basisdaten.Material: a record of table MAT of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Basisdaten.Material: a material (table MATERIAL).
 namespace imos.Data.Model.Basisdaten
 {
-    public class Material : ImosDataBase, IMaterial
+    public class Material : MatSurfProfil, IMaterial
     {
-        public Material(ISQLConnect sqlConnect) : base(sqlConnect, "MAT", "NAME") { }
+        public Material(ISQLConnect sqlConnect) : base(sqlConnect, "MATERIAL", "NAME") { }
 
-        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
+        public int CPlusF { get => Get<int>("CPLUSF"); set => Set("CPLUSF", value); }
 
+        public float CPlusV { get => Get<float>("CPLUSV"); set => Set("CPLUSV", value); }
+
+        public float CPlusV_Y { get => Get<float>("CPLUSV_Y"); set => Set("CPLUSV_Y", value); }
+
+        public string Class_Cut { get => Get<string>("CLASS_CUT"); set => Set("CLASS_CUT", value); }
+
+        public int Grain { get => Get<int>("GRAIN"); set => Set("GRAIN", value); }
+
+        public int Surf_Loc { get => Get<int>("SURF_LOC"); set => Set("SURF_LOC", value); }
+
+        /// <summary>Reads the record of that name; 1, or -1 when there is none.</summary>
         public string Render_Prz { get => Get<string>("RENDER_PRZ"); set => Set("RENDER_PRZ", value); }
 
         public int Read(string name) => Read(Where("NAME", name));
