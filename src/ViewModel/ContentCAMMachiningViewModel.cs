@@ -6,7 +6,7 @@ using imos.MVVMHelper;
 using imos.Base;
 using ElementManagerControl.HelperClassen;
 using WPFFramework.ViewModel.FolderTree.Constraints;
-using imos.Data.Model.Folder.Folder;
+using static imos.Data.Model.Folder.Folder;
 
 namespace ElementManagerControl.ViewModel
 {

@@ -2,7 +2,7 @@ using System;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using EnumShare;
 using WPFFramework.ViewModel.FolderTree.Constraints;
-using imos.Data.Model.Folder.Folder;
+using static imos.Data.Model.Folder.Folder;
 using imos.MVVMHelper;
 using imos.Base;
 using ElementManagerControl.ViewModel.Content;

@@ -1,7 +1,7 @@
 using System;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using WPFFramework.ViewModel.FolderTree.Constraints;
-using imos.Data.Model.Folder.Folder;
+using static imos.Data.Model.Folder.Folder;
 using EnumShare;
 using imos.MVVMHelper;
 using imos.Base;

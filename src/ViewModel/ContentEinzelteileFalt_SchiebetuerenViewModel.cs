@@ -1,6 +1,6 @@
 using ElementManagerControl.ViewModel.Content;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
-using imos.Data.Model.Folder.Folder;
+using static imos.Data.Model.Folder.Folder;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 using static ElementManagerControl.Contract.CommonNames;

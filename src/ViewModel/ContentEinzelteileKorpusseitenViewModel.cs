@@ -2,7 +2,7 @@ using System;
 using ElementManagerControl.ViewModel.Content;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using imos.Base;
-using imos.Data.Model.Folder.Folder;
+using static imos.Data.Model.Folder.Folder;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 using static ElementManagerControl.Contract.CommonNames;

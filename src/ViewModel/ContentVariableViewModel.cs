@@ -4,7 +4,7 @@ using System.Linq;
 using imos.Base;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.Folder.Folder;
+using static imos.Data.Model.Folder.Folder;
 using imos.Data.Model.Variables;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;

@@ -1,6 +1,6 @@
 using System;
 using imos.Base;
-using imos.Data.Model.Folder.Folder;
+using static imos.Data.Model.Folder.Folder;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 using ElementManagerControl.ViewModel.Content;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;

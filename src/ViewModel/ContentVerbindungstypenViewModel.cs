@@ -3,7 +3,7 @@ using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 using EnumShare;
 using imos.MVVMHelper;
-using imos.Data.Model.Folder.Folder;
+using static imos.Data.Model.Folder.Folder;
 using WPFFramework.HelperClassen;
 using ElementManagerControl.ViewModel.Content;
 using imos.Base;

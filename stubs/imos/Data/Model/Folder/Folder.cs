@@ -1,0 +1,107 @@
+// Stand-in for imos.Data.Model.Folder.Folder: the folder trees of the host's database, one folder table per FolderTable (rows ID, PARENTID, NAME, TYPE; a root folder has PARENTID 0).
+using System;
+using System.Linq;
+using EnumShare;
+
+namespace imos.Data.Model.Folder
+{
+    public class Folder
+    {
+        public enum FolderTable
+        {
+            Barcodes,
+            Batchausgaben,
+            CAM_ToolType,
+            CONDITIONPRINCIPLE_TABLE,
+            Cabin,
+            ConnectionType,
+            Connectionsets,
+            ConstructionConnectionheader,
+            ConstructionGrooveParametersheader,
+            ConstructionParameters,
+            DOCMAN_BORDERS,
+            DRAWER_ELEMENT,
+            DSPEC_TABLE,
+            DariginationPrinciaplesHeader,
+            DowelGF390Header,
+            DowelHeader_4_0,
+            DowelTypHeader,
+            DrawerBoxOrgaheader,
+            EDITOR_CABadjustableShelf,
+            EDITOR_CABbackPanel,
+            EDITOR_CABbase,
+            EDITOR_CABcover,
+            EDITOR_CABdoor,
+            EDITOR_CABfiller,
+            EDITOR_CABfoldingslidingdoor,
+            EDITOR_CABmiddleShelf,
+            EDITOR_CABpartitionSide,
+            EDITOR_CABside,
+            FOLDERITEM_ARTICLECATEGORY,
+            FOLDERITEM_DOCMAN,
+            FOLDERITEM_MATERIAL_CATEGORY,
+            FOLDERITEM_VARIABLESLIST,
+            GF_Materialpackage,
+            GriffhoehenHeader,
+            IMOS_COMPONENT,
+            IMOS_DIM,
+            IMOS_LABELLING,
+            IMOS_ORDER_ARTICLE_VISU,
+            LinealPartBases,
+            LinealPartLightscreens,
+            LinealPartTopvalances,
+            LinealPartWorktops,
+            MASCHINE,
+            MATERIAL,
+            Machiningprinciples,
+            ManufacturingInformations,
+            Materiallisten,
+            ReportTemplate,
+            ReviewLinealInsideContour3D,
+            ReviewLinealOutlineGeometry3D,
+            ReviewLinealOutsideContour3D,
+            ReviewLinealProfileGeometry3D,
+            ReviewLinealSectionGeometry3D,
+            SERPAR_TABLE,
+            SQL_STATEMENTS,
+            SectionParticlesPrincipleheader,
+            Standards_EinzelteilBoden,
+            Standards_EinzelteilDurchgehend,
+            Standards_EinzelteilGehrung,
+            Standards_EinzelteilSockel,
+            Standards_EinzelteilTraverse,
+            Tool,
+            Undefiniert,
+            WorkProcessGroups,
+            Workflow,
+        }
+
+        /// <summary>The name of the folder table of that kind.</summary>
+        public static string GetFolderTableName(FolderTable table)
+        {
+            return "FOLDER_" + table.ToString().ToUpperInvariant();
+        }
+
+        /// <summary>The ID of the root folder (PARENTID 0) of that type in the table; -1 when there is none.</summary>
+        public static int GetRootDirId(ISQLConnect sqlConnect, string tableName, FolderItemType type)
+        {
+            var row = ImosTableStore.Table(tableName).Select(ImosDataBase.Where("PARENTID", 0), ImosDataBase.Where("TYPE", (int)type)).FirstOrDefault();
+            return row == null ? -1 : Convert.ToInt32(row["ID"]);
+        }
+
+        /// <summary>Adds a folder entry under the parent folder; its new ID.</summary>
+        public static int Insert(ISQLConnect sqlConnect, string tableName, string name, FolderItemType type, int parentId)
+        {
+            ImosTable table = ImosTableStore.Table(tableName);
+            int id = table.NextIdentity("ID");
+            table.AddRow("ID", id, "PARENTID", parentId, "NAME", name, "TYPE", (int)type);
+            return id;
+        }
+
+        /// <summary>True when the cabinet-part folder table has an entry of that name.</summary>
+        public static bool HasShelfInFolderTable(ISQLConnect sqlConnect, string name)
+        {
+            return ImosTableStore.Table(GetFolderTableName(FolderTable.Cabin)).Select(ImosDataBase.Where("NAME", name)).Count > 0;
+        }
+    }
+}
