@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Bauteile.KmsDataModel: a record of table KMSDATAMODEL of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Bauteile.KmsDataModel: a part definition (table KMS, key NAME) with the data its page edits.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
