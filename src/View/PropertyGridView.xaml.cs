@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using ElementManagerControl.HelperClassen;
-using imosGenPainter;
 using ElementManagerControl.Services.Message;
 using imos.MVVMHelper;
 using Telerik.Windows.Controls;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using WPFFramework.Services.Message;
 using imos.MVVMHelper;
-using WPFFramework.Constants;
 using ElementManagerControl.Services.Views.Constraints;
 using ElementManagerControl.Services.Views;
 using ElementManagerControl.Services.Message;

@@ -3,8 +3,6 @@ using System.Windows;
 namespace ElementManagerControl.View.PropertyGridViewElements
 {
     using System.Windows.Controls;
-    using ElementManagerControl.Attribute.PropertyGridDescriptorAttribute;
-    using ElementManagerControl.Services.PropertyGridViewComponentServices;
     using ElementManagerControl.Services.Views;
 
     /// <summary>

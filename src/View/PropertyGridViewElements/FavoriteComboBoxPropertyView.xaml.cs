@@ -1,4 +1,3 @@
-using ElementManagerControl.Services.Forms.enums;
 using ElementManagerControl.Services.Views;
 using System.Windows;
 using System.Windows.Controls;

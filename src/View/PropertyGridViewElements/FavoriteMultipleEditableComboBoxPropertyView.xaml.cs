@@ -4,7 +4,6 @@ namespace ElementManagerControl.View.PropertyGridViewElements
 {
     using System.Windows.Controls;
     using System.Windows.Input;
-    using ElementView.ApplicationToViewModel;
     using ElementManagerControl.HelperClassen;
     using ElementManagerControl.Services.Views;
     using WPFFramework.ViewModel;

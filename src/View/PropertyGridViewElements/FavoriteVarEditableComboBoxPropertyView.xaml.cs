@@ -1,4 +1,3 @@
-using ElementManagerControl.HelperClassen.enums;
 using ElementManagerControl.Services.Views;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.MVVMHelper;

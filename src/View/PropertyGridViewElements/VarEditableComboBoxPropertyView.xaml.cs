@@ -3,7 +3,6 @@ namespace ElementManagerControl.View.PropertyGridViewElements
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
-    using ElementView.ApplicationToViewModel;
     using ElementManagerControl.Services.Views;
     using WPFFramework.ViewModel;
 
