@@ -11,6 +11,9 @@ namespace imos.Data.Model.Bauteile
     {
         public Bearbeitung(ISQLConnect sqlConnect) : base(sqlConnect, "BEARBEITUNG", "NAME") { }
 
+        /// <summary>For the machining tables with the same columns (e.g. MVKBEARB of Mvkbearb).</summary>
+        protected Bearbeitung(ISQLConnect sqlConnect, string tableName, params string[] tableKeys) : base(sqlConnect, tableName, tableKeys) { }
+
         public int Bearb { get => Get<int>("BEARB"); set => Set("BEARB", value); }
 
         public int CounterSinkType { get => Get<int>("COUNTERSINKTYPE"); set => Set("COUNTERSINKTYPE", value); }
