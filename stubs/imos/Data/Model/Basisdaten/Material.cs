@@ -18,8 +18,6 @@ namespace imos.Data.Model.Basisdaten
         public int Surf_Loc { get => Get<int>("SURF_LOC"); set => Set("SURF_LOC", value); }
 
         /// <summary>Reads the record of that name; 1, or -1 when there is none.</summary>
-        public string Render_Prz { get => Get<string>("RENDER_PRZ"); set => Set("RENDER_PRZ", value); }
-
         public int Read(string name) => Read(Where("NAME", name));
     }
 }

@@ -20,8 +20,6 @@ namespace imos.Data.Model.Basisdaten
         public int Prfws { get => Get<int>("PRFWS"); set => Set("PRFWS", value); }
 
         /// <summary>Reads the profile of that name and thickness; 1, or -1 when there is none.</summary>
-        public string Render_Prz { get => Get<string>("RENDER_PRZ"); set => Set("RENDER_PRZ", value); }
-
         public int Read(string name, float thk) => Read(Where("NAME", name), Where("THK", thk));
 
         /// <summary>Reads the thinnest profile of that name; 1, or -1 when there is none.</summary>

@@ -44,8 +44,6 @@ namespace imos.Data.Model.Basisdaten
         public string VPart_Mat { get => Get<string>("VPART_MAT"); set => Set("VPART_MAT", value); }
 
         /// <summary>Reads the record of that name; 1, or -1 when there is none.</summary>
-        public string Render_Prz { get => Get<string>("RENDER_PRZ"); set => Set("RENDER_PRZ", value); }
-
         public int Read(string name) => Read(Where("NAME", name));
 
         /// <summary>Deletes the rows of that name (a temporary record is deleted the same way); the number deleted.</summary>

@@ -5,8 +5,6 @@ namespace imos.Data.Model.Bauteile
     {
         public Mppextru(ISQLConnect sqlConnect) : base(sqlConnect, "MPPEXTRU", "NAME") { }
 
-
-
         /// <summary>Deletes the rows of the part of that name; the number deleted.</summary>
         public static int Delete(ISQLConnect sqlConnect, string name)
         {

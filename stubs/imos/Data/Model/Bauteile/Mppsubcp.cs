@@ -5,8 +5,6 @@ namespace imos.Data.Model.Bauteile
     {
         public Mppsubcp(ISQLConnect sqlConnect) : base(sqlConnect, "MPPSUBCP", "NAME") { }
 
-
-
         /// <summary>Deletes the rows of the part of that name; the number deleted.</summary>
         public static int Delete(ISQLConnect sqlConnect, string name)
         {

@@ -5,8 +5,6 @@ namespace imos.Data.Model.Bots
     {
         public OutputBatchItem(ISQLConnect sqlConnect) : base(sqlConnect, "OUTPUTBATCHITEM", "NAME") { }
 
-
-
         /// <summary>Deletes the items of the definition of that name; the number deleted.</summary>
         public static int Delete(ISQLConnect sqlConnect, string name)
         {

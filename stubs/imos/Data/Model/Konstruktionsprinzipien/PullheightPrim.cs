@@ -10,8 +10,6 @@ namespace imos.Data.Model.Konstruktionsprinzipien
     {
         public PullheightPrim(ISQLConnect sqlConnect) : base(sqlConnect, "PULLHEIGHTPRIM", "NAME") { }
 
-
-
         /// <summary>True when a principle of that name is stored.</summary>
         public static bool Exists(ISQLConnect sqlConnect, string name)
         {

@@ -5,8 +5,6 @@ namespace imos.Data.Model.Langteile
     {
         public LngArbpl(ISQLConnect sqlConnect) : base(sqlConnect, "LNG_ARBPL") { }
 
-
-
         /// <summary>Deletes the rows of that name (a temporary record is deleted the same way); the number deleted.</summary>
         public static int Delete(ISQLConnect sqlConnect, string name, bool temporary)
         {
