@@ -81,8 +81,16 @@ namespace imos.Data.Model.Basisdaten
 
         public string Ylin { get => Get<string>("YLIN"); set => Set("YLIN", value); }
 
-        /// <summary>True when the contour of that name has elements of that type (e.g. "I" for inner contours).</summary>
+        /// <summary>Whether the elements of that type (e.g. "I" for inner contours) of the contour are divided along X or Y.</summary>
 
-        public static bool InnenKonturenCondition(ISQLConnect sqlConnect, string cname, string type) => new ContelemCollection(sqlConnect).GetimosDataCollection(cname, type).Count > 0;
+        public static EnumConInnenKonturen InnenKonturenCondition(ISQLConnect sqlConnect, string cname, string type)
+        {
+            var elements = new ContelemCollection(sqlConnect).GetimosDataCollection(cname, type).Cast<Contelem>().ToList();
+            if (elements.Any(e => e.Get<float>("SPLINZX") != 0))
+                return EnumConInnenKonturen.INSIDE_CONTOURS_WITH_SPLINZ_X;
+            if (elements.Any(e => e.Get<float>("SPLINZY") != 0))
+                return EnumConInnenKonturen.INSIDE_CONTOURS_WITH_SPLINZ_Y;
+            return EnumConInnenKonturen.INSIDE_CONTOURS_WITHOUT_SPLINZ;
+        }
     }
 }

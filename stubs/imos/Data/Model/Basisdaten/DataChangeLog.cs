@@ -17,7 +17,7 @@ namespace imos.Data.Model.Basisdaten
 
         public string ImosUser { get => Get<string>("IMOSUSER"); set => Set("IMOSUSER", value); }
 
-        public int InternalEventType { get => Get<int>("INTERNALEVENTTYPE"); set => Set("INTERNALEVENTTYPE", value); }
+        public DATACHANGELOG_EVENT_TYPE InternalEventType { get => Get<DATACHANGELOG_EVENT_TYPE>("INTERNALEVENTTYPE"); set => Set("INTERNALEVENTTYPE", value); }
 
         public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 

@@ -10,7 +10,7 @@ namespace imos.Data.Model.Basisdaten
 
         string ImosUser { get; set; }
 
-        int InternalEventType { get; set; }
+        DATACHANGELOG_EVENT_TYPE InternalEventType { get; set; }
 
         string Text { get; set; }
     }
