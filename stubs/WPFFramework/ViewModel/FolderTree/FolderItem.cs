@@ -3,6 +3,15 @@ namespace WPFFramework.ViewModel.FolderTree
 {
     public class FolderItem : AFolderItem
     {
+        private bool? _isChecked;
+
         public override bool IsContainer => true;
+
+        /// <summary>Whether the node is checked in a tree with check boxes.</summary>
+        public bool? IsChecked
+        {
+            get { return _isChecked; }
+            set { SetProperty(ref _isChecked, value, () => IsChecked); }
+        }
     }
 }
