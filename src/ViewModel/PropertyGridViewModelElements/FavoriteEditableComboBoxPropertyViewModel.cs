@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Collections.ObjectModel;
-using ElementManagerControl.Services.Basisservice;
 using EnumShare;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements

@@ -2,9 +2,6 @@ using ElementManagerControl.Model;
 using ElementManagerControl.Services;
 using ElementManagerControl.Services.HistoryTree;
 using ElementManagerControl.Services.Message;
-using ElementManagerControl.ViewModel.TreeControl;
-using ElementManagerControl.ViewModel.TreeControl.TreeItems;
-using imos.Controller;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;
@@ -14,7 +11,6 @@ using WPFFramework;
 using WPFFramework.Behaviors.Model;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;
-using WPFFramework.Utilities;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
@@ -111,7 +107,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
                 NavigateItemMessage message = new NavigateItemMessage();
                 message.HistoryTreeCallbackHandler = his;
                 message.CurrentType = EnumShare.SelectedObjItemType.BestellElement;
-                message.Data.Add((int)IMOSVARIABLELIST_TYPE.NUMERISCH);
+                message.Data = new System.Collections.Generic.List<int> { (int)IMOSVARIABLELIST_TYPE.NUMERISCH };
                 // A value starting with '$' names a variable, so the tree opens at that folder;
                 // every '$' is removed, not only the leading one. Value must not be null here, or
                 // IndexOf throws.
@@ -135,7 +131,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             NavigateItemMessage message = new NavigateItemMessage();
             message.HistoryTreeCallbackHandler = his;
             message.CurrentType = EnumShare.SelectedObjItemType.BestellElement;
-            message.Data.Add((int)IMOSVARIABLELIST_TYPE.ALPHANUMERISCH);
+            message.Data = new System.Collections.Generic.List<int> { (int)IMOSVARIABLELIST_TYPE.ALPHANUMERISCH };
             if (Value.IndexOf('$') == 0)
             {
                 message.FolderItem = Value.Replace("$", "");

@@ -1,7 +1,5 @@
 using System.Windows;
-using WPFFramework.WPF.Controls.HelperClasses;
 using ElementManagerControl.Model;
-using WPFFramework.WPF.Controls.Dispatcher;
 using Telerik.Windows.Data;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements

@@ -18,6 +18,9 @@ namespace WPFFramework.Services
         /// <summary>Lets the user choose a variable of kind <paramref name="type"/> for the selection of <paramref name="text"/>; true when chosen.</summary>
         bool SelectFormulaEditVariable(ImosVarTyp type, ref string text, int selectionStart, int selectionLength, IntPtr windowHandle);
 
+        /// <summary>The value of the variable <paramref name="name"/>; false when there is no such variable.</summary>
+        bool GetVariableValueVari(string name, out string value);
+
         /// <summary>A length in millimetres in the user's unit.</summary>
         double mm2unit(double valueMM);
 

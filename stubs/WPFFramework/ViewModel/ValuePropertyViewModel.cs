@@ -83,6 +83,13 @@ namespace WPFFramework.ViewModel
             IsChanged = SetProperty(ref _value, value, () => Value) || IsChanged;
         }
 
+        /// <summary>Tells the view about a value that was set, when it differs from the one before.</summary>
+        protected void FireOnSetValue(string value, bool isNewValue)
+        {
+            if (isNewValue)
+                OnPropertyChanged(() => Value);
+        }
+
         /// <summary>Sets the value from a text (as pasting or a history tree does).</summary>
         public virtual void SetValueByString(string value)
         {

@@ -16,6 +16,11 @@ namespace imos.Base
             Log(coder, SeverityE.Error, string.IsNullOrEmpty(text) ? Convert.ToString(exception) : text + " " + exception);
         }
 
+        public static void Log(CoderE coder, SeverityE severity, Exception exception)
+        {
+            Log(coder, severity, Convert.ToString(exception));
+        }
+
         public static void LogFmt(CoderE coder, SeverityE severity, string format, params object[] args)
         {
             Log(coder, severity, args == null || args.Length == 0 ? format : string.Format(format, args));

@@ -1,4 +1,8 @@
 // Stand-in for imos.Data.ImosCollection: queries over the variables table (IMOS: NAME, TYP) of ImosTableStore.
+using System.Collections.ObjectModel;
+using System.Linq;
+using imos.Data.Model.Basisdaten;
+
 namespace imos.Data
 {
     public class ImosCollection
@@ -37,6 +41,15 @@ namespace imos.Data
         public static bool ExistsVar(ISQLConnect sqlConnect, string name, VariablenType type)
         {
             return ImosTableStore.Table("IMOS").Select(ImosDataBase.Where("NAME", name), ImosDataBase.Where("TYP", (int)type)).Count > 0;
+        }
+    
+        /// <summary>The names of the variables of that type as list entries, sorted.</summary>
+        public static ObservableCollection<DataListElement> GetGlobalVariableList(ISQLConnect sqlConnect, VariablenType type)
+        {
+            var names = ImosTableStore.Table("IMOS").Select(ImosDataBase.Where("TYP", (int)type))
+                .Select(row => row.TryGetValue("NAME", out object value) ? value as string : null)
+                .Where(name => !string.IsNullOrEmpty(name)).Distinct().OrderBy(name => name);
+            return new ObservableCollection<DataListElement>(names.Select((name, index) => new DataListElement { Index = index, Name = name, Key = name }));
         }
     }
 }

@@ -10,5 +10,14 @@ namespace imos.Data.Model.Basisdaten
         public string Key { get; set; }
 
         public object Data { get; set; }
+
+        /// <summary>Copies the values of this entry into <paramref name="target"/>.</summary>
+        public void CopyTo(ref DataListElement target)
+        {
+            target.Name = Name;
+            target.Index = Index;
+            target.Key = Key;
+            target.Data = Data;
+        }
     }
 }

@@ -16,5 +16,8 @@ namespace imos.Data.Model.Organizer
         public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 
         public string Value { get => Get<string>("VALUE"); set => Set("VALUE", value); }
+
+        /// <summary>0 for a payment condition, 1 for a delivery condition.</summary>
+        public int Type { get => Get<int>("TYPE"); set => Set("TYPE", value); }
     }
 }
