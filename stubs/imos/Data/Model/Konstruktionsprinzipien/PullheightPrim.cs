@@ -1,4 +1,5 @@
-// Stand-in for imos.Data.Model.Konstruktionsprinzipien.PullheightPrim: a pull-height principle, a record of table PULLHEIGHTPRIM (key NAME).
+// Stand-in for imos.Data.Model.Konstruktionsprinzipien.PullheightPrim: a pull height principle (table PULLHEIGHTPRIM).
+using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using imos.Data.Model.Basisdaten;
@@ -9,16 +10,19 @@ namespace imos.Data.Model.Konstruktionsprinzipien
     {
         public PullheightPrim(ISQLConnect sqlConnect) : base(sqlConnect, "PULLHEIGHTPRIM", "NAME") { }
 
-        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 
-        public static bool Exists(ISQLConnect sqlConnect, string name) => new PullheightPrim(sqlConnect).Read(Where("NAME", name)) > 0;
 
-        /// <summary>The names of the principles as list entries, each name once.</summary>
+        /// <summary>True when a principle of that name is stored.</summary>
+        public static bool Exists(ISQLConnect sqlConnect, string name)
+        {
+            return ImosTableStore.Table("PULLHEIGHTPRIM").Select(Where("NAME", name)).Count > 0;
+        }
+
+        /// <summary>The distinct principle names, sorted, as list entries.</summary>
         public static ObservableCollection<DataListElement> GetPullHeightNameList(ISQLConnect sqlConnect)
         {
-            var names = ImosTableStore.Table("PULLHEIGHTPRIM").Rows.Select(row => row.TryGetValue("NAME", out object value) ? value as string : null)
-                .Where(name => !string.IsNullOrEmpty(name)).Distinct();
-            return new ObservableCollection<DataListElement>(names.Select((name, index) => new DataListElement { Index = index, Name = name, Key = name }));
+            return new ObservableCollection<DataListElement>(ImosTableStore.Table("PULLHEIGHTPRIM").Rows.Select(r => Convert.ToString(r["NAME"]))
+                .Distinct().OrderBy(n => n, StringComparer.Ordinal).Select((n, i) => new DataListElement { Name = n, Key = n, Index = i }));
         }
     }
 }

@@ -1,12 +1,16 @@
-// Stand-in for imos.Data.Model.Langteile.LngArbpl: a record of table LNG_ARBPL of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Langteile.LngArbpl: a worktop (table LNG_ARBPL).
 namespace imos.Data.Model.Langteile
 {
-    public class LngArbpl : ImosDataBase, ILngArbpl
+    public class LngArbpl : Lng, ILngArbpl
     {
-        public LngArbpl(ISQLConnect sqlConnect) : base(sqlConnect, "LNG_ARBPL", "NAME") { }
+        public LngArbpl(ISQLConnect sqlConnect) : base(sqlConnect, "LNG_ARBPL") { }
 
-        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 
-        public int Read(string name) => Read(Where("NAME", name));
+
+        /// <summary>Deletes the rows of that name (a temporary record is deleted the same way); the number deleted.</summary>
+        public static int Delete(ISQLConnect sqlConnect, string name, bool temporary)
+        {
+            return ImosTableStore.Table("LNG_ARBPL").Delete(Where("NAME", name));
+        }
     }
 }

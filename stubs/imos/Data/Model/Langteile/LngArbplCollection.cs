@@ -1,5 +1,7 @@
-// Stand-in for imos.Data.Model.Langteile.LngArbplCollection: the rows of table LNG_ARBPL.
+// Stand-in for imos.Data.Model.Langteile.LngArbplCollection: the worktops (table LNG_ARBPL).
+using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using imos.Data.Model.Basisdaten;
 
 namespace imos.Data.Model.Langteile
@@ -8,9 +10,17 @@ namespace imos.Data.Model.Langteile
     {
         public LngArbplCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new LngArbpl(c)) { }
 
-        public bool Exists(string name) => GetimosDataCollection(Where("NAME", name)).Count > 0;
+        /// <summary>True when a row of that name is stored.</summary>
+        public bool Exists(string name)
+        {
+            return GetimosDataCollection(Where("NAME", name)).Count > 0;
+        }
 
-        /// <summary>The names of the rows as list entries.</summary>
-        public ObservableCollection<DataListElement> GetNameList() => ToNameList(GetimosDataCollection());
+        /// <summary>The distinct names, sorted, as list entries (Name and Key the name, Index the position).</summary>
+        public ObservableCollection<DataListElement> GetNameList()
+        {
+            return new ObservableCollection<DataListElement>(ReadColumn<string>("NAME").Distinct().OrderBy(n => n, StringComparer.Ordinal)
+                .Select((n, i) => new DataListElement { Name = n, Key = n, Index = i }));
+        }
     }
 }

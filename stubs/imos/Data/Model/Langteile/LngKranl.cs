@@ -1,12 +1,16 @@
-// Stand-in for imos.Data.Model.Langteile.LngKranl: a record of table LNG_KRANL of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Langteile.LngKranl: a cornice (table LNG_KRANL).
 namespace imos.Data.Model.Langteile
 {
-    public class LngKranl : ImosDataBase, ILngKranl
+    public class LngKranl : Lng, ILngKranl
     {
-        public LngKranl(ISQLConnect sqlConnect) : base(sqlConnect, "LNG_KRANL", "NAME") { }
+        public LngKranl(ISQLConnect sqlConnect) : base(sqlConnect, "LNG_KRANL") { }
 
-        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 
-        public int Read(string name) => Read(Where("NAME", name));
+
+        /// <summary>Deletes the rows of that name (a temporary record is deleted the same way); the number deleted.</summary>
+        public static int Delete(ISQLConnect sqlConnect, string name, bool temporary)
+        {
+            return ImosTableStore.Table("LNG_KRANL").Delete(Where("NAME", name));
+        }
     }
 }

@@ -1,12 +1,16 @@
-// Stand-in for imos.Data.Model.Langteile.LngLichl: a record of table LNG_LICHL of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Langteile.LngLichl: a light rail (table LNG_LICHL).
 namespace imos.Data.Model.Langteile
 {
-    public class LngLichl : ImosDataBase, ILngLichl
+    public class LngLichl : Lng, ILngLichl
     {
-        public LngLichl(ISQLConnect sqlConnect) : base(sqlConnect, "LNG_LICHL", "NAME") { }
+        public LngLichl(ISQLConnect sqlConnect) : base(sqlConnect, "LNG_LICHL") { }
 
-        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 
-        public int Read(string name) => Read(Where("NAME", name));
+
+        /// <summary>Deletes the rows of that name (a temporary record is deleted the same way); the number deleted.</summary>
+        public static int Delete(ISQLConnect sqlConnect, string name, bool temporary)
+        {
+            return ImosTableStore.Table("LNG_LICHL").Delete(Where("NAME", name));
+        }
     }
 }

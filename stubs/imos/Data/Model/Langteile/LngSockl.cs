@@ -1,12 +1,16 @@
-// Stand-in for imos.Data.Model.Langteile.LngSockl: a record of table LNG_SOCKL of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Langteile.LngSockl: a plinth (table LNG_SOCKL).
 namespace imos.Data.Model.Langteile
 {
-    public class LngSockl : ImosDataBase, ILngSockl
+    public class LngSockl : Lng, ILngSockl
     {
-        public LngSockl(ISQLConnect sqlConnect) : base(sqlConnect, "LNG_SOCKL", "NAME") { }
+        public LngSockl(ISQLConnect sqlConnect) : base(sqlConnect, "LNG_SOCKL") { }
 
-        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 
-        public int Read(string name) => Read(Where("NAME", name));
+
+        /// <summary>Deletes the rows of that name (a temporary record is deleted the same way); the number deleted.</summary>
+        public static int Delete(ISQLConnect sqlConnect, string name, bool temporary)
+        {
+            return ImosTableStore.Table("LNG_SOCKL").Delete(Where("NAME", name));
+        }
     }
 }
