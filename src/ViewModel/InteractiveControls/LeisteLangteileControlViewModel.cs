@@ -1,9 +1,7 @@
 using System;
 using System.Windows;
-using imos.Data.Enums;
 using System.Linq.Expressions;
 
-using WPFFramework.Contracts;
 
 namespace ElementManagerControl.ViewModel.InteractiveControls
 {
@@ -80,6 +78,10 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
         
         public event InteractiveControlPropertyChangedEvent OnControlPropertyChanged;
         
+        public override void ResetProperties()
+        {
+        }
+
         /// <summary>
         /// Applies values pushed from the host by key and ignores unknown keys. Change
         /// notifications are raised once after the whole batch, so several keys in one call cause
