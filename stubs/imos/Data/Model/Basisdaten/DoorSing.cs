@@ -11,6 +11,8 @@ namespace imos.Data.Model.Basisdaten
     {
         public DoorSing(ISQLConnect sqlConnect) : base(sqlConnect, "DOORSING", "NAME") { }
 
+        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
+
         public string AltLin_Buffer { get => Get<string>("ALTLIN_BUFFER"); set => Set("ALTLIN_BUFFER", value); }
 
         public string Griff_L { get => Get<string>("GRIFF_L"); set => Set("GRIFF_L", value); }

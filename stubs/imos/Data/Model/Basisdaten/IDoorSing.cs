@@ -6,6 +6,8 @@ namespace imos.Data.Model.Basisdaten
 {
     public interface IDoorSing : IimosData
     {
+        string Name { get; set; }
+
         string AltLin_Buffer { get; set; }
 
         string Griff_L { get; set; }
