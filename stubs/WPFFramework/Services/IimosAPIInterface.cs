@@ -18,6 +18,9 @@ namespace WPFFramework.Services
         /// <summary>Lets the user choose a variable of kind <paramref name="type"/> for the selection of <paramref name="text"/>; true when chosen.</summary>
         bool SelectFormulaEditVariable(ImosVarTyp type, ref string text, int selectionStart, int selectionLength, IntPtr windowHandle);
 
+        /// <summary>The value of the variable <paramref name="name"/>; false when there is no such variable.</summary>
+        bool GetVariableValueVari(string name, out string value);
+
         /// <summary>A length in millimetres in the user's unit.</summary>
         double mm2unit(double valueMM);
 
@@ -29,5 +32,30 @@ namespace WPFFramework.Services
 
         /// <summary>A length text in the user's unit in millimetres.</summary>
         string unit2mm(string valueUnit);
+
+        /// <summary>Opens a drawing of the host's drawing engine; its id.</summary>
+        int OpenDrawing(string drawingType);
+
+        void CloseDrawing(int id);
+
+        double DblCommandDbl(int id, int command, double dbl, int num1, int num2);
+
+        double DblCommandInt(int id, int command, int num1, int num2, int num3);
+
+        double DblCommandTxt(int id, int command, string txt, int num1, int num2);
+
+        int IntCommandDbl(int id, int command, double dbl, int num1, int num2);
+
+        int IntCommandInt(int id, int command, int num1, int num2, int num3);
+
+        int IntCommandTxt(int id, int command, string txt, int num1, int num2);
+
+        int IntCommandTxt2(int id, int command, string txt1, string txt2, int num1);
+
+        string TxtCommandDbl(int id, int command, double dbl, int num1, int num2);
+
+        string TxtCommandInt(int id, int command, int num1, int num2, int num3);
+
+        string TxtCommandTxt(int id, int command, string txt, int num1, int num2);
     }
 }

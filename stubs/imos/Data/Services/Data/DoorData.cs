@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Services.Data.DoorData: reads the doors of ImosTableStore.
+// Stand-in for imos.Data.Services.Data.DoorData: reads the doors (table DOOR) of ImosTableStore.
 using imos.Data.Model.Basisdaten;
 using imos.Data.Services.Data.Constraints;
 using imos.MVVMHelper;
@@ -9,23 +9,27 @@ namespace imos.Data.Services.Data
     {
         public bool Exists(string name)
         {
-            return Read(name, out _);
+            return Read(name) != null;
         }
 
+        /// <summary>The door of that name; a door with empty fields when there is none.</summary>
         public IDoor Get(string name)
         {
-            Read(name, out Door door);
-            return door;
+            return Read(name) ?? Empty();
         }
 
-        private static bool Read(string name, out Door door)
+        private static Door Read(string name)
+        {
+            var door = Empty();
+            return door.Read(name) == -1 ? null : door;
+        }
+
+        private static Door Empty()
         {
             ServiceLocator.TryResolve(out ISQLConnect sqlConnect);
-            door = new Door(sqlConnect);
-            if (door.Read(name) != -1)
-                return true;
+            var door = new Door(sqlConnect);
             door.ReadEmptyFields();
-            return false;
+            return door;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Services.Data.ImosDoorInfoData: reads the door infos of ImosTableStore.
+// Stand-in for imos.Data.Services.Data.ImosDoorInfoData: reads the door infos (table IMOSDOORSINFO) of ImosTableStore.
 using imos.Data.Model.Basisdaten;
 using imos.Data.Services.Data.Constraints;
 using imos.MVVMHelper;
@@ -7,13 +7,12 @@ namespace imos.Data.Services.Data
 {
     public class ImosDoorInfoData : IImosDoorInfoData
     {
-        public IimosData Get(string name)
+        /// <summary>The door info of that name; null when there is none.</summary>
+        public Imosdoorsinfo Get(string name)
         {
             ServiceLocator.TryResolve(out ISQLConnect sqlConnect);
             var info = new Imosdoorsinfo(sqlConnect);
-            if (info.Read(name) == -1)
-                info.ReadEmptyFields();
-            return info;
+            return info.Read(name) == -1 ? null : info;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Services.Data.KmsData: reads the parts (table KMS) of ImosTableStore.
+// Stand-in for imos.Data.Services.Data.KmsData: reads the part definitions (table KMS) of ImosTableStore.
 using imos.Data.Model.Bauteile;
 using imos.Data.Services.Data.Constraints;
 using imos.MVVMHelper;
@@ -7,13 +7,12 @@ namespace imos.Data.Services.Data
 {
     public class KmsData : IKmsData
     {
-        public IimosData Get(string name)
+        /// <summary>The part definition of that name; null when there is none.</summary>
+        public Kms Get(string name)
         {
             ServiceLocator.TryResolve(out ISQLConnect sqlConnect);
             var kms = new Kms(sqlConnect);
-            if (kms.Read(name) == -1)
-                kms.ReadEmptyFields();
-            return kms;
+            return kms.Read(name) == -1 ? null : kms;
         }
     }
 }

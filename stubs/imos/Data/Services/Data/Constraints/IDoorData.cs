@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Services.Data.Constraints.IDoorData: reads the doors (table DOOR).
+// Stand-in for imos.Data.Services.Data.Constraints.IDoorData: reads doors by name.
 using imos.Data.Model.Basisdaten;
 
 namespace imos.Data.Services.Data.Constraints
@@ -7,7 +7,6 @@ namespace imos.Data.Services.Data.Constraints
     {
         bool Exists(string name);
 
-        /// <summary>The door of that name; a record with empty fields when there is none.</summary>
         IDoor Get(string name);
     }
 }

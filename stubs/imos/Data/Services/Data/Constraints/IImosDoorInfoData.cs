@@ -1,9 +1,10 @@
-// Stand-in for imos.Data.Services.Data.Constraints.IImosDoorInfoData: reads the door infos (table of Imosdoorsinfo).
+// Stand-in for imos.Data.Services.Data.Constraints.IImosDoorInfoData: reads the door infos by name.
+using imos.Data.Model.Basisdaten;
+
 namespace imos.Data.Services.Data.Constraints
 {
     public interface IImosDoorInfoData
     {
-        /// <summary>The door info of that name; a record with empty fields when there is none.</summary>
-        IimosData Get(string name);
+        Imosdoorsinfo Get(string name);
     }
 }
