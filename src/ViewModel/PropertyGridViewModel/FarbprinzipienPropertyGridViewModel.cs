@@ -4,7 +4,6 @@ using imos.Base;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;
-using imosgenpainter;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -3,7 +3,6 @@ using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;
-using imos.WPFFramework.Contracts;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;

@@ -1,7 +1,6 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.QS;
 using imos.MVVMHelper;
 using WPFFramework.ViewModel;
 

@@ -7,21 +7,15 @@ using Telerik.Windows.Controls.GridView;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Bauteile;
-using imos.Data.BaseCollections;
 
-using ElementManagerControl.Messages;
 using WPFFramework.ViewModel;
 using WPFFramework.Services;
-using WPFFramework.MessageBox.WindowViewModel;
-using WPFFramework.Base;
-using WPFFramework.Contracts;
 using WPFFramework.HelperClassen;
 using imos.MVVMHelper;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using System.Windows.Media;
 using ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements;
-using WPFFramework.Injections;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -7,10 +7,8 @@ using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using EnumShare;
 using imos.Base;
 using imos.Data;
-using imos.Data.Exception;
 using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;
-using imos.Widgets.WPF.ObjektEingabe;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -20,9 +18,7 @@ using System.Windows;
 using System.Windows.Media;
 using WPFFramework.Services.Message;
 using WPFFramework.HelperClassen;
-using ViewModelsShare;
 using WPFFramework.ViewModel;
-using ElementManagerControl.HelperClassen.Services;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -13,12 +13,10 @@ using imos.Base;
 using imos.Data;
 using imos.Data.Model.Bauteile;
 using imos.Data.Model.Basisdaten;
-using imos.Framework.ViewModel;
 using imos.MVVMHelper;
 using WPFFramework.ContextMenus.DynContextMenus;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
-using imos.Data.Model.Bauteile.ExtensionMethods;
 using ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements;
 using System.Windows;
 

@@ -1,7 +1,6 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.Properties;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.ViewModel.SectionExplorerViewModelElements;
 using EnumShare;
 using imos.Data;
 using imos.Data.Model.Basisdaten;

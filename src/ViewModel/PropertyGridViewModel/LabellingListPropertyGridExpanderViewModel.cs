@@ -7,7 +7,6 @@ using imos.Data;
 using imos.Data.Model.Labelling;
 using imos.LicenseManager;
 using imos.MVVMHelper;
-using ImosGenPainter.Interface;
 using System;
 using System.Collections.Generic;
 using WPFFramework.HelperClassen;

@@ -1,18 +1,15 @@
 using ElementManagerControl.HelperClassen;
-using ElementManagerControl.Services.Language;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using EnumShare;
 using imos.Data;
 using imos.Data.Model.Labelling;
 using imos.MVVMHelper;
-using ImosGenPainter.Interface;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
-using WPFFramework.Contracts.ViewModel;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
 

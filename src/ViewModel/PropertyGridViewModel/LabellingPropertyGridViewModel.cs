@@ -5,7 +5,6 @@ using EnumShare;
 using imos.Base;
 using imos.Data;
 using imos.Data.Model.Labelling;
-using imos.Data.Model.StdDoors;
 using imos.LicenseManager;
 using imos.MVVMHelper;
 using System;

@@ -1,14 +1,10 @@
 using ElementManagerControl.HelperClassen;
-using ElementManagerControl.Langteile.LangteilModels;
-using ElementManagerControl.Models.UnterschrankModels;
-using ElementManagerControl.Models.UnterschrankModels.Abstract;
 using ElementManagerControl.Properties;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.Data.Model.Langteile;
 using imos.MVVMHelper;
 using imosLibrary;
-using IctWpfControl.HelperClassen;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;

@@ -6,7 +6,6 @@ using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.Data.Model.Langteile;
 using imos.MVVMHelper;
-using imos.wpf.Helper;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

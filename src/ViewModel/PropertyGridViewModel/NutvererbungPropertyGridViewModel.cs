@@ -14,7 +14,6 @@ using ElementManagerControl.HelperClassen;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.InteractiveControls;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.ViewModel.PropertyGridViewModelElements.Base;
 using imos.Data.Model.Konstruktionsprinzipien;
 using ElementManagerControl.Model;
 

@@ -1,6 +1,4 @@
-using imos.Contracts;
 using imos.MVVMHelper;
-using PropertyGridManager.ViewModel;
 using System.Collections.Generic;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

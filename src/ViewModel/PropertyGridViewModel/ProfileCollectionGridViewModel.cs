@@ -11,9 +11,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using WPFFramework.Base;
 using WPFFramework.HelperClassen;
-using WPFFramework.Utilities;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

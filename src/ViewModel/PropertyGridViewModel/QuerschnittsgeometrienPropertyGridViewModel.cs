@@ -1,9 +1,6 @@
 #region Namespaces
 
-using ElementManagerControl.Database;
-using ElementManagerControl.Finder;
 using ElementManagerControl.HelperClassen;
-using ElementManagerControl.HelperClassen.TelerikGridView.Editing.Editors;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.Content.Konturen.PropertyGridElements;
 using ElementManagerControl.ViewModel.InteractiveControls;

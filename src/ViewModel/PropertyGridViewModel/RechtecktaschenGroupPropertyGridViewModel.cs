@@ -3,7 +3,6 @@ using imos.Data.Model.Bauteile;
 using System;
 using System.Collections.ObjectModel;
 using WPFFramework.HelperClassen;
-using WPFFramework.HelperClassen.UICultureManager;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel {
     [Obsolete("Not used anymore")]

@@ -6,23 +6,15 @@ using System.Windows;
 using System.Windows.Media;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ImosGenPainter.Screen3D;
 using imos.Base;
 using imos.Data;
 using imos.Data.Model.Artikel;
-using imos.Data.Model.ExchangeER;
 using imos.Data.Model.Organizer;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.Benutzer;
 using imos.MVVMHelper;
-using imos.ViewModel;
-using ElementManagerControl.ViewModel.ElementTreeViewModel;
-using ElementManagerControl.ViewModel.ElementTreeViewModelData;
 using WPFFramework;
-using WPFFramework.Controls.ImportExportElements;
 using WPFFramework.HelperClassen;
 using WPFFramework.HelperClassen.ImosUserRights;
-using WPFFramework.HelperClassen.ResourceReading;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

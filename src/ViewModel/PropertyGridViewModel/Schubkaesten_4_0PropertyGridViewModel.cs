@@ -6,8 +6,6 @@ using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.Basisdaten.DR_Box;
-using imos.Data.Model.Basisdaten.DR_Side;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using EnumShare;
 using static ElementManagerControl.HelperClassen.HistoryTranslation;

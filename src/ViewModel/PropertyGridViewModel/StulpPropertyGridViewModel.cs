@@ -1,7 +1,6 @@
 using ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data.Model.Bauteile;
-using imos.Data.Model.Bauteile.Ansichten;
 using System;
 using System.Collections.ObjectModel;
 using WPFFramework.HelperClassen;

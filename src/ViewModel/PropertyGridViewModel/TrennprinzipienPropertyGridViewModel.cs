@@ -13,7 +13,6 @@ using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
 using imos.MVVMHelper;
-using imos.YATLanguage;
 using EnumShare;
 using ElementManagerControl.Services.Message;
 using static ElementManagerControl.HelperClassen.HistoryTranslation;

@@ -8,7 +8,6 @@ using imos.Data.Model.Variables;
 using imos.Data.Services;
 using imos.Data.Services.Data;
 using imos.Data.Services.Data.Mem.Constraints;
-using imos.LogHandler;
 using imos.MVVMHelper;
 using imosLibrary.imos.Base;
 using System;
@@ -16,10 +15,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
-using WPFFramework.Repositories.Constraints;
 using WPFFramework.Services;
-using WPFFramework.Services.DataChangeLogs;
-using WPFFramework.Services.FolderTree;
 using WPFFramework.ViewModel.FolderTree;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 

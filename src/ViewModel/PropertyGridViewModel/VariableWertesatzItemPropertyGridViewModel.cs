@@ -7,7 +7,6 @@ using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Bauteile;
 using imos.Data.Model.Variables;
-using imos.Data.Model.Variables.VariableValues;
 using imos.Data.Services;
 using imos.Data.Services.Data;
 using imos.Data.Services.Data.Mem;
@@ -25,9 +24,6 @@ using WPFFramework.Services;
 using WPFFramework.ViewModel;
 using WPFFramework.ViewModel.FolderTree;
 using WPFFramework.ViewModel.FolderTree.Constraints;
-using imImage = WPFFramework.Properties.Resources;
-using imImageKS = ElementManagerControl.Properties.Resources;
-using imImageMts = imos.Data.Properties.Resources;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -6,7 +6,6 @@ using ElementManagerControl.HelperClassen.FieldGenerators.Handler;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Services.Data;
-using ElementManagerControl.Dialogs.VariableDesignSpecs.Model;
 using System.Collections.Generic;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

@@ -1,5 +1,4 @@
 using ElementManagerControl.Dialogs.Variable.Messages;
-using ElementManagerControl.Dialogs.Variable.ViewModel.FolderTree;
 using ElementManagerControl.Services;
 using imos.Data;
 using imos.Data.Model.Basisdaten;

@@ -17,13 +17,10 @@ using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Connections;
 using imos.MVVMHelper;
-using WPFFramework.Base.Interfaces;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;
 using WPFFramework.Services.Message;
-using WPFFramework.View.iFurn;
 using WPFFramework.ViewModel;
-using WPFFramework.ViewModel.iFurn;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -15,7 +15,6 @@ using EnumShare;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridElements;
-using ElementManagerControl.ViewModel.Content.Vorbohrungen.PropertyGridElements;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;

@@ -9,7 +9,6 @@ using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Connections;
 using imos.Data.Model.Folder;
-using imos.Data.SqlQuery;
 using imos.MVVMHelper;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
