@@ -14,6 +14,7 @@ using static imos.Data.Model.Basisdaten.MatFarbPrinzipien;
 using WPFFramework.Services;
 using WPFFramework.ViewModel;
 using System.Windows.Media;
+using StatusFlags = ElementManagerControl.ViewModel.ContentBaseItemViewModel.StatusFlags;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

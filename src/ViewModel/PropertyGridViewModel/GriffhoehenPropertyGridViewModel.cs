@@ -58,6 +58,15 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             CreateProperies();
         }
 
+        public virtual void LoadData(string name)
+        {
+            if (_pullheightItem == null)
+            {
+                _pullheightItem = new PullheightItem(_sqlConnect);
+            }
+            _pullheightItem.Read(name);
+        }
+
         public void CreateProperies()
         {
             ObservableCollection<BasePropertyViewModel> lstProperties = new ObservableCollection<BasePropertyViewModel>();

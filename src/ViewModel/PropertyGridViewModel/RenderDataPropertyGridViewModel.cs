@@ -3,6 +3,7 @@ using imos.Data.Model.Basisdaten;
 using imos.Data;
 using System.Windows.Media.Imaging;
 using ElementManagerControl.HelperClassen;
+using WPFFramework.HelperClassen;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -1,4 +1,5 @@
 using ElementManagerControl.Dialogs.Variable.Messages;
+using ElementManagerControl.Dialogs.Variable.ViewModel.FolderTree;
 using ElementManagerControl.Services;
 using imos.Data;
 using imos.Data.Model.Basisdaten;

@@ -13,13 +13,16 @@ namespace WPFFramework.HelperClassen
 
         public MatFarbPrinzipien MatFarbPrinzipien { get; private set; }
 
+        /// <summary>Whether the host keeps the render materials in a material drawing; the stand-in has no drawing.</summary>
+        public bool SupportingMaterialDwg => false;
+
         /// <summary>The host reads the render material's data of the drawing here; the stand-in has no drawing.</summary>
-        public void UpdateMatFarbprinzipien(Render render)
+        public void UpdateMatFarbprinzipien(IRender render)
         {
         }
 
         /// <summary>The host's renderer draws the material; the stand-in gives no image, which hides the image control.</summary>
-        public BitmapImage GetRenderMatImage(Render render)
+        public BitmapImage GetRenderMatImage(IRender render)
         {
             return null;
         }

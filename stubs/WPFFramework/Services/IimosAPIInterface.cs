@@ -54,5 +54,20 @@ namespace WPFFramework.Services
         string TxtCommandInt(int id, int command, int num1, int num2, int num3);
 
         string TxtCommandTxt(int id, int command, string txt, int num1, int num2);
+
+        /// <summary>The value of a setting of the host's environment; a negative result when it is not set.</summary>
+        int GetImosEnvSetting(string name, out string value);
+
+        /// <summary>Makes the host create the drawing of a render material when it has none.</summary>
+        void EnsureMatDwgExistsForMaterial(string material);
+
+        /// <summary>Makes the host create the data of a render material when it has none.</summary>
+        void EnsureMatDataExistsForMaterial(string material);
+
+        /// <summary>The render materials of the host's material drawing; false when there is none.</summary>
+        bool GetDwgRenderMatList(out string[] materials);
+
+        /// <summary>The colour data of a render material of the host's material drawing; false when it has none.</summary>
+        bool GetDwgRenderMatInfo(string material, out double colorFactor, out double blendFactor, out string texture, out double red, out double green, out double blue);
     }
 }

@@ -19,6 +19,9 @@ namespace imos.Data.Model.Basisdaten
 
         public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
 
+        /// <summary>Reads the record of that name; 1, or -1 when there is none.</summary>
+        public int Read(string name) => Read(Where("NAME", name));
+
         /// <summary>Deletes the rows of that name (a temporary record is deleted the same way); the number deleted.</summary>
         public static int Delete(ISQLConnect sqlConnect, string name, bool temporary)
         {

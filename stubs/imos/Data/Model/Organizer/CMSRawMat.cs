@@ -17,7 +17,7 @@ namespace imos.Data.Model.Organizer
 
         public int? Grain { get => Get<int?>("GRAIN"); set => Set("GRAIN", value); }
 
-        public string H { get => Get<string>("H"); set => Set("H", value); }
+        public float H { get => Get<float>("H"); set => Set("H", value); }
 
         public System.Guid Id { get => Get<System.Guid>("ID"); set => Set("ID", value); }
 

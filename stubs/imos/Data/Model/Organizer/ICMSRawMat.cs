@@ -10,7 +10,7 @@ namespace imos.Data.Model.Organizer
 
         int? Grain { get; set; }
 
-        string H { get; set; }
+        float H { get; set; }
 
         System.Guid Id { get; set; }
 
