@@ -15,7 +15,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
     public class GroupPropertyViewModel : BasePropertyViewModel, ICopyPasteFunctionality
     {
         private ObservableCollection<BasePropertyViewModel> _properties = new ObservableCollection<BasePropertyViewModel>();
-        private ImageSource _icon;
+        // Kept as object, so that pages holding groups load without PresentationCore.
+        private object _icon;
         private bool _isExpanded = true;
         private EXPANDER_BUTTON_FLAGS _expanderButtons = EXPANDER_BUTTON_FLAGS.NONE;
         private RelayCommand _newButtonClickCommand;
@@ -39,7 +40,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 
         public ImageSource Icon
         {
-            get { return _icon; }
+            get { return (ImageSource)_icon; }
             set { SetProperty(ref _icon, value, () => Icon); }
         }
 

@@ -18,8 +18,9 @@ namespace WPFFramework.ViewModel
         private bool _isVisible = true;
         private string _label;
         private IimosData _imosData;
-        private ImageSource _image;
-        private Func<IimosData, ImageSource> _imageFunc;
+        // Kept as object, so that the field and the pages holding it load without PresentationCore.
+        private object _image;
+        private Func<IimosData, object> _imageFunc;
         private object _tag;
         private bool _contextMenuVisibility;
         private bool _editMenuItemCopyVisibility;
@@ -52,7 +53,7 @@ namespace WPFFramework.ViewModel
         /// <summary>The image beside the label: from the function given to SetImage, else the one set here.</summary>
         public ImageSource Image
         {
-            get { return _imageFunc != null ? _imageFunc(ImosData) : _image; }
+            get { return (ImageSource)(_imageFunc != null ? _imageFunc(ImosData) : _image); }
             set
             {
                 _imageFunc = null;
@@ -174,7 +175,7 @@ namespace WPFFramework.ViewModel
         public void SetImage(IimosData imosData, Func<IimosData, ImageSource> getImage)
         {
             ImosData = imosData;
-            _imageFunc = getImage;
+            _imageFunc = getImage == null ? (Func<IimosData, object>)null : data => getImage(data);
             OnPropertyChanged(() => Image);
         }
 
