@@ -1,40 +1,21 @@
 #region Using
 
-using ElementManagerControl.Control.PropertyGridControl.PropertyGridItems;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
-using ElementManagerControl.ViewModel.PropertyGridViewModel.PropertyGridViewModelElements;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements.Constraints;
-using ElementManagerControl.ViewModel.PropertyGridViewModelElements.DynamicListPolicies;
-using ElementManagerControl.ViewModel.PropertyGridViewModelElements.DynamicListPolicies.Parameters;
 using EnumShare;
 using imos.Data;
-using imos.Data.DataCollectionUpdater;
-using imos.Data.DataListUpdater;
-using imos.Data.IPartListUpdater;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.DataCollectionUpdater;
-using imos.Data.Taskmanager;
 using imos.MVVMHelper;
 using imos.Translation;
-using imos.Utilities;
-using imos.ViewModel;
 using imosLibrary;
-using ImosGenPainter.Canvas.Drawables.DrawStyle;
-using ImosGenPainter.PraemienViewModel;
-using ImosGenPainterViewModel;
-using ImosGenPainterViewModel.FormelnViewModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
-using UA;
-using UA.Pruefung;
-using WPFFramework.Data;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;
 using WPFFramework.ViewModel;
-using static ElementManagerControl.ViewModel.PropertyGridViewModelElements.DynamicListPolicies.ComChopStylePolicy;
 
 #endregion Using
 

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace WPFFramework.ContextMenus.DynContextMenus
 {
-    public class GridViewAddNewRowContextMenuHandler : IContextMenuHandler
+    public class GridViewAddNewRowContextMenuHandler : BaseGridViewRowContextMenuHandler
     {
         private readonly IGridViewAddNewRowViewModel _viewModel;
 
@@ -14,7 +14,7 @@ namespace WPFFramework.ContextMenus.DynContextMenus
         }
 
         /// <summary>One menu item that runs the row's AddNewRowCommand with <paramref name="sender"/> as parameter.</summary>
-        public IEnumerable<object> GetMenuItems(object sender)
+        public override IEnumerable<object> GetMenuItems(object sender)
         {
             return new List<object> { new MenuItem { Header = HelperClassen.Translation.Translate(5340, "Hinzufügen"), Command = _viewModel.AddNewRowCommand, CommandParameter = sender } };
         }

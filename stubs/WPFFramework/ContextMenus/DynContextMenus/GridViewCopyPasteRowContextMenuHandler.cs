@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace WPFFramework.ContextMenus.DynContextMenus
 {
-    public class GridViewCopyPasteRowContextMenuHandler : IContextMenuHandler
+    public class GridViewCopyPasteRowContextMenuHandler : BaseGridViewRowContextMenuHandler
     {
         private readonly IGridViewCopyPasteRowViewModel _viewModel;
 
@@ -14,7 +14,7 @@ namespace WPFFramework.ContextMenus.DynContextMenus
         }
 
         /// <summary>Two menu items that run the row's CopyDataCommand and PasteDataCommand with <paramref name="sender"/> as parameter.</summary>
-        public IEnumerable<object> GetMenuItems(object sender)
+        public override IEnumerable<object> GetMenuItems(object sender)
         {
             return new List<object>
             {

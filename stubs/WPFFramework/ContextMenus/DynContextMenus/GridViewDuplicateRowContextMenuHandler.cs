@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace WPFFramework.ContextMenus.DynContextMenus
 {
-    public class GridViewDuplicateRowContextMenuHandler : IContextMenuHandler
+    public class GridViewDuplicateRowContextMenuHandler : BaseGridViewRowContextMenuHandler
     {
         private readonly IGridViewDuplicateRowViewModel _viewModel;
 
@@ -14,7 +14,7 @@ namespace WPFFramework.ContextMenus.DynContextMenus
         }
 
         /// <summary>One menu item that runs the row's DuplicateRowCommand with <paramref name="sender"/> as parameter.</summary>
-        public IEnumerable<object> GetMenuItems(object sender)
+        public override IEnumerable<object> GetMenuItems(object sender)
         {
             return new List<object> { new MenuItem { Header = "Duplizieren", Command = _viewModel.DuplicateRowCommand, CommandParameter = sender } };
         }

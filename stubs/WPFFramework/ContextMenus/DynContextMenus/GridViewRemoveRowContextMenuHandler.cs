@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace WPFFramework.ContextMenus.DynContextMenus
 {
-    public class GridViewRemoveRowContextMenuHandler : IContextMenuHandler
+    public class GridViewRemoveRowContextMenuHandler : BaseGridViewRowContextMenuHandler
     {
         private readonly IGridViewRemoveRowViewModel _viewModel;
 
@@ -14,7 +14,7 @@ namespace WPFFramework.ContextMenus.DynContextMenus
         }
 
         /// <summary>One menu item that runs the row's RemoveRowCommand with <paramref name="sender"/> as parameter.</summary>
-        public IEnumerable<object> GetMenuItems(object sender)
+        public override IEnumerable<object> GetMenuItems(object sender)
         {
             return new List<object> { new MenuItem { Header = HelperClassen.Translation.Translate(5073, "Löschen"), Command = _viewModel.RemoveRowCommand, CommandParameter = sender } };
         }
