@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.GET_TYPE: how a part of a program name is taken (column ATTRIBUTETYPE of a program-name attribute).
+// Stand-in for imos.Data.Model.PXM.GET_TYPE: how a part of a CAM program name is got (column ATTRIBUTETYPE of CamDlMachinePrognameAttr); the values are the positions of the type list that CAMMachineProgramNameItemViewModel indexes with it.
 namespace imos.Data.Model.PXM
 {
     public enum GET_TYPE
