@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using Monad1MClientServer.DataModel.CFGReader.Exceptions;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

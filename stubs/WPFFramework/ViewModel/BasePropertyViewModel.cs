@@ -61,6 +61,9 @@ namespace WPFFramework.ViewModel
             }
         }
 
+        /// <summary>The rule that checks the text of the field (see SimpleValidationRule); null for none.</summary>
+        public System.Windows.Controls.ValidationRule ValidationRule { get; set; }
+
         public object Tag
         {
             get { return _tag; }

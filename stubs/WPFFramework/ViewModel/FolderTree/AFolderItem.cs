@@ -1,5 +1,7 @@
 // Stand-in for WPFFramework.ViewModel.FolderTree.AFolderItem: the base of the folder tree nodes; a container node takes dropped nodes.
+using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Media;
@@ -108,6 +110,29 @@ namespace WPFFramework.ViewModel.FolderTree
             SubItems.Add(child);
             child.Parent = this;
             OnPropertyChanged(() => HasSubItems);
+        }
+
+        public int CompareName(string name)
+        {
+            return string.Compare(Name, name, StringComparison.CurrentCultureIgnoreCase);
+        }
+
+        /// <summary>This node, then the nodes below it, depth first.</summary>
+        public IEnumerator<IFolderItem> GetEnumerator()
+        {
+            yield return this;
+            if (SubItems == null)
+                yield break;
+            foreach (var child in SubItems.ToList())
+            {
+                foreach (var item in child)
+                    yield return item;
+            }
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 }

@@ -1,11 +1,13 @@
 // Stand-in for WPFFramework.ViewModel.FolderTree.Constraints.IFolderItem: a node of a folder tree (a folder or a record).
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using imos.Data;
 
 namespace WPFFramework.ViewModel.FolderTree.Constraints
 {
-    public interface IFolderItem
+    /// <summary>Enumerating a node gives the node and all nodes below it.</summary>
+    public interface IFolderItem : IEnumerable<IFolderItem>
     {
         string Name { get; set; }
 
@@ -27,5 +29,8 @@ namespace WPFFramework.ViewModel.FolderTree.Constraints
 
         /// <summary>A sticky node stays on top when the tree is sorted.</summary>
         bool IsSticky { get; set; }
+
+        /// <summary>Compares the node's name with <paramref name="name"/>, case ignored; 0 when they are equal.</summary>
+        int CompareName(string name);
     }
 }

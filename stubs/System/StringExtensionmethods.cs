@@ -1,7 +1,7 @@
-// Stand-in for WPFFramework.HelperClassen.StringExtensionmethods: text checks of the framework.
+// Stand-in for the framework's StringExtensionmethods (text checks), which it declares in namespace System.
 using System.Linq;
 
-namespace WPFFramework.HelperClassen
+namespace System
 {
     public static class StringExtensionmethods
     {
