@@ -4,7 +4,6 @@ using imos.Base;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;
-using imosgenpainter;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -15,6 +14,7 @@ using static imos.Data.Model.Basisdaten.MatFarbPrinzipien;
 using WPFFramework.Services;
 using WPFFramework.ViewModel;
 using System.Windows.Media;
+using StatusFlags = ElementManagerControl.ViewModel.ContentBaseItemViewModel.StatusFlags;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {
