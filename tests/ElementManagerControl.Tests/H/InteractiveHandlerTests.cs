@@ -1,0 +1,47 @@
+using System;
+using ElementManagerControl.Services.Interactive;
+using ElementManagerControl.ViewModel.InteractiveControls;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Konstruktionsprinzipien;
+using Xunit;
+
+namespace ElementManagerControl.Tests
+{
+    /// <summary>The preview of a record draws the part definition that the record leads to.</summary>
+    public class InteractiveHandlerTests : IDisposable
+    {
+        public InteractiveHandlerTests()
+        {
+            ImosTableStore.Clear();
+            ImosTableStore.Table("KMS").AddRow("NAME", "Front 19");
+            ImosTableStore.Table("DOORSING").AddRow("NAME", "Single left", "KMS", "Front 19");
+            ImosTableStore.Table("DOOR").AddRow("NAME", "Door", "TUER_L", "Single left");
+            ImosTableStore.Table("BLENDE").AddRow("NAME", "Cover", "KMS", "Cover 16");
+        }
+
+        public void Dispose()
+        {
+            ImosTableStore.Clear();
+        }
+
+        private static string DrawnName(IInteractiveHandler handler)
+        {
+            var painter = (ImosGenPainterControlViewModel)handler.Control1;
+            return painter.DrawingViewModel.DrawingModel.GetParameter()["NAME"];
+        }
+
+        [Fact]
+        public void Preview_DrawsThePartDefinitionOfTheRecord()
+        {
+            var door = new Door(null);
+            door.Read("Door");
+            var cover = new Blende(null);
+            cover.Read("Cover");
+
+            // door -> its left single door -> that single door's part definition
+            Assert.Equal("Front 19", DrawnName(new InteractiveDoorHandler(door)));
+            Assert.Equal("Cover 16", DrawnName(new InteractiveBlendeHandler(cover)));
+        }
+    }
+}
