@@ -13,6 +13,9 @@ namespace imos.Data.Model.Organizer
 
         public ConditionCollection(ISQLConnect sqlConnect, int condType, string name) : base(sqlConnect, c => new Condition(c), Where("CONDTYPE", condType), string.IsNullOrEmpty(name) ? null : Where("NAME", name)) { }
 
+        /// <summary>True when a condition of that name is stored.</summary>
+        public bool Exists(string name) => GetimosDataCollection(Where("NAME", name)).Count > 0;
+
         public ObservableCollection<DataListElement> GetCollectionNameList() => ToNameList(GetimosDataCollection());
     }
 }
