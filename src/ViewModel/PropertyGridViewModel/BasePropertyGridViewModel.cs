@@ -576,6 +576,57 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return BindCombo(new ComboBoxPropertyViewModel(), Translate(labelId, label), fieldId, data, list?.OrderBy(item => item.Name));
         }
 
+        /// <summary>A favourite combo box that can be typed into: it shows GetComboBoxValue and writes through SetStringValue.</summary>
+        private TField BindFavorite<TField, T>(TField field, string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled, bool valueIsString) where TField : FavoriteEditableComboBoxPropertyViewModel
+        {
+            if (favoritesEnabled.HasValue)
+                field.FavoritesEnabled = favoritesEnabled.Value;
+            field.FavoriteType = favoriteType;
+            field.GetSelectFunc = d => GetComboBoxValue(d, fieldId);
+            field.GetFunc = valueIsString ? (Func<IimosData, string>)(d => GetStringValue(d, fieldId)) : d => Convert.ToString(GetComboBoxValue(d, fieldId));
+            field.SetFunc = (d, value) => SetStringValue(d, fieldId, value);
+            field.GetLength = d => GetStringLength(d, fieldId);
+            field.OnButtonClick += comboBoxPropertyViewModel_OnButtonClick;
+            return Bind(field, label, fieldId, data);
+        }
+
+        protected FavoriteComboBoxPropertyViewModel CreateFavoriteComboBox<T>(int labelId, string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            var field = new FavoriteComboBoxPropertyViewModel();
+            if (favoritesEnabled.HasValue)
+                field.FavoritesEnabled = favoritesEnabled.Value;
+            field.FavoriteType = favoriteType;
+            field.GetSelectFunc = d => GetComboBoxValue(d, fieldId);
+            field.SetSelectFunc = (d, value) => SetComboBoxValue(d, fieldId, value);
+            field.OnButtonClick += comboBoxPropertyViewModel_OnButtonClick;
+            return Bind(field, Translate(labelId, label), fieldId, data);
+        }
+
+        protected FavoriteEditableComboBoxPropertyViewModel CreateFavoriteEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return BindFavorite(new FavoriteEditableComboBoxPropertyViewModel(), Translate(labelId, label), fieldId, data, favoriteType, favoritesEnabled, false);
+        }
+
+        protected FavoriteEditableComboBoxPropertyViewModel CreateFavoriteEditableComboBox<T>(int labelId, string label, T fieldId, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return CreateFavoriteEditableComboBox(labelId, label, fieldId, null, favoriteType, favoritesEnabled);
+        }
+
+        protected FavoriteVarEditableComboBoxPropertyViewModel CreateFavoriteVarEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return BindFavorite(new FavoriteVarEditableComboBoxPropertyViewModel(), Translate(labelId, label), fieldId, data, favoriteType, favoritesEnabled, true);
+        }
+
+        protected GridFavoriteEditableComboBoxPropertyViewModel CreateGridFavoriteEditableComboBox<T>(T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return BindFavorite(new GridFavoriteEditableComboBoxPropertyViewModel(), null, fieldId, data, favoriteType, favoritesEnabled, false);
+        }
+
+        protected GridFavoriteVarEditableComboBoxPropertyViewModel CreateGridFavoriteVarEditableComboBox<T>(T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return BindFavorite(new GridFavoriteVarEditableComboBoxPropertyViewModel(), null, fieldId, data, favoriteType, favoritesEnabled, true);
+        }
+
         protected DateTimePickerPropertyViewModel CreateDateTimePicker<T>(int labelId, string label, T fieldId, IimosData data, DateTimePickerPropertyViewModel.InputModeFlags inputMode)
         {
             return BindDate(new DateTimePickerPropertyViewModel(), Translate(labelId, label), fieldId, data, inputMode);
