@@ -24,6 +24,13 @@ namespace ImosGenPainter
             return _parameter;
         }
 
+        /// <summary>The start, end and bulge of the contour element <paramref name="num"/> as the host's painter computes them; the stand-in draws nothing, so there is none.</summary>
+        public bool GetContourElementData(out double startX, out double startY, out double endX, out double endY, out double bulge, int num)
+        {
+            startX = startY = endX = endY = bulge = 0.0;
+            return false;
+        }
+
         /// <summary>The host's painter reads the stored drawing data here; without its database there is nothing to add.</summary>
         public void LoadParameterFromDb()
         {

@@ -17,6 +17,12 @@ namespace System
             return value != null && chars != null && value.IndexOfAny(chars) >= 0;
         }
 
+        /// <summary>As WPFFramework.HelperClassen.DataFieldConverter.ConvertFloatFromString, for the text it is called on.</summary>
+        public static bool ConvertFloatFromString(this string text, Action<float> setValue, Action<string> setFormula = null)
+        {
+            return WPFFramework.HelperClassen.DataFieldConverter.ConvertFloatFromString(text, setValue, setFormula);
+        }
+
         /// <summary>True when both texts are equal (ordinal) or both are null.</summary>
         public static bool EqualsOrBothNull(this string value, string other)
         {

@@ -63,6 +63,14 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             set { SetProperty(ref _name, value, () => Name); }
         }
 
+        private EXPANDER_BUTTON_FLAGS _expanderButtons = EXPANDER_BUTTON_FLAGS.NONE;
+        /// <summary>The header buttons of the group that shows this grid.</summary>
+        public EXPANDER_BUTTON_FLAGS ExpanderButtons
+        {
+            get { return _expanderButtons; }
+            set { SetProperty(ref _expanderButtons, value, () => ExpanderButtons); }
+        }
+
         /// <summary>Whether the name can be edited.</summary>
         public bool NameEnabled
         {

@@ -106,7 +106,15 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         /// </summary>
         public bool IsContextMenuNotVisible
         {
-            get { return !IsCopyValueEnabled; }
+            get { return !IsCopyValueEnabled || !IsContextMenuVisible; }
+        }
+
+        /// <summary>
+        /// A group whose header offers no copy and paste hides the context menu.
+        /// </summary>
+        public virtual bool IsContextMenuVisible
+        {
+            get { return true; }
         }
 
         private RelayCommand CreateCommand(Action<object> execute)
@@ -130,7 +138,23 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         }
 
         /// <summary>
-        /// Removes every child row; with dispose the rows are disposed as well.
+        /// Rows that DestroyProperties removes but does not dispose, so that they can be shown again.
+        /// </summary>
+        public List<BasePropertyViewModel> IgnoreDestroyProperties { get; } = new List<BasePropertyViewModel>();
+
+        private bool _isExpanderVisible = true;
+        /// <summary>
+        /// False shows the rows without the expander around them.
+        /// </summary>
+        public bool IsExpanderVisible
+        {
+            get { return _isExpanderVisible; }
+            set { SetProperty(ref _isExpanderVisible, value, () => IsExpanderVisible); }
+        }
+
+        /// <summary>
+        /// Removes every child row; with dispose the rows are disposed as well, except those in
+        /// IgnoreDestroyProperties.
         /// </summary>
         public void DestroyProperties(bool dispose = false)
         {
@@ -140,7 +164,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             {
                 foreach (var property in new List<BasePropertyViewModel>(Properties))
                 {
-                    property.Dispose();
+                    if (!IgnoreDestroyProperties.Contains(property))
+                        property.Dispose();
                 }
             }
             Properties.Clear();
@@ -149,7 +174,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         /// <summary>
         /// Enables or disables the group and every child.
         /// </summary>
-        public override void SetEnabled(bool value)
+        protected override void SetEnabled(bool value)
         {
             base.SetEnabled(value);
             if (Properties == null)

@@ -87,5 +87,26 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 			}
 			return result;
 		}
+
+        /// <summary>
+        /// True when the embedded panel holds an invalid value.
+        /// </summary>
+        public bool IsError
+        {
+            get { return GetIsError(); }
+        }
+
+        protected virtual bool GetIsError()
+        {
+            return (SnapIn as BasePropertyGridViewModel)?.IsError ?? false;
+        }
+
+        /// <summary>
+        /// The header's button that expands the table rows shows only when the panel has rows.
+        /// </summary>
+        public virtual System.Windows.Visibility IsExpandButtonVisible
+        {
+            get { return ExistsRowItems() ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed; }
+        }
     }
 }

@@ -72,5 +72,11 @@ namespace WPFFramework.Services
 
         /// <summary>The colour data of a render material of the host's material drawing; false when it has none.</summary>
         bool GetDwgRenderMatInfo(string material, out double colorFactor, out double blendFactor, out string texture, out double red, out double green, out double blue);
+
+        /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
+        bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
+
+        /// <summary>The value of a formula; false when it is not valid.</summary>
+        bool GetFormulaValue(out double value, string formula);
     }
 }
