@@ -6,8 +6,9 @@ using Microsoft.Win32;
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 {
     /// <summary>
-    /// Text field for a file name with a button that opens a file dialog in InitialDir. A file
-    /// chosen inside InitialDir is kept relative to it. ImagePath is the file that the field shows
+    /// Text field for a file name with a button that opens a file dialog in InitialDir. With
+    /// MakePathRelative a file chosen inside InitialDir is kept relative to it; an extension equal
+    /// to ExtensionToBeHidden is dropped. ImagePath is the file that the field shows
     /// as picture; a change of it raises OnImageShiftChange.
     /// </summary>
     public class TextBoxWithOpenFiledialogPropertyViewModel : TextBoxPropertyViewModel
@@ -33,6 +34,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             get { return _filter; }
             set { SetProperty(ref _filter, value, () => Filter); }
         }
+
+        public bool MakePathRelative { get; set; }
+
+        /// <summary>E.g. ".dwg": a chosen file of this type is stored without its extension.</summary>
+        public string ExtensionToBeHidden { get; set; }
 
         public string ImagePath
         {
@@ -67,7 +73,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             };
             if (dialog.ShowDialog() == true)
             {
-                Value = GetPathRelativeToInitialDir(dialog.FileName);
+                var fileName = MakePathRelative ? GetPathRelativeToInitialDir(dialog.FileName) : dialog.FileName;
+                if (!string.IsNullOrEmpty(ExtensionToBeHidden) && string.Equals(Path.GetExtension(fileName), ExtensionToBeHidden, StringComparison.OrdinalIgnoreCase))
+                    fileName = fileName.Substring(0, fileName.Length - ExtensionToBeHidden.Length);
+                Value = fileName;
                 ImagePath = Value;
             }
         }

@@ -57,5 +57,17 @@ namespace WPFFramework.Services
         string TxtCommandInt(int id, int command, int num1, int num2, int num3);
 
         string TxtCommandTxt(int id, int command, string txt, int num1, int num2);
+
+        /// <summary>The host's language, country and length unit.</summary>
+        void GetLocaleSettings(ref string language, ref string country, ref Unit unit, ref bool flag);
+
+        /// <summary>Evaluates <paramref name="formula"/>; false when it is not valid.</summary>
+        bool GetFormulaValue(out double value, string formula);
+
+        /// <summary>The host's setting <paramref name="name"/> (a path or flag); negative when there is none.</summary>
+        int GetImosEnvSetting(string name, out string value);
+
+        /// <summary>The host's material-category dialog; true with <paramref name="category"/> set when the user chose one.</summary>
+        bool DoMatCatDlg(ref string category, IntPtr parentWindow);
     }
 }

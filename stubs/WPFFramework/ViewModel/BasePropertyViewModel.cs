@@ -197,7 +197,7 @@ namespace WPFFramework.ViewModel
         }
 
         /// <summary>UniqueId from the given ids, joined as CopyPasteFunctionality.FormatUniqueIdString does.</summary>
-        protected void SetUniqueIdString(object id, params object[] optionalIds)
+        public void SetUniqueIdString(object id, params object[] optionalIds)
         {
             UniqueId = CopyPasteFunctionality.FormatUniqueIdString(id, optionalIds);
         }

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Threading;
 using EnumShare;
 using ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements;
-using EnumShare.Preview;
-using imos.Data.Model.Ausgabe;
 using imos.Data.Model.Folder;
 using imos.MVVMHelper;
 using imos.Base;

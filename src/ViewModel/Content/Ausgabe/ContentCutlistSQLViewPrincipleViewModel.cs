@@ -1,7 +1,6 @@
 using ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements;
 using EnumShare;
 using static imos.Data.Model.Folder.Folder;
-using WPFFramework.ViewModel.ContentPanes;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 
 namespace ElementManagerControl.ViewModel.Content.Ausgabe

@@ -1,7 +1,6 @@
 using imos.Base;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
-using imos.Data.PropertiesManagment;
 using imos.MVVMHelper;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using System;

@@ -1,7 +1,6 @@
 using imos.Base;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
-using imos.Data.PropertiesManagment;
 using imos.Data.Services.Data.Mem.Constraints;
 using imos.MVVMHelper;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;

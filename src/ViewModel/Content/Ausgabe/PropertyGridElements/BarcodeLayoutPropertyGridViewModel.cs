@@ -8,7 +8,6 @@ using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;
 using System.Collections.ObjectModel;
-using imos.Communication;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements

@@ -1,11 +1,7 @@
 using ElementManagerControl.HelperClassen;
-using ElementManagerControl.View.Content.Bauteile.PropertyGridElements.ControlPart;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.Data.Model.Bauteile;
-using imos.Data.Model.Projektmanagement;
-using imos.LineNaming.LineHelper;
-using imos.Win32;
 using System;
 using System.Linq.Expressions;
 using WPFFramework;

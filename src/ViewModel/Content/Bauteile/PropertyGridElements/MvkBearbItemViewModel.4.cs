@@ -2,22 +2,13 @@ using System;
 using System.Linq;
 using imos.Base;
 using imos.Data;
-using ElementManagerControl.ViewModel.AutocompleteModel;
-using ElementManagerControl.ViewModel.Content.BasisModule;
 using ElementManagerControl.ViewModel.Content.Bauteile;
-using ElementManagerControl.ViewModel.Content.Bauteile.Werkstattzeichnung;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.ViewModel.Ventcad;
 using WPFFramework.ContextMenus.DynContextMenus;
 using WPFFramework.ViewModel;
-using WPFFramework.ViewModel.MessageBoxes;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Bauteile;
 using System.Linq.Expressions;
-using imos.Base.Service;
-using imos.LicenseManager.WPF.ViewModel;
-using ElementManagerControl.ViewModel.Content.Weinig;
-using ElementManagerControl.ViewModel.Helpers;
 
 namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
 {

@@ -1,19 +1,12 @@
-using ElementManagerControl.Model.Bauteile;
 using ElementManagerControl.View;
-using ElementManagerControl.View.Converter;
 using imos.Data;
 using imos.Data.Model.Bauteile;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.ViewModel.CanActivateElements;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
 using WPFFramework;
-using ElementManagerControl.ViewModel.PropertyGridViewModelElements.Validator.ValidationState;
-using ElementManagerControl.ViewModel.PropertyGridViewModelElements.Validator;
 
-using ElementManagerControl.Model.ObjDaten;
 using WPFFramework.ContextMenus.DynContextMenus;
-using ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements.CanActivateElements;
 
 namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
 {

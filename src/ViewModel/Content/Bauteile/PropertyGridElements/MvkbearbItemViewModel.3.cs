@@ -6,13 +6,7 @@ using imos.Data.Model.Artikel;
 using WPFFramework.ViewModel;
 using WPFFramework.ContextMenus.DynContextMenus;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.ViewModel.Content.Artikel.ArtikelPropertyElements;
-using ElementManagerControl.ViewModel.Content.Artikel.VariantenConfiguration;
-using ElementManagerControl.BL;
-using ElementManagerControl.Model.IMOS;
-using ElementManagerControl.View.Content.IMOS;
 using WPFFramework.HelperClassen;
-using WPFControlLibrary.IKT.ViewModel;
 using ElementManagerControl.HelperClassen;
 using imos.Base;
 

@@ -1,16 +1,7 @@
-using ElementManagerControl.Base;
-using ElementManagerControl.Helpers;
-using ElementManagerControl.Helpers.Unterem;
-using ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridBauteilItemViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Base;
 using imos.Data;
-using imos.Data.Helpers;
 using imos.Data.Model.Bauteile;
-using imos.Data.ModelEx;
-using imos.Data.UnteremData;
-using imos.Data.DAOs;
-using imos.Data.Initializers;
 using WPFFramework.HelperClassen;
 using System;
 

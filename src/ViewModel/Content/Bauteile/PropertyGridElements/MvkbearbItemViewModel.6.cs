@@ -1,4 +1,3 @@
-using ElementManagerControl.Common.Converter;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.Data.Model.Bauteile;

@@ -1,9 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Forms;
-using ElementManagerControl.Helper;
-using ElementManagerControl.ViewModel.Content.Bauteile.Base;
-using ElementManagerControl.Model.ComplexPropertyHelpers;
 
 namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
 {

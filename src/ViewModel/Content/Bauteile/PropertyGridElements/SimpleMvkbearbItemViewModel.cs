@@ -1,13 +1,8 @@
-using ElementManagerControl.Enums;
 using ElementManagerControl.HelperClassen;
-using ElementManagerControl.FileOperations;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
-using imos.Data.Helper;
 using imos.Data.Model;
 using imos.Data.Model.Bauteile;
-using imos.Diagnostics.Logging;
-using WPFFramework.Helper;
 using WPFFramework.HelperClassen;
 using EnumShare;
 using System;

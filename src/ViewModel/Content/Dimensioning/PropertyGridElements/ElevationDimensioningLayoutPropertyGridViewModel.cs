@@ -1,5 +1,4 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.ViewModel.PropertyGridViewModels;
 using imos.Base;
 using imos.Data.Model.Dimensioning;
 using System;

@@ -11,7 +11,6 @@ using System.Windows;
 using System.Windows.Media;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
-using WPFFramework.ViewModel.DispatcherService;
 
 namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridElements
 {

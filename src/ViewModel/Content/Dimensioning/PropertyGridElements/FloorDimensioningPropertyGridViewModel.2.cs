@@ -1,9 +1,7 @@
 using ElementManagerControl.HelperClassen;
-using ElementManagerControl.ViewModel.ContentPropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Base;
-using imos.Begin;
 using imos.Data;
 using imos.Data.Model.Dimensioning;
 using imos.MVVMHelper;
@@ -13,7 +11,6 @@ using System.Windows;
 using System.Windows.Media;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
-using WPFFramework.ViewModel.HelperClassen;
 using ISQLConnect = imos.Data.ISQLConnect;
 
 namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridElements

@@ -1,7 +1,5 @@
-using ElementManagerControl.ViewModel.UI.DockingPanes;
 using imos.Data.Model.Schubkasten;
 using imos.MVVMHelper;
-using imos.MVVMHelper.ViewService;
 
 namespace ElementManagerControl.ViewModel.Content.Konstruktionsprinzipien.PropertyGridElements
 {

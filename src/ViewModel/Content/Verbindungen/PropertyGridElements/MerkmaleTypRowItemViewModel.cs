@@ -408,8 +408,8 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
                     break;
                 case FIELD_ID.ATTRIBUTE_BOOL:
                     {
-                        bool? val = MerkmaleRowItemViewModel.ConvertBoolAttributeValue(connTypeAttr.Connvalue); 
-                        value = (val.HasValue ? val.Value : false);     // Default ist false
+                        int? val = MerkmaleRowItemViewModel.ConvertBoolAttributeValue(connTypeAttr.Connvalue); 
+                        value = (val.HasValue ? val.Value : 0);     // Default ist 0 ("Nein")
                     }
                     break;
             }

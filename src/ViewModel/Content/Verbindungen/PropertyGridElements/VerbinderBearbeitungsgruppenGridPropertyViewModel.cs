@@ -1,4 +1,3 @@
-using ElementManagerControl.Extentions;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
@@ -7,7 +6,6 @@ using EnumShare;
 using imos.Base;
 using imos.Data;
 using imos.Data.Model.Connections;
-using imos.Factory;
 using imos.MVVMHelper;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -16,7 +14,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
-using WPFFramework.IMessageBroker.Message;
 
 namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridElements
 {

@@ -1,4 +1,3 @@
-using ElementManagerControl.Base;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using EnumShare;
 using imos.Base;
@@ -6,9 +5,7 @@ using WPFFramework.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ImosGenericListCreator;
 using imos.Data.Model.Connections;
-using imos.Factory.Model.Strukturelement;
 using ElementManagerControl.ViewModel.Content.Verbindungen;
 
 

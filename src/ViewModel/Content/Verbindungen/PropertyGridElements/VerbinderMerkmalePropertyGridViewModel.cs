@@ -1,4 +1,3 @@
-using ElementManagerControl.Extentions;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using EnumShare;
@@ -6,8 +5,6 @@ using imos.Base;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Connections;
-using imos.Factory.Model.Strukturelement;
-using ImosGenericListCreator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
-using WPFFramework.ComboBoxCheckEdit;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
 

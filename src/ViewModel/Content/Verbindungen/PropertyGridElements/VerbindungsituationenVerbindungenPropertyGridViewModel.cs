@@ -6,7 +6,6 @@ using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Base;
 using imos.Data;
-using imos.Data.Command;
 using imos.Data.Model.Connections;
 using imos.MVVMHelper;
 using WPFFramework.Services;

@@ -7,17 +7,11 @@ using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.MVVMHelper;
-using WPFFramework.Contracts;
 using WPFFramework.HelperClassen;
-using WPFFramework.HelperClassen.Apps;
-using WPFFramework.HelperClassen.Converters;
-using WPFFramework.HelperClassen.UnitConverter;
 using WPFFramework.Services;
 using Telerik.Windows.Controls.GridView;
 using System.Windows;
 using WPFFramework.ViewModel;
-using imos.Data.Command;
-using imos.Data.LGPlan;
 
 namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridElements
 {

@@ -3,9 +3,6 @@ using imos.Data;
 using imos.Data.Model.PXM;
 using imos.Data.Model;
 using imos.MVVMHelper;
-using imos.XMLHandler.Logic;
-using imos.XMLHandler.Logic.XMLDynamicFunction;
-using imosXMLHandler;
 using Telerik.Windows.Data;
 using WPFFramework.ViewModel;
 

@@ -1,5 +1,4 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
-using ElementManagerControl.ViewModel.PropertyGridViewModel.CAMMachine;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.Data.Model.Basisdaten;

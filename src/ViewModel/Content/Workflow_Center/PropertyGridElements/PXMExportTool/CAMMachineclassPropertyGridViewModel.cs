@@ -6,8 +6,6 @@ using System.Linq;
 using imos.Data;
 using imos.Data.Model.PXM;
 
-using imosLIB;
-using imosGenPainter;
 
 using ElementManagerControl.Properties;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
