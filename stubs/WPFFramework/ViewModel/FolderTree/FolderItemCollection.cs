@@ -1,5 +1,8 @@
 // Stand-in for WPFFramework.ViewModel.FolderTree.FolderItemCollection: the child nodes of a folder tree node, for the folders of one folder table.
+using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using imos.Data;
 using imos.Data.Model.Folder;
 using WPFFramework.ViewModel.FolderTree.Constraints;
@@ -21,5 +24,33 @@ namespace WPFFramework.ViewModel.FolderTree
 
         /// <summary>The node whose children these are.</summary>
         public IFolderItem ParentItem { get; set; }
+
+        /// <summary>The tree of the folder table: the root folder (PARENTID 0) with its entries below it; null when the table has no root.</summary>
+        public IFolderItem BuildFolderItemTree()
+        {
+            return BuildFolderItemTree(null);
+        }
+
+        /// <summary>As BuildFolderItemTree(), keeping only the entries of these names and the folders above them.</summary>
+        public IFolderItem BuildFolderItemTree(List<string> names)
+        {
+            var rows = ImosTableStore.Table(Folder.GetFolderTableName(FolderTable)).Rows;
+            var root = rows.FirstOrDefault(r => Convert.ToInt32(r["PARENTID"]) == 0);
+            return root == null ? null : BuildItem(rows, root, null, names, true);
+        }
+
+        private static IFolderItem BuildItem(List<Dictionary<string, object>> rows, Dictionary<string, object> row, IFolderItem parent, List<string> names, bool isRoot)
+        {
+            var item = new FolderItem { Name = Convert.ToString(row["NAME"]), Parent = parent, SubItems = new ObservableCollection<IFolderItem>() };
+            int id = Convert.ToInt32(row["ID"]);
+            foreach (var child in rows.Where(r => Convert.ToInt32(r["PARENTID"]) == id))
+            {
+                IFolderItem sub = BuildItem(rows, child, item, names, false);
+                if (sub != null)
+                    item.SubItems.Add(sub);
+            }
+            bool keep = isRoot || names == null || item.HasSubItems || names.Contains(item.Name);
+            return keep ? item : null;
+        }
     }
 }

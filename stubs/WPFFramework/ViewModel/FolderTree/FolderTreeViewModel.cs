@@ -1,0 +1,82 @@
+// Stand-in for WPFFramework.ViewModel.FolderTree.FolderTreeViewModel: the folder tree of one folder table that an editor shows.
+using System;
+using System.Collections;
+using System.Collections.ObjectModel;
+using System.Linq;
+using imos.Data.Model.Folder;
+using imos.MVVMHelper;
+using WPFFramework.ViewModel.FolderTree.Constraints;
+
+namespace WPFFramework.ViewModel.FolderTree
+{
+    public class FolderTreeViewModel : ViewModelBase, IFolderTreeViewModel
+    {
+        private ObservableCollection<IFolderItem> _folderData = new ObservableCollection<IFolderItem>();
+        private IFolderItem _selectedItem;
+
+        public FolderTreeViewModel()
+        {
+        }
+
+        public FolderTreeViewModel(Folder.FolderTable folderTable)
+        {
+            FolderTable = folderTable;
+        }
+
+        /// <summary>The folder table the tree shows.</summary>
+        public Folder.FolderTable FolderTable { get; private set; }
+
+        public ObservableCollection<IFolderItem> FolderData
+        {
+            get { return _folderData; }
+            set { SetProperty(ref _folderData, value, () => FolderData); }
+        }
+
+        public IFolderItem SelectedItem
+        {
+            get { return _selectedItem; }
+            set { SetProperty(ref _selectedItem, value, () => SelectedItem); }
+        }
+
+        /// <summary>The root node of the tree.</summary>
+        public IFolderItem RootFolderItem { get; set; }
+
+        /// <summary>The node selected when the tree is shown first.</summary>
+        public IFolderItem FirstSelected { get; set; }
+
+        public Func<IFolderItem, bool> BringItemIntoView { get; set; }
+
+        /// <summary>Raised by FolderDataInserted when nodes were added to FolderData.</summary>
+        public event EventHandler FolderDataChanged;
+
+        /// <summary>Tells the view that nodes were added.</summary>
+        public void FolderDataInserted()
+        {
+            OnPropertyChanged(() => FolderData);
+            FolderDataChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public IFolderItem FindFirstElement(Func<IFolderItem, bool> predicate)
+        {
+            return Find(FolderData, predicate, item => item.SubItems);
+        }
+
+        public IFolderItem FindFirstViewElement(Func<IFolderItem, bool> predicate)
+        {
+            return Find(FolderData, predicate, item => item.SubItemsView);
+        }
+
+        private static IFolderItem Find(IEnumerable items, Func<IFolderItem, bool> predicate, Func<IFolderItem, IEnumerable> children)
+        {
+            foreach (var item in (items ?? new IFolderItem[0]).OfType<IFolderItem>())
+            {
+                if (predicate(item))
+                    return item;
+                var found = Find(children(item), predicate, children);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+    }
+}
