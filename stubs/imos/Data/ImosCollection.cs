@@ -1,12 +1,14 @@
-// Stand-in for imos.Data.ImosCollection: queries over the variables table (IMOS: NAME, TYP) of ImosTableStore.
+// Stand-in for imos.Data.ImosCollection: the variables (table IMOS: NAME, TYP ...) of ImosTableStore.
 using System.Collections.ObjectModel;
 using System.Linq;
 using imos.Data.Model.Basisdaten;
 
 namespace imos.Data
 {
-    public class ImosCollection
+    public class ImosCollection : ImosCollection<Model.Variables.IImos>
     {
+        public ImosCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new Model.Variables.Imos(c)) { }
+
         public enum VariablenType
         {
             GenericVar,
