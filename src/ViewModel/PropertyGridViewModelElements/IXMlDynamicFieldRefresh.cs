@@ -1,9 +1,6 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using imos.Data;
 using imos.MVVMHelper;
-using imos.XMLHandler.Logic;
-using imosLIB.Logic.CAM;
-using imosXMLHandler;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
