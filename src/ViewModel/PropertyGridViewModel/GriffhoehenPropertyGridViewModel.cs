@@ -3,7 +3,6 @@ using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;
-using imos.WPFFramework.Contracts;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -57,6 +56,15 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 Name = _pullheightItem.Name;
             }
             CreateProperies();
+        }
+
+        public virtual void LoadData(string name)
+        {
+            if (_pullheightItem == null)
+            {
+                _pullheightItem = new PullheightItem(_sqlConnect);
+            }
+            _pullheightItem.Read(name);
         }
 
         public void CreateProperies()

@@ -64,10 +64,22 @@ namespace WPFFramework.Services
         /// <summary>Evaluates <paramref name="formula"/>; false when it is not valid.</summary>
         bool GetFormulaValue(out double value, string formula);
 
-        /// <summary>The host's setting <paramref name="name"/> (a path or flag); negative when there is none.</summary>
-        int GetImosEnvSetting(string name, out string value);
-
         /// <summary>The host's material-category dialog; true with <paramref name="category"/> set when the user chose one.</summary>
         bool DoMatCatDlg(ref string category, IntPtr parentWindow);
+
+        /// <summary>The value of a setting of the host's environment; a negative result when it is not set.</summary>
+        int GetImosEnvSetting(string name, out string value);
+
+        /// <summary>Makes the host create the drawing of a render material when it has none.</summary>
+        void EnsureMatDwgExistsForMaterial(string material);
+
+        /// <summary>Makes the host create the data of a render material when it has none.</summary>
+        void EnsureMatDataExistsForMaterial(string material);
+
+        /// <summary>The render materials of the host's material drawing; false when there is none.</summary>
+        bool GetDwgRenderMatList(out string[] materials);
+
+        /// <summary>The colour data of a render material of the host's material drawing; false when it has none.</summary>
+        bool GetDwgRenderMatInfo(string material, out double colorFactor, out double blendFactor, out string texture, out double red, out double green, out double blue);
     }
 }

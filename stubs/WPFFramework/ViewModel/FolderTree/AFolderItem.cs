@@ -1,5 +1,7 @@
 // Stand-in for WPFFramework.ViewModel.FolderTree.AFolderItem: the base of the folder tree nodes; a container node takes dropped nodes.
+using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Media;
@@ -19,7 +21,7 @@ namespace WPFFramework.ViewModel.FolderTree
         private bool _isExpanded;
         private FOLDERITEM_STATE _folderitemState;
         private bool _isSticky;
-        private ImageSource _icon;
+        private object _icon;
         private bool _isEditMode;
 
         public string Name
@@ -75,7 +77,7 @@ namespace WPFFramework.ViewModel.FolderTree
 
         public ImageSource Icon
         {
-            get { return _icon; }
+            get { return _icon as ImageSource; }
             set { SetProperty(ref _icon, value, () => Icon); }
         }
 
@@ -108,6 +110,29 @@ namespace WPFFramework.ViewModel.FolderTree
             SubItems.Add(child);
             child.Parent = this;
             OnPropertyChanged(() => HasSubItems);
+        }
+
+        public int CompareName(string name)
+        {
+            return string.Compare(Name, name, StringComparison.CurrentCultureIgnoreCase);
+        }
+
+        /// <summary>This node, then the nodes below it, depth first.</summary>
+        public IEnumerator<IFolderItem> GetEnumerator()
+        {
+            yield return this;
+            if (SubItems == null)
+                yield break;
+            foreach (var child in SubItems.ToList())
+            {
+                foreach (var item in child)
+                    yield return item;
+            }
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 }
