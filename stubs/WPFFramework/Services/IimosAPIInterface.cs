@@ -58,6 +58,15 @@ namespace WPFFramework.Services
 
         string TxtCommandTxt(int id, int command, string txt, int num1, int num2);
 
+        /// <summary>The host's language, country and length unit.</summary>
+        void GetLocaleSettings(ref string language, ref string country, ref Unit unit, ref bool flag);
+
+        /// <summary>Evaluates <paramref name="formula"/>; false when it is not valid.</summary>
+        bool GetFormulaValue(out double value, string formula);
+
+        /// <summary>The host's material-category dialog; true with <paramref name="category"/> set when the user chose one.</summary>
+        bool DoMatCatDlg(ref string category, IntPtr parentWindow);
+
         /// <summary>The value of a setting of the host's environment; a negative result when it is not set.</summary>
         int GetImosEnvSetting(string name, out string value);
 
