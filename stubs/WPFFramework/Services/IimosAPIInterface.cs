@@ -84,8 +84,5 @@ namespace WPFFramework.Services
 
         /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
         bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
-
-        /// <summary>The value of a formula; false when it is not valid.</summary>
-        bool GetFormulaValue(out double value, string formula);
     }
 }
