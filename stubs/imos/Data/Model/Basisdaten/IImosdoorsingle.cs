@@ -6,5 +6,18 @@ namespace imos.Data.Model.Basisdaten
 {
     public interface IImosdoorsingle : IimosData
     {
+        string Name { get; set; }
+
+        int TuerPos { get; set; }
+
+        int Nr { get; set; }
+
+        string Kms { get; set; }
+
+        string Griff1 { get; set; }
+
+        string Griff2 { get; set; }
+
+        string Griff3 { get; set; }
     }
 }
