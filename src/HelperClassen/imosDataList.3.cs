@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Dynamic;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.LANGUAGE;
 using imos.Data.Model.PXM;
 using imosLibrary;
 

@@ -1,7 +1,5 @@
 using imos.Data.Model.Basisdaten;
-using ImosGenPainter.Database;
 using System.Linq;
-using static ElementManagerControl.Common.ILangResService;
 
 namespace ElementManagerControl.HelperClassen
 {

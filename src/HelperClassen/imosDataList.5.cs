@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using imos.Data.Model.Basisdaten;
 using ElementManagerControl.HelperClassen;
-using ImosPluginBase;
 
 namespace ElementManagerControl.HelperClassen
 {

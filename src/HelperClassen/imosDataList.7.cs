@@ -2,10 +2,6 @@ using ElementManagerControl.Services;
 using imos.Data;
 using imos.Data.Model;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.Builder;
-using imos.Data.Model.Einkauf;
-using imos.Data.Model.Meldungen;
-using imos.Data.Model.Verkauf;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -13,16 +9,10 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media.Effects;
 using WPFFramework.Constraints;
-using WPFFramework.ViewModels.AppBase;
-using WPFFramework.ViewModels.Contracts;
 using WPFFramework.HelperClassen;
-using WPFFramework.ViewModels.CollectionBase;
 
-using ElementManagerControl.ViewModels;
 
 using Telerik.Windows.Controls.GridView;
-using WPFFramework.ViewModels.Implementations;
-using WPFFramework.ViewModels.CollectionBase.Constraints;
 using System.Windows.Controls;
 
 namespace ElementManagerControl.HelperClassen
@@ -108,7 +98,7 @@ namespace ElementManagerControl.HelperClassen
 
             // The legacy and non-legacy variants are cached under separate list types, so one
             // filled list never replaces the other.
-            _list.Add(legacy ? IMOSDATALIST_TYPE.IMOSVARIABLELIST_LEGACY : IMOSDATALIST_TYPE.IMOSVARIABLELIST, list2tylen);
+            _list.Add(legacy ? IMOSDATALIST_TYPE.IMOSVARIABLELIST_TYPE_LEGACY : IMOSDATALIST_TYPE.IMOSVARIABLELIST_TYPE, list2tylen);
 
             return list2tylen;
         }

@@ -1,7 +1,5 @@
-using ElementManagerControl.ViewModels;
 using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;
-using imos.MVVMHelper.ViewModels;
 using System.Collections.ObjectModel;
 using System.Windows;
 using WPFFramework.Services;

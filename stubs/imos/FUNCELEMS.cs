@@ -1,0 +1,35 @@
+// Stand-in for imos.FUNCELEMS: the kinds of function elements (fittings) of a connection.
+namespace imos
+{
+    public enum FUNCELEMS
+    {
+        KEINE_AUSWAHL,
+        FACHBODENTRAEGER,
+        FACHBOEDEN,
+        GEHRUNGSVERBINDER,
+        GRIFF,
+        MITTELSEITENVERBINDER,
+        DREHTUEREN,
+        ECKVERBINDER,
+        RUECKWANDVERBINDER,
+        SCHRANKAUFHAENGER,
+        FALT_SCHIEBETUER,
+        SK_EIGENFERTIGUNG,
+        SK_TABLARAUSZUG,
+        SK_VIERSEITENZARGENSYSTEM,
+        SK_DREISEITENZARGENSYSTEM,
+        SK_ZWEISEITENZARGENSYSTEM,
+        SK_ZWEISEITENRELINGSYSTEM,
+        SK_SCHLIESSSYSTEM,
+        SK_DREISEITENZARGENSYSTEM_25MM,
+        SK_INNENKASTEN,
+        SK_INNENKASTEN_25MM,
+        SK_SERVOSYSTEM,
+        SCHLOSS,
+        DAEMPFER,
+        KLAPPEN,
+        ROLLLADEN,
+        TRANSPORTCLIP,
+        STOLLENSCHARNIER,
+    }
+}
