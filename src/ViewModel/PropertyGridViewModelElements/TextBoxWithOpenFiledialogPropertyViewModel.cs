@@ -6,9 +6,10 @@ using Microsoft.Win32;
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 {
     /// <summary>
-    /// Text field for a file name with a button that opens a file dialog in InitialDir. A file
-    /// chosen inside InitialDir is kept relative to it. ImagePath is the file that the field shows
-    /// as picture; a change of it raises OnImageShiftChange.
+    /// Text field for a file name with a button that opens a file dialog in InitialDir. With
+    /// MakePathRelative a file chosen inside InitialDir is kept relative to it, and a file ending in
+    /// ExtensionToBeHidden is kept without that extension. ImagePath is the file that the field
+    /// shows as picture; a change of it raises OnImageShiftChange.
     /// </summary>
     public class TextBoxWithOpenFiledialogPropertyViewModel : TextBoxPropertyViewModel
     {
@@ -33,6 +34,13 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             get { return _filter; }
             set { SetProperty(ref _filter, value, () => Filter); }
         }
+
+        public bool MakePathRelative { get; set; }
+
+        /// <summary>
+        /// An extension, e.g. ".dwg", that the chosen file name loses.
+        /// </summary>
+        public string ExtensionToBeHidden { get; set; }
 
         public string ImagePath
         {
@@ -67,21 +75,28 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             };
             if (dialog.ShowDialog() == true)
             {
-                Value = GetPathRelativeToInitialDir(dialog.FileName);
+                Value = GetStoredFileName(dialog.FileName);
                 ImagePath = Value;
             }
         }
 
         /// <summary>
-        /// "C:\dir\sub\a.png" with InitialDir "C:\dir" gives "sub\a.png"; a file outside InitialDir
-        /// keeps its full path.
+        /// "C:\dir\sub\a.dwg" with InitialDir "C:\dir", MakePathRelative and ExtensionToBeHidden
+        /// ".dwg" gives "sub\a"; a file outside InitialDir keeps its full path.
         /// </summary>
-        public string GetPathRelativeToInitialDir(string fileName)
+        public string GetStoredFileName(string fileName)
         {
-            if (string.IsNullOrEmpty(InitialDir) || string.IsNullOrEmpty(fileName))
+            if (string.IsNullOrEmpty(fileName))
                 return fileName;
-            var dir = InitialDir.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            return fileName.StartsWith(dir, StringComparison.OrdinalIgnoreCase) ? fileName.Substring(dir.Length) : fileName;
+            if (MakePathRelative && !string.IsNullOrEmpty(InitialDir))
+            {
+                var dir = InitialDir.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                if (fileName.StartsWith(dir, StringComparison.OrdinalIgnoreCase))
+                    fileName = fileName.Substring(dir.Length);
+            }
+            if (!string.IsNullOrEmpty(ExtensionToBeHidden) && fileName.EndsWith(ExtensionToBeHidden, StringComparison.OrdinalIgnoreCase))
+                fileName = fileName.Substring(0, fileName.Length - ExtensionToBeHidden.Length);
+            return fileName;
         }
     }
 }
