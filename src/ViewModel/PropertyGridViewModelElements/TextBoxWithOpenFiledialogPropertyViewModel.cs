@@ -7,9 +7,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 {
     /// <summary>
     /// Text field for a file name with a button that opens a file dialog in InitialDir. With
-    /// MakePathRelative a file chosen inside InitialDir is kept relative to it, and a file ending in
-    /// ExtensionToBeHidden is kept without that extension. ImagePath is the file that the field
-    /// shows as picture; a change of it raises OnImageShiftChange.
+    /// MakePathRelative a file chosen inside InitialDir is kept relative to it; an extension equal
+    /// to ExtensionToBeHidden is dropped. ImagePath is the file that the field shows
+    /// as picture; a change of it raises OnImageShiftChange.
     /// </summary>
     public class TextBoxWithOpenFiledialogPropertyViewModel : TextBoxPropertyViewModel
     {
@@ -37,9 +37,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 
         public bool MakePathRelative { get; set; }
 
-        /// <summary>
-        /// An extension, e.g. ".dwg", that the chosen file name loses.
-        /// </summary>
+        /// <summary>E.g. ".dwg": a chosen file of this type is stored without its extension.</summary>
         public string ExtensionToBeHidden { get; set; }
 
         public string ImagePath
@@ -75,28 +73,24 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             };
             if (dialog.ShowDialog() == true)
             {
-                Value = GetStoredFileName(dialog.FileName);
+                var fileName = MakePathRelative ? GetPathRelativeToInitialDir(dialog.FileName) : dialog.FileName;
+                if (!string.IsNullOrEmpty(ExtensionToBeHidden) && string.Equals(Path.GetExtension(fileName), ExtensionToBeHidden, StringComparison.OrdinalIgnoreCase))
+                    fileName = fileName.Substring(0, fileName.Length - ExtensionToBeHidden.Length);
+                Value = fileName;
                 ImagePath = Value;
             }
         }
 
         /// <summary>
-        /// "C:\dir\sub\a.dwg" with InitialDir "C:\dir", MakePathRelative and ExtensionToBeHidden
-        /// ".dwg" gives "sub\a"; a file outside InitialDir keeps its full path.
+        /// "C:\dir\sub\a.png" with InitialDir "C:\dir" gives "sub\a.png"; a file outside InitialDir
+        /// keeps its full path.
         /// </summary>
-        public string GetStoredFileName(string fileName)
+        public string GetPathRelativeToInitialDir(string fileName)
         {
-            if (string.IsNullOrEmpty(fileName))
+            if (string.IsNullOrEmpty(InitialDir) || string.IsNullOrEmpty(fileName))
                 return fileName;
-            if (MakePathRelative && !string.IsNullOrEmpty(InitialDir))
-            {
-                var dir = InitialDir.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-                if (fileName.StartsWith(dir, StringComparison.OrdinalIgnoreCase))
-                    fileName = fileName.Substring(dir.Length);
-            }
-            if (!string.IsNullOrEmpty(ExtensionToBeHidden) && fileName.EndsWith(ExtensionToBeHidden, StringComparison.OrdinalIgnoreCase))
-                fileName = fileName.Substring(0, fileName.Length - ExtensionToBeHidden.Length);
-            return fileName;
+            var dir = InitialDir.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            return fileName.StartsWith(dir, StringComparison.OrdinalIgnoreCase) ? fileName.Substring(dir.Length) : fileName;
         }
     }
 }
