@@ -18,7 +18,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         // Kept as object, so that pages holding groups load without PresentationCore.
         private object _icon;
         private bool _isExpanded = true;
-        private bool _isExpanderVisible = true;
         private EXPANDER_BUTTON_FLAGS _expanderButtons = EXPANDER_BUTTON_FLAGS.NONE;
         private RelayCommand _newButtonClickCommand;
         private RelayCommand _upButtonClickCommand;
@@ -52,15 +51,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         {
             get { return _isExpanded; }
             set { SetProperty(ref _isExpanded, value, () => IsExpanded); }
-        }
-
-        /// <summary>
-        /// False for a group shown without its expander header, only its rows.
-        /// </summary>
-        public bool IsExpanderVisible
-        {
-            get { return _isExpanderVisible; }
-            set { SetProperty(ref _isExpanderVisible, value, () => IsExpanderVisible); }
         }
 
         /// <summary>
