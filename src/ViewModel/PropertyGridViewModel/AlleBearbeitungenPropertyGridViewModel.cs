@@ -1,6 +1,5 @@
 using ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using imImageKS = ElementManagerControl.Properties.Resources;
 using imos.Data.Model.Bauteile;
 using System;
 using System.Collections.Generic;

@@ -5,10 +5,8 @@ using imos.Base;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Organizer;
-using imos.DesignCore;
 using imos.MVVMHelper;
 
-using Model;
 
 using System;
 using System.Collections.ObjectModel;

@@ -442,7 +442,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         /// favourite entry is removed if a favourite list is registered. An empty or null name does
         /// nothing. The temporary argument is not used.
         /// </summary>
-        public static void DeleteData(ISQLConnect sqlConnect, string name, bool temporary)
+        public static void DeleteData(ISQLConnect sqlConnect, string name, bool temporary = false)
         {
             if (!string.IsNullOrEmpty(name))
             {

@@ -229,15 +229,40 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return null;
         }
 
-        /// <summary>Disposes the fields of the grid, except those in IgnoreDestroyProperties.</summary>
+        /// <summary>
+        /// Disposes the fields of the grid, within groups too, except those in
+        /// IgnoreDestroyProperties, which the page shows again after a rebuild.
+        /// </summary>
         protected virtual void DestroyProperties()
+        {
+            if (Properties != null)
+                Destroy(Properties);
+        }
+
+        private void Destroy(IEnumerable<BasePropertyViewModel> properties)
+        {
+            foreach (var property in properties.ToList())
+            {
+                if (property == null || IgnoreDestroyProperties.Contains(property))
+                    continue;
+                var group = property as GroupPropertyViewModel;
+                if (group != null && group.Properties != null)
+                {
+                    Destroy(group.Properties);
+                    group.Properties.Clear();
+                }
+                property.Dispose();
+            }
+        }
+
+        /// <summary>Enables or disables every field.</summary>
+        public virtual void SetEnabled(bool value)
         {
             if (Properties == null)
                 return;
-            foreach (var property in Properties.ToList())
+            foreach (var property in Properties)
             {
-                if (property != null && !IgnoreDestroyProperties.Contains(property))
-                    property.Dispose();
+                property.Enabled = value;
             }
         }
 
@@ -279,12 +304,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         /// <summary>Disables every field, e.g. for a write-protected record.</summary>
         public virtual void DisableTheProperties()
         {
-            if (Properties == null)
-                return;
-            foreach (var property in Properties)
-            {
-                property.Enabled = false;
-            }
+            SetEnabled(false);
         }
 
         /// <summary>Makes the view read Image2 again.</summary>

@@ -1,6 +1,5 @@
 using ElementManagerControl.ViewModel.Content.Bauteile;
 using ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements;
-using imos.Data.Common.Model.Bauteile;
 using System;
 using System.Collections.ObjectModel;
 using WPFFramework.HelperClassen;

@@ -1,9 +1,7 @@
 using imos;
-using imos.Contracts;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;
-using PropertyGridManager.ViewModel;
 using System;
 using System.Data.SqlClient;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;

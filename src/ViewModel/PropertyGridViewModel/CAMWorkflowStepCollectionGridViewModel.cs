@@ -2,13 +2,11 @@ using imos.Data.Model.PXM;
 using ElementManagerControl.ViewModel.PropertyGridViewModel.CAMWorkflows;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
-using imos.Data.ModelObserver;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
-using imos.Data.Model.PxmT;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -1,6 +1,5 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.ViewModel.SectionExplorerViewModelElements;
 using EnumShare;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
@@ -9,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
-using ElementManagerControl.ViewModel.SectionExplorerViewModelElements.HelperClassen;
 using imos.Base;
 using System.Windows.Media;
 using WPFFramework.HelperClassen;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ElementManagerControl.Enumerations;
-using ElementManagerControl.Extensions;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;

@@ -130,9 +130,16 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         }
 
         /// <summary>
-        /// Removes every child row; with dispose the rows are disposed as well.
+        /// The child rows that DestroyProperties keeps, because the page shows them again.
         /// </summary>
-        public void DestroyProperties(bool dispose = false)
+        public List<BasePropertyViewModel> IgnoreDestroyProperties { get; } = new List<BasePropertyViewModel>();
+
+        /// <summary>
+        /// Removes every child row; with dispose the rows are disposed as well, except those in
+        /// IgnoreDestroyProperties; silent empties the group without notifying the view, for a
+        /// caller that sets new rows at once.
+        /// </summary>
+        public void DestroyProperties(bool dispose = false, bool silent = false)
         {
             if (Properties == null)
                 return;
@@ -140,16 +147,31 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             {
                 foreach (var property in new List<BasePropertyViewModel>(Properties))
                 {
-                    property.Dispose();
+                    if (!IgnoreDestroyProperties.Contains(property))
+                        property.Dispose();
                 }
             }
-            Properties.Clear();
+            if (silent)
+                _properties = new ObservableCollection<BasePropertyViewModel>();
+            else
+                Properties.Clear();
+        }
+
+        /// <summary>
+        /// Makes the view read the values of every child row again.
+        /// </summary>
+        public void RefreshGroupProperties()
+        {
+            foreach (var property in Properties)
+            {
+                property.RefreshValue();
+            }
         }
 
         /// <summary>
         /// Enables or disables the group and every child.
         /// </summary>
-        public override void SetEnabled(bool value)
+        protected override void SetEnabled(bool value)
         {
             base.SetEnabled(value);
             if (Properties == null)

@@ -2,6 +2,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using imos.Data.Model.Basisdaten;
+using WPFFramework.Services;
 
 namespace WPFFramework.HelperClassen
 {

@@ -169,7 +169,7 @@ namespace WPFFramework.ViewModel
         {
         }
 
-        public virtual void SetEnabled(bool value)
+        protected virtual void SetEnabled(bool value)
         {
             SetProperty(ref _isEnabled, value, () => Enabled);
         }
@@ -209,6 +209,17 @@ namespace WPFFramework.ViewModel
         /// <summary>Makes the view read the value again.</summary>
         public virtual void RefreshValue()
         {
+        }
+
+        /// <summary>True when the field holds an invalid value (see GetIsError).</summary>
+        public bool IsError
+        {
+            get { return GetIsError(); }
+        }
+
+        protected virtual bool GetIsError()
+        {
+            return false;
         }
 
         protected virtual void SetChange(bool changed)

@@ -1,7 +1,7 @@
 namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridElements
 {
     /// <summary>
-    /// Values are explicit and have gaps, such as 19, 32 to 35, 38, 41 to 49 and 53 to 99, so the
+    /// Values are explicit and have gaps, such as 19, 33 to 35, 38, 41 to 49 and 53 to 99, so the
     /// numbers are likely stored or exchanged as integers. Never renumber an existing member, and
     /// give new members an unused value.
     /// </summary>
@@ -41,6 +41,7 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
         CONNEXTRAATTR_DATATYPE_ENUM_DRAWER = 29,
         CONNEXTRAATTR_DATATYPE_ENUM_ARTICLE = 30,
         CONNEXTRAATTR_DATATYPE_ENUM_BASE = 31,
+        CONNEXTRAATTR_DATATYPE_ENUM_FLAG = 32,
         CONNEXTRAATTR_DATATYPE_ENUM_COND = 36,
         CONNEXTRAATTR_DATATYPE_ENUM_ATTDWG = 37,
         CONNEXTRAATTR_DATATYPE_ENUM_COND_PART = 39,
