@@ -106,7 +106,15 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         /// </summary>
         public bool IsContextMenuNotVisible
         {
-            get { return !IsCopyValueEnabled; }
+            get { return !IsCopyValueEnabled || !IsContextMenuVisible; }
+        }
+
+        /// <summary>
+        /// A group whose header offers no copy and paste hides the context menu.
+        /// </summary>
+        public virtual bool IsContextMenuVisible
+        {
+            get { return true; }
         }
 
         private RelayCommand CreateCommand(Action<object> execute)
@@ -130,9 +138,19 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         }
 
         /// <summary>
-        /// The child rows that DestroyProperties keeps, because the page shows them again.
+        /// Rows that DestroyProperties removes but does not dispose, so that they can be shown again.
         /// </summary>
         public List<BasePropertyViewModel> IgnoreDestroyProperties { get; } = new List<BasePropertyViewModel>();
+
+        private bool _isExpanderVisible = true;
+        /// <summary>
+        /// False shows the rows without the expander around them.
+        /// </summary>
+        public bool IsExpanderVisible
+        {
+            get { return _isExpanderVisible; }
+            set { SetProperty(ref _isExpanderVisible, value, () => IsExpanderVisible); }
+        }
 
         /// <summary>
         /// Removes every child row; with dispose the rows are disposed as well, except those in

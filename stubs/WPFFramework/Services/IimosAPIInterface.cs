@@ -58,6 +58,15 @@ namespace WPFFramework.Services
 
         string TxtCommandTxt(int id, int command, string txt, int num1, int num2);
 
+        /// <summary>The host's language, country and length unit.</summary>
+        void GetLocaleSettings(ref string language, ref string country, ref Unit unit, ref bool flag);
+
+        /// <summary>Evaluates <paramref name="formula"/>; false when it is not valid.</summary>
+        bool GetFormulaValue(out double value, string formula);
+
+        /// <summary>The host's material-category dialog; true with <paramref name="category"/> set when the user chose one.</summary>
+        bool DoMatCatDlg(ref string category, IntPtr parentWindow);
+
         /// <summary>The value of a setting of the host's environment; a negative result when it is not set.</summary>
         int GetImosEnvSetting(string name, out string value);
 
@@ -72,5 +81,8 @@ namespace WPFFramework.Services
 
         /// <summary>The colour data of a render material of the host's material drawing; false when it has none.</summary>
         bool GetDwgRenderMatInfo(string material, out double colorFactor, out double blendFactor, out string texture, out double red, out double green, out double blue);
+
+        /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
+        bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
     }
 }
