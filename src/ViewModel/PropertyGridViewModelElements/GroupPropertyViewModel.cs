@@ -187,20 +187,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         }
 
         /// <summary>
-        /// Shows the current values of the records again in every row, nested groups included.
-        /// </summary>
-        public void RefreshGroupProperties()
-        {
-            if (Properties == null)
-                return;
-            foreach (var property in Properties)
-            {
-                (property as GroupPropertyViewModel)?.RefreshGroupProperties();
-                property.RefreshValue();
-            }
-        }
-
-        /// <summary>
         /// Enables or disables the group and every child.
         /// </summary>
         protected override void SetEnabled(bool value)

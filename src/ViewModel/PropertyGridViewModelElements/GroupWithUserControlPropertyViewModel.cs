@@ -91,14 +91,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         /// <summary>
         /// True when the embedded panel holds an invalid value.
         /// </summary>
-        public bool IsError
+        protected override bool GetIsError()
         {
-            get { return GetIsError(); }
-        }
-
-        protected virtual bool GetIsError()
-        {
-            return (SnapIn as BasePropertyGridViewModel)?.IsError ?? false;
+            return base.GetIsError() || ((SnapIn as BasePropertyGridViewModel)?.IsError ?? false);
         }
 
         /// <summary>
