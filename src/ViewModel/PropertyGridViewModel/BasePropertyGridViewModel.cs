@@ -71,6 +71,37 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             set { SetProperty(ref _expanderButtons, value, () => ExpanderButtons); }
         }
 
+        /// <summary>
+        /// True when the user's rights hold <paramref name="flags"/>; <paramref name="defaultValue"/>
+        /// when no rights apply (no rights service, or the element manager not shown).
+        /// </summary>
+        protected bool GuiRightsHaveFlags(ImosUserRights.GuiFunctionality flags, bool defaultValue)
+        {
+            IImosUserRights userRights;
+            if (ServiceLocator.TryResolve(out userRights) && userRights != null && userRights.IsElementManagerVisible)
+            {
+                return userRights.GuiRights.HasFlag(flags);
+            }
+            return defaultValue;
+        }
+
+        /// <summary>
+        /// The row that imports and exports the record's file of <paramref name="dataType"/>; it
+        /// is enabled when the user may import and export.
+        /// </summary>
+        protected ImportExportPropertyViewModel CreateImportExportProperty(int importLabelId, string importLabel, int exportLabelId, string exportLabel, Func<string, bool> exportFunc, Func<string, bool> importFunc, Func<IntPtr, bool> modifyFunc, BinDataType dataType)
+        {
+            var field = new ImportExportPropertyViewModel();
+            field.ImportLabel = Translate(importLabelId, importLabel);
+            field.ExportLabel = Translate(exportLabelId, exportLabel);
+            field.ExportFunc = exportFunc;
+            field.ImportFunc = importFunc;
+            field.ModifyFunc = modifyFunc;
+            field.DataType = dataType;
+            field.Enabled = GuiRightsHaveFlags(ImosUserRights.GuiFunctionality.FUNCTIONALITY_GUI_EDIT_IMPORT_EXPORT, true);
+            return field;
+        }
+
         /// <summary>Whether the name can be edited.</summary>
         public bool NameEnabled
         {

@@ -14,7 +14,7 @@ using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;
 using WPFFramework;
 using WPFFramework.HelperClassen;
-using WPFFramework.HelperClassen.ImosUserRights;
+using static WPFFramework.HelperClassen.ImosUserRights;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
