@@ -1,5 +1,4 @@
 using System;
-using ElementManagerControl.Services.PropertyGridServices;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Base;
 using imos.Data;

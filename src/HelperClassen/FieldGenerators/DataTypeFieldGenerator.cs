@@ -2,14 +2,12 @@ using ElementManagerControl.Services.HistoryTree;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridElements;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.ViewPropertyGrid;
 
 using imos.Base;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Conditions;
 using imos.Data.Services.Data;
-using imos.CommonUtils.DimTools;
 using imos.MVVMHelper;
 
 using imosLibrary.imos.Translation.Constraints;
@@ -21,9 +19,7 @@ using System.Reflection;
 using System.Windows;
 using WPFFramework.Services;
 using WPFFramework.ViewModel;
-using WPFFramework.ViewModelHelper;
 using WPFFramework.HelperClassen;
-using imos.GenPainter;
 using System.IO;
 using System.Windows.Controls.Primitives;
 
@@ -85,7 +81,7 @@ namespace ElementManagerControl.HelperClassen.FieldGenerators
                 case CONNEXTRAATTR_DATATYPE_ENUM.CONNEXTRAATTR_DATATYPE_ENUM_FLOAT_MM2INCH2MM:
                     // Values of this type are shown through inch/mm conversion, unlike the plain
                     // float type.
-                    BasePropertyViewModel = (name == null) ? GenerateFieldNumForGrid(name, data, propConvType: NumBasePropertyViewModel.CONV_TYPE.InchMm) : GenerateFieldNum(name, data, propConvType: NumBasePropertyViewModel.CONV_TYPE.InchMm);
+                    BasePropertyViewModel = (name == null) ? GenerateFieldNumForGrid(name, data, conversion: NumBasePropertyViewModel.CONV_TYPE.InchMm) : GenerateFieldNum(name, data, conversion: NumBasePropertyViewModel.CONV_TYPE.InchMm);
                     break;
 
                 case CONNEXTRAATTR_DATATYPE_ENUM.CONNEXTRAATTR_DATATYPE_ENUM_LINDIV:
@@ -106,7 +102,7 @@ namespace ElementManagerControl.HelperClassen.FieldGenerators
                         akrParser.FilePath = dimFile;
                         // Each NAME entry of the SECT_BT_DIM section in the dim file becomes one
                         // list element whose name and key are the same string.
-                        List<string> BTlist = akrParser.ParseValues("SECT_BT_DIM", "NAME");
+                        List<string> BTlist = new List<string>(akrParser.ParseValues("SECT_BT_DIM", "NAME"));
                         foreach (var dim in BTlist)
                         {
                             listToShow.Add(new DataListElement() { Name = dim, Key = dim });

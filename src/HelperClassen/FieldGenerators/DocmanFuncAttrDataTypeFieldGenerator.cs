@@ -1,6 +1,5 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.ViewPropertyGrid;
 
 using imos.Data;
 using imos.Data.Model.Basisdaten;
@@ -10,7 +9,6 @@ using System.Collections.ObjectModel;
 using System.Reflection;
 
 using WPFFramework.ViewModel;
-using WPFFramework.ViewModelHelper;
 
 namespace ElementManagerControl.HelperClassen.FieldGenerators
 {

@@ -1,8 +1,5 @@
-using ElementManagerControl.Content.DevEnvSettings;
 using ElementManagerControl.HelperClassen.FieldGenerators.Events;
-using ElementManagerControl.Logging;
 using ElementManagerControl.ViewModel;
-using ElementManagerControl.ViewModel.Content.Prozessmerkmal;
 using ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridElements;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements.Constraints;
@@ -11,7 +8,6 @@ using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;
 using imosLibrary;
-using imosLibrary.DataGridHelperClasses.Constraints;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -19,9 +15,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows;
 using WPFFramework.ViewModel;
-using WPFFramework.ViewModel.Constraints;
-using WPFFramework.ViewModel.PropertyGrid;
-using WPFFramework.ViewModel.PropertyGrid.Constraints;
 using PropertyGridHelperClass = ElementManagerControl.ViewModel.PropertyGridViewModel.PropertyGridHelperClass;
 
 namespace ElementManagerControl.HelperClassen.FieldGenerators
@@ -135,7 +128,7 @@ namespace ElementManagerControl.HelperClassen.FieldGenerators
         public BasePropertyViewModel GenerateFieldStringMultiline<T>(string name, IimosData data, string valueField = null) where T : CommentTextBoxPropertyViewModel, new()
         {
             var result = (BasePropertyViewModel)PropertyGridHelperClass.GetCommentTextBoxProperty<T>(name, data,
-                GetFuncWrapper(GetStringValue, valueField), SetFuncWrapper(SetStringValue, valueField),
+                GetFuncWrapper(GetStringValue, valueField), SetFuncWrapper<string>(SetStringValue, valueField),
                 (_data) => { return data.GetFieldInfo(valueField ?? ValueField).ColumnSize; });
 
             // valueField is passed as given, which may be null, not the resolved ValueField.
@@ -181,7 +174,7 @@ namespace ElementManagerControl.HelperClassen.FieldGenerators
         public TextBoxWithOpenFiledialogPropertyViewModel GenerateFieldFileDialog<T>(string name, IimosData data, string valueField = null) where T : TextBoxWithOpenFiledialogPropertyViewModel, new()
         {
             var result = (TextBoxWithOpenFiledialogPropertyViewModel)PropertyGridHelperClass.GetTextBoxWithOpenFiledialogProperty<T>(name, data,
-                GetFuncWrapper(GetStringValue, valueField), SetFuncWrapper(SetStringValue, valueField),
+                GetFuncWrapper(GetStringValue, valueField), SetFuncWrapper<string>(SetStringValue, valueField),
                 (_data) => { return data.GetFieldInfo(valueField ?? ValueField).ColumnSize; });
 
             result.SetUniqueId(valueField, data);

@@ -1,4 +1,3 @@
-using doSomethingHelpers;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using System;
 

@@ -1,15 +1,9 @@
-using ElementManagerControl.Contract.V3.FieldGenerators;
-using ElementManagerControl.Enums;
 using ElementManagerControl.Services;
 using ElementManagerControl.ViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Base;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.Definitions;
-using imos.Data.ViewModel;
-using imos.Extension;
-using imos.Extension.IEnumerable;
 using imos.MVVMHelper;
 using imos.Translation;
 using ImosGenPainter;
@@ -17,16 +11,28 @@ using System.Windows.Controls;
 using WPFFramework;
 using WPFFramework.Services;
 using WPFFramework.ViewModel;
-using EnumGridType = ElementManagerControl.Enums.EnumGridType;
 using FolderItemType = EnumShare.FolderItemType;
 
 namespace ElementManagerControl.HelperClassen.FieldGenerators
 {
     /// <summary>
-    /// Adds nothing to DataTypeFieldGenerator; it exists only as a separate type name for the same
-    /// behaviour.
+    /// The fields of DataTypeFieldGenerator; a value translation is edited as its plain text.
     /// </summary>
     public class SimpleDataTypeFieldGenerator : DataTypeFieldGenerator
     {
+        public override WPFFramework.ViewModel.BasePropertyViewModel GenerateFieldValuetranslations(string name, IimosData data, string valueField = null)
+        {
+            return name == null ? GenerateFieldStringForGrid(name, data, valueField) : GenerateFieldString(name, data, valueField);
+        }
+
+        protected override string GetValuetranslationsValue(IimosData data, string valueField = null)
+        {
+            return GetStringValue(data, valueField);
+        }
+
+        protected override void SetValuetranslationsValue(IimosData data, DataListElement val, string valueField = null)
+        {
+            SetStringValue(data, val?.Key, valueField);
+        }
     }
 }

@@ -1,18 +1,12 @@
-using doSomethingHelpers;
 using EnumShare;
-using ElementManagerControl.Enums;
-using ElementManagerControl.Helper;
-using ElementManagerControl.Helperklassen;
 using ElementManagerControl.Services.Variables;
 using ElementManagerControl.ViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Base;
 using imos.Data;
-using imos.Data.Enums;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Variables;
 using imos.Data.Services.Data;
-using imos.Extension;
 using imos.MVVMHelper;
 using ImosGenPainter;
 using System;
@@ -133,7 +127,7 @@ namespace ElementManagerControl.HelperClassen.FieldGenerators
                         : GenerateFieldFavoriteMultipleEditableComboBoxForGrid(name, data, new List<FavoriteListType> { FavoriteListType.FAVLIST_MATSTR, FavoriteListType.FAVLIST_MATTEXTUR, FavoriteListType.FAVLIST_MATLCTG, FavoriteListType.FAVLIST_MATCATEGORY, FavoriteListType.FAVLIST_MAT_GROUP }, valueField);
                     (field as FavoriteComboBoxPropertyViewModel).GetDataFunc = _data =>
                         {
-                            var selectedItemType = new BodenVariableHandler().GetSelectedItemType(_data).GetLeft();
+                            var selectedItemType = HistoryTranslation.GetLeft(new BodenVariableHandler().GetSelectedItemType(_data));
                             object ret = null;
                             if (selectedItemType != null)
                             {
@@ -145,7 +139,7 @@ namespace ElementManagerControl.HelperClassen.FieldGenerators
                         };
                     (field as FavoriteMultipleComboBoxPropertyViewModel).GetFavoriteTypeByName = n =>
                     {
-                        var selectedItemType = new BodenVariableHandler().GetSelectedItemType(n).GetLeft();
+                        var selectedItemType = HistoryTranslation.GetLeft(new BodenVariableHandler().GetSelectedItemType(n));
                         // Zero is the fallback when the name matches no item type.
                         var ret = 0;
                         if (selectedItemType != null)
@@ -172,7 +166,7 @@ namespace ElementManagerControl.HelperClassen.FieldGenerators
                         : GenerateFieldFavoriteMultipleEditableComboBoxForGrid(name, data, new List<FavoriteListType> { FavoriteListType.FAVLIST_FILMAT, FavoriteListType.FAVLIST_FIL }, valueField);
                     (field as FavoriteComboBoxPropertyViewModel).GetDataFunc = _data =>
                     {
-                        var selectedItemType = new TuerVariableHandler().GetSelectedItemType(_data).GetLeft();
+                        var selectedItemType = HistoryTranslation.GetLeft(new TuerVariableHandler().GetSelectedItemType(_data));
                         object ret = null;
                         if (selectedItemType != null)
                         {
@@ -182,7 +176,7 @@ namespace ElementManagerControl.HelperClassen.FieldGenerators
                     };
                     (field as FavoriteMultipleComboBoxPropertyViewModel).GetFavoriteTypeByName = n =>
                     {
-                        var selectedItemType = new TuerVariableHandler().GetSelectedItemType(n).GetLeft();
+                        var selectedItemType = HistoryTranslation.GetLeft(new TuerVariableHandler().GetSelectedItemType(n));
                         var ret = 0;
                         if (selectedItemType != null)
                         {

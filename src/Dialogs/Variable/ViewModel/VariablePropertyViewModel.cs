@@ -206,17 +206,21 @@ namespace ElementManagerControl.Dialogs.Variable.ViewModel
         /// </summary>
         public IFolderItem CreateFolderItem(Imos imos, IFolderItem parent)
         {
-            ServiceLocator.TryResolve(out IImosFolderTreeImageLibrary imageLibrary);
             var item = new VariableDialogImosFolderItem(imos, parent, _variableModelService, _variableDialogModelService, _wertesatzModelService, _designSpecService)
             {
                 FieldFactory = (type, data, valueField) => _generator.GenerateField(null, type, data, valueField),
                 Wertesatz2Name = _wertesatz2Name,
             };
-            if (imageLibrary != null)
+            if (ServiceLocator.TryResolve(out IImosFolderTreeImageLibrary imageLibrary))
             {
-                item.Icon = imageLibrary.GetImage(item);
+                SetIcon(item, imageLibrary);
             }
             return item;
+        }
+
+        private static void SetIcon(VariableDialogImosFolderItem item, IImosFolderTreeImageLibrary imageLibrary)
+        {
+            item.Icon = imageLibrary.GetImage(item);
         }
 
         private IEnumerable<VariableDialogImosFolderItem> VariableItems()
