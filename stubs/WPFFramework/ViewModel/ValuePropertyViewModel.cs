@@ -1,4 +1,5 @@
 // Stand-in for WPFFramework.ViewModel.ValuePropertyViewModel: a property-grid field with a text value and a default value (Vorgabe).
+using System;
 using imos.MVVMHelper;
 
 namespace WPFFramework.ViewModel
@@ -73,10 +74,14 @@ namespace WPFFramework.ViewModel
             get { return _setEmptyStringCommand ?? (_setEmptyStringCommand = new RelayCommand(SetEmptyStringCommandMethod)); }
         }
 
+        /// <summary>Copying is allowed when no condition function is set.</summary>
         public bool IsCopyValueEnabled
         {
-            get { return true; }
+            get { return CopyValueEnabledFunc?.Invoke() ?? true; }
         }
+
+        /// <summary>The condition under which the value may be copied, e.g. while the field is shown.</summary>
+        public Func<bool> CopyValueEnabledFunc { get; set; }
 
         protected virtual void SetValue(string value)
         {
