@@ -154,9 +154,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 
         /// <summary>
         /// Removes every child row; with dispose the rows are disposed as well, except those in
-        /// IgnoreDestroyProperties.
+        /// IgnoreDestroyProperties; silent empties the group without notifying the view, for a
+        /// caller that sets new rows at once.
         /// </summary>
-        public void DestroyProperties(bool dispose = false)
+        public void DestroyProperties(bool dispose = false, bool silent = false)
         {
             if (Properties == null)
                 return;
@@ -168,7 +169,21 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
                         property.Dispose();
                 }
             }
-            Properties.Clear();
+            if (silent)
+                _properties = new ObservableCollection<BasePropertyViewModel>();
+            else
+                Properties.Clear();
+        }
+
+        /// <summary>
+        /// Makes the view read the values of every child row again.
+        /// </summary>
+        public void RefreshGroupProperties()
+        {
+            foreach (var property in Properties)
+            {
+                property.RefreshValue();
+            }
         }
 
         /// <summary>

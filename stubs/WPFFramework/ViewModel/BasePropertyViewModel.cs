@@ -211,6 +211,17 @@ namespace WPFFramework.ViewModel
         {
         }
 
+        /// <summary>True when the field holds an invalid value (see GetIsError).</summary>
+        public bool IsError
+        {
+            get { return GetIsError(); }
+        }
+
+        protected virtual bool GetIsError()
+        {
+            return false;
+        }
+
         protected virtual void SetChange(bool changed)
         {
             IsChanged = changed;
