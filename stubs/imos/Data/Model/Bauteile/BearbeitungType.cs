@@ -1,9 +1,18 @@
-// Stand-in for imos.Data.Model.Bauteile.BearbeitungType: the kinds of machining (members as the code names them, plain sequential values).
+// Stand-in for imos.Data.Model.Bauteile.BearbeitungType: the kinds of machining (members as the code names them, plain sequential values; the row types numbered as the type combo lists them).
 namespace imos.Data.Model.Bauteile
 {
     public enum BearbeitungType
     {
         BEARBEITUNGSGRUPPE,
+        // The machining types of a part's machining rows, numbered as the items of the type combo.
+        Bohrung = 1,
+        Falz = 2,
+        Nut = 3,
+        WorkGroup = 4,
+        Rechtecktasche = 5,
+        Kreistasche = 6,
+        Konturfraesung = 7,
+        Fraesung = 8,
         BEARBGRP2D,
         BOHRLOCH,
         Bearbeitungen,
@@ -19,7 +28,6 @@ namespace imos.Data.Model.Bauteile
         BearbeitungenartSpezial,
         Bohrloch,
         Bohrlocher,
-        Bohrung,
         CONTOURPART,
         E1,
         E10,
@@ -31,29 +39,22 @@ namespace imos.Data.Model.Bauteile
         E77,
         E8,
         E9,
-        Falz,
-        Fraesung,
         GROOVE2D,
         KONTUR,
         KREIS,
         KREISTASCHE,
-        Konturfraesung,
         Kreisnut,
-        Kreistasche,
         LOCHREIHE,
         Langloch,
         Lochreihe,
         NUT,
-        Nut,
         OBENSENKRECHTNUT,
         OBJEKT,
         RECHTECKTASCHE,
         RTASCHE,
-        Rechtecktasche,
         SCHLOSS,
         SCHLOSSKASTEN,
         STIRNLOCHREITE,
         STULP,
-        WorkGroup,
     }
 }
