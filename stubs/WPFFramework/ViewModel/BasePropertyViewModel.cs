@@ -63,7 +63,14 @@ namespace WPFFramework.ViewModel
         }
 
         /// <summary>The rule that checks the text of the field (see SimpleValidationRule); null for none.</summary>
-        public System.Windows.Controls.ValidationRule ValidationRule { get; set; }
+        public System.Windows.Controls.ValidationRule ValidationRule
+        {
+            get { return (System.Windows.Controls.ValidationRule)_validationRule; }
+            set { _validationRule = value; }
+        }
+
+        // Kept as object, so that fields load without PresentationFramework.
+        private object _validationRule;
 
         public object Tag
         {
