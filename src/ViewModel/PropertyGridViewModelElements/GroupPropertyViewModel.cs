@@ -149,7 +149,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         /// <summary>
         /// Enables or disables the group and every child.
         /// </summary>
-        public override void SetEnabled(bool value)
+        protected override void SetEnabled(bool value)
         {
             base.SetEnabled(value);
             if (Properties == null)

@@ -169,7 +169,7 @@ namespace WPFFramework.ViewModel
         {
         }
 
-        public virtual void SetEnabled(bool value)
+        protected virtual void SetEnabled(bool value)
         {
             SetProperty(ref _isEnabled, value, () => Enabled);
         }

@@ -1,3 +1,4 @@
+using ElementManagerControl.Services.Message;
 using ElementManagerControl.View.OrderData;
 using ElementManagerControl.ViewModel.Content.OrderData;
 using imos.Base;

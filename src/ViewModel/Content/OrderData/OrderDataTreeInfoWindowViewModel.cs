@@ -2,7 +2,6 @@ using EnumShare;
 using imos.Data;
 using imos.Data.Model.Auftragsdaten;
 using imos.MVVMHelper;
-using Model;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

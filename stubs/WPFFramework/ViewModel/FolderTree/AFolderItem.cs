@@ -15,6 +15,9 @@ namespace WPFFramework.ViewModel.FolderTree
     public abstract class AFolderItem : ViewModelBase, IFolderItem, IDropable
     {
         private string _name;
+        private string _displayedName;
+        private EnumShare.FolderItemType _type;
+        private bool _textForeground;
         private IimosData _data;
         private IFolderItem _parent;
         private ObservableCollection<IFolderItem> _subItems;
@@ -31,7 +34,23 @@ namespace WPFFramework.ViewModel.FolderTree
         }
 
         /// <summary>The name the tree shows.</summary>
-        public virtual string DisplayedName => Name;
+        public virtual string DisplayedName
+        {
+            get { return _displayedName ?? Name; }
+            set { SetProperty(ref _displayedName, value, () => DisplayedName); }
+        }
+
+        public EnumShare.FolderItemType Type
+        {
+            get { return _type; }
+            set { SetProperty(ref _type, value, () => Type); }
+        }
+
+        public bool TextForeground
+        {
+            get { return _textForeground; }
+            set { SetProperty(ref _textForeground, value, () => TextForeground); }
+        }
 
         public IimosData Data
         {

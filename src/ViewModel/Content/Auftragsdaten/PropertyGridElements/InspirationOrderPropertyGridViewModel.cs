@@ -15,7 +15,7 @@ namespace ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElem
     /// View model for the showcase order property panel. Holds one InspirationOrder at a time and
     /// keeps its folder under the inspiration path in step with the linked planning order.
     /// </summary>
-    public class InspirationOrderPropertyGridViewModel : PropertyGridViewModel.BasePropertyGridViewModel
+    public class InspirationOrderPropertyGridViewModel : ElementManagerControl.ViewModel.PropertyGridViewModel.BasePropertyGridViewModel
     {
         private enum FIELD_ID
         {

@@ -5,11 +5,9 @@ using System.Linq;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Base;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.basisTypes;
 using imos.MVVMHelper;
 using WPFFramework.ContextMenus.DynContextMenus;
 using WPFFramework.HelperClassen;
-using WPFFramework.Model.Production;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElements

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.StoredProcedures;
-using WPFFramework.Model.Production;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElements

@@ -1,14 +1,9 @@
-using WPFFramework.Extensions;
 using System.Linq;
-using ImosIO;
 using System;
-using WPFFramework.Model.Basisdaten;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
-using ElementManagerControl.ViewModel.Content.Auftragsdaten.BarcodeElements;
 using System.Collections;
-using WPFFramework.Model.Production;
 using imos.Data;
 using imos.MVVMHelper;
 using imos.LicenseManager;

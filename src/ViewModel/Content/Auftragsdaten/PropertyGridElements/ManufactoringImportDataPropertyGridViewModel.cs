@@ -21,7 +21,6 @@ namespace ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElem
     using imos.MVVMHelper;
 
     using WPFFramework.HelperClassen;
-    using WPFFramework.Model.Production;
     using WPFFramework.Services;
     using WPFFramework.ViewModel;
 

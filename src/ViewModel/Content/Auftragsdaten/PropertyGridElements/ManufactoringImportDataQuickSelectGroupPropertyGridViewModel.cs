@@ -1,53 +1,18 @@
 using System.Windows.Controls;
-using Exports;
-using ElementManagerControl.View.Panels.Auftragsdaten.Controls;
 using imos.Base;
-using imos.Base.Attributes;
-using imos.ClientServer.Contracts;
 using imos.Data;
-using imos.Data.Model.Benutzer;
-using imos.DataTransferModel.Model.Benutzer;
-using imos.DataTransferModel.Model.Basisdaten;
-using imos.DataTransferModel.Model.Produktion;
-using imos.DocumenManagement;
-using imos.MVVMHelper.Commands.IMANCommand;
 using ElementManagerControl.ViewModel;
-using ElementManagerControl.ViewModel.TabItemObserver;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using WPFFramework.HelperClassen;
-using WPFFramework.HelperClassen.Service;
-using WPFFramework.Model.Messages;
 using WPFFramework.ViewModel;
-using WPFFramework.ViewModel.ManagerHistorie;
-using WPFFramework.ViewModel.ManagerProperty;
-using WPFFramework.ViewModel.ManagerProperty.UserInfo;
-using WPFFramework.ViewModel.Messenger;
-using WPFFramework.ViewModel.Messenger.MessengerExtensions;
-using WPFFramework.ViewModel.RibbonMenu;
-using WPFFramework.ViewModel.RibbonMenu.LeftUpMenu;
-using WPFFramework.ViewModel.RibbonMenu.BottomItems;
-using WPFFramework.ViewModel.RibbonMenu.BottomItems.Controls;
-using WPFFramework.ViewModel.RibbonMenu.CommonItems;
-using WPFFramework.Contracts.ViewModel.RibbonMenu.CommonItems;
-using WPFFramework.ViewModel.DialogBoxes.ManufacturingImportDialogBox;
-using ElementManagerControl.Model.TreeViewElements.Auftragsdaten;
-using imos.Data.CsvClass.Export.DispoConstruct;
-using WPFFramework.Model.Production.Demand.ExportRoomObjectCsv;
-using imos.Data.CsvClass.Export.Workflowplan;
 #region imosEventsPubNamespace
-using imosESSpc = imosEventsSpace.imosDataEvents;
 #endregion
 
 #region imosAlias
 
-using ImosAliasAngebDBS = Exports.AngebotDBSExp.imosAliasAngebotDBS;
 
 #endregion
-using WPFFramework.Model.Production;
 using imos.Data.Model.Basisdaten;
-using ElementManagerControl.View.Panels.Auftragspositionen.Data;
-using imos.Data.Model.Produktion;
-using ElementManagerControl.ViewModel.Content.Beschreibung;
 
 namespace ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElements
 {

@@ -2,47 +2,19 @@ using System;
 using System.Linq;
 using System.Collections.ObjectModel;
 using imos.Base;
-using imos.Base.Attributes;
-using imos.ClientServer.Contracts;
 using imos.Data;
-using imos.Data.Model.Benutzer;
-using imos.DataTransferModel.Model.Benutzer;
-using imos.DataTransferModel.Model.Basisdaten;
-using imos.DataTransferModel.Model.Produktion;
-using imos.DocumenManagement;
-using imos.MVVMHelper.Commands.IMANCommand;
 using ElementManagerControl.ViewModel;
 using WPFFramework.HelperClassen;
-using WPFFramework.HelperClassen.Service;
-using WPFFramework.Model.Messages;
 using WPFFramework.ViewModel;
-using WPFFramework.ViewModel.ManagerHistorie;
-using WPFFramework.ViewModel.ManagerProperty;
-using WPFFramework.ViewModel.ManagerProperty.UserInfo;
-using WPFFramework.ViewModel.Messenger;
-using WPFFramework.ViewModel.Messenger.MessengerExtensions;
-using WPFFramework.ViewModel.RibbonMenu;
-using WPFFramework.ViewModel.RibbonMenu.LeftUpMenu;
-using WPFFramework.ViewModel.RibbonMenu.BottomItems;
-using WPFFramework.ViewModel.RibbonMenu.BottomItems.Controls;
-using WPFFramework.ViewModel.RibbonMenu.CommonItems;
-using WPFFramework.Contracts.ViewModel.RibbonMenu.CommonItems;
-using WPFFramework.ViewModel.DialogBoxes.ManufacturingImportDialogBox;
-using ElementManagerControl.Model.TreeViewElements.Auftragsdaten;
 using imos.MVVMHelper;
-using Exports;
-using imos.Data.ExtensionMethods;
 using imos.Data.Model.Basisdaten;
 #region imosEventsPubNamespace
-using imosESSpc = imosEventsSpace.imosDataEvents;
 #endregion
 
 #region imosAlias
 
-using ImosAliasAngebDBS = Exports.AngebotDBSExp.imosAliasAngebotDBS;
 
 #endregion
-using WPFFramework.Model.Production;
 
 namespace ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElements
 {

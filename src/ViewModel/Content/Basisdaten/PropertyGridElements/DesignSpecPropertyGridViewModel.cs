@@ -13,7 +13,6 @@ using System.Windows.Media;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;
 using WPFFramework.ViewModel;
-using ElementManagerControl.Dialogs.VariableDesignSpecs.ViewModel;
 using imos.Data.Model.Folder;
 
 namespace ElementManagerControl.ViewModel.Content.Basisdaten.PropertyGridElements

@@ -10,9 +10,8 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Windows;
 using WPFFramework.HelperClassen;
-using imos.Data.ExtentionMethods;
 using imos.MVVMHelper;
-using static ElementManagerControl.ViewModel.Content.ContentViewModel.ContentBaseItemViewModel;
+using static ElementManagerControl.ViewModel.ContentBaseItemViewModel;
 
 namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 {

@@ -8,25 +8,8 @@ using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using WPFFramework.CompositeApplication.Base;
-using WPFFramework.CompositeApplication.CloseApplication;
-using WPFFramework.CompositeApplication.Events.File;
-using WPFFramework.CompositeApplication.Events.MainViewState;
-using WPFFramework.CompositeApplication.Events.StartViewSave;
-using WPFFramework.CompositeApplication.Services.CloseApplication;
-using WPFFramework.CompositeApplication.Tools;
-using WPFFramework.CompositeApplication.ViewModels.Ribbon;
-using WPFFramework.Constants.File;
-using WPFFramework.CustomControls;
-using WPFFramework.CustomControls.Command;
 using WPFFramework.HelperClassen;
-using WPFFramework.HelperClassen.ExtensionMethods.ControlCopy;
-using WPFFramework.Interfaces.Data;
-using WPFFramework.Interfaces.Service;
-using WPFFramework.Service;
 using WPFFramework.ViewModel;
-using WPFFramework.ViewModel.TreeViewContextMenu;
-using WPFFramework.ViewModel.Wizzard;
 
 namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 {

@@ -1,5 +1,4 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using imos.Data.Organizer;
 using System.Windows;
 using System.Windows.Forms;
 

@@ -3,15 +3,10 @@ using ElementManagerControl.Resources;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
-using imos.Data.Model.VersionCheck;
-using imos.Data.Organizer.VersionCheck;
 using imos.MVVMHelper;
 using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 using System.Windows;
-using WPFFramework.CompositeApplication.Events;
-using WPFFramework.Constants.File;
-using WPFFramework.CustomControls;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
 

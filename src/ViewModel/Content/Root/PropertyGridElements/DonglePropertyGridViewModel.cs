@@ -2,16 +2,10 @@ using ElementManagerControl.HelperClassen;
 using ElementManagerControl.Resources;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using IctWpfControl.Styles.Command;
 using imos.Data;
-using imos.Related;
 using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 using System.Windows;
-using WPFFramework.CompositeApplication.Events;
-using WPFFramework.CompositeApplication.ViewModels.PropertyGrid;
-using WPFFramework.Constants.File;
-using WPFFramework.CustomControls;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
 

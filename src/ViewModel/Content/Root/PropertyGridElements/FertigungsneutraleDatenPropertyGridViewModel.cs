@@ -8,17 +8,11 @@ using ElementManagerControl.View;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using ImosGenPainter;
-using ImosGenPainter.CsvImports;
-using imos.Common;
 using imos.Data;
-using imos.Data.Enums.Ini;
-using imos.Data.Model.CmsLicenses;
-using imos.Data.Model.IniFile;
 using imos.Data.Model.Organizer;
 using imos.MVVMHelper;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using WPFFramework.Contracts.Model;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
 

@@ -1,4 +1,3 @@
-using ElementManagerControl.Data.ViewModel.Propertys.Editors.FileManagementEditor;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;

@@ -8,8 +8,6 @@ using imos.Data.Model.Organizer;
 using imos.MVVMHelper;
 using Newtonsoft.Json;
 using Telerik.Windows.Controls;
-using WPFFramework.Classes.HelperClassen;
-using WPFFramework.Controls.PropertyGrid;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;
 using WPFFramework.ViewModel;

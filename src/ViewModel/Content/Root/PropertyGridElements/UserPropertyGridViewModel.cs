@@ -8,9 +8,7 @@ using imos.Data.Model.Basisdaten;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using WPFFramework.Commands;
 using WPFFramework.HelperClassen;
-using WPFFramework.Messages;
 using WPFFramework.Services;
 using System;
 using System.Collections.ObjectModel;
@@ -19,10 +17,8 @@ using System.Windows;
 using System.Windows.Media;
 #endregion
 
-using ElementManagerControl.EventMessages.CreateUserPrivilegesCommandEvent;
 
 using WPFFramework.ViewModel;
-using am = WPFFramework.AttachableMessages;
 
 namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 {

@@ -11,6 +11,15 @@ namespace WPFFramework.ViewModel.FolderTree.Constraints
     {
         string Name { get; set; }
 
+        /// <summary>The name the tree shows; the name when none is set.</summary>
+        string DisplayedName { get; set; }
+
+        /// <summary>The kind of the node (folder, order, record ...).</summary>
+        EnumShare.FolderItemType Type { get; set; }
+
+        /// <summary>Shows the node's text highlighted.</summary>
+        bool TextForeground { get; set; }
+
         /// <summary>The record the node stands for.</summary>
         IimosData Data { get; set; }
 

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Organizer.CmsContactsDiscount: a record of table CMSCONTACTSDISCOUNT of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Organizer.CmsContactsDiscount: a record of table CMSCONTACTSDISCOUNT of the host's database (key ADRESSID, NAME).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,15 @@ namespace imos.Data.Model.Organizer
 {
     public class CmsContactsDiscount : ImosDataBase, ICmsContactsDiscount
     {
-        public CmsContactsDiscount(ISQLConnect sqlConnect) : base(sqlConnect, "CMSCONTACTSDISCOUNT", "NAME") { }
+        public CmsContactsDiscount(ISQLConnect sqlConnect) : base(sqlConnect, "CMSCONTACTSDISCOUNT", "ADRESSID", "NAME") { }
+
+        /// <summary>The owner of the discount (an address ID, or the name of a calculation principle).</summary>
+        public string AdressId { get => Get<string>("ADRESSID"); set => Set("ADRESSID", value); }
+
+        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
+
+        /// <summary>The discount in percent.</summary>
+        public float Discount { get => Get<float>("DISCOUNT"); set => Set("DISCOUNT", value); }
 
         public static int Delete(ISQLConnect sqlConnect, string adressId) => new CmsContactsDiscount(sqlConnect).Delete(Where("ADRESSID", adressId));
     }
