@@ -201,7 +201,7 @@ namespace WPFFramework.ViewModel
         }
 
         /// <summary>UniqueId from the given ids, joined as CopyPasteFunctionality.FormatUniqueIdString does.</summary>
-        protected void SetUniqueIdString(object id, params object[] optionalIds)
+        public void SetUniqueIdString(object id, params object[] optionalIds)
         {
             UniqueId = CopyPasteFunctionality.FormatUniqueIdString(id, optionalIds);
         }
@@ -209,6 +209,17 @@ namespace WPFFramework.ViewModel
         /// <summary>Makes the view read the value again.</summary>
         public virtual void RefreshValue()
         {
+        }
+
+        /// <summary>True when the field holds an invalid value (see GetIsError).</summary>
+        public bool IsError
+        {
+            get { return GetIsError(); }
+        }
+
+        protected virtual bool GetIsError()
+        {
+            return false;
         }
 
         protected virtual void SetChange(bool changed)
