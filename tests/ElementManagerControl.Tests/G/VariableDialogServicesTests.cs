@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using ElementManagerControl.Dialogs.Variable;
 using ElementManagerControl.Dialogs.Variable.Model;
 using ElementManagerControl.Dialogs.Variable.Services;
 using imos.Data;
@@ -128,6 +129,19 @@ namespace ElementManagerControl.Tests
             model.Articles.Reverse();
             Assert.Equal(new[] { "Family" }, service.GetExpandedNames(modelService));
             Assert.Equal(new[] { "Order:7:Article:A0:A1" }, service.Model.ExpandedNodes.Keys);
+        }
+
+        [Fact]
+        public void Controller_ReadsTheModelFromTheDataParameter()
+        {
+            var parameters = new Dictionary<string, object>();
+            VariableController.SerializeModel(Model(new Dictionary<string, string> { { "x", "1" } }), parameters);
+
+            var model = VariableController.DeserializeModel(parameters);
+
+            Assert.Equal("1", model.Articles[0].Variables["x"]);
+            Assert.Equal(ESpecSource.eFromGlobalSpec, model.OrderVariableSpecs["H"]);
+            Assert.Equal(new[] { "Global", "Detail" }, model.OrderSpecs);
         }
     }
 }
