@@ -10,7 +10,6 @@ using imos.Data;
 using imos.Data.Model.ArticleXml;
 using imos.Data.Services.Data;
 using imos.Data.Services.Data.Mem.Constraints;
-using ElementManagerControl.ViewModel.MainViewModel;
 using imos.MVVMHelper;
 using imos.Base;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;

@@ -18,6 +18,7 @@ using imos.Data.Model.Artikel;
 using ElementManagerControl.Services.Message;
 using imos.Data.Model.Basisdaten;
 using WPFFramework.Services.Message;
+using MVVMHelper = imos.MVVMHelper;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

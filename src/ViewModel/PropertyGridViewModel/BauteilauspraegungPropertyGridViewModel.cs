@@ -20,6 +20,7 @@ using WPFFramework.HelperClassen;
 using WPFFramework.Services;
 using WPFFramework.Services.Message;
 using ImageSource = System.Windows.Media.ImageSource;
+using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

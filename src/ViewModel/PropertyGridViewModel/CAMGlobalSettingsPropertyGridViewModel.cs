@@ -5,6 +5,7 @@ using System.Windows;
 using System.Collections.ObjectModel;
 using imos.Data.Model.Basisdaten;
 using System.Windows.Controls;
+using static ElementManagerControl.ViewModel.PropertyGridViewModel.PropertyGridHelperClass;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -33,6 +33,7 @@ using imos.Base;
 using imos.ImosTool.Base;
 
 using HelperClassen.XML_Article;
+using static ElementManagerControl.ViewModel.PropertyGridViewModel.PropertyGridHelperClass;
 
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

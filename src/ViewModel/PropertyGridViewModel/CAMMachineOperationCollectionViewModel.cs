@@ -11,6 +11,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using WPFFramework.Data;
 using WPFFramework.ViewModel;
+using static ElementManagerControl.ViewModel.PropertyGridViewModel.PropertyGridHelperClass;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -16,6 +16,8 @@ using System.Windows;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;
 using WPFFramework.ViewModel;
+using static ElementManagerControl.ViewModel.PropertyGridViewModel.PropertyGridHelperClass;
+using static ElementManagerControl.ViewModel.ContentBaseItemViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -29,6 +29,7 @@ using WPFFramework.HelperClassen;
 using WPFFramework.Services;
 using WPFFramework.Services.Message;
 using WPFFramework.ViewModel;
+using MVVMHelper = imos.MVVMHelper;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

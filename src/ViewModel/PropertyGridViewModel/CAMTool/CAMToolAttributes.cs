@@ -5,6 +5,7 @@ using imos.Data.Model.PXM;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using WPFFramework.ViewModel;
+using static ElementManagerControl.ViewModel.PropertyGridViewModel.PropertyGridHelperClass;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel.CAMTool
 {
