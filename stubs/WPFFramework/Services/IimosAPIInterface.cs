@@ -84,5 +84,8 @@ namespace WPFFramework.Services
 
         /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
         bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
+
+        /// <summary>Checks the variables ($NAME, value) for cycles of references and for referenced variables they lack.</summary>
+        CheckVariableListResult CheckVariableList(System.Collections.Generic.Dictionary<string, string> variables);
     }
 }
