@@ -1,8 +1,11 @@
 using System;
+using System.Linq;
 using EnumShare;
 using imos.Data;
 using imos.Data.Model.Folder;
 using imos.MVVMHelper;
+using ElementManagerControl.HelperClassen;
+using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.Content;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using WPFFramework.HelperClassen;
@@ -15,7 +18,9 @@ namespace ElementManagerControl.ViewModel
     /// Abstract editor of one record kind (SelectedObjItemType): the folder tree of its records
     /// (LoadFolderTree), the property grid that shows the selected record (ContentViewModel), its
     /// favourites and variables lists, and save, save-as and delete of the record, which each
-    /// editor serves through its grid.
+    /// editor serves through its grid. Once MyInitialize has loaded the tree, a selected record is
+    /// shown in the grid and the ribbon bar's commands (IRibbonBarCommandMessage) reach the editor
+    /// until it is disposed or its tree is detached.
     /// </summary>
     public abstract class ContentBaseItemViewModel : ViewModelBaseTranslate
     {
@@ -30,6 +35,9 @@ namespace ElementManagerControl.ViewModel
         protected ISQLConnect _sqlConnect;
         private BasePropertyGridViewModel _contentViewModel;
         private IFolderTreeViewModel _treeViewModel;
+        private string _treeViewTitle;
+        /// <summary>Set while SaveItem runs SaveCommand.</summary>
+        protected bool _inSaveItem_SaveCommand;
 
         public event EventHandler OnTreeViewChanged;
         public event EventHandler OnSearchModeChanged;
@@ -74,10 +82,32 @@ namespace ElementManagerControl.ViewModel
             get { return _treeViewModel; }
             set
             {
+                if (_treeViewModel != null)
+                {
+                    // A detached tree (ContentViewModel drops the editor so) ends the editor's commands.
+                    if (value == null)
+                        UnregisterMessages();
+                    _treeViewModel.OnSelectedItemsChanged -= TreeViewModel_OnSelectedItemsChanged;
+                }
                 _treeViewModel = value;
+                if (_treeViewModel != null)
+                    _treeViewModel.OnSelectedItemsChanged += TreeViewModel_OnSelectedItemsChanged;
                 OnPropertyChanged(() => TreeViewModel);
                 OnTreeViewChanged?.Invoke(this, EventArgs.Empty);
             }
+        }
+
+        /// <summary>The title over the folder tree.</summary>
+        public string TreeViewTitle
+        {
+            get { return _treeViewTitle; }
+            set { SetProperty(ref _treeViewTitle, value, () => TreeViewTitle); }
+        }
+
+        /// <summary>True when the shown record has an error and can't be saved.</summary>
+        public bool IsError
+        {
+            get { return GetIsError(); }
         }
 
         /// <summary>The name of the shown record.</summary>
@@ -90,6 +120,78 @@ namespace ElementManagerControl.ViewModel
         public void MyInitialize()
         {
             TreeViewModel = LoadFolderTree();
+            RegisterMessages();
+        }
+
+        public override void RegisterMessages()
+        {
+            base.RegisterMessages();
+            if (_messageBroker != null)
+                _messageBroker.AddReceiver<IRibbonBarCommandMessage>(OnRibbonBarCommand);
+        }
+
+        public override void UnregisterMessages()
+        {
+            if (_messageBroker != null)
+                _messageBroker.RemoveReceiver<IRibbonBarCommandMessage>(OnRibbonBarCommand);
+            base.UnregisterMessages();
+        }
+
+        /// <summary>Carries out the ribbon bar's commands that an editor serves; the others are left to their receivers.</summary>
+        private void OnRibbonBarCommand(IRibbonBarCommandMessage message)
+        {
+            if (message == null)
+                return;
+            switch (message.Command)
+            {
+                case RIBBON_BAR_COMMAND.SAVE_ELEMENT:
+                    SaveCommand();
+                    break;
+                case RIBBON_BAR_COMMAND.SAVE_AS_ELEMENT:
+                    SaveAsCommand();
+                    break;
+                case RIBBON_BAR_COMMAND.DELETE:
+                    DeleteItemCommand();
+                    break;
+                case RIBBON_BAR_COMMAND.RENAME:
+                    RenameCommand();
+                    break;
+                case RIBBON_BAR_COMMAND.REFRESH_VIEW:
+                    RefreshViewCommand();
+                    break;
+                case RIBBON_BAR_COMMAND.FAVOURITE:
+                    FavouriteCommand();
+                    break;
+                case RIBBON_BAR_COMMAND.FXFLink:
+                    FXFLink();
+                    break;
+                case RIBBON_BAR_COMMAND.HELP:
+                    new InterfaceHelp().StartHelp(HelpID);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Shows the selected record in the grid, after offering to save the changes of the one
+        /// shown before; a folder empties the grid.
+        /// </summary>
+        private void TreeViewModel_OnSelectedItemsChanged(object sender, EventArgs e)
+        {
+            if (ContentViewModel == null || TreeViewModel == null)
+                return;
+            if (DataChanged && !_inSaveItem_SaveCommand)
+                SaveItem(true);
+            IFolderItem item = TreeViewModel.SelectedItem;
+            if (item != null && !item.IsDirectory)
+            {
+                ContentViewModel.FillPropertyGrid(item.Name);
+                ContentViewModel.SaveAsName = ContentViewModel.Name;
+            }
+            else
+            {
+                ContentViewModel.EmptyPropertyGrid();
+            }
+            FireOnChanged();
         }
 
         public void RaiseNameChanged()
@@ -167,11 +269,224 @@ namespace ElementManagerControl.ViewModel
         /// </summary>
         protected virtual bool SaveCommand(bool usePreviouslySelectedItemForComparisonWithLastLogItem = false, string defaultDataChangeLogText = null)
         {
-            if (GetStatus().HasFlag(StatusFlags.DATA_WRITE_PROTECTED))
+            if (GetStatus().HasFlag(StatusFlags.DATA_WRITE_PROTECTED) || IsError)
                 return false;
             if (IsNameChanged())
-                return Save_As(ContentViewModel.SaveAsName);
-            return Save();
+                return SaveAsCommand();
+            bool saved = Save();
+            if (saved)
+                ResetChangedState();
+            FireOnChanged();
+            return saved;
+        }
+
+        /// <summary>
+        /// Saves the shown record under the name the user entered (SaveAsName), once the name is
+        /// valid, and selects the new record in the tree.
+        /// </summary>
+        private bool SaveAsCommand()
+        {
+            if (ContentViewModel == null || IsError)
+                return false;
+            string newName = ContentViewModel.SaveAsName;
+            if (!ValidateSaveName(newName, null) || !Save_As(newName))
+                return false;
+            ResetChangedState();
+            IFolderItem newItem = SaveFolderItemFromSaveAs();
+            if (TreeViewModel != null && newItem != null)
+            {
+                TreeViewModel.FolderItemsList = null;
+                TreeViewModel.SelectedItem = newItem;
+            }
+            FireOnChanged();
+            return true;
+        }
+
+        /// <summary>The tree node of the record saved as a new one: beside the record it was saved from.</summary>
+        protected virtual IFolderItem SaveFolderItemFromSaveAs()
+        {
+            IFolderItem selected = TreeViewModel != null ? TreeViewModel.SelectedItem : null;
+            IFolderItem folder = selected == null || selected.IsDirectory ? selected : selected.Parent;
+            if (folder == null)
+                return null;
+            var newItem = new FolderItem { Name = ContentViewModel.SaveAsName, Parent = folder };
+            folder.SubItems.Add(newItem);
+            return newItem;
+        }
+
+        /// <summary>Checks a name to save under; a name that can't be used is reported to the user.</summary>
+        protected bool ValidateSaveName(string name, IFolderItem exceptMe)
+        {
+            string errorTitle = null;
+            string errorMessage = null;
+            bool valid = IsSaveNameValid(name, ref errorTitle, ref errorMessage, exceptMe);
+            if (!valid && errorMessage != null)
+                ShowMessage(errorTitle, errorMessage);
+            return valid;
+        }
+
+        /// <summary>
+        /// A name is valid when it is not empty, holds none of the illegal characters (setting
+        /// ILLEGAL_CHARACTERS) and no other record of the tree has it.
+        /// </summary>
+        protected virtual bool IsSaveNameValid(string name, ref string errorTitle, ref string errorMessage, IFolderItem exceptMe = null)
+        {
+            errorTitle = Translate(9322, "Speichern unter...");
+            if (string.IsNullOrWhiteSpace(name))
+                return false;
+            object illegalCharacters = _settings != null ? _settings.GetSetting("ILLEGAL_CHARACTERS") : null;
+            if (illegalCharacters != null && !name.ValidateString(illegalCharacters.ToString()))
+            {
+                errorMessage = string.Format(Translate(20586, "Der Name enthält unerlaubte Zeichen!\n\rEin Name darf keines der folgenden Zeichen enthalten: {0} "), illegalCharacters);
+                return false;
+            }
+            if (TreeViewModel != null && TreeViewModel.FolderItemsList.Any(i => i != null && !i.IsDirectory && i != exceptMe && i.CompareName(name) == 0))
+            {
+                errorMessage = Translate(10379, "Der Name wurde schon vergeben");
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>True when the user may save the selected (or the previously selected) record.</summary>
+        protected virtual bool SaveItemOk(bool usePreviouslySelectedItem = false)
+        {
+            IFolderItem item = TreeViewModel == null ? null : usePreviouslySelectedItem ? TreeViewModel.PreviouslySelectedItem : TreeViewModel.SelectedItem;
+            return HasGuiRights(ImosUserRights.GuiFunctionality.Save, item);
+        }
+
+        /// <summary>Asks the user whether the changes are to be saved.</summary>
+        public virtual bool SaveItemConfirmation(bool usePreviouslySelectedItem, ref string logItemText, string messageText = null)
+        {
+            return AskYesNo(Translate(5742, "Speichern"), messageText ?? Translate(10405, "Möchten Sie die vorgenommenen Änderungen speichern?"));
+        }
+
+        /// <summary>Offers to save the changes of the record; true when the user chose to save.</summary>
+        public virtual bool SaveItem(bool usePreviouslySelectedItem = false)
+        {
+            bool confirmed = false;
+            if (SaveItemOk(usePreviouslySelectedItem) && DataChanged)
+            {
+                string logItemText = string.Empty;
+                confirmed = SaveItemConfirmation(usePreviouslySelectedItem, ref logItemText);
+                if (confirmed)
+                {
+                    _inSaveItem_SaveCommand = true;
+                    try
+                    {
+                        SaveCommand(usePreviouslySelectedItem, logItemText);
+                    }
+                    finally
+                    {
+                        _inSaveItem_SaveCommand = false;
+                    }
+                }
+            }
+            return confirmed;
+        }
+
+        /// <summary>Marks the shown record as saved.</summary>
+        protected void ResetChangedState()
+        {
+            if (ContentViewModel != null)
+                ContentViewModel.SetChange(false);
+            DataChanged = false;
+        }
+
+        /// <summary>Tells the views that name and icon of the shown record may have changed.</summary>
+        protected void FireOnChanged()
+        {
+            RaiseNameChanged();
+            RaiseIconChanged();
+        }
+
+        /// <summary>Deletes the selected records, once the user has agreed, and takes them out of the tree.</summary>
+        protected virtual void DeleteItemCommand()
+        {
+            if (TreeViewModel == null || !TreeViewModel.SelectedItems.Any(i => !i.IsDirectory) || !DeleteItemCommandConfirmation())
+                return;
+            foreach (IFolderItem item in TreeViewModel.SelectedItems.Where(i => !i.IsDirectory).ToList())
+            {
+                if (DeleteItem(item) && item.Parent != null && item.Parent.SubItems != null)
+                    item.Parent.SubItems.Remove(item);
+            }
+            TreeViewModel.FolderItemsList = null;
+            TreeViewModel.SelectedItem = null;
+            ResetChangedState();
+            if (ContentViewModel != null)
+                ContentViewModel.EmptyPropertyGrid();
+            FireOnChanged();
+        }
+
+        /// <summary>True when the user may delete the selected records and agrees to.</summary>
+        protected virtual bool DeleteItemCommandConfirmation()
+        {
+            if (!TreeViewModel.SelectedItems.All(i => HasGuiRights(ImosUserRights.GuiFunctionality.Delete, i)))
+                return false;
+            return AskYesNo(Translate(11512, "Löschen"), Translate(10402, "Möchten Sie wirklich löschen?"));
+        }
+
+        /// <summary>Deletes the record of a tree node.</summary>
+        protected virtual bool DeleteItem(IFolderItem item)
+        {
+            return DeleteItem(item.Name);
+        }
+
+        /// <summary>Lets the user type a new name for the selected node in the tree.</summary>
+        private void RenameCommand()
+        {
+            var item = TreeViewModel != null ? TreeViewModel.SelectedItem as AFolderItem : null;
+            if (item != null && HasGuiRights(ImosUserRights.GuiFunctionality.Rename, item))
+                item.IsEditMode = true;
+        }
+
+        /// <summary>Loads the tree anew and selects the record that was selected.</summary>
+        private void RefreshViewCommand()
+        {
+            string selectedName = TreeViewModel != null && TreeViewModel.SelectedItem != null ? TreeViewModel.SelectedItem.Name : null;
+            TreeViewModel = LoadFolderTree();
+            if (TreeViewModel != null && selectedName != null)
+                TreeViewModel.SelectedItem = TreeViewModel.FindFirstElement(i => !i.IsDirectory && i.CompareName(selectedName) == 0);
+        }
+
+        /// <summary>Puts the shown record on top of the editor's favourite list.</summary>
+        private void FavouriteCommand()
+        {
+            IimosFavoriteList favoriteList;
+            if (FavouriteList == null || string.IsNullOrEmpty(Name) || !ServiceLocator.TryResolve(out favoriteList))
+                return;
+            favoriteList.SelectFavorite(FavouriteList.ListType, Name);
+            if (_messageBroker != null)
+                _messageBroker.TryReceive<IFavoriteComboBoxItemsChangedMessage>(new FavoriteComboBoxItemsChangedMessage { FavoriteType = FavouriteList.ListType });
+        }
+
+        /// <summary>Links an FXF file into the tree (article editor).</summary>
+        protected virtual bool FXFLink()
+        {
+            return false;
+        }
+
+        protected virtual bool GetIsError()
+        {
+            return ContentViewModel != null && ContentViewModel.IsError;
+        }
+
+        /// <summary>True when no user rights are registered or they allow the function on the item.</summary>
+        private static bool HasGuiRights(ImosUserRights.GuiFunctionality function, IFolderItem item)
+        {
+            IImosUserRights userRights;
+            return !ServiceLocator.TryResolve(out userRights) || userRights.GetGuiRights(item, null).HasFlag(function);
+        }
+
+        // The message boxes are kept in methods of their own: the others then run without PresentationFramework.
+        private void ShowMessage(string caption, string text)
+        {
+            new MessageBoxHelper(caption, text, System.Windows.MessageBoxImage.Warning).ShowOKBox();
+        }
+
+        private bool AskYesNo(string caption, string text)
+        {
+            return new MessageBoxHelper(caption, text, System.Windows.MessageBoxImage.Question).ShowYesNoBox() == System.Windows.MessageBoxResult.Yes;
         }
 
         protected override bool GetDataChanged()
@@ -181,6 +496,7 @@ namespace ElementManagerControl.ViewModel
 
         protected override void Deinitialize()
         {
+            UnregisterMessages();
             if (ContentViewModel != null)
                 ContentViewModel.Dispose();
             base.Deinitialize();

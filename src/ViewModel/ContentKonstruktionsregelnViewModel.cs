@@ -9,7 +9,6 @@ namespace ElementManagerControl.ViewModel
     using ElementManagerControl.ViewModel.Content;
     using ElementManagerControl.ViewModel.PropertyGridViewModel;
     using WPFFramework.ViewModel.FolderTree.Constraints;
-    using WPFFramework.Contracts;
     using EnumShare;
 
     /// <summary>

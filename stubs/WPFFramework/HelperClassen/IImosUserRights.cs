@@ -6,6 +6,9 @@ namespace WPFFramework.HelperClassen
         /// <summary>The functions the user may use.</summary>
         ImosUserRights.GuiFunctionality GuiRights { get; }
 
+        /// <summary>True while the element manager is shown; the rights apply to it only then.</summary>
+        bool IsElementManagerVisible { get; }
+
         /// <summary>The functions the user may use on the item (a folder item or a record).</summary>
         ImosUserRights.GuiFunctionality GetGuiRights(object item, object context);
     }

@@ -31,6 +31,13 @@ namespace WPFFramework.HelperClassen
 
         public GuiFunctionality GuiRights { get; set; }
 
+        public bool IsElementManagerVisible { get; set; } = true;
+
+        /// <summary>Sent when the user's rights changed.</summary>
+        public interface IUpdatedUserRightsMessage : imos.MVVMHelper.IMessage
+        {
+        }
+
         public GuiFunctionality GetGuiRights(object item, object context)
         {
             return GuiRights;

@@ -84,5 +84,8 @@ namespace WPFFramework.Services
 
         /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
         bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
+
+        /// <summary>Opens the host's variables dialog over the window.</summary>
+        void ShowVariableDialog(IntPtr windowHandle);
     }
 }

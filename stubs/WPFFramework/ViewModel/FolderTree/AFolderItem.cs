@@ -112,6 +112,10 @@ namespace WPFFramework.ViewModel.FolderTree
             OnPropertyChanged(() => HasSubItems);
         }
 
+        public bool IsDirectory { get; set; }
+
+        public int Dir_Id { get; set; }
+
         public int CompareName(string name)
         {
             return string.Compare(Name, name, StringComparison.CurrentCultureIgnoreCase);

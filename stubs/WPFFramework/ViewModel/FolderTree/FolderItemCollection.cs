@@ -36,21 +36,31 @@ namespace WPFFramework.ViewModel.FolderTree
         {
             var rows = ImosTableStore.Table(Folder.GetFolderTableName(FolderTable)).Rows;
             var root = rows.FirstOrDefault(r => Convert.ToInt32(r["PARENTID"]) == 0);
-            return root == null ? null : BuildItem(rows, root, null, names, true);
+            return root == null ? null : BuildItem(rows, root, null, names, true, TypeOf(root));
         }
 
-        private static IFolderItem BuildItem(List<Dictionary<string, object>> rows, Dictionary<string, object> row, IFolderItem parent, List<string> names, bool isRoot)
+        /// <summary>The folders of a table have the type of its root folder; the other entries are records.</summary>
+        private static IFolderItem BuildItem(List<Dictionary<string, object>> rows, Dictionary<string, object> row, IFolderItem parent, List<string> names, bool isRoot, object folderType)
         {
             var item = new FolderItem { Name = Convert.ToString(row["NAME"]), Parent = parent, SubItems = new ObservableCollection<IFolderItem>() };
             int id = Convert.ToInt32(row["ID"]);
+            item.IsDirectory = isRoot || Equals(TypeOf(row), folderType);
+            if (item.IsDirectory)
+                item.Dir_Id = id;
             foreach (var child in rows.Where(r => Convert.ToInt32(r["PARENTID"]) == id))
             {
-                IFolderItem sub = BuildItem(rows, child, item, names, false);
+                IFolderItem sub = BuildItem(rows, child, item, names, false, folderType);
                 if (sub != null)
                     item.SubItems.Add(sub);
             }
             bool keep = isRoot || names == null || item.HasSubItems || names.Contains(item.Name);
             return keep ? item : null;
+        }
+
+        private static object TypeOf(Dictionary<string, object> row)
+        {
+            object type;
+            return row.TryGetValue("TYPE", out type) ? Convert.ToInt32(type) : (object)null;
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for WPFFramework.ViewModel.FolderTree.FolderTreeViewModel: the folder tree of one folder table that an editor shows.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using imos.Data.Model.Folder;
@@ -13,6 +14,7 @@ namespace WPFFramework.ViewModel.FolderTree
     {
         private ObservableCollection<IFolderItem> _folderData = new ObservableCollection<IFolderItem>();
         private IFolderItem _selectedItem;
+        private List<IFolderItem> _folderItemsList;
 
         public FolderTreeViewModel()
         {
@@ -32,10 +34,39 @@ namespace WPFFramework.ViewModel.FolderTree
             set { SetProperty(ref _folderData, value, () => FolderData); }
         }
 
+        /// <summary>Setting it makes the node the only selected one and raises OnSelectedItemsChanged.</summary>
         public IFolderItem SelectedItem
         {
             get { return _selectedItem; }
-            set { SetProperty(ref _selectedItem, value, () => SelectedItem); }
+            set
+            {
+                if (_selectedItem == value)
+                    return;
+                PreviouslySelectedItem = _selectedItem;
+                SetProperty(ref _selectedItem, value, () => SelectedItem);
+                SelectedItems.Clear();
+                if (value != null)
+                    SelectedItems.Add(value);
+                OnSelectedItemsChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public ObservableCollection<IFolderItem> SelectedItems { get; } = new ObservableCollection<IFolderItem>();
+
+        public IFolderItem PreviouslySelectedItem { get; private set; }
+
+        public event EventHandler OnSelectedItemsChanged;
+
+        /// <summary>All nodes, depth first; listed anew after it was set to null.</summary>
+        public List<IFolderItem> FolderItemsList
+        {
+            get { return _folderItemsList ?? (_folderItemsList = FolderData.SelectMany(item => item).ToList()); }
+            set { _folderItemsList = value; }
+        }
+
+        public void RefreshTreeView()
+        {
+            OnPropertyChanged(() => FolderData);
         }
 
         /// <summary>The root node of the tree.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for WPFFramework.ViewModel.FolderTree.ImosFolderTreeViewModel: the tree of the variables (families and their variables).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using imos.MVVMHelper;
@@ -11,6 +12,8 @@ namespace WPFFramework.ViewModel.FolderTree
     public class ImosFolderTreeViewModel : ViewModelBase, IFolderTreeViewModel
     {
         private ObservableCollection<IFolderItem> _folderData = new ObservableCollection<IFolderItem>();
+        private IFolderItem _selectedItem;
+        private List<IFolderItem> _folderItemsList;
 
         public ObservableCollection<IFolderItem> FolderData
         {
@@ -19,6 +22,46 @@ namespace WPFFramework.ViewModel.FolderTree
         }
 
         public Func<IFolderItem, bool> BringItemIntoView { get; set; }
+
+        /// <summary>Setting it makes the node the only selected one and raises OnSelectedItemsChanged.</summary>
+        public IFolderItem SelectedItem
+        {
+            get { return _selectedItem; }
+            set
+            {
+                if (_selectedItem == value)
+                    return;
+                PreviouslySelectedItem = _selectedItem;
+                SetProperty(ref _selectedItem, value, () => SelectedItem);
+                SelectedItems.Clear();
+                if (value != null)
+                    SelectedItems.Add(value);
+                OnSelectedItemsChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public ObservableCollection<IFolderItem> SelectedItems { get; } = new ObservableCollection<IFolderItem>();
+
+        public IFolderItem PreviouslySelectedItem { get; private set; }
+
+        public event EventHandler OnSelectedItemsChanged;
+
+        /// <summary>All nodes, depth first; listed anew after it was set to null.</summary>
+        public List<IFolderItem> FolderItemsList
+        {
+            get { return _folderItemsList ?? (_folderItemsList = FolderData.SelectMany(item => item).ToList()); }
+            set { _folderItemsList = value; }
+        }
+
+        public void RefreshTreeView()
+        {
+            OnPropertyChanged(() => FolderData);
+        }
+
+        public void FolderDataInserted()
+        {
+            OnPropertyChanged(() => FolderData);
+        }
 
         public IFolderItem FindFirstElement(Func<IFolderItem, bool> predicate)
         {

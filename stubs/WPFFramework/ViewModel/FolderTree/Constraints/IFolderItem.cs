@@ -32,5 +32,11 @@ namespace WPFFramework.ViewModel.FolderTree.Constraints
 
         /// <summary>Compares the node's name with <paramref name="name"/>, case ignored; 0 when they are equal.</summary>
         int CompareName(string name);
+
+        /// <summary>True for a folder, false for a record.</summary>
+        bool IsDirectory { get; set; }
+
+        /// <summary>The ID of the folder's row in the folder table.</summary>
+        int Dir_Id { get; set; }
     }
 }

@@ -17,5 +17,26 @@ namespace WPFFramework.ViewModel.FolderTree.Constraints
 
         /// <summary>Set by the view: scrolls a node into view.</summary>
         Func<IFolderItem, bool> BringItemIntoView { get; set; }
+
+        /// <summary>The node the user selected last; setting it makes it the only selected node.</summary>
+        IFolderItem SelectedItem { get; set; }
+
+        /// <summary>The selected nodes.</summary>
+        ObservableCollection<IFolderItem> SelectedItems { get; }
+
+        /// <summary>The node that was selected before SelectedItem.</summary>
+        IFolderItem PreviouslySelectedItem { get; }
+
+        /// <summary>Raised when the selection changed.</summary>
+        event EventHandler OnSelectedItemsChanged;
+
+        /// <summary>The cached list of all nodes; null makes the tree list them anew.</summary>
+        System.Collections.Generic.List<IFolderItem> FolderItemsList { get; set; }
+
+        /// <summary>Tells the view that nodes were added.</summary>
+        void FolderDataInserted();
+
+        /// <summary>Tells the view to draw the tree anew.</summary>
+        void RefreshTreeView();
     }
 }
