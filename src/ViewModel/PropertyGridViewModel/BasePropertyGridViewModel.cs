@@ -71,6 +71,37 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             set { SetProperty(ref _expanderButtons, value, () => ExpanderButtons); }
         }
 
+        /// <summary>
+        /// True when the user's rights hold <paramref name="flags"/>; <paramref name="defaultValue"/>
+        /// when no rights apply (no rights service, or the element manager not shown).
+        /// </summary>
+        protected bool GuiRightsHaveFlags(ImosUserRights.GuiFunctionality flags, bool defaultValue)
+        {
+            IImosUserRights userRights;
+            if (ServiceLocator.TryResolve(out userRights) && userRights != null && userRights.IsElementManagerVisible)
+            {
+                return userRights.GuiRights.HasFlag(flags);
+            }
+            return defaultValue;
+        }
+
+        /// <summary>
+        /// The row that imports and exports the record's file of <paramref name="dataType"/>; it
+        /// is enabled when the user may import and export.
+        /// </summary>
+        protected ImportExportPropertyViewModel CreateImportExportProperty(int importLabelId, string importLabel, int exportLabelId, string exportLabel, Func<string, bool> exportFunc, Func<string, bool> importFunc, Func<IntPtr, bool> modifyFunc, BinDataType dataType)
+        {
+            var field = new ImportExportPropertyViewModel();
+            field.ImportLabel = Translate(importLabelId, importLabel);
+            field.ExportLabel = Translate(exportLabelId, exportLabel);
+            field.ExportFunc = exportFunc;
+            field.ImportFunc = importFunc;
+            field.ModifyFunc = modifyFunc;
+            field.DataType = dataType;
+            field.Enabled = GuiRightsHaveFlags(ImosUserRights.GuiFunctionality.FUNCTIONALITY_GUI_EDIT_IMPORT_EXPORT, true);
+            return field;
+        }
+
         /// <summary>Whether the name can be edited.</summary>
         public bool NameEnabled
         {
@@ -237,15 +268,40 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return null;
         }
 
-        /// <summary>Disposes the fields of the grid, except those in IgnoreDestroyProperties.</summary>
+        /// <summary>
+        /// Disposes the fields of the grid, within groups too, except those in
+        /// IgnoreDestroyProperties, which the page shows again after a rebuild.
+        /// </summary>
         protected virtual void DestroyProperties()
+        {
+            if (Properties != null)
+                Destroy(Properties);
+        }
+
+        private void Destroy(IEnumerable<BasePropertyViewModel> properties)
+        {
+            foreach (var property in properties.ToList())
+            {
+                if (property == null || IgnoreDestroyProperties.Contains(property))
+                    continue;
+                var group = property as GroupPropertyViewModel;
+                if (group != null && group.Properties != null)
+                {
+                    Destroy(group.Properties);
+                    group.Properties.Clear();
+                }
+                property.Dispose();
+            }
+        }
+
+        /// <summary>Enables or disables every field.</summary>
+        public virtual void SetEnabled(bool value)
         {
             if (Properties == null)
                 return;
-            foreach (var property in Properties.ToList())
+            foreach (var property in Properties)
             {
-                if (property != null && !IgnoreDestroyProperties.Contains(property))
-                    property.Dispose();
+                property.Enabled = value;
             }
         }
 
@@ -287,12 +343,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         /// <summary>Disables every field, e.g. for a write-protected record.</summary>
         public virtual void DisableTheProperties()
         {
-            if (Properties == null)
-                return;
-            foreach (var property in Properties)
-            {
-                property.Enabled = false;
-            }
+            SetEnabled(false);
         }
 
         /// <summary>Makes the view read Image2 again.</summary>

@@ -87,5 +87,8 @@ namespace WPFFramework.Services
 
         /// <summary>Opens the host's variables dialog over the window.</summary>
         void ShowVariableDialog(IntPtr windowHandle);
+
+        /// <summary>Checks the variables ($NAME, value) for cycles of references and for referenced variables they lack.</summary>
+        CheckVariableListResult CheckVariableList(System.Collections.Generic.Dictionary<string, string> variables);
     }
 }

@@ -63,7 +63,14 @@ namespace WPFFramework.ViewModel
         }
 
         /// <summary>The rule that checks the text of the field (see SimpleValidationRule); null for none.</summary>
-        public System.Windows.Controls.ValidationRule ValidationRule { get; set; }
+        public System.Windows.Controls.ValidationRule ValidationRule
+        {
+            get { return (System.Windows.Controls.ValidationRule)_validationRule; }
+            set { _validationRule = value; }
+        }
+
+        // Kept as object, so that fields load without PresentationFramework.
+        private object _validationRule;
 
         public object Tag
         {
@@ -209,6 +216,17 @@ namespace WPFFramework.ViewModel
         /// <summary>Makes the view read the value again.</summary>
         public virtual void RefreshValue()
         {
+        }
+
+        /// <summary>True when the field holds an invalid value (see GetIsError).</summary>
+        public bool IsError
+        {
+            get { return GetIsError(); }
+        }
+
+        protected virtual bool GetIsError()
+        {
+            return false;
         }
 
         protected virtual void SetChange(bool changed)
