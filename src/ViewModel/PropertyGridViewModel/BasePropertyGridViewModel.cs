@@ -598,6 +598,49 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return BindCombo(new ComboBoxPropertyViewModel(), label, fieldId, data, list);
         }
 
+        /// <summary>A combo box that can be typed into; its list is the part names of partType.</summary>
+        protected EditableComboBoxPropertyViewModel CreateEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return CreateEditableComboBox(Translate(labelId, label), fieldId, data, partType);
+        }
+
+        protected EditableComboBoxPropertyViewModel CreateEditableComboBox<T>(string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return BindEditable(new EditableComboBoxPropertyViewModel(partType), label, fieldId, data);
+        }
+
+        protected VarEditableComboBoxPropertyViewModel CreateVarEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return CreateVarEditableComboBox(Translate(labelId, label), fieldId, data, partType);
+        }
+
+        protected VarEditableComboBoxPropertyViewModel CreateVarEditableComboBox<T>(string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return BindEditable(new VarEditableComboBoxPropertyViewModel(partType), label, fieldId, data);
+        }
+
+        private TField BindEditable<TField, T>(TField field, string label, T fieldId, IimosData data) where TField : EditableComboBoxPropertyViewModel
+        {
+            field.GetSelectFunc = d => GetComboBoxValue(d, fieldId);
+            field.SetSelectFunc = (d, value) => SetComboBoxValue(d, fieldId, value);
+            field.GetLength = d => GetStringLength(d, fieldId);
+            return Bind(field, label, fieldId, data);
+        }
+
+        /// <summary>A combo box with a button that raises comboBoxPropertyViewModel_OnButtonClick.</summary>
+        protected ComboBoxAndButtonPropertyViewModel CreateComboBoxAndButton<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
+        {
+            var field = BindCombo(new ComboBoxAndButtonPropertyViewModel(), Translate(labelId, label), fieldId, data, list);
+            field.OnButtonClick += comboBoxPropertyViewModel_OnButtonClick;
+            return field;
+        }
+
+        /// <summary>A text field that reads and writes through getFunc and setFunc.</summary>
+        protected TextBoxPropertyViewModel GetTextBoxProperty(string label, IimosData data, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc)
+        {
+            return PropertyGridHelperClass.GetTextBoxProperty(label, data, getFunc, setFunc);
+        }
+
         /// <summary>A combo box whose items are sorted by name.</summary>
         protected ComboBoxPropertyViewModel CreateSortedComboBox<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
         {

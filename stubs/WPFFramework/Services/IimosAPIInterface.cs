@@ -84,5 +84,11 @@ namespace WPFFramework.Services
 
         /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
         bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
+
+        /// <summary>The value of a key of a section of the host's ini file; <paramref name="defaultValue"/> when it is not set. A negative result when it is not set.</summary>
+        int GetImosIniSetting(string section, string key, string defaultValue, out string value);
+
+        /// <summary>Shows the element manager on the favourites of a kind; 1 (ImosApiReturn.OK) with <paramref name="favorite"/> set when the user picked one.</summary>
+        int ShowElementManagerWithFavoriteItem(ref string favorite, int favoriteType, IntPtr parentWindow);
     }
 }
