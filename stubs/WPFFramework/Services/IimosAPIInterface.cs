@@ -90,5 +90,8 @@ namespace WPFFramework.Services
 
         /// <summary>Shows the element manager on the favourites of a kind; 1 (ImosApiReturn.OK) with <paramref name="favorite"/> set when the user picked one.</summary>
         int ShowElementManagerWithFavoriteItem(ref string favorite, int favoriteType, IntPtr parentWindow);
+
+        /// <summary>Checks the variables ($NAME, value) for cycles of references and for referenced variables they lack.</summary>
+        CheckVariableListResult CheckVariableList(System.Collections.Generic.Dictionary<string, string> variables);
     }
 }
