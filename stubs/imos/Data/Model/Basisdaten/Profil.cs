@@ -19,6 +19,10 @@ namespace imos.Data.Model.Basisdaten
 
         public int Prfws { get => Get<int>("PRFWS"); set => Set("PRFWS", value); }
 
+        public string Comment { get => Get<string>("COMMENT"); set => Set("COMMENT", value); }
+
+        public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
+
         /// <summary>Reads the profile of that name and thickness; 1, or -1 when there is none.</summary>
         public int Read(string name, float thk) => Read(Where("NAME", name), Where("THK", thk));
 
