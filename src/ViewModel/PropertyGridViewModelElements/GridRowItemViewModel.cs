@@ -40,6 +40,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             get { return GetType().FullName; }
         }
 
+        /// <summary>The key of the row within its grid, e.g. the attribute that the row holds.</summary>
+        public string Id { get; set; }
+
         public virtual bool IsCopyValueEnabled
         {
             get { return true; }

@@ -42,6 +42,17 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 			ImosVariablenVisibility = true;
 		}
 
+		/// <summary>Writes a text that is already in the record's unit (millimetres), without converting it.</summary>
+		public string ValueWithoutConversion
+		{
+			set
+			{
+				SetFunc?.Invoke(ImosData, value);
+				IsChanged = true;
+				OnPropertyChanged(() => Value);
+			}
+		}
+
 		protected override void Deinitialize()
 		{
 			base.Deinitialize();

@@ -74,6 +74,9 @@ namespace WPFFramework.ViewModel
         /// <summary>The key of the field's value in a copy-paste dictionary (see SetUniqueId).</summary>
         public string UniqueId { get; protected set; }
 
+        /// <summary>The field id given to SetUniqueId, by which a page finds its field.</summary>
+        public object UniqueFieldId { get; private set; }
+
         public bool IsVisible
         {
             get { return _isVisible; }
@@ -194,6 +197,7 @@ namespace WPFFramework.ViewModel
         /// </summary>
         public virtual void SetUniqueId<T>(T fieldId, IimosData imosData, bool includeLabel = true)
         {
+            UniqueFieldId = fieldId;
             object dataType = imosData != null ? (object)imosData.GetType().GUID : string.Empty;
             UniqueId = includeLabel && Label != null
                 ? CopyPasteFunctionality.FormatUniqueIdString(fieldId, dataType, Label)

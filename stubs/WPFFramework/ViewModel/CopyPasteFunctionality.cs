@@ -35,7 +35,7 @@ namespace WPFFramework.ViewModel
             return result;
         }
 
-        public static Dictionary<string, object> GetCopyPasteDictionaryWithRowIds(IEnumerable<object> items, Func<ICopyPasteFunctionality, string> getUniqueId = null)
+        public static Dictionary<string, object> GetCopyPasteDictionaryWithRowIds(this IEnumerable<object> items, Func<ICopyPasteFunctionality, string> getUniqueId = null)
         {
             var result = new Dictionary<string, object>();
             foreach (var entry in WithRowIds(items, getUniqueId).Where(entry => entry.Value.IsCopyValueEnabled))
@@ -68,7 +68,7 @@ namespace WPFFramework.ViewModel
             SetCopyPasteValuesWithRowIds(values, () => items, null);
         }
 
-        public static void SetCopyPasteValuesWithRowIds(Dictionary<string, object> values, Func<IEnumerable<object>> getItems, Func<ICopyPasteFunctionality, string> getUniqueId = null)
+        public static void SetCopyPasteValuesWithRowIds(this Dictionary<string, object> values, Func<IEnumerable<object>> getItems, Func<ICopyPasteFunctionality, string> getUniqueId = null)
         {
             if (values == null || getItems == null)
                 return;

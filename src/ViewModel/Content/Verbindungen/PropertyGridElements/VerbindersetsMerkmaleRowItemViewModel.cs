@@ -4,7 +4,6 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
     using global::imos.Data;
     using imos.Data.Model.Basisdaten;
     using ElementManagerControl.HelperClassen;
-    using ElementManagerControl.ViewModel.Content.PropertyGridElements;
     using global::imos.Data.Model.Connections;
     using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
     using global::imos.MVVMHelper;

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Connections.ConnSelTree: a record of table CONNSELTREE of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Connections.ConnSelTree: a record of table CONNSELTREE of the host's database (key NAME, PARENTNUM).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.Connections
 {
     public class ConnSelTree : ImosDataBase, IConnSelTree
     {
-        public ConnSelTree(ISQLConnect sqlConnect) : base(sqlConnect, "CONNSELTREE", "NAME") { }
+        public ConnSelTree(ISQLConnect sqlConnect) : base(sqlConnect, "CONNSELTREE", "NAME", "PARENTNUM") { }
 
         public string ChildID { get => Get<string>("CHILDID"); set => Set("CHILDID", value); }
 

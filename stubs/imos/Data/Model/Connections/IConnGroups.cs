@@ -6,5 +6,8 @@ namespace imos.Data.Model.Connections
 {
     public interface IConnGroups : IimosData
     {
+        string Conngroup { get; set; }
+
+        int Partno { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
+using ElementManagerControl.ViewModel.PropertyGridViewModel.CAMMachine;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
