@@ -71,6 +71,37 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             set { SetProperty(ref _expanderButtons, value, () => ExpanderButtons); }
         }
 
+        /// <summary>
+        /// True when the user's rights hold <paramref name="flags"/>; <paramref name="defaultValue"/>
+        /// when no rights apply (no rights service, or the element manager not shown).
+        /// </summary>
+        protected bool GuiRightsHaveFlags(ImosUserRights.GuiFunctionality flags, bool defaultValue)
+        {
+            IImosUserRights userRights;
+            if (ServiceLocator.TryResolve(out userRights) && userRights != null && userRights.IsElementManagerVisible)
+            {
+                return userRights.GuiRights.HasFlag(flags);
+            }
+            return defaultValue;
+        }
+
+        /// <summary>
+        /// The row that imports and exports the record's file of <paramref name="dataType"/>; it
+        /// is enabled when the user may import and export.
+        /// </summary>
+        protected ImportExportPropertyViewModel CreateImportExportProperty(int importLabelId, string importLabel, int exportLabelId, string exportLabel, Func<string, bool> exportFunc, Func<string, bool> importFunc, Func<IntPtr, bool> modifyFunc, BinDataType dataType)
+        {
+            var field = new ImportExportPropertyViewModel();
+            field.ImportLabel = Translate(importLabelId, importLabel);
+            field.ExportLabel = Translate(exportLabelId, exportLabel);
+            field.ExportFunc = exportFunc;
+            field.ImportFunc = importFunc;
+            field.ModifyFunc = modifyFunc;
+            field.DataType = dataType;
+            field.Enabled = GuiRightsHaveFlags(ImosUserRights.GuiFunctionality.FUNCTIONALITY_GUI_EDIT_IMPORT_EXPORT, true);
+            return field;
+        }
+
         /// <summary>Whether the name can be edited.</summary>
         public bool NameEnabled
         {
@@ -596,6 +627,49 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         protected ComboBoxPropertyViewModel CreateComboBox<T>(string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
         {
             return BindCombo(new ComboBoxPropertyViewModel(), label, fieldId, data, list);
+        }
+
+        /// <summary>A combo box that can be typed into; its list is the part names of partType.</summary>
+        protected EditableComboBoxPropertyViewModel CreateEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return CreateEditableComboBox(Translate(labelId, label), fieldId, data, partType);
+        }
+
+        protected EditableComboBoxPropertyViewModel CreateEditableComboBox<T>(string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return BindEditable(new EditableComboBoxPropertyViewModel(partType), label, fieldId, data);
+        }
+
+        protected VarEditableComboBoxPropertyViewModel CreateVarEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return CreateVarEditableComboBox(Translate(labelId, label), fieldId, data, partType);
+        }
+
+        protected VarEditableComboBoxPropertyViewModel CreateVarEditableComboBox<T>(string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return BindEditable(new VarEditableComboBoxPropertyViewModel(partType), label, fieldId, data);
+        }
+
+        private TField BindEditable<TField, T>(TField field, string label, T fieldId, IimosData data) where TField : EditableComboBoxPropertyViewModel
+        {
+            field.GetSelectFunc = d => GetComboBoxValue(d, fieldId);
+            field.SetSelectFunc = (d, value) => SetComboBoxValue(d, fieldId, value);
+            field.GetLength = d => GetStringLength(d, fieldId);
+            return Bind(field, label, fieldId, data);
+        }
+
+        /// <summary>A combo box with a button that raises comboBoxPropertyViewModel_OnButtonClick.</summary>
+        protected ComboBoxAndButtonPropertyViewModel CreateComboBoxAndButton<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
+        {
+            var field = BindCombo(new ComboBoxAndButtonPropertyViewModel(), Translate(labelId, label), fieldId, data, list);
+            field.OnButtonClick += comboBoxPropertyViewModel_OnButtonClick;
+            return field;
+        }
+
+        /// <summary>A text field that reads and writes through getFunc and setFunc.</summary>
+        protected TextBoxPropertyViewModel GetTextBoxProperty(string label, IimosData data, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc)
+        {
+            return PropertyGridHelperClass.GetTextBoxProperty(label, data, getFunc, setFunc);
         }
 
         /// <summary>A combo box whose items are sorted by name.</summary>
