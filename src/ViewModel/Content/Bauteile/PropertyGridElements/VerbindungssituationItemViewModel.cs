@@ -108,7 +108,7 @@ namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
             VerbindungssituationFavoriteControl.OnButtonClick += FavoriteControl_OnButtonClick;
             VerbindungssituationFavoriteControl.SetUniqueId(FIELD_ID.VERBINDER, _kmsConnection);
 
-            RichtungUmkehrenControl = PropertyGridViewModel.PropertyGridHelperClass.GetGridCheckBoxProperty(_kmsConnection,
+            RichtungUmkehrenControl = ElementManagerControl.ViewModel.PropertyGridViewModel.PropertyGridHelperClass.GetGridCheckBoxProperty(_kmsConnection,
                                          new Func<imos.Data.IimosData, bool>((modelObject) => GetCheckBoxValue(modelObject, FIELD_ID.RICHTUNG_UMKEHREN)),
                                          new Action<imos.Data.IimosData, bool>((modelObject, newValue) => SetCheckBoxValue(modelObject, FIELD_ID.RICHTUNG_UMKEHREN, newValue)));
             RichtungUmkehrenControl.SetImage(_kmsConnection, new Func<imos.Data.IimosData, System.Windows.Media.ImageSource>(modelObject => GetImage(modelObject, FIELD_ID.RICHTUNG_UMKEHREN)));

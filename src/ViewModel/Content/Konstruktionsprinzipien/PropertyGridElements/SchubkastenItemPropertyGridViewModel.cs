@@ -145,7 +145,7 @@ namespace ElementManagerControl.ViewModel.Content.Konstruktionsprinzipien.Proper
         {
             // The side number control goes through the same get, set and length callbacks as the
             // grid cells, so it shares their null and parse rules.
-            SeitenNrControl = PropertyGridViewModel.PropertyGridHelperClass.GetGridNumTextBoxProperty(_schubkastenseite,
+            SeitenNrControl = ElementManagerControl.ViewModel.PropertyGridViewModel.PropertyGridHelperClass.GetGridNumTextBoxProperty(_schubkastenseite,
                 modelObject => GetStringValue(modelObject, FIELD_ID.DRANGLELEM_ELEMID),
                 (modelObject, newValue) => SetStringValue(modelObject, FIELD_ID.DRANGLELEM_ELEMID, newValue),
                 modelObject => GetStringLength(modelObject, FIELD_ID.DRANGLELEM_ELEMID));
@@ -913,7 +913,7 @@ namespace ElementManagerControl.ViewModel.Content.Konstruktionsprinzipien.Proper
             DataChanged = value;
             if (Properties != null)
             {
-                PropertyGridViewModel.BasePropertyGridViewModel.IsChangedForAll(value, Properties.ToArray());
+                ElementManagerControl.ViewModel.PropertyGridViewModel.BasePropertyGridViewModel.IsChangedForAll(value, Properties.ToArray());
             }
         }
         /// <summary>
