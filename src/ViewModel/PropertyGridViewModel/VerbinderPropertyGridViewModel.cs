@@ -20,7 +20,9 @@ using imos.MVVMHelper;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;
 using WPFFramework.Services.Message;
+using WPFFramework.View.iFurn;
 using WPFFramework.ViewModel;
+using WPFFramework.ViewModel.iFurn;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -82,6 +82,9 @@ namespace WPFFramework.Services
         /// <summary>The colour data of a render material of the host's material drawing; false when it has none.</summary>
         bool GetDwgRenderMatInfo(string material, out double colorFactor, out double blendFactor, out string texture, out double red, out double green, out double blue);
 
+        /// <summary>Makes the host forget the connections it has worked out, after connection sets changed; a negative result on failure.</summary>
+        int ResetConnectionCacheResultDbCache();
+
         /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
         bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
 

@@ -17,6 +17,21 @@ namespace imos.Data.Model.Connections
 
         public int Type { get => Get<int>("TYPE"); set => Set("TYPE", value); }
 
+        /// <summary>Deletes the folders of this name with the items in them; the names of the deleted rows.</summary>
+        public new List<string> Delete()
+        {
+            var deleted = new List<string>();
+            foreach (var folder in Table.Select(Where("NAME", Name)))
+            {
+                foreach (var item in Table.Select(Where("PARENTID", folder["ID"])))
+                    deleted.Add(Convert.ToString(item["NAME"]));
+                Table.Delete(Where("PARENTID", folder["ID"]));
+                Table.Delete(Where("ID", folder["ID"]));
+                deleted.Add(Name);
+            }
+            return deleted;
+        }
+
         /// <summary>Adds the folder row; its ID (numbered when 0) is handed back.</summary>
 
         public int Insert(ref int id)
