@@ -6,6 +6,7 @@ using imos.Base;
 using imos.Data;
 using imos.Data.Model.Langteile;
 using imos.MVVMHelper;
+using imos.Types;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using WPFFramework.ViewModel;
 using System.Windows.Media;

@@ -85,6 +85,18 @@ namespace WPFFramework.Services
         /// <summary>Makes the host forget the connections it has worked out, after connection sets changed; a negative result on failure.</summary>
         int ResetConnectionCacheResultDbCache();
 
+        /// <summary>Deletes the host's stack files of the long part <paramref name="name"/>.</summary>
+        void DeleteStackFiles(string name, LongPartType type);
+
+        /// <summary>The order number of the host's current drawing; false when there is none.</summary>
+        bool GetGlobalDocAuftragsnummer(out string projectId);
+
+        /// <summary>The folder of the project <paramref name="projectId"/>; false when there is none.</summary>
+        bool GetPathToProjectDir(ref string path, string projectId);
+
+        /// <summary>The host's article calculation dialog, opened on <paramref name="variable"/>; true with the chosen one when it was confirmed.</summary>
+        bool DoArtCalcDlg(ref string variable, IntPtr parentWindow);
+
         /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
         bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
 
