@@ -14,5 +14,9 @@ namespace imos.Data.Model.Labelling
         public string Comment { get => Get<string>("COMMENT"); set => Set("COMMENT", value); }
 
         public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
+
+        public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
+
+        public int Read(string name) => Read(Where("NAME", name));
     }
 }
