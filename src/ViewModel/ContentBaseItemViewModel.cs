@@ -35,6 +35,7 @@ namespace ElementManagerControl.ViewModel
         protected ISQLConnect _sqlConnect;
         private BasePropertyGridViewModel _contentViewModel;
         private IFolderTreeViewModel _treeViewModel;
+        private object _data;
         private string _treeViewTitle;
         /// <summary>Set while SaveItem runs SaveCommand.</summary>
         protected bool _inSaveItem_SaveCommand;
@@ -59,8 +60,17 @@ namespace ElementManagerControl.ViewModel
 
         public bool IsFavoritesHidden { get; set; }
 
-        /// <summary>What the caller hands over when it opens the editor (ContentViewModel.ShowHierarchyTreeView).</summary>
-        public object Data { get; set; }
+        /// <summary>What the caller hands over when it opens the editor (ContentViewModel.ShowHierarchyTreeView); the page gets it too.</summary>
+        public object Data
+        {
+            get { return _data; }
+            set
+            {
+                _data = value;
+                if (ContentViewModel != null)
+                    ContentViewModel.Data = value;
+            }
+        }
 
         /// <summary>The folder table the tree was loaded from last.</summary>
         public Folder.FolderTable CurrentFolderTable { get; set; }
@@ -73,7 +83,12 @@ namespace ElementManagerControl.ViewModel
         public BasePropertyGridViewModel ContentViewModel
         {
             get { return _contentViewModel; }
-            set { SetProperty(ref _contentViewModel, value, () => ContentViewModel); }
+            set
+            {
+                SetProperty(ref _contentViewModel, value, () => ContentViewModel);
+                if (_contentViewModel != null && _data != null)
+                    _contentViewModel.Data = _data;
+            }
         }
 
         /// <summary>The folder tree of the records; loaded by MyInitialize.</summary>

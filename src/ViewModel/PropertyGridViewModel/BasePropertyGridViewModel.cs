@@ -45,6 +45,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private List<bool> _expanderStates;
         private int _nameMaxLength;
         private ObservableCollection<BasePropertyViewModel> _properties;
+        private BasePropertyViewModel _largeProperty;
         // Kept as object, so that the class loads without PresentationCore.
         private object _image1;
         private object _image2;
@@ -54,6 +55,16 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             ServiceLocator.TryResolve(out _sqlConnect);
             ServiceLocator.TryResolve(out _appSettings);
             Initialize();
+        }
+
+        /// <summary>What the editor was opened with (ContentBaseItemViewModel.Data), e.g. the condition types a page is limited to.</summary>
+        public object Data { get; set; }
+
+        /// <summary>A field shown on its own, over the whole page, instead of the groups.</summary>
+        public BasePropertyViewModel LargeProperty
+        {
+            get { return _largeProperty; }
+            set { SetProperty(ref _largeProperty, value, () => LargeProperty); }
         }
 
         /// <summary>The name of the shown record.</summary>

@@ -155,7 +155,7 @@ namespace ElementManagerControl.ViewModel.Content.Basisdaten.PropertyGridElement
         /// <summary>
         /// An empty or null name deletes nothing; the temporary flag is ignored here.
         /// </summary>
-        public static void DeleteData(ISQLConnect sqlConnect, string name, bool temporary)
+        public static void DeleteData(ISQLConnect sqlConnect, string name, bool temporary = false)
         {
             if (!String.IsNullOrEmpty(name))
             {

@@ -1,3 +1,4 @@
+using ElementManagerControl.Dialogs.VariableDesignSpecs.ViewModel;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
@@ -184,7 +185,7 @@ namespace ElementManagerControl.ViewModel.Content.Basisdaten.PropertyGridElement
         /// Removes the header, its items and the favourite entry under the same name; an empty name
         /// does nothing and the temporary flag is ignored.
         /// </summary>
-        public static void DeleteData(ISQLConnect sqlConnect, string name, bool temporary)
+        public static void DeleteData(ISQLConnect sqlConnect, string name, bool temporary = false)
         {
             if (!String.IsNullOrEmpty(name))
             {

@@ -1,7 +1,6 @@
 using System;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using WPFFramework.HelperClassen;
 
 namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 {
@@ -18,7 +17,6 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
         {
             _principleName = principleName;
             Label = new ConditionsPrincipleDeclarationCollectionTranslateViewModel().Parameter;
-            Icon = ResourceHelper.GetImageSourceFromConstantResource(ImageResources.EM_CONDITION_16);
             ExpanderButtons = EXPANDER_BUTTON_FLAGS.NEW;
             OnNewButtonClick += NewButtonClickMethod;
         }

@@ -220,7 +220,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
         /// ConditionPrinciple löschen
         /// </summary>
         /// <param name="temporary">false = endgülitges Löschen</param>
-        public static void DeleteData(ISQLConnect sqlConnect, string name, bool temporary)
+        public static void DeleteData(ISQLConnect sqlConnect, string name, bool temporary = false)
         {
             ConditionPrinciple conditionPrinciple = null;
             // A null or empty name does nothing at all: no record, filter rows, declarations or

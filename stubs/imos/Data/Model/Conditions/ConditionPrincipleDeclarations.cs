@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Conditions.ConditionPrincipleDeclarations: a record of table CONDITIONPRINCIPLEDECLARATIONS of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Conditions.ConditionPrincipleDeclarations: a record of table CONDITIONPRINCIPLEDECLARATIONS of the host's database (key NAME, IDENTIFIER).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.Conditions
 {
     public class ConditionPrincipleDeclarations : ImosDataBase, IConditionPrincipleDeclarations
     {
-        public ConditionPrincipleDeclarations(ISQLConnect sqlConnect) : base(sqlConnect, "CONDITIONPRINCIPLEDECLARATIONS", "NAME") { }
+        public ConditionPrincipleDeclarations(ISQLConnect sqlConnect) : base(sqlConnect, "CONDITIONPRINCIPLEDECLARATIONS", "NAME", "IDENTIFIER") { }
 
         public string Identifier { get => Get<string>("IDENTIFIER"); set => Set("IDENTIFIER", value); }
 
