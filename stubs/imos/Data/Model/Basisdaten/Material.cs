@@ -17,6 +17,18 @@ namespace imos.Data.Model.Basisdaten
 
         public int Surf_Loc { get => Get<int>("SURF_LOC"); set => Set("SURF_LOC", value); }
 
+        public string Comment { get => Get<string>("COMMENT"); set => Set("COMMENT", value); }
+
+        public string MatCat { get => Get<string>("MATCAT"); set => Set("MATCAT", value); }
+
+        public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
+
+        /// <summary>Deletes the material of that name (a temporary one the same way); the number deleted.</summary>
+        public static int Delete(ISQLConnect sqlConnect, string name, bool temporary)
+        {
+            return ImosTableStore.Table("MATERIAL").Delete(Where("NAME", name));
+        }
+
         /// <summary>Reads the record of that name; 1, or -1 when there is none.</summary>
         public int Read(string name) => Read(Where("NAME", name));
     }
