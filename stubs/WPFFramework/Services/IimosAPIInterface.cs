@@ -99,5 +99,8 @@ namespace WPFFramework.Services
 
         /// <summary>Checks the variables ($NAME, value) for cycles of references and for referenced variables they lack.</summary>
         CheckVariableListResult CheckVariableList(System.Collections.Generic.Dictionary<string, string> variables);
+
+        /// <summary>The compatibility bits (COMPATBITS) that a new connection of a connection situation gets; null when the host has none.</summary>
+        int? GetCompatibilityFlagsForNewConnection();
     }
 }

@@ -431,7 +431,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
           // The condition list is reloaded whether the dialog is accepted or cancelled, because
           // principles may have been created or changed in the tree. On accept, the returned name
           // is also selected.
-          var cb = new HistoryTree.HistoryTreeCallbackHandler
+          var cb = new Services.HistoryTree.HistoryTreeCallbackHandler
           {
             AcceptCallback = (value) =>
             {

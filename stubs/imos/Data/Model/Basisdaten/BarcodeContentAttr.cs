@@ -11,6 +11,12 @@ namespace imos.Data.Model.Basisdaten
     {
         public BarcodeContentAttr(ISQLConnect sqlConnect) : base(sqlConnect, "BARCODECONTENTATTR", "NAME") { }
 
+        public string Attribute { get => Get<string>("ATTRIBUTE"); set => Set("ATTRIBUTE", value); }
+
+        public int AttributeLength { get => Get<int>("ATTRIBUTELENGTH"); set => Set("ATTRIBUTELENGTH", value); }
+
+        public int AttributeStart { get => Get<int>("ATTRIBUTESTART"); set => Set("ATTRIBUTESTART", value); }
+
         public int AttributeType { get => Get<int>("ATTRIBUTETYPE"); set => Set("ATTRIBUTETYPE", value); }
 
         public int LNum { get => Get<int>("LNUM"); set => Set("LNUM", value); }

@@ -11,6 +11,8 @@ namespace imos.Data.Model.Connections
     {
         public ConnectionsAttrCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new ConnectionsAttr(c)) { }
 
+        public ObservableCollection<IConnectionsAttr> GetimosDataCollection(string name, int connum) => GetimosDataCollection(Where("NAME", name), Where("CONNUM", connum));
+
         public static int Delete(ISQLConnect sqlConnect, string name) => new ConnectionsAttrCollection(sqlConnect).DeleteAll(Where("NAME", name));
     }
 }
