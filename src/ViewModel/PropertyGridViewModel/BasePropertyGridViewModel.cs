@@ -98,28 +98,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             get { return Properties != null && Properties.Count > 0; }
         }
 
-        /// <summary>The preview image of the record.</summary>
-        public ImageSource Image1
-        {
-            get { return (ImageSource)_image1; }
-            set
-            {
-                _image1 = value;
-                OnPropertyChanged(() => Image1);
-            }
-        }
-
-        /// <summary>The second image of the record (e.g. its colour scheme).</summary>
-        public ImageSource Image2
-        {
-            get { return (ImageSource)_image2; }
-            set
-            {
-                _image2 = value;
-                OnPropertyChanged(() => Image2);
-            }
-        }
-
         /// <summary>Whether the images are shown.</summary>
         public bool IsImageVisibility
         {
@@ -339,12 +317,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         #endregion
 
         #region changed flag
-
-        /// <summary>The background of the page's row in a grid: marked while it holds changes.</summary>
-        public virtual Brush BackgroundColor
-        {
-            get { return DataChanged ? Brushes.LightYellow : Brushes.Transparent; }
-        }
 
         /// <summary>True once the user changed a value of the page.</summary>
         public bool IsChanged
@@ -774,15 +746,47 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
         }
 
+        /// <summary>The button of a combo box was clicked.</summary>
+        protected virtual void comboBoxPropertyViewModel_OnButtonClick(object sender, EventArgs e)
+        {
+        }
+
+        #endregion
+
+        #region images
+
+        /// <summary>The preview image of the record.</summary>
+        public ImageSource Image1
+        {
+            get { return (ImageSource)_image1; }
+            set
+            {
+                _image1 = value;
+                OnPropertyChanged(() => Image1);
+            }
+        }
+
+        /// <summary>The second image of the record (e.g. its colour scheme).</summary>
+        public ImageSource Image2
+        {
+            get { return (ImageSource)_image2; }
+            set
+            {
+                _image2 = value;
+                OnPropertyChanged(() => Image2);
+            }
+        }
+
+        /// <summary>The background of the page's row in a grid: marked while it holds changes.</summary>
+        public virtual Brush BackgroundColor
+        {
+            get { return DataChanged ? Brushes.LightYellow : Brushes.Transparent; }
+        }
+
         /// <summary>The image beside a field.</summary>
         protected virtual ImageSource GetImage<T>(IimosData fields, T fieldId)
         {
             return null;
-        }
-
-        /// <summary>The button of a combo box was clicked.</summary>
-        protected virtual void comboBoxPropertyViewModel_OnButtonClick(object sender, EventArgs e)
-        {
         }
 
         #endregion

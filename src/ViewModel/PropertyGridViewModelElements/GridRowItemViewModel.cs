@@ -22,6 +22,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         private RelayCommand _copyDataCommand;
         private RelayCommand _pasteDataCommand;
 
+        protected GridRowItemViewModel()
+        {
+            UniqueId = GetType().FullName;
+        }
+
         /// <summary>Whether the details of the row are shown.</summary>
         public virtual bool IsExpanded
         {
@@ -33,11 +38,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         public virtual ObservableCollection<BasePropertyViewModel> GetPropertiesExpander()
         {
             return Properties;
-        }
-
-        public string UniqueId
-        {
-            get { return GetType().FullName; }
         }
 
         public virtual bool IsCopyValueEnabled

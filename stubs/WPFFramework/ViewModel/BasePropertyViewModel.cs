@@ -22,6 +22,8 @@ namespace WPFFramework.ViewModel
         private object _image;
         private Func<IimosData, object> _imageFunc;
         private object _tag;
+        // Kept as object, so that the field loads without PresentationFramework.
+        private object _validationRule;
         private bool _contextMenuVisibility;
         private bool _editMenuItemCopyVisibility;
         private bool _editMenuItemCutVisibility;
@@ -50,20 +52,6 @@ namespace WPFFramework.ViewModel
             set { SetProperty(ref _imosData, value, () => ImosData); }
         }
 
-        /// <summary>The image beside the label: from the function given to SetImage, else the one set here.</summary>
-        public ImageSource Image
-        {
-            get { return (ImageSource)(_imageFunc != null ? _imageFunc(ImosData) : _image); }
-            set
-            {
-                _imageFunc = null;
-                _image = value;
-                OnPropertyChanged(() => Image);
-            }
-        }
-
-        /// <summary>The rule that checks the text of the field (see SimpleValidationRule); null for none.</summary>
-        public System.Windows.Controls.ValidationRule ValidationRule { get; set; }
 
         public object Tag
         {
@@ -100,12 +88,6 @@ namespace WPFFramework.ViewModel
                     OnPropertyChanged(() => BackgroundColorBool);
                 }
             }
-        }
-
-        /// <summary>The background of the field: marked while it is changed.</summary>
-        public virtual Brush BackgroundColor
-        {
-            get { return IsChanged ? Brushes.LightYellow : Brushes.Transparent; }
         }
 
         /// <summary>True while the background is marked (see BackgroundColor).</summary>
@@ -174,14 +156,6 @@ namespace WPFFramework.ViewModel
             SetProperty(ref _isEnabled, value, () => Enabled);
         }
 
-        /// <summary>The image is read through <paramref name="getImage"/> from <paramref name="imosData"/>.</summary>
-        public void SetImage(IimosData imosData, Func<IimosData, ImageSource> getImage)
-        {
-            ImosData = imosData;
-            _imageFunc = getImage == null ? (Func<IimosData, object>)null : data => getImage(data);
-            OnPropertyChanged(() => Image);
-        }
-
         /// <summary>UniqueId from the field id and the field's own record (see the overload with the record).</summary>
         public void SetUniqueId<T>(T fieldId, bool includeLabel = true)
         {
@@ -235,6 +209,42 @@ namespace WPFFramework.ViewModel
         public override string ToString()
         {
             return Label ?? base.ToString();
+        }
+
+        // The members with PresentationCore types come last: Mono, which runs the tests, reads the
+        // members in order when it lays out a subclass and stops at the first type it cannot load.
+
+        /// <summary>The image beside the label: from the function given to SetImage, else the one set here.</summary>
+        public ImageSource Image
+        {
+            get { return (ImageSource)(_imageFunc != null ? _imageFunc(ImosData) : _image); }
+            set
+            {
+                _imageFunc = null;
+                _image = value;
+                OnPropertyChanged(() => Image);
+            }
+        }
+
+        /// <summary>The background of the field: marked while it is changed.</summary>
+        public virtual Brush BackgroundColor
+        {
+            get { return IsChanged ? Brushes.LightYellow : Brushes.Transparent; }
+        }
+
+        /// <summary>The image is read through <paramref name="getImage"/> from <paramref name="imosData"/>.</summary>
+        public void SetImage(IimosData imosData, Func<IimosData, ImageSource> getImage)
+        {
+            ImosData = imosData;
+            _imageFunc = getImage == null ? (Func<IimosData, object>)null : data => getImage(data);
+            OnPropertyChanged(() => Image);
+        }
+
+        /// <summary>The rule that checks the text of the field (see SimpleValidationRule); null for none.</summary>
+        public System.Windows.Controls.ValidationRule ValidationRule
+        {
+            get { return (System.Windows.Controls.ValidationRule)_validationRule; }
+            set { _validationRule = value; }
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.CamDlMachinePrognameAttr: a record of table CAMDLMACHINEPROGNAMEATTR of the host's database (key NAME).
+// Stand-in for imos.Data.Model.PXM.CamDlMachinePrognameAttr: a record of table CAMDLMACHINEPROGNAMEATTR of the host's database (key MACHINE, SEQUENCENUM).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.PXM
 {
     public class CamDlMachinePrognameAttr : ImosDataBase, ICamDlMachinePrognameAttr
     {
-        public CamDlMachinePrognameAttr(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLMACHINEPROGNAMEATTR", "NAME") { }
+        public CamDlMachinePrognameAttr(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLMACHINEPROGNAMEATTR", "MACHINE", "SEQUENCENUM") { }
 
         public string Attribute { get => Get<string>("ATTRIBUTE"); set => Set("ATTRIBUTE", value); }
 

@@ -11,8 +11,8 @@ namespace imos.Data.Model.PXM
     {
         public CamDlMachinePrognameAttrCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlMachinePrognameAttr(c)) { }
 
-        public CamDlMachinePrognameAttrCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new CamDlMachinePrognameAttr(c), Where("NAME", name)) { }
+        public CamDlMachinePrognameAttrCollection(ISQLConnect sqlConnect, string machineName) : base(sqlConnect, c => new CamDlMachinePrognameAttr(c), Where("MACHINE", machineName)) { }
 
-        public static int Delete(ISQLConnect sqlConnect, string name) => new CamDlMachinePrognameAttrCollection(sqlConnect).DeleteAll(Where("NAME", name));
+        public static int Delete(ISQLConnect sqlConnect, string machineName) => new CamDlMachinePrognameAttrCollection(sqlConnect).DeleteAll(Where("MACHINE", machineName));
     }
 }
