@@ -45,6 +45,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private List<bool> _expanderStates;
         private int _nameMaxLength;
         private ObservableCollection<BasePropertyViewModel> _properties;
+        private BasePropertyViewModel _largeProperty;
         // Kept as object, so that the class loads without PresentationCore.
         private object _image1;
         private object _image2;
@@ -54,6 +55,16 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             ServiceLocator.TryResolve(out _sqlConnect);
             ServiceLocator.TryResolve(out _appSettings);
             Initialize();
+        }
+
+        /// <summary>What the editor was opened with (ContentBaseItemViewModel.Data), e.g. the condition types a page is limited to.</summary>
+        public object Data { get; set; }
+
+        /// <summary>A field shown on its own, over the whole page, instead of the groups.</summary>
+        public BasePropertyViewModel LargeProperty
+        {
+            get { return _largeProperty; }
+            set { SetProperty(ref _largeProperty, value, () => LargeProperty); }
         }
 
         /// <summary>The name of the shown record.</summary>
@@ -69,6 +80,37 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
             get { return _expanderButtons; }
             set { SetProperty(ref _expanderButtons, value, () => ExpanderButtons); }
+        }
+
+        /// <summary>
+        /// True when the user's rights hold <paramref name="flags"/>; <paramref name="defaultValue"/>
+        /// when no rights apply (no rights service, or the element manager not shown).
+        /// </summary>
+        protected bool GuiRightsHaveFlags(ImosUserRights.GuiFunctionality flags, bool defaultValue)
+        {
+            IImosUserRights userRights;
+            if (ServiceLocator.TryResolve(out userRights) && userRights != null && userRights.IsElementManagerVisible)
+            {
+                return userRights.GuiRights.HasFlag(flags);
+            }
+            return defaultValue;
+        }
+
+        /// <summary>
+        /// The row that imports and exports the record's file of <paramref name="dataType"/>; it
+        /// is enabled when the user may import and export.
+        /// </summary>
+        protected ImportExportPropertyViewModel CreateImportExportProperty(int importLabelId, string importLabel, int exportLabelId, string exportLabel, Func<string, bool> exportFunc, Func<string, bool> importFunc, Func<IntPtr, bool> modifyFunc, BinDataType dataType)
+        {
+            var field = new ImportExportPropertyViewModel();
+            field.ImportLabel = Translate(importLabelId, importLabel);
+            field.ExportLabel = Translate(exportLabelId, exportLabel);
+            field.ExportFunc = exportFunc;
+            field.ImportFunc = importFunc;
+            field.ModifyFunc = modifyFunc;
+            field.DataType = dataType;
+            field.Enabled = GuiRightsHaveFlags(ImosUserRights.GuiFunctionality.FUNCTIONALITY_GUI_EDIT_IMPORT_EXPORT, true);
+            return field;
         }
 
         /// <summary>Whether the name can be edited.</summary>
@@ -568,6 +610,49 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         protected ComboBoxPropertyViewModel CreateComboBox<T>(string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
         {
             return BindCombo(new ComboBoxPropertyViewModel(), label, fieldId, data, list);
+        }
+
+        /// <summary>A combo box that can be typed into; its list is the part names of partType.</summary>
+        protected EditableComboBoxPropertyViewModel CreateEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return CreateEditableComboBox(Translate(labelId, label), fieldId, data, partType);
+        }
+
+        protected EditableComboBoxPropertyViewModel CreateEditableComboBox<T>(string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return BindEditable(new EditableComboBoxPropertyViewModel(partType), label, fieldId, data);
+        }
+
+        protected VarEditableComboBoxPropertyViewModel CreateVarEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return CreateVarEditableComboBox(Translate(labelId, label), fieldId, data, partType);
+        }
+
+        protected VarEditableComboBoxPropertyViewModel CreateVarEditableComboBox<T>(string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return BindEditable(new VarEditableComboBoxPropertyViewModel(partType), label, fieldId, data);
+        }
+
+        private TField BindEditable<TField, T>(TField field, string label, T fieldId, IimosData data) where TField : EditableComboBoxPropertyViewModel
+        {
+            field.GetSelectFunc = d => GetComboBoxValue(d, fieldId);
+            field.SetSelectFunc = (d, value) => SetComboBoxValue(d, fieldId, value);
+            field.GetLength = d => GetStringLength(d, fieldId);
+            return Bind(field, label, fieldId, data);
+        }
+
+        /// <summary>A combo box with a button that raises comboBoxPropertyViewModel_OnButtonClick.</summary>
+        protected ComboBoxAndButtonPropertyViewModel CreateComboBoxAndButton<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
+        {
+            var field = BindCombo(new ComboBoxAndButtonPropertyViewModel(), Translate(labelId, label), fieldId, data, list);
+            field.OnButtonClick += comboBoxPropertyViewModel_OnButtonClick;
+            return field;
+        }
+
+        /// <summary>A text field that reads and writes through getFunc and setFunc.</summary>
+        protected TextBoxPropertyViewModel GetTextBoxProperty(string label, IimosData data, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc)
+        {
+            return PropertyGridHelperClass.GetTextBoxProperty(label, data, getFunc, setFunc);
         }
 
         /// <summary>A combo box whose items are sorted by name.</summary>
