@@ -16,6 +16,7 @@ using imos.Data;
 using ElementManagerControl.View;
 using WPFFramework.Services;
 using WPFFramework.Services.Message;
+using WPFFramework.Services.VariableResolver;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel.FolderTree;
 using WPFFramework.ViewModel.FolderTree.Constraints;
