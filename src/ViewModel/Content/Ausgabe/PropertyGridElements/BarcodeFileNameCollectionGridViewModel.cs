@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using WPFFramework.ViewModel;
+using imos.Base;
+using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
+using System.Windows;
+using System.Windows.Controls;
+using imos.Data.Model.Basisdaten;
+
+namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
+{
+    /// <summary>
+    /// Expander group that hosts the file-name parts of one barcode layout and adds a row through
+    /// its New button.
+    /// </summary>
+    public class BarcodeFileNameCollectionGridViewModel : GroupWithUserControlPropertyViewModel
+    {
+        private BarcodeFileNameCollectionViewModel _fileNameCollection;
+        private IBarcodeLayouts _barcodeLayouts;
+
+        public override bool IsContextMenuVisible
+        {
+            get { return false; }
+        }
+
+        private string _name = String.Empty;
+
+        /// <summary>
+        /// The layout must not be null; its name is copied at construction and not refreshed later.
+        /// </summary>
+        public BarcodeFileNameCollectionGridViewModel(IBarcodeLayouts layouts)
+        {
+            _barcodeLayouts = layouts;
+
+            _name = _barcodeLayouts.Name;
+
+            ExpanderButtons = EXPANDER_BUTTON_FLAGS.NEW;
+
+            this.Label = Translate(24229, "Dateiname");
+            
+            _fileNameCollection = new BarcodeFileNameCollectionViewModel(_barcodeLayouts);
+
+            SnapIn = _fileNameCollection;
+
+            OnNewButtonClick += OnNewButtonClickMethod;
+        }
+
+
+        /// <summary>
+        /// Refreshes the rows' object filter from the layout's object level; exceptions are only
+        /// logged.
+        /// </summary>
+        public void FillObjectFilterProperty()
+        {
+            try
+            {
+                if (_fileNameCollection != null)
+                {
+                    _fileNameCollection.FillObjectFilterProperty();
+                }
+            }
+            catch (Exception ex)
+            {
+                imosLogging.Log(CoderE._6100_InternalException, ex, "BarcodeFileNameCollectionGridViewModel->FillObjectFilterProperty: ");
+            }
+        }
+        public void SaveAs(string Name)
+        {
+            try 
+	        {
+                if (_fileNameCollection != null)
+                {
+                    this._fileNameCollection.SaveAs(Name);
+                }
+	        }
+	        catch (Exception ex)
+	        {
+		        imosLogging.Log(CoderE._6100_InternalException, ex, "BarcodeFileNameCollectionGridViewModel->SaveAs: ");
+	        }           
+        }
+
+        /// <summary>
+        /// The group counts as changed when either its own properties or the hosted collection
+        /// changed.
+        /// </summary>
+        protected override bool GetDataChanged()
+        {
+            bool isDataChanged = base.GetDataChanged();
+            if (!isDataChanged)
+            {
+                if (_fileNameCollection != null)
+                    isDataChanged = _fileNameCollection.DataChanged;
+            }
+            return isDataChanged;
+        }
+
+        void OnNewButtonClickMethod(object sender, EventArgs e)
+        {
+            try
+            {
+                if (_fileNameCollection != null)
+                {
+                    _fileNameCollection.AddNewItem();
+                }
+            }
+            catch (Exception ex)
+            {
+                imosLogging.Log(CoderE._6100_InternalException, ex, "BarcodeFileNameCollectionGridViewModel->OnNewButtonClickMethod: ");
+            }
+        }
+
+        /// <summary>
+        /// Unlike the other methods there is no null check; a missing collection ends in the logged
+        /// exception.
+        /// </summary>
+        internal void Clean()
+        {
+            try
+            {
+                this._fileNameCollection.Clean();
+            }
+            catch (Exception ex)
+            {
+                imosLogging.Log(CoderE._6100_InternalException, ex, "BarcodeFileNameCollectionGridViewModel->Clean: ");
+            }
+        }
+
+        /// <summary>
+        /// Copy and paste go through row ids, so pasted values are matched to rows by id, not by
+        /// position.
+        /// </summary>
+        public override object GetCopyPasteValue()
+        {
+            return CopyPasteFunctionality.GetCopyPasteDictionaryWithRowIds(new List<object> { _fileNameCollection });
+        }
+
+        public override void SetCopyPasteValue(object value)
+        {
+            CopyPasteFunctionality.SetCopyPasteValuesWithRowIds(value as Dictionary<string, object>, () => new List<object> { _fileNameCollection });
+        } 
+    }
+}
