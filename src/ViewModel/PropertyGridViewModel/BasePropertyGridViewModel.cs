@@ -508,6 +508,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         #endregion
 
+        /// <summary>Tells the receivers (ribbon bar, pages) that users or user-group rights were saved.</summary>
+        protected void UsersOrUserGrouprightsSaved()
+        {
+            _messageBroker?.TryReceive<ImosUserRights.IUpdatedUserRightsMessage>(new ImosUserRights.UpdatedUserRightsMessage());
+        }
+
         #region field factories
 
         // Every factory labels the field, binds it to the record (data, else the page's main

@@ -3,9 +3,10 @@ using imos.MVVMHelper;
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 {
     /// <summary>
-    /// Text field for a folder with a button that opens a folder dialog at the current value.
+    /// Text field for a folder with a button that opens a folder dialog at the current value; a
+    /// file-dialog field (InitialDir) that picks folders.
     /// </summary>
-    public class TextBoxWithSelectFolderDialogPropertyViewModel : TextBoxPropertyViewModel
+    public class TextBoxWithSelectFolderDialogPropertyViewModel : TextBoxWithOpenFiledialogPropertyViewModel
     {
         private RelayCommand _selectFolderDialogCommand;
 

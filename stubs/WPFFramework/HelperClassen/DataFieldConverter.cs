@@ -74,7 +74,7 @@ namespace WPFFramework.HelperClassen
         }
 
         /// <summary>As ConvertFloatFromString, for a whole-number column.</summary>
-        public static bool ConvertIntFromString(string text, Action<int> setValue, Action<string> setFormula = null)
+        public static bool ConvertIntFromString(this string text, Action<int> setValue, Action<string> setFormula = null)
         {
             int number;
             if (text != null && int.TryParse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out number))

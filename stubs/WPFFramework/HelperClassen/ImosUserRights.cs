@@ -38,6 +38,11 @@ namespace WPFFramework.HelperClassen
         {
         }
 
+        /// <summary>Sent when users or user-group rights were saved.</summary>
+        public class UpdatedUserRightsMessage : IUpdatedUserRightsMessage
+        {
+        }
+
         public GuiFunctionality GetGuiRights(object item, object context)
         {
             return GuiRights;

@@ -99,5 +99,14 @@ namespace WPFFramework.Services
 
         /// <summary>Checks the variables ($NAME, value) for cycles of references and for referenced variables they lack.</summary>
         CheckVariableListResult CheckVariableList(System.Collections.Generic.Dictionary<string, string> variables);
+
+        /// <summary>Sends a JSON request to the host's manager services; a negative result when it failed.</summary>
+        int exp_receiveJSONRequest(string request);
+
+        /// <summary>Sends a JSON request to the host's manager services; <paramref name="answer"/> gets the reply (at most <paramref name="bufferSize"/> characters).</summary>
+        int exp_receiveJSONRequestEx(string request, ref string answer, int bufferSize);
+
+        /// <summary>The licence values of the features of the host's dongle.</summary>
+        System.Collections.Generic.List<int> Dongle_GetAllLicense();
     }
 }

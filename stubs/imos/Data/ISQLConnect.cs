@@ -10,5 +10,8 @@ namespace imos.Data
         void OpenConnection();
 
         void CloseConnection();
+
+        /// <summary>An UPDATE of <paramref name="tableName"/> that sets <paramref name="values"/> on the rows matching <paramref name="where"/>.</summary>
+        ImosTableCommand GetUpdateCommand(string tableName, ParameterTemplate[] values, WhereTemplate[] where);
     }
 }

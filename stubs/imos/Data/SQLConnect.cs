@@ -29,5 +29,10 @@ namespace imos.Data
         {
             _connection?.Close();
         }
+
+        public ImosTableCommand GetUpdateCommand(string tableName, ParameterTemplate[] values, WhereTemplate[] where)
+        {
+            return new ImosTableCommand(tableName, values, where);
+        }
     }
 }

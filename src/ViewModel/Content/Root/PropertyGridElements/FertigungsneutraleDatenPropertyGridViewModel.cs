@@ -8,6 +8,7 @@ using ElementManagerControl.View;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using ImosGenPainter;
+using imos.Common;
 using imos.Data;
 using imos.Data.Model.Organizer;
 using imos.MVVMHelper;

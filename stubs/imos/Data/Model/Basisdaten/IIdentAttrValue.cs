@@ -7,5 +7,9 @@ namespace imos.Data.Model.Basisdaten
     public interface IIdentAttrValue : IimosData
     {
         string Attribute { get; set; }
+
+        string Name { get; set; }
+
+        string Value { get; set; }
     }
 }

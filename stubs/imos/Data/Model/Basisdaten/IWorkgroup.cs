@@ -27,6 +27,12 @@ namespace imos.Data.Model.Basisdaten
 
         int Machining { get; set; }
 
+        int Machining_Seq { get; set; }
+
+        string Name { get; set; }
+
+        bool Sys { get; set; }
+
         float Or_x { get; set; }
 
         float Or_y { get; set; }

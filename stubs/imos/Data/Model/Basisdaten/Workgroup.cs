@@ -33,6 +33,8 @@ namespace imos.Data.Model.Basisdaten
 
         public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 
+        public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
+
         public float Or_x { get => Get<float>("OR_X"); set => Set("OR_X", value); }
 
         public float Or_y { get => Get<float>("OR_Y"); set => Set("OR_Y", value); }

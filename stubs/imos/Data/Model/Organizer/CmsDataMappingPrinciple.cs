@@ -23,8 +23,11 @@ namespace imos.Data.Model.Organizer
 
         public static int Delete(ISQLConnect sqlConnect, string name) => new CmsDataMappingPrinciple(sqlConnect).Delete(Where("NAME", name));
 
-        /// <summary>The column of the principle's name.</summary>
-
-        public const string FIELD_ID_NAME = "NAME";
+        /// <summary>The fields of the record, each with its column (DataFieldName).</summary>
+        public enum FIELD_ID_NAME
+        {
+            [imos.Common.DataFieldName("TEXTLONG")]
+            TEXTLONG,
+        }
     }
 }
