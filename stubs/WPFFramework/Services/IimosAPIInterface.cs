@@ -97,6 +97,12 @@ namespace WPFFramework.Services
         /// <summary>The host's article calculation dialog, opened on <paramref name="variable"/>; true with the chosen one when it was confirmed.</summary>
         bool DoArtCalcDlg(ref string variable, IntPtr parentWindow);
 
+        /// <summary>Makes the host load the connection situation <paramref name="name"/> into its cache before it is shown.</summary>
+        void ImosPreLoadConnectionSituation(string name);
+
+        /// <summary>Whether the host shows the field <paramref name="fieldId"/> (a GlobalFieldIds value).</summary>
+        bool? IsFieldVisible(GlobalFieldIds fieldId);
+
         /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
         bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
 
