@@ -11,8 +11,6 @@ using WPFFramework.Services.Message;
 using WPFFramework.HelperClassen;
 using System.Windows.Controls;
 
-using AutoCADInterface.Services.Message;
-
 namespace ElementManagerControl.View.OrderData
 {
     /// <summary>
