@@ -130,10 +130,10 @@ namespace ElementManagerControl.View
         DependencyProperty.Register("FavouriteCommand", typeof(ICommand), typeof(ElementManagerView), new PropertyMetadata(null));
 
         public static readonly DependencyProperty HierarchySplitContainerWidthProperty =
-        DependencyProperty.Register("HierarchySplitContainerWidth", typeof(double), typeof(ElementManagerView), new PropertyMetadata(null));
+        DependencyProperty.Register("HierarchySplitContainerWidth", typeof(double), typeof(ElementManagerView), new PropertyMetadata(double.NaN));
 
         public static readonly DependencyProperty PinnedStatusProperty =
-         DependencyProperty.Register("PinnedStatus", typeof(bool), typeof(ElementManagerView), new PropertyMetadata(null));
+         DependencyProperty.Register("PinnedStatus", typeof(bool), typeof(ElementManagerView), new PropertyMetadata(false));
 
         private IMessageBroker _messageBroker;
 

@@ -22,6 +22,7 @@ namespace WPFFramework.ViewModel
         private object _image;
         private Func<IimosData, object> _imageFunc;
         private object _tag;
+        private object _validationRule;
         private bool _contextMenuVisibility;
         private bool _editMenuItemCopyVisibility;
         private bool _editMenuItemCutVisibility;
@@ -115,6 +116,16 @@ namespace WPFFramework.ViewModel
         {
             get { return _contextMenuVisibility; }
             set { SetProperty(ref _contextMenuVisibility, value, () => ContextMenuVisibility); }
+        }
+
+        /// <summary>
+        /// The field's own check of an entered value, which SimpleValidationRule hands on to; kept
+        /// as object like the image, so the field loads without PresentationFramework.
+        /// </summary>
+        public System.Windows.Controls.ValidationRule ValidationRule
+        {
+            get { return (System.Windows.Controls.ValidationRule)_validationRule; }
+            set { _validationRule = value; }
         }
 
         public bool EditMenuItemCopyVisibility
