@@ -45,6 +45,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private List<bool> _expanderStates;
         private int _nameMaxLength;
         private ObservableCollection<BasePropertyViewModel> _properties;
+        private BasePropertyViewModel _largeProperty;
         // Kept as object, so that the class loads without PresentationCore.
         private object _image1;
         private object _image2;
@@ -56,11 +57,60 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             Initialize();
         }
 
+        /// <summary>What the editor was opened with (ContentBaseItemViewModel.Data), e.g. the condition types a page is limited to.</summary>
+        public object Data { get; set; }
+
+        /// <summary>A field shown on its own, over the whole page, instead of the groups.</summary>
+        public BasePropertyViewModel LargeProperty
+        {
+            get { return _largeProperty; }
+            set { SetProperty(ref _largeProperty, value, () => LargeProperty); }
+        }
+
         /// <summary>The name of the shown record.</summary>
         public virtual string Name
         {
             get { return _name; }
             set { SetProperty(ref _name, value, () => Name); }
+        }
+
+        private EXPANDER_BUTTON_FLAGS _expanderButtons = EXPANDER_BUTTON_FLAGS.NONE;
+        /// <summary>The header buttons of the group that shows this grid.</summary>
+        public EXPANDER_BUTTON_FLAGS ExpanderButtons
+        {
+            get { return _expanderButtons; }
+            set { SetProperty(ref _expanderButtons, value, () => ExpanderButtons); }
+        }
+
+        /// <summary>
+        /// True when the user's rights hold <paramref name="flags"/>; <paramref name="defaultValue"/>
+        /// when no rights apply (no rights service, or the element manager not shown).
+        /// </summary>
+        protected bool GuiRightsHaveFlags(ImosUserRights.GuiFunctionality flags, bool defaultValue)
+        {
+            IImosUserRights userRights;
+            if (ServiceLocator.TryResolve(out userRights) && userRights != null && userRights.IsElementManagerVisible)
+            {
+                return userRights.GuiRights.HasFlag(flags);
+            }
+            return defaultValue;
+        }
+
+        /// <summary>
+        /// The row that imports and exports the record's file of <paramref name="dataType"/>; it
+        /// is enabled when the user may import and export.
+        /// </summary>
+        protected ImportExportPropertyViewModel CreateImportExportProperty(int importLabelId, string importLabel, int exportLabelId, string exportLabel, Func<string, bool> exportFunc, Func<string, bool> importFunc, Func<IntPtr, bool> modifyFunc, BinDataType dataType)
+        {
+            var field = new ImportExportPropertyViewModel();
+            field.ImportLabel = Translate(importLabelId, importLabel);
+            field.ExportLabel = Translate(exportLabelId, exportLabel);
+            field.ExportFunc = exportFunc;
+            field.ImportFunc = importFunc;
+            field.ModifyFunc = modifyFunc;
+            field.DataType = dataType;
+            field.Enabled = GuiRightsHaveFlags(ImosUserRights.GuiFunctionality.FUNCTIONALITY_GUI_EDIT_IMPORT_EXPORT, true);
+            return field;
         }
 
         /// <summary>Whether the name can be edited.</summary>
@@ -88,28 +138,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         public bool PropertyGridVisible
         {
             get { return Properties != null && Properties.Count > 0; }
-        }
-
-        /// <summary>The preview image of the record.</summary>
-        public ImageSource Image1
-        {
-            get { return (ImageSource)_image1; }
-            set
-            {
-                _image1 = value;
-                OnPropertyChanged(() => Image1);
-            }
-        }
-
-        /// <summary>The second image of the record (e.g. its colour scheme).</summary>
-        public ImageSource Image2
-        {
-            get { return (ImageSource)_image2; }
-            set
-            {
-                _image2 = value;
-                OnPropertyChanged(() => Image2);
-            }
         }
 
         /// <summary>Whether the images are shown.</summary>
@@ -229,15 +257,40 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return null;
         }
 
-        /// <summary>Disposes the fields of the grid, except those in IgnoreDestroyProperties.</summary>
+        /// <summary>
+        /// Disposes the fields of the grid, within groups too, except those in
+        /// IgnoreDestroyProperties, which the page shows again after a rebuild.
+        /// </summary>
         protected virtual void DestroyProperties()
+        {
+            if (Properties != null)
+                Destroy(Properties);
+        }
+
+        private void Destroy(IEnumerable<BasePropertyViewModel> properties)
+        {
+            foreach (var property in properties.ToList())
+            {
+                if (property == null || IgnoreDestroyProperties.Contains(property))
+                    continue;
+                var group = property as GroupPropertyViewModel;
+                if (group != null && group.Properties != null)
+                {
+                    Destroy(group.Properties);
+                    group.Properties.Clear();
+                }
+                property.Dispose();
+            }
+        }
+
+        /// <summary>Enables or disables every field.</summary>
+        public virtual void SetEnabled(bool value)
         {
             if (Properties == null)
                 return;
-            foreach (var property in Properties.ToList())
+            foreach (var property in Properties)
             {
-                if (property != null && !IgnoreDestroyProperties.Contains(property))
-                    property.Dispose();
+                property.Enabled = value;
             }
         }
 
@@ -279,12 +332,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         /// <summary>Disables every field, e.g. for a write-protected record.</summary>
         public virtual void DisableTheProperties()
         {
-            if (Properties == null)
-                return;
-            foreach (var property in Properties)
-            {
-                property.Enabled = false;
-            }
+            SetEnabled(false);
         }
 
         /// <summary>Makes the view read Image2 again.</summary>
@@ -311,12 +359,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         #endregion
 
         #region changed flag
-
-        /// <summary>The background of the page's row in a grid: marked while it holds changes.</summary>
-        public virtual Brush BackgroundColor
-        {
-            get { return DataChanged ? Brushes.LightYellow : Brushes.Transparent; }
-        }
 
         /// <summary>True once the user changed a value of the page.</summary>
         public bool IsChanged
@@ -570,10 +612,104 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return BindCombo(new ComboBoxPropertyViewModel(), label, fieldId, data, list);
         }
 
+        /// <summary>A combo box that can be typed into; its list is the part names of partType.</summary>
+        protected EditableComboBoxPropertyViewModel CreateEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return CreateEditableComboBox(Translate(labelId, label), fieldId, data, partType);
+        }
+
+        protected EditableComboBoxPropertyViewModel CreateEditableComboBox<T>(string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return BindEditable(new EditableComboBoxPropertyViewModel(partType), label, fieldId, data);
+        }
+
+        protected VarEditableComboBoxPropertyViewModel CreateVarEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return CreateVarEditableComboBox(Translate(labelId, label), fieldId, data, partType);
+        }
+
+        protected VarEditableComboBoxPropertyViewModel CreateVarEditableComboBox<T>(string label, T fieldId, IimosData data, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE partType)
+        {
+            return BindEditable(new VarEditableComboBoxPropertyViewModel(partType), label, fieldId, data);
+        }
+
+        private TField BindEditable<TField, T>(TField field, string label, T fieldId, IimosData data) where TField : EditableComboBoxPropertyViewModel
+        {
+            field.GetSelectFunc = d => GetComboBoxValue(d, fieldId);
+            field.SetSelectFunc = (d, value) => SetComboBoxValue(d, fieldId, value);
+            field.GetLength = d => GetStringLength(d, fieldId);
+            return Bind(field, label, fieldId, data);
+        }
+
+        /// <summary>A combo box with a button that raises comboBoxPropertyViewModel_OnButtonClick.</summary>
+        protected ComboBoxAndButtonPropertyViewModel CreateComboBoxAndButton<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
+        {
+            var field = BindCombo(new ComboBoxAndButtonPropertyViewModel(), Translate(labelId, label), fieldId, data, list);
+            field.OnButtonClick += comboBoxPropertyViewModel_OnButtonClick;
+            return field;
+        }
+
+        /// <summary>A text field that reads and writes through getFunc and setFunc.</summary>
+        protected TextBoxPropertyViewModel GetTextBoxProperty(string label, IimosData data, Func<IimosData, string> getFunc, Action<IimosData, string> setFunc)
+        {
+            return PropertyGridHelperClass.GetTextBoxProperty(label, data, getFunc, setFunc);
+        }
+
         /// <summary>A combo box whose items are sorted by name.</summary>
         protected ComboBoxPropertyViewModel CreateSortedComboBox<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
         {
             return BindCombo(new ComboBoxPropertyViewModel(), Translate(labelId, label), fieldId, data, list?.OrderBy(item => item.Name));
+        }
+
+        /// <summary>A favourite combo box that can be typed into: it shows GetComboBoxValue and writes through SetStringValue.</summary>
+        private TField BindFavorite<TField, T>(TField field, string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled, bool valueIsString) where TField : FavoriteEditableComboBoxPropertyViewModel
+        {
+            if (favoritesEnabled.HasValue)
+                field.FavoritesEnabled = favoritesEnabled.Value;
+            field.FavoriteType = favoriteType;
+            field.GetSelectFunc = d => GetComboBoxValue(d, fieldId);
+            field.GetFunc = valueIsString ? (Func<IimosData, string>)(d => GetStringValue(d, fieldId)) : d => Convert.ToString(GetComboBoxValue(d, fieldId));
+            field.SetFunc = (d, value) => SetStringValue(d, fieldId, value);
+            field.GetLength = d => GetStringLength(d, fieldId);
+            field.OnButtonClick += comboBoxPropertyViewModel_OnButtonClick;
+            return Bind(field, label, fieldId, data);
+        }
+
+        protected FavoriteComboBoxPropertyViewModel CreateFavoriteComboBox<T>(int labelId, string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            var field = new FavoriteComboBoxPropertyViewModel();
+            if (favoritesEnabled.HasValue)
+                field.FavoritesEnabled = favoritesEnabled.Value;
+            field.FavoriteType = favoriteType;
+            field.GetSelectFunc = d => GetComboBoxValue(d, fieldId);
+            field.SetSelectFunc = (d, value) => SetComboBoxValue(d, fieldId, value);
+            field.OnButtonClick += comboBoxPropertyViewModel_OnButtonClick;
+            return Bind(field, Translate(labelId, label), fieldId, data);
+        }
+
+        protected FavoriteEditableComboBoxPropertyViewModel CreateFavoriteEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return BindFavorite(new FavoriteEditableComboBoxPropertyViewModel(), Translate(labelId, label), fieldId, data, favoriteType, favoritesEnabled, false);
+        }
+
+        protected FavoriteEditableComboBoxPropertyViewModel CreateFavoriteEditableComboBox<T>(int labelId, string label, T fieldId, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return CreateFavoriteEditableComboBox(labelId, label, fieldId, null, favoriteType, favoritesEnabled);
+        }
+
+        protected FavoriteVarEditableComboBoxPropertyViewModel CreateFavoriteVarEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return BindFavorite(new FavoriteVarEditableComboBoxPropertyViewModel(), Translate(labelId, label), fieldId, data, favoriteType, favoritesEnabled, true);
+        }
+
+        protected GridFavoriteEditableComboBoxPropertyViewModel CreateGridFavoriteEditableComboBox<T>(T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return BindFavorite(new GridFavoriteEditableComboBoxPropertyViewModel(), null, fieldId, data, favoriteType, favoritesEnabled, false);
+        }
+
+        protected GridFavoriteVarEditableComboBoxPropertyViewModel CreateGridFavoriteVarEditableComboBox<T>(T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return BindFavorite(new GridFavoriteVarEditableComboBoxPropertyViewModel(), null, fieldId, data, favoriteType, favoritesEnabled, true);
         }
 
         protected DateTimePickerPropertyViewModel CreateDateTimePicker<T>(int labelId, string label, T fieldId, IimosData data, DateTimePickerPropertyViewModel.InputModeFlags inputMode)
@@ -695,15 +831,47 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
         }
 
+        /// <summary>The button of a combo box was clicked.</summary>
+        protected virtual void comboBoxPropertyViewModel_OnButtonClick(object sender, EventArgs e)
+        {
+        }
+
+        #endregion
+
+        #region images
+
+        /// <summary>The preview image of the record.</summary>
+        public ImageSource Image1
+        {
+            get { return (ImageSource)_image1; }
+            set
+            {
+                _image1 = value;
+                OnPropertyChanged(() => Image1);
+            }
+        }
+
+        /// <summary>The second image of the record (e.g. its colour scheme).</summary>
+        public ImageSource Image2
+        {
+            get { return (ImageSource)_image2; }
+            set
+            {
+                _image2 = value;
+                OnPropertyChanged(() => Image2);
+            }
+        }
+
+        /// <summary>The background of the page's row in a grid: marked while it holds changes.</summary>
+        public virtual Brush BackgroundColor
+        {
+            get { return DataChanged ? Brushes.LightYellow : Brushes.Transparent; }
+        }
+
         /// <summary>The image beside a field.</summary>
         protected virtual ImageSource GetImage<T>(IimosData fields, T fieldId)
         {
             return null;
-        }
-
-        /// <summary>The button of a combo box was clicked.</summary>
-        protected virtual void comboBoxPropertyViewModel_OnButtonClick(object sender, EventArgs e)
-        {
         }
 
         #endregion

@@ -22,6 +22,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         private RelayCommand _copyDataCommand;
         private RelayCommand _pasteDataCommand;
 
+        protected GridRowItemViewModel()
+        {
+            UniqueId = GetType().FullName;
+        }
+
         /// <summary>Whether the details of the row are shown.</summary>
         public virtual bool IsExpanded
         {
@@ -35,10 +40,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             return Properties;
         }
 
-        public string UniqueId
-        {
-            get { return GetType().FullName; }
-        }
+        /// <summary>The key of the row within its grid, e.g. the attribute that the row holds.</summary>
+        public string Id { get; set; }
 
         public virtual bool IsCopyValueEnabled
         {

@@ -106,7 +106,15 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         /// </summary>
         public bool IsContextMenuNotVisible
         {
-            get { return !IsCopyValueEnabled; }
+            get { return !IsCopyValueEnabled || !IsContextMenuVisible; }
+        }
+
+        /// <summary>
+        /// A group whose header offers no copy and paste hides the context menu.
+        /// </summary>
+        public virtual bool IsContextMenuVisible
+        {
+            get { return true; }
         }
 
         private RelayCommand CreateCommand(Action<object> execute)
@@ -130,9 +138,26 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         }
 
         /// <summary>
-        /// Removes every child row; with dispose the rows are disposed as well.
+        /// Rows that DestroyProperties removes but does not dispose, so that they can be shown again.
         /// </summary>
-        public void DestroyProperties(bool dispose = false)
+        public List<BasePropertyViewModel> IgnoreDestroyProperties { get; } = new List<BasePropertyViewModel>();
+
+        private bool _isExpanderVisible = true;
+        /// <summary>
+        /// False shows the rows without the expander around them.
+        /// </summary>
+        public bool IsExpanderVisible
+        {
+            get { return _isExpanderVisible; }
+            set { SetProperty(ref _isExpanderVisible, value, () => IsExpanderVisible); }
+        }
+
+        /// <summary>
+        /// Removes every child row; with dispose the rows are disposed as well, except those in
+        /// IgnoreDestroyProperties; silent empties the group without notifying the view, for a
+        /// caller that sets new rows at once.
+        /// </summary>
+        public void DestroyProperties(bool dispose = false, bool silent = false)
         {
             if (Properties == null)
                 return;
@@ -140,16 +165,31 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             {
                 foreach (var property in new List<BasePropertyViewModel>(Properties))
                 {
-                    property.Dispose();
+                    if (!IgnoreDestroyProperties.Contains(property))
+                        property.Dispose();
                 }
             }
-            Properties.Clear();
+            if (silent)
+                _properties = new ObservableCollection<BasePropertyViewModel>();
+            else
+                Properties.Clear();
+        }
+
+        /// <summary>
+        /// Makes the view read the values of every child row again.
+        /// </summary>
+        public void RefreshGroupProperties()
+        {
+            foreach (var property in Properties)
+            {
+                property.RefreshValue();
+            }
         }
 
         /// <summary>
         /// Enables or disables the group and every child.
         /// </summary>
-        public override void SetEnabled(bool value)
+        protected override void SetEnabled(bool value)
         {
             base.SetEnabled(value);
             if (Properties == null)

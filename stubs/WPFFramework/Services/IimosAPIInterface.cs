@@ -58,6 +58,15 @@ namespace WPFFramework.Services
 
         string TxtCommandTxt(int id, int command, string txt, int num1, int num2);
 
+        /// <summary>The host's language, country and length unit.</summary>
+        void GetLocaleSettings(ref string language, ref string country, ref Unit unit, ref bool flag);
+
+        /// <summary>Evaluates <paramref name="formula"/>; false when it is not valid.</summary>
+        bool GetFormulaValue(out double value, string formula);
+
+        /// <summary>The host's material-category dialog; true with <paramref name="category"/> set when the user chose one.</summary>
+        bool DoMatCatDlg(ref string category, IntPtr parentWindow);
+
         /// <summary>The value of a setting of the host's environment; a negative result when it is not set.</summary>
         int GetImosEnvSetting(string name, out string value);
 
@@ -72,5 +81,38 @@ namespace WPFFramework.Services
 
         /// <summary>The colour data of a render material of the host's material drawing; false when it has none.</summary>
         bool GetDwgRenderMatInfo(string material, out double colorFactor, out double blendFactor, out string texture, out double red, out double green, out double blue);
+
+        /// <summary>Makes the host forget the connections it has worked out, after connection sets changed; a negative result on failure.</summary>
+        int ResetConnectionCacheResultDbCache();
+
+        /// <summary>Deletes the host's stack files of the long part <paramref name="name"/>.</summary>
+        void DeleteStackFiles(string name, LongPartType type);
+
+        /// <summary>The order number of the host's current drawing; false when there is none.</summary>
+        bool GetGlobalDocAuftragsnummer(out string projectId);
+
+        /// <summary>The folder of the project <paramref name="projectId"/>; false when there is none.</summary>
+        bool GetPathToProjectDir(ref string path, string projectId);
+
+        /// <summary>The host's article calculation dialog, opened on <paramref name="variable"/>; true with the chosen one when it was confirmed.</summary>
+        bool DoArtCalcDlg(ref string variable, IntPtr parentWindow);
+
+        /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
+        bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
+
+        /// <summary>Opens the host's variables dialog over the window.</summary>
+        void ShowVariableDialog(IntPtr windowHandle);
+
+        /// <summary>The value of a key of a section of the host's ini file; <paramref name="defaultValue"/> when it is not set. A negative result when it is not set.</summary>
+        int GetImosIniSetting(string section, string key, string defaultValue, out string value);
+
+        /// <summary>Shows the element manager on the favourites of a kind; 1 (ImosApiReturn.OK) with <paramref name="favorite"/> set when the user picked one.</summary>
+        int ShowElementManagerWithFavoriteItem(ref string favorite, int favoriteType, IntPtr parentWindow);
+
+        /// <summary>Checks the variables ($NAME, value) for cycles of references and for referenced variables they lack.</summary>
+        CheckVariableListResult CheckVariableList(System.Collections.Generic.Dictionary<string, string> variables);
+
+        /// <summary>The compatibility bits (COMPATBITS) that a new connection of a connection situation gets; null when the host has none.</summary>
+        int? GetCompatibilityFlagsForNewConnection();
     }
 }

@@ -22,6 +22,7 @@ namespace WPFFramework.ViewModel
         private object _image;
         private Func<IimosData, object> _imageFunc;
         private object _tag;
+        // Kept as object, so that the field loads without PresentationFramework.
         private object _validationRule;
         private bool _contextMenuVisibility;
         private bool _editMenuItemCopyVisibility;
@@ -51,17 +52,6 @@ namespace WPFFramework.ViewModel
             set { SetProperty(ref _imosData, value, () => ImosData); }
         }
 
-        /// <summary>The image beside the label: from the function given to SetImage, else the one set here.</summary>
-        public ImageSource Image
-        {
-            get { return (ImageSource)(_imageFunc != null ? _imageFunc(ImosData) : _image); }
-            set
-            {
-                _imageFunc = null;
-                _image = value;
-                OnPropertyChanged(() => Image);
-            }
-        }
 
         public object Tag
         {
@@ -71,6 +61,9 @@ namespace WPFFramework.ViewModel
 
         /// <summary>The key of the field's value in a copy-paste dictionary (see SetUniqueId).</summary>
         public string UniqueId { get; protected set; }
+
+        /// <summary>The field id given to SetUniqueId, by which a page finds its field.</summary>
+        public object UniqueFieldId { get; private set; }
 
         public bool IsVisible
         {
@@ -100,12 +93,6 @@ namespace WPFFramework.ViewModel
             }
         }
 
-        /// <summary>The background of the field: marked while it is changed.</summary>
-        public virtual Brush BackgroundColor
-        {
-            get { return IsChanged ? Brushes.LightYellow : Brushes.Transparent; }
-        }
-
         /// <summary>True while the background is marked (see BackgroundColor).</summary>
         public bool BackgroundColorBool
         {
@@ -116,16 +103,6 @@ namespace WPFFramework.ViewModel
         {
             get { return _contextMenuVisibility; }
             set { SetProperty(ref _contextMenuVisibility, value, () => ContextMenuVisibility); }
-        }
-
-        /// <summary>
-        /// The field's own check of an entered value, which SimpleValidationRule hands on to; kept
-        /// as object like the image, so the field loads without PresentationFramework.
-        /// </summary>
-        public System.Windows.Controls.ValidationRule ValidationRule
-        {
-            get { return (System.Windows.Controls.ValidationRule)_validationRule; }
-            set { _validationRule = value; }
         }
 
         public bool EditMenuItemCopyVisibility
@@ -177,17 +154,9 @@ namespace WPFFramework.ViewModel
         {
         }
 
-        public virtual void SetEnabled(bool value)
+        protected virtual void SetEnabled(bool value)
         {
             SetProperty(ref _isEnabled, value, () => Enabled);
-        }
-
-        /// <summary>The image is read through <paramref name="getImage"/> from <paramref name="imosData"/>.</summary>
-        public void SetImage(IimosData imosData, Func<IimosData, ImageSource> getImage)
-        {
-            ImosData = imosData;
-            _imageFunc = getImage == null ? (Func<IimosData, object>)null : data => getImage(data);
-            OnPropertyChanged(() => Image);
         }
 
         /// <summary>UniqueId from the field id and the field's own record (see the overload with the record).</summary>
@@ -202,6 +171,7 @@ namespace WPFFramework.ViewModel
         /// </summary>
         public virtual void SetUniqueId<T>(T fieldId, IimosData imosData, bool includeLabel = true)
         {
+            UniqueFieldId = fieldId;
             object dataType = imosData != null ? (object)imosData.GetType().GUID : string.Empty;
             UniqueId = includeLabel && Label != null
                 ? CopyPasteFunctionality.FormatUniqueIdString(fieldId, dataType, Label)
@@ -209,7 +179,7 @@ namespace WPFFramework.ViewModel
         }
 
         /// <summary>UniqueId from the given ids, joined as CopyPasteFunctionality.FormatUniqueIdString does.</summary>
-        protected void SetUniqueIdString(object id, params object[] optionalIds)
+        public void SetUniqueIdString(object id, params object[] optionalIds)
         {
             UniqueId = CopyPasteFunctionality.FormatUniqueIdString(id, optionalIds);
         }
@@ -217,6 +187,17 @@ namespace WPFFramework.ViewModel
         /// <summary>Makes the view read the value again.</summary>
         public virtual void RefreshValue()
         {
+        }
+
+        /// <summary>True when the field holds an invalid value (see GetIsError).</summary>
+        public bool IsError
+        {
+            get { return GetIsError(); }
+        }
+
+        protected virtual bool GetIsError()
+        {
+            return false;
         }
 
         protected virtual void SetChange(bool changed)
@@ -232,6 +213,42 @@ namespace WPFFramework.ViewModel
         public override string ToString()
         {
             return Label ?? base.ToString();
+        }
+
+        // The members with PresentationCore types come last: Mono, which runs the tests, reads the
+        // members in order when it lays out a subclass and stops at the first type it cannot load.
+
+        /// <summary>The image beside the label: from the function given to SetImage, else the one set here.</summary>
+        public ImageSource Image
+        {
+            get { return (ImageSource)(_imageFunc != null ? _imageFunc(ImosData) : _image); }
+            set
+            {
+                _imageFunc = null;
+                _image = value;
+                OnPropertyChanged(() => Image);
+            }
+        }
+
+        /// <summary>The background of the field: marked while it is changed.</summary>
+        public virtual Brush BackgroundColor
+        {
+            get { return IsChanged ? Brushes.LightYellow : Brushes.Transparent; }
+        }
+
+        /// <summary>The image is read through <paramref name="getImage"/> from <paramref name="imosData"/>.</summary>
+        public void SetImage(IimosData imosData, Func<IimosData, ImageSource> getImage)
+        {
+            ImosData = imosData;
+            _imageFunc = getImage == null ? (Func<IimosData, object>)null : data => getImage(data);
+            OnPropertyChanged(() => Image);
+        }
+
+        /// <summary>The rule that checks the text of the field (see SimpleValidationRule); null for none.</summary>
+        public System.Windows.Controls.ValidationRule ValidationRule
+        {
+            get { return (System.Windows.Controls.ValidationRule)_validationRule; }
+            set { _validationRule = value; }
         }
     }
 }

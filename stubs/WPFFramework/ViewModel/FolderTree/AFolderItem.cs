@@ -1,5 +1,7 @@
 // Stand-in for WPFFramework.ViewModel.FolderTree.AFolderItem: the base of the folder tree nodes; a container node takes dropped nodes.
+using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Media;
@@ -13,13 +15,16 @@ namespace WPFFramework.ViewModel.FolderTree
     public abstract class AFolderItem : ViewModelBase, IFolderItem, IDropable
     {
         private string _name;
+        private string _displayedName;
+        private EnumShare.FolderItemType _type;
+        private bool _textForeground;
         private IimosData _data;
         private IFolderItem _parent;
         private ObservableCollection<IFolderItem> _subItems;
         private bool _isExpanded;
         private FOLDERITEM_STATE _folderitemState;
         private bool _isSticky;
-        private ImageSource _icon;
+        private object _icon;
         private bool _isEditMode;
 
         public string Name
@@ -29,7 +34,23 @@ namespace WPFFramework.ViewModel.FolderTree
         }
 
         /// <summary>The name the tree shows.</summary>
-        public virtual string DisplayedName => Name;
+        public virtual string DisplayedName
+        {
+            get { return _displayedName ?? Name; }
+            set { SetProperty(ref _displayedName, value, () => DisplayedName); }
+        }
+
+        public EnumShare.FolderItemType Type
+        {
+            get { return _type; }
+            set { SetProperty(ref _type, value, () => Type); }
+        }
+
+        public bool TextForeground
+        {
+            get { return _textForeground; }
+            set { SetProperty(ref _textForeground, value, () => TextForeground); }
+        }
 
         public IimosData Data
         {
@@ -75,7 +96,7 @@ namespace WPFFramework.ViewModel.FolderTree
 
         public ImageSource Icon
         {
-            get { return _icon; }
+            get { return _icon as ImageSource; }
             set { SetProperty(ref _icon, value, () => Icon); }
         }
 
@@ -108,6 +129,33 @@ namespace WPFFramework.ViewModel.FolderTree
             SubItems.Add(child);
             child.Parent = this;
             OnPropertyChanged(() => HasSubItems);
+        }
+
+        public bool IsDirectory { get; set; }
+
+        public int Dir_Id { get; set; }
+
+        public int CompareName(string name)
+        {
+            return string.Compare(Name, name, StringComparison.CurrentCultureIgnoreCase);
+        }
+
+        /// <summary>This node, then the nodes below it, depth first.</summary>
+        public IEnumerator<IFolderItem> GetEnumerator()
+        {
+            yield return this;
+            if (SubItems == null)
+                yield break;
+            foreach (var child in SubItems.ToList())
+            {
+                foreach (var item in child)
+                    yield return item;
+            }
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 }

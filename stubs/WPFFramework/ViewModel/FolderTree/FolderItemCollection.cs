@@ -1,5 +1,8 @@
 // Stand-in for WPFFramework.ViewModel.FolderTree.FolderItemCollection: the child nodes of a folder tree node, for the folders of one folder table.
+using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using imos.Data;
 using imos.Data.Model.Folder;
 using WPFFramework.ViewModel.FolderTree.Constraints;
@@ -21,5 +24,43 @@ namespace WPFFramework.ViewModel.FolderTree
 
         /// <summary>The node whose children these are.</summary>
         public IFolderItem ParentItem { get; set; }
+
+        /// <summary>The tree of the folder table: the root folder (PARENTID 0) with its entries below it; null when the table has no root.</summary>
+        public IFolderItem BuildFolderItemTree()
+        {
+            return BuildFolderItemTree(null);
+        }
+
+        /// <summary>As BuildFolderItemTree(), keeping only the entries of these names and the folders above them.</summary>
+        public IFolderItem BuildFolderItemTree(List<string> names)
+        {
+            var rows = ImosTableStore.Table(Folder.GetFolderTableName(FolderTable)).Rows;
+            var root = rows.FirstOrDefault(r => Convert.ToInt32(r["PARENTID"]) == 0);
+            return root == null ? null : BuildItem(rows, root, null, names, true, TypeOf(root));
+        }
+
+        /// <summary>The folders of a table have the type of its root folder; the other entries are records.</summary>
+        private static IFolderItem BuildItem(List<Dictionary<string, object>> rows, Dictionary<string, object> row, IFolderItem parent, List<string> names, bool isRoot, object folderType)
+        {
+            var item = new FolderItem { Name = Convert.ToString(row["NAME"]), Parent = parent, SubItems = new ObservableCollection<IFolderItem>() };
+            int id = Convert.ToInt32(row["ID"]);
+            item.IsDirectory = isRoot || Equals(TypeOf(row), folderType);
+            if (item.IsDirectory)
+                item.Dir_Id = id;
+            foreach (var child in rows.Where(r => Convert.ToInt32(r["PARENTID"]) == id))
+            {
+                IFolderItem sub = BuildItem(rows, child, item, names, false, folderType);
+                if (sub != null)
+                    item.SubItems.Add(sub);
+            }
+            bool keep = isRoot || names == null || item.HasSubItems || names.Contains(item.Name);
+            return keep ? item : null;
+        }
+
+        private static object TypeOf(Dictionary<string, object> row)
+        {
+            object type;
+            return row.TryGetValue("TYPE", out type) ? Convert.ToInt32(type) : (object)null;
+        }
     }
 }

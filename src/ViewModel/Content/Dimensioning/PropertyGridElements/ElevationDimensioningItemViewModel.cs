@@ -5,11 +5,9 @@ using System.Windows;
 using System.Windows.Media;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.HelperClassen.FieldGenerators;
-using ElementManagerControl.Models.Content.Dimensioning;
 using ElementManagerControl.Services;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.ViewModel.PropertyGridViewModels;
 using imos.Base;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
@@ -433,7 +431,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
           // The condition list is reloaded whether the dialog is accepted or cancelled, because
           // principles may have been created or changed in the tree. On accept, the returned name
           // is also selected.
-          var cb = new HistoryTree.HistoryTreeCallbackHandler
+          var cb = new Services.HistoryTree.HistoryTreeCallbackHandler
           {
             AcceptCallback = (value) =>
             {

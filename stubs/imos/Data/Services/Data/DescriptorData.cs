@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Services.Data.DescriptorData: looks up the descriptors (table DESCRIPTOR) of ImosTableStore.
+// Stand-in for imos.Data.Services.Data.DescriptorData: asks whether a descriptor (table of imos.Data.Model.Descriptor.Descriptor) is stored.
 using imos.Data.Model.Descriptor;
 using imos.MVVMHelper;
 
@@ -6,10 +6,11 @@ namespace imos.Data.Services.Data
 {
     public class DescriptorData
     {
+        /// <summary>True when a descriptor of that name is stored.</summary>
         public bool Exists(string name)
         {
             ServiceLocator.TryResolve(out ISQLConnect sqlConnect);
-            return Descriptor.HasDescriptor(sqlConnect, name);
+            return new DescriptorCollection(sqlConnect).Exists(name);
         }
     }
 }

@@ -1,7 +1,7 @@
-// Stand-in for WPFFramework.HelperClassen.StringExtensionmethods: text checks of the framework.
+// Stand-in for the framework's StringExtensionmethods (text checks), which it declares in namespace System.
 using System.Linq;
 
-namespace WPFFramework.HelperClassen
+namespace System
 {
     public static class StringExtensionmethods
     {
@@ -15,6 +15,12 @@ namespace WPFFramework.HelperClassen
         public static bool ContainsAnyOf(this string value, params char[] chars)
         {
             return value != null && chars != null && value.IndexOfAny(chars) >= 0;
+        }
+
+        /// <summary>As WPFFramework.HelperClassen.DataFieldConverter.ConvertFloatFromString, for the text it is called on.</summary>
+        public static bool ConvertFloatFromString(this string text, Action<float> setValue, Action<string> setFormula = null)
+        {
+            return WPFFramework.HelperClassen.DataFieldConverter.ConvertFloatFromString(text, setValue, setFormula);
         }
 
         /// <summary>True when both texts are equal (ordinal) or both are null.</summary>
