@@ -1089,6 +1089,32 @@ namespace ElementManagerControl.ViewModel.Content.Konstruktionsprinzipien.Proper
         }
 
         /// <summary>
+        /// Writes the loaded drawer back under its name. For an inhouse drawer with sides the zone,
+        /// prim and inhouse records are written too, the size lists replace the stored sizes and
+        /// the sides are saved.
+        /// </summary>
+        public void SaveData()
+        {
+            if (_schubkasten == null)
+                return;
+            _schubkasten.Update();
+            _front?.Update();
+            _part?.Update();
+            if (_schubkasten.Type == 5 && _groupSeiten != null)
+            {
+                _drzone?.Update();
+                _drprim?.Update();
+                _drinhause?.Update();
+                Drawersize.Delete(_sqlConnect, _schubkasten.Name);
+                sizedepthcollection.ForEach(InsertDrawersize);
+                sizeheightcollection.ForEach(InsertDrawersize);
+                _groupSeiten.Save();
+            }
+            _articleXmlGroup?.SaveData();
+            SetChange(false);
+        }
+
+        /// <summary>
         /// Copies the drawer under a new name. Each loaded record is renamed in memory and
         /// inserted, so the view model now stands for the copy. Zone, prim, inhouse, sizes and
         /// sides are copied only for type 5 with a sides group. It throws if no main record is
