@@ -9,6 +9,7 @@ using imos.MVVMHelper;
 using WPFFramework.ContextMenus.DynContextMenus;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
+using WPFFramework.Model.Production;
 
 namespace ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElements
 

@@ -3,6 +3,7 @@ using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using WPFFramework.ViewModel;
+using WPFFramework.Model.Production;
 
 namespace ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElements
 {

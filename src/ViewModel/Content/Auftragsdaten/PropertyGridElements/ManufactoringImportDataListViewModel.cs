@@ -7,6 +7,7 @@ using System.Collections;
 using imos.Data;
 using imos.MVVMHelper;
 using imos.LicenseManager;
+using WPFFramework.Model.Production;
 
 namespace ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElements
 {

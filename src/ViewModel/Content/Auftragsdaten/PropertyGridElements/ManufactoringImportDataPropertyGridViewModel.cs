@@ -1,6 +1,7 @@
 namespace ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElements
 {
     using System;
+    using WPFFramework.Model.Production;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.ComponentModel;

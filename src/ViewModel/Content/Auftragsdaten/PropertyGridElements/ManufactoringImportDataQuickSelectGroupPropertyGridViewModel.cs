@@ -13,6 +13,7 @@ using WPFFramework.ViewModel;
 
 #endregion
 using imos.Data.Model.Basisdaten;
+using WPFFramework.Model.Production;
 
 namespace ElementManagerControl.ViewModel.Content.Auftragsdaten.PropertyGridElements
 {

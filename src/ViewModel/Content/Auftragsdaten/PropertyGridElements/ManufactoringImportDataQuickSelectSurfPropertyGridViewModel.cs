@@ -8,6 +8,7 @@ using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
 using imos.MVVMHelper;
 using imos.Data.Model.Basisdaten;
+using WPFFramework.Model.Production;
 #region imosEventsPubNamespace
 #endregion
 
