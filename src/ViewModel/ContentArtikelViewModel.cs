@@ -3,7 +3,6 @@ using ElementManagerControl.ViewModel.Content;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using imos.Data;
 using imos.Data.Model.Folder;
-using imos.Data.Sql;
 using imos.MVVMHelper;
 using imos.Translation;
 using Microsoft.Win32;

@@ -1,4 +1,3 @@
-using imos.Data.DataAccessLayer;
 using imos.Data.Model.ArticleXml;
 using imos.Data.Model.Folder;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;

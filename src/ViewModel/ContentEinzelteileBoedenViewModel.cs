@@ -1,6 +1,4 @@
-using ElementManagerControl.Views;
 using imos.Data;
-using imos.Data.Helper;
 using imos.Data.Model.Folder;
 using imos.MVVMHelper;
 using System;

@@ -5,7 +5,6 @@ using imos.Base;
 using static imos.Data.Model.Folder.Folder;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel.FolderTree.Constraints;
-using static ElementManagerControl.Contract.CommonNames;
 using EnumShare;
 
 namespace ElementManagerControl.ViewModel

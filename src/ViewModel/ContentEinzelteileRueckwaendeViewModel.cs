@@ -3,7 +3,6 @@ using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using static imos.Data.Model.Folder.Folder;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel.FolderTree.Constraints;
-using static ElementManagerControl.Contract.CommonNames;
 using EnumShare;
 
 namespace ElementManagerControl.ViewModel

@@ -1,7 +1,6 @@
 using System;
 using imos.Base;
 using EnumShare;
-using ConstEM;
 using WPFFramework;
 using WPFFramework.HelperClassen;
 using imos.Data.Model.Folder;

@@ -9,7 +9,6 @@ using EnumShare;
 using ElementManagerControl.Model;
 using ElementManagerControl.ViewModel.Content;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
-using ElementManagerControl.Visualization;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 using ElementManagerControl.ViewModel.Content.Dimensioning;
