@@ -45,6 +45,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private List<bool> _expanderStates;
         private int _nameMaxLength;
         private ObservableCollection<BasePropertyViewModel> _properties;
+        private BasePropertyViewModel _largeProperty;
         // Kept as object, so that the class loads without PresentationCore.
         private object _image1;
         private object _image2;
@@ -54,6 +55,16 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             ServiceLocator.TryResolve(out _sqlConnect);
             ServiceLocator.TryResolve(out _appSettings);
             Initialize();
+        }
+
+        /// <summary>What the editor was opened with (ContentBaseItemViewModel.Data), e.g. the condition types a page is limited to.</summary>
+        public object Data { get; set; }
+
+        /// <summary>A field shown on its own, over the whole page, instead of the groups.</summary>
+        public BasePropertyViewModel LargeProperty
+        {
+            get { return _largeProperty; }
+            set { SetProperty(ref _largeProperty, value, () => LargeProperty); }
         }
 
         /// <summary>The name of the shown record.</summary>
@@ -127,28 +138,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         public bool PropertyGridVisible
         {
             get { return Properties != null && Properties.Count > 0; }
-        }
-
-        /// <summary>The preview image of the record.</summary>
-        public ImageSource Image1
-        {
-            get { return (ImageSource)_image1; }
-            set
-            {
-                _image1 = value;
-                OnPropertyChanged(() => Image1);
-            }
-        }
-
-        /// <summary>The second image of the record (e.g. its colour scheme).</summary>
-        public ImageSource Image2
-        {
-            get { return (ImageSource)_image2; }
-            set
-            {
-                _image2 = value;
-                OnPropertyChanged(() => Image2);
-            }
         }
 
         /// <summary>Whether the images are shown.</summary>
@@ -371,12 +360,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         #region changed flag
 
-        /// <summary>The background of the page's row in a grid: marked while it holds changes.</summary>
-        public virtual Brush BackgroundColor
-        {
-            get { return DataChanged ? Brushes.LightYellow : Brushes.Transparent; }
-        }
-
         /// <summary>True once the user changed a value of the page.</summary>
         public bool IsChanged
         {
@@ -496,6 +479,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         }
 
         #endregion
+
+        /// <summary>Tells the receivers (ribbon bar, pages) that users or user-group rights were saved.</summary>
+        protected void UsersOrUserGrouprightsSaved()
+        {
+            _messageBroker?.TryReceive<ImosUserRights.IUpdatedUserRightsMessage>(new ImosUserRights.UpdatedUserRightsMessage());
+        }
 
         #region field factories
 
@@ -848,15 +837,47 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
         }
 
+        /// <summary>The button of a combo box was clicked.</summary>
+        protected virtual void comboBoxPropertyViewModel_OnButtonClick(object sender, EventArgs e)
+        {
+        }
+
+        #endregion
+
+        #region images
+
+        /// <summary>The preview image of the record.</summary>
+        public ImageSource Image1
+        {
+            get { return (ImageSource)_image1; }
+            set
+            {
+                _image1 = value;
+                OnPropertyChanged(() => Image1);
+            }
+        }
+
+        /// <summary>The second image of the record (e.g. its colour scheme).</summary>
+        public ImageSource Image2
+        {
+            get { return (ImageSource)_image2; }
+            set
+            {
+                _image2 = value;
+                OnPropertyChanged(() => Image2);
+            }
+        }
+
+        /// <summary>The background of the page's row in a grid: marked while it holds changes.</summary>
+        public virtual Brush BackgroundColor
+        {
+            get { return DataChanged ? Brushes.LightYellow : Brushes.Transparent; }
+        }
+
         /// <summary>The image beside a field.</summary>
         protected virtual ImageSource GetImage<T>(IimosData fields, T fieldId)
         {
             return null;
-        }
-
-        /// <summary>The button of a combo box was clicked.</summary>
-        protected virtual void comboBoxPropertyViewModel_OnButtonClick(object sender, EventArgs e)
-        {
         }
 
         #endregion

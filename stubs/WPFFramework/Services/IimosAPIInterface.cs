@@ -82,6 +82,21 @@ namespace WPFFramework.Services
         /// <summary>The colour data of a render material of the host's material drawing; false when it has none.</summary>
         bool GetDwgRenderMatInfo(string material, out double colorFactor, out double blendFactor, out string texture, out double red, out double green, out double blue);
 
+        /// <summary>Makes the host forget the connections it has worked out, after connection sets changed; a negative result on failure.</summary>
+        int ResetConnectionCacheResultDbCache();
+
+        /// <summary>Deletes the host's stack files of the long part <paramref name="name"/>.</summary>
+        void DeleteStackFiles(string name, LongPartType type);
+
+        /// <summary>The order number of the host's current drawing; false when there is none.</summary>
+        bool GetGlobalDocAuftragsnummer(out string projectId);
+
+        /// <summary>The folder of the project <paramref name="projectId"/>; false when there is none.</summary>
+        bool GetPathToProjectDir(ref string path, string projectId);
+
+        /// <summary>The host's article calculation dialog, opened on <paramref name="variable"/>; true with the chosen one when it was confirmed.</summary>
+        bool DoArtCalcDlg(ref string variable, IntPtr parentWindow);
+
         /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
         bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
 
@@ -96,5 +111,17 @@ namespace WPFFramework.Services
 
         /// <summary>Checks the variables ($NAME, value) for cycles of references and for referenced variables they lack.</summary>
         CheckVariableListResult CheckVariableList(System.Collections.Generic.Dictionary<string, string> variables);
+
+        /// <summary>Sends a JSON request to the host's manager services; a negative result when it failed.</summary>
+        int exp_receiveJSONRequest(string request);
+
+        /// <summary>Sends a JSON request to the host's manager services; <paramref name="answer"/> gets the reply (at most <paramref name="bufferSize"/> characters).</summary>
+        int exp_receiveJSONRequestEx(string request, ref string answer, int bufferSize);
+
+        /// <summary>The licence values of the features of the host's dongle.</summary>
+        System.Collections.Generic.List<int> Dongle_GetAllLicense();
+
+        /// <summary>The compatibility bits (COMPATBITS) that a new connection of a connection situation gets; null when the host has none.</summary>
+        int? GetCompatibilityFlagsForNewConnection();
     }
 }
