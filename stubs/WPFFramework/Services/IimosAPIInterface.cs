@@ -85,6 +85,18 @@ namespace WPFFramework.Services
         /// <summary>Makes the host forget the connections it has worked out, after connection sets changed; a negative result on failure.</summary>
         int ResetConnectionCacheResultDbCache();
 
+        /// <summary>Deletes the host's stack files of the long part <paramref name="name"/>.</summary>
+        void DeleteStackFiles(string name, LongPartType type);
+
+        /// <summary>The order number of the host's current drawing; false when there is none.</summary>
+        bool GetGlobalDocAuftragsnummer(out string projectId);
+
+        /// <summary>The folder of the project <paramref name="projectId"/>; false when there is none.</summary>
+        bool GetPathToProjectDir(ref string path, string projectId);
+
+        /// <summary>The host's article calculation dialog, opened on <paramref name="variable"/>; true with the chosen one when it was confirmed.</summary>
+        bool DoArtCalcDlg(ref string variable, IntPtr parentWindow);
+
         /// <summary>The host's drawer dialog, opened on <paramref name="drawerType"/>; true with the chosen drawer when it was confirmed.</summary>
         bool DoDrawerDlg(ref string drawerType, IntPtr parentWindow);
 
@@ -99,5 +111,65 @@ namespace WPFFramework.Services
 
         /// <summary>Checks the variables ($NAME, value) for cycles of references and for referenced variables they lack.</summary>
         CheckVariableListResult CheckVariableList(System.Collections.Generic.Dictionary<string, string> variables);
+
+        /// <summary>The preset sizes (cut distances) of the host's part <paramref name="name"/>; bits 1, 2 and 4 of the result mark X, Y and Z as given.</summary>
+        uint HoleKmsVorgabemasse(string name, ref double x, ref double y, ref double z);
+
+        /// <summary>The preset sizes of the part the host has loaded (ReadKmsBauteilData); bits 1, 2 and 4 of the result mark X, Y and Z as given.</summary>
+        uint HoleKmsVorgabemasse(out double x, out double y, out double z);
+
+        /// <summary>Makes the host load the part <paramref name="name"/> for its part dialogs.</summary>
+        void ReadKmsBauteilData(string name);
+
+        /// <summary>Makes the host write the machining data of the loaded part under <paramref name="name"/>.</summary>
+        void WriteAllKmsMppData(string name, bool flag);
+
+        /// <summary>The host's part type dialog for the loaded part.</summary>
+        void DoKmsBauteilTypDlg(IntPtr parentWindow);
+
+        /// <summary>The host's machining dialog of a kind for the loaded part.</summary>
+        void DoKmsMachiningDlg(MachiningType type, IntPtr parentWindow);
+
+        /// <summary>The number of machinings of a kind of the loaded part.</summary>
+        int CountKmsMachinings(MachiningType type);
+
+        /// <summary>The host's machining dialog of a kind for the child <paramref name="documentNumber"/> of a section.</summary>
+        void DoMvkMachiningDlg(int documentNumber, MachiningType type, IntPtr parentWindow);
+
+        /// <summary>The number of machinings of all kinds of the child <paramref name="documentNumber"/>.</summary>
+        int CountAllMvkMachiningsOfChild(int documentNumber);
+
+        /// <summary>The number of machinings of a kind of the child <paramref name="documentNumber"/>.</summary>
+        int CountMvkMachiningsOfChild(int documentNumber, MachiningType machiningType);
+
+        /// <summary>Whether the host shows the field; null when it doesn't know it.</summary>
+        bool? IsFieldVisible(GlobalFieldIds fieldId);
+
+        /// <summary>True with <paramref name="value"/> set when the text is a plain number (no formula, no variable).</summary>
+        bool IsSimpleDouble(string text, out double value);
+
+        /// <summary>The host's article design dialog for the article <paramref name="name"/>; -1 when it could not be opened.</summary>
+        int CallModifyArticleDialog(string name, IntPtr parentWindow);
+
+        /// <summary>The host's dimensioning dialog, opened on <paramref name="name"/>; true with the chosen one when it was confirmed.</summary>
+        bool DoDimDialog(ref string name, IntPtr parentWindow);
+
+        /// <summary>Makes the host load the connection situation <paramref name="name"/> before it is read.</summary>
+        void ImosPreLoadConnectionSituation(string name);
+
+        /// <summary>The compatibility flags of a new connection; null when the host has none.</summary>
+        int? GetCompatibilityFlagsForNewConnection();
+
+        /// <summary>Links the FXF file into the folder <paramref name="dirId"/>; true with the name of the new record.</summary>
+        bool InsertFXFLink(string fileName, int dirId, ref string name);
+
+        /// <summary>The feature numbers of the host's licences.</summary>
+        System.Collections.Generic.List<int> Dongle_GetAllLicense();
+
+        /// <summary>Hands a JSON request to the host.</summary>
+        void exp_receiveJSONRequest(string request);
+
+        /// <summary>Hands a JSON request to the host; <paramref name="answer"/> gets its answer, at most <paramref name="maxLength"/> characters.</summary>
+        void exp_receiveJSONRequestEx(string request, ref string answer, int maxLength);
     }
 }
