@@ -157,9 +157,6 @@ namespace WPFFramework.Services
         /// <summary>Makes the host load the connection situation <paramref name="name"/> before it is read.</summary>
         void ImosPreLoadConnectionSituation(string name);
 
-        /// <summary>The compatibility flags of a new connection; null when the host has none.</summary>
-        int? GetCompatibilityFlagsForNewConnection();
-
         /// <summary>Links the FXF file into the folder <paramref name="dirId"/>; true with the name of the new record.</summary>
         bool InsertFXFLink(string fileName, int dirId, ref string name);
 
@@ -171,5 +168,8 @@ namespace WPFFramework.Services
 
         /// <summary>Hands a JSON request to the host; <paramref name="answer"/> gets its answer, at most <paramref name="maxLength"/> characters.</summary>
         void exp_receiveJSONRequestEx(string request, ref string answer, int maxLength);
+
+        /// <summary>The compatibility bits (COMPATBITS) that a new connection of a connection situation gets; null when the host has none.</summary>
+        int? GetCompatibilityFlagsForNewConnection();
     }
 }
