@@ -223,12 +223,8 @@ namespace Host
         public List<int> Dongle_GetAllLicense() => new List<int>();
 
         // The host's JSON requests: there is no host to answer them.
-        public void exp_receiveJSONRequest(string request)
-        {
-        }
+        public int exp_receiveJSONRequest(string request) => -1;
 
-        public void exp_receiveJSONRequestEx(string request, ref string answer, int maxLength)
-        {
-        }
+        public int exp_receiveJSONRequestEx(string request, ref string answer, int bufferSize) => -1;
     }
 }

@@ -160,14 +160,14 @@ namespace WPFFramework.Services
         /// <summary>Links the FXF file into the folder <paramref name="dirId"/>; true with the name of the new record.</summary>
         bool InsertFXFLink(string fileName, int dirId, ref string name);
 
-        /// <summary>The feature numbers of the host's licences.</summary>
+        /// <summary>Sends a JSON request to the host's manager services; a negative result when it failed.</summary>
+        int exp_receiveJSONRequest(string request);
+
+        /// <summary>Sends a JSON request to the host's manager services; <paramref name="answer"/> gets the reply (at most <paramref name="bufferSize"/> characters).</summary>
+        int exp_receiveJSONRequestEx(string request, ref string answer, int bufferSize);
+
+        /// <summary>The licence values of the features of the host's dongle.</summary>
         System.Collections.Generic.List<int> Dongle_GetAllLicense();
-
-        /// <summary>Hands a JSON request to the host.</summary>
-        void exp_receiveJSONRequest(string request);
-
-        /// <summary>Hands a JSON request to the host; <paramref name="answer"/> gets its answer, at most <paramref name="maxLength"/> characters.</summary>
-        void exp_receiveJSONRequestEx(string request, ref string answer, int maxLength);
 
         /// <summary>The compatibility bits (COMPATBITS) that a new connection of a connection situation gets; null when the host has none.</summary>
         int? GetCompatibilityFlagsForNewConnection();
