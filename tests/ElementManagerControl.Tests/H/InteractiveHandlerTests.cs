@@ -3,12 +3,16 @@ using ElementManagerControl.Services.Interactive;
 using ElementManagerControl.ViewModel.InteractiveControls;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
+using imos.Data.Model.Bauteile;
 using imos.Data.Model.Konstruktionsprinzipien;
+using imos.Data.Model.Variables;
+using WPFFramework.HelperClassen;
 using Xunit;
 
 namespace ElementManagerControl.Tests
 {
-    /// <summary>The preview of a record draws the part definition that the record leads to.</summary>
+    /// <summary>The preview of a variable's record: the factory picks the handler by record type, and the
+    /// handler draws the part definition that the record leads to.</summary>
     public class InteractiveHandlerTests : IDisposable
     {
         public InteractiveHandlerTests()
@@ -42,6 +46,19 @@ namespace ElementManagerControl.Tests
             // door -> its left single door -> that single door's part definition
             Assert.Equal("Front 19", DrawnName(new InteractiveDoorHandler(door)));
             Assert.Equal("Cover 16", DrawnName(new InteractiveBlendeHandler(cover)));
+        }
+
+        [Fact]
+        public void Factory_PicksTheHandlerOfTheRecordBehindAVariable()
+        {
+            var factory = new InteractiveControlHandlerFactory();
+
+            IInteractiveHandler kms = factory.Create(IMOSVARIABLELIST_TYPE.KMS, "Front 19");
+            Assert.IsType<InteractiveKmsHandler>(kms);
+            Assert.Equal("Front 19", DrawnName(kms));
+            Assert.IsType<InteractiveBlendeHandler>(factory.Create(IMOSVARIABLELIST_TYPE.BLENDE, "Cover"));
+            Assert.IsType<InteractiveExtruparIctHandler>(factory.Create(new Extrupar(null) { IsICT = true }));
+            Assert.IsType<InteractiveNullHandler>(factory.Create((IImos)null));
         }
     }
 }
