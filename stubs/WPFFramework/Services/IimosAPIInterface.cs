@@ -171,11 +171,5 @@ namespace WPFFramework.Services
 
         /// <summary>The compatibility bits (COMPATBITS) that a new connection of a connection situation gets; null when the host has none.</summary>
         int? GetCompatibilityFlagsForNewConnection();
-
-        /// <summary>The preset dimensions of part definition <paramref name="kmsName"/>; a bit set of the dimensions that are preset (1 X, 2 Y, 4 Z).</summary>
-        uint HoleKmsVorgabemasse(string kmsName, ref double x, ref double y, ref double z);
-
-        /// <summary>True when <paramref name="text"/> is a plain number, given in <paramref name="value"/>.</summary>
-        bool IsSimpleDouble(string text, out double value);
     }
 }
