@@ -11,8 +11,8 @@ namespace imos.Data.Model.Organizer
     {
         public CMSRawMatCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CMSRawMat(c)) { }
 
-        public ObservableCollection<ICMSRawMat> GetimosDataCollection(string name, float thk) => GetimosDataCollection(Where("NAME", name), Where("THK", thk));
+        public ObservableCollection<ICMSRawMat> GetimosDataCollection(string name, float thk) => GetimosDataCollection(Where("IMOSMATID", name), Where("H", thk));
 
-        public static int Delete(ISQLConnect sqlConnect, string name) => new CMSRawMatCollection(sqlConnect).DeleteAll(Where("NAME", name));
+        public static int Delete(ISQLConnect sqlConnect, string name) => new CMSRawMatCollection(sqlConnect).DeleteAll(Where("IMOSMATID", name));
     }
 }
