@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Conditions.ConditionsComparisons: a record of table CONDITIONSCOMPARISONS of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Conditions.ConditionsComparisons: a record of table CONDITIONSCOMPARISONS of the host's database (key CONDITIONID, NAME).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.Conditions
 {
     public class ConditionsComparisons : ImosDataBase, IConditionsComparisons
     {
-        public ConditionsComparisons(ISQLConnect sqlConnect) : base(sqlConnect, "CONDITIONSCOMPARISONS", "NAME") { }
+        public ConditionsComparisons(ISQLConnect sqlConnect) : base(sqlConnect, "CONDITIONSCOMPARISONS", "CONDITIONID", "NAME") { }
 
         public int ConditionId { get => Get<int>("CONDITIONID"); set => Set("CONDITIONID", value); }
     }

@@ -11,6 +11,7 @@ namespace imos.Data.Model.Conditions
     {
         public ConditionsComparisonsCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new ConditionsComparisons(c)) { }
 
-        public ConditionsComparisonsCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new ConditionsComparisons(c), Where("NAME", name)) { }
+        /// <summary>The rows of the conditions listed in <paramref name="conditionIds"/> ("3,7,12").</summary>
+        public ConditionsComparisonsCollection(ISQLConnect sqlConnect, string conditionIds) : base(sqlConnect, c => new ConditionsComparisons(c), new WhereTemplate { ID = "CONDITIONID", Value = (conditionIds ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(id => int.Parse(id.Trim())).ToList(), condition = WhereCondition.IN }) { }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Conditions.ConditionsOperations: a record of table CONDITIONSOPERATIONS of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Conditions.ConditionsOperations: a record of table CONDITIONSOPERATIONS of the host's database (key CONDITIONID, NAME).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.Conditions
 {
     public class ConditionsOperations : ImosDataBase, IConditionsOperations
     {
-        public ConditionsOperations(ISQLConnect sqlConnect) : base(sqlConnect, "CONDITIONSOPERATIONS", "NAME") { }
+        public ConditionsOperations(ISQLConnect sqlConnect) : base(sqlConnect, "CONDITIONSOPERATIONS", "CONDITIONID", "NAME") { }
 
         public int ConditionId { get => Get<int>("CONDITIONID"); set => Set("CONDITIONID", value); }
     }

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Descriptor.DescriptorValues: a record of table DESCRIPTORVALUES of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Descriptor.DescriptorValues: a record of table DESCRIPTORVALUES of the host's database (key NAME, NODENUM).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.Descriptor
 {
     public class DescriptorValues : ImosDataBase, IDescriptorValues
     {
-        public DescriptorValues(ISQLConnect sqlConnect) : base(sqlConnect, "DESCRIPTORVALUES", "NAME") { }
+        public DescriptorValues(ISQLConnect sqlConnect) : base(sqlConnect, "DESCRIPTORVALUES", "NAME", "NODENUM") { }
 
         public string Comment { get => Get<string>("COMMENT"); set => Set("COMMENT", value); }
 

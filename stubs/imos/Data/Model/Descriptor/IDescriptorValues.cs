@@ -11,5 +11,9 @@ namespace imos.Data.Model.Descriptor
         string Lindiv { get; set; }
 
         string Name { get; set; }
+
+        string Comment { get; set; }
+
+        int NodeNum { get; set; }
     }
 }
