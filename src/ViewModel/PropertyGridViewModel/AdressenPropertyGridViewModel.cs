@@ -274,10 +274,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             if (_adress != null)
             {
                 // internals
-                ObservableCollection<DataListElement> ocorderConditions = new ConditionCollection(_sqlConnect, 1, "").GetCollectionNameList();
+                ObservableCollection<DataListElement> ocorderConditions = new imos.Data.Model.Organizer.ConditionCollection(_sqlConnect, 1, "").GetCollectionNameList();
                 gp.Properties.Add(CreateComboBox(19124, "Lieferbedingung", FIELD_ID.ORDERCONDITION, _adress, ocorderConditions));
 
-                ObservableCollection<DataListElement> ocConditions = new ConditionCollection(_sqlConnect, 0, "").GetCollectionNameList();
+                ObservableCollection<DataListElement> ocConditions = new imos.Data.Model.Organizer.ConditionCollection(_sqlConnect, 0, "").GetCollectionNameList();
                 gp.Properties.Add(CreateComboBox(19125, "Zahlungsbedingung", FIELD_ID.PAYMENTCONDITION, _adress, ocConditions));
 
                 // calcshemes - damit der Benutzer das auswählen kann

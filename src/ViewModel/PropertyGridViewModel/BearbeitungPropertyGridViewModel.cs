@@ -1,5 +1,3 @@
-using ElementManagerControl.MathHelper;
-using ElementManagerControl.View.Content.Bauteile;
 using ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using ElementManagerControl.ViewModel.Content;

@@ -12,7 +12,6 @@ using System.Windows;
 using System.Windows.Media;
 using imos.MVVMHelper;
 using EnumShare;
-using ImosLib;
 using ElementManagerControl.HelperClassen;
 using imos.Data.Services.Data;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;

@@ -12,7 +12,6 @@ using System.Windows;
 using System.Windows.Input;
 using WPFFramework.ContextMenus.DynContextMenus;
 using WPFFramework.HelperClassen;
-using WPFFramework.Menus.MenuHelperClasses;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

@@ -1,14 +1,10 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.ViewModel.TreeViewModel;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Bauteile;
 using imos.Data.Model.Folder;
-using imos.Data.Model.Galerie;
 using imos.Data.Model.Konstruktionsprinzipien;
-using imos.Data.Model.Projekt;
-using imos.Data.Model.SonstigePositionen;
 using imos.Data.Services.Data;
 using imos.MVVMHelper;
 using System;

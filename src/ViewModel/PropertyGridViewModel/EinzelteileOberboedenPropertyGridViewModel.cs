@@ -3,7 +3,6 @@ using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Konstruktionsprinzipien;
-using imos.Data.Model.Resource;
 using imos.Data.Services.Data;
 using imos.MVVMHelper;
 using System.Collections.ObjectModel;

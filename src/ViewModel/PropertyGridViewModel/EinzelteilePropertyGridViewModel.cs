@@ -6,22 +6,17 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Media;
 using ElementManagerControl.HelperClassen;
-using ElementManagerControl.Services.Doc;
 using ElementManagerControl.Services.Message;
-using ElementManagerControl.Services.Messenger;
 using ElementManagerControl.ViewModel.InteractiveControls;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using EnumShare;
 using imos.Data;
-using imos.Data.Machines;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Bauteile;
 using imos.Data.Model.Folder;
 using imos.Data.Model.Konstruktionsprinzipien;
 using imos.Data.Model.Variables;
 using imos.MVVMHelper;
-using imos.SQLDatabase;
-using ImosGenPainter.user;
 using Telerik.Windows.Controls;
 using WPFFramework;
 using WPFFramework.Behaviors;
@@ -456,7 +451,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             InteractiveControlTop.Refresh(new InteractiveControlProperty { Key = "NAME", Value = _bauteilForIC });
         }
 
-        public override imosDataBase GetMainDataBaseItem()
+        public override ImosDataBase GetMainDataBaseItem()
         {
             return null;
         }

@@ -37,6 +37,15 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             }
         }
 
+        /// <summary>
+        /// Makes the view read the items and the selection again, e.g. after ItemsFn's list changed.
+        /// </summary>
+        public void RefreshItems()
+        {
+            OnPropertyChanged(() => Items);
+            OnPropertyChanged(() => SelectedItem);
+        }
+
         public Func<ObservableCollection<DataListElement>> ItemsFn
         {
             get { return _itemsFn; }

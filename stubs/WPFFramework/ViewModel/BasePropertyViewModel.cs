@@ -34,7 +34,16 @@ namespace WPFFramework.ViewModel
         public string Label
         {
             get { return _label; }
-            set { SetProperty(ref _label, value, () => Label); }
+            set
+            {
+                if (SetProperty(ref _label, value, () => Label))
+                    OnLabelChanged();
+            }
+        }
+
+        /// <summary>Called when the label changed.</summary>
+        protected virtual void OnLabelChanged()
+        {
         }
 
         /// <summary>The text that the field shows for its record, when FieldTextFunc is set.</summary>
