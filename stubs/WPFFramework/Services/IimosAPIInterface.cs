@@ -67,15 +67,6 @@ namespace WPFFramework.Services
         /// <summary>The host's material-category dialog; true with <paramref name="category"/> set when the user chose one.</summary>
         bool DoMatCatDlg(ref string category, IntPtr parentWindow);
 
-        /// <summary>The default dimensions of the part's cuts; flags of the dimensions that are set.</summary>
-        uint HoleKmsVorgabemasse(string kmsName, ref double x, ref double y, ref double z);
-
-        /// <summary>True when the text is a plain number (no formula or variable).</summary>
-        bool IsSimpleDouble(string text, out double value);
-
-        /// <summary>The host's dialog to choose a dimensioning; true when the user chose one (name).</summary>
-        bool DoDimDialog(ref string name, IntPtr parentWindow);
-
         /// <summary>The value of a setting of the host's environment; a negative result when it is not set.</summary>
         int GetImosEnvSetting(string name, out string value);
 
