@@ -237,6 +237,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
         }
 
+        /// <summary>Shows the record of a folder item; <paramref name="data"/> is what the editor holds beside it. By default the record of the item's name.</summary>
+        public virtual void FillPropertyGridByFolderItem(WPFFramework.ViewModel.FolderTree.Constraints.IFolderItem folderItem, object data)
+        {
+            FillPropertyGrid(folderItem?.Name);
+        }
+
         /// <summary>Shows the record <paramref name="name"/> of the given kind (pages that show several kinds).</summary>
         public virtual void SetPropertyGrid(SelectedObjItemType type, string name, string fieldId)
         {
