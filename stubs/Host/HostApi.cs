@@ -87,7 +87,7 @@ namespace Host
             return new CheckVariableListResult { Bad = "no host" };
         }
 
-        public int GetNumberOfLindivZones(string linearDivision) => 0;
+        public uint GetNumberOfLindivZones(string linearDivision) => 0;
 
         public bool CanSelectFormulaEditVariable(ImosVarTyp type, string text, int selectionStart, int selectionLength) => false;
 

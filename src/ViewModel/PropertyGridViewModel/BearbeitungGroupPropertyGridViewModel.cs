@@ -12,14 +12,11 @@ using imos.MVVMHelper;
 using ElementManagerControl.ViewModel.Content.Bauteile;
 using ElementManagerControl.HelperClassen;
 using imos.Data.Model.Bauteile;
-using imos.Data.Database;
 using ElementManagerControl.Services.Message;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
-using imos.Data.Database.Model.Bauteile;
 using WPFFramework.Model;
 using imos.Data.Model.Artikel;
-using imos.Data.Common.Model.Bauteile;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -1,4 +1,3 @@
-using ElementManagerControl.Enums;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Base;

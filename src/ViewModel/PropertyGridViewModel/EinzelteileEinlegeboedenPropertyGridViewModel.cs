@@ -10,25 +10,16 @@ using WPFFramework.HelperClassen;
 using Telerik.Windows.Controls.Docking;
 using EnumShare;
 using ImosGenPainter;
-using ImosGenPainter.Model.Panels;
-using ImosGenPainter.Services;
 using ElementManagerControl.ViewModel;
-using WPFFramework.HelperClass;
 using System.Windows;
 using System.Drawing;
-using ImosGenPainter.Data;
-using ImosGenPainter.Data.ElementsDataCreator;
 using imos.Data.Services.Data;
-using imos.Data.Services.Data.Dependecies;
-using imos.Data.Model.Images;
-using ImosGenPainter.Model.Images;
 using System.Windows.Controls;
 using WPFFramework;
 using ElementManagerControl.HelperClassen;
 using imos.Data;
 using imos.Data.Model.Folder;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
-using imos.Data.Model.Versioning;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

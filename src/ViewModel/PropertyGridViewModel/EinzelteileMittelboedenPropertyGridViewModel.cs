@@ -1,22 +1,19 @@
 using ElementManagerControl.HelperClassen;
-using ElementManagerControl.Service.Model;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using ElementManagerControl.Views.Controls;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Folder;
 using imos.Data.Model.Konstruktionsprinzipien;
 using imos.Data.Services;
 using imos.Data.Services.Data;
-using imos.Data.Services.Helper;
 using imos.MVVMHelper;
 using imosLibrary;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Controls.Primitives;
 using WPFFramework.HelperClassen;
-using WPFFramework.MVVMHelper;
 using WPFFramework.ViewModel;
+using EnumShare;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -2,28 +2,16 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using imos;
-using WPFFramework.Command;
-using WPFFramework.CUSTOMEVENTARGS;
 using ElementManagerControl.HelperClassen;
-using WPFFramework.Events.Hersteller;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
 using imos.Data;
-using imos.Data.Frame.Beschlaege;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.Einzelteile;
 using imos.Data.Model.Folder;
 using imos.Data.Model.Konstruktionsprinzipien;
-using imos.Data.Model.Layout;
-using imos.Data.Model.Makros;
-using imos.Data.Model.Ressourcen;
 using imos.Data.Services.Data;
-using imos.Utils;
-using imos.Data.Model.Element;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.MVVMHelper;
-using ElementManagerControl.View.UserControlls;
-using WPFFramework.Messages;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {

@@ -10,7 +10,7 @@ namespace WPFFramework.Services
         bool CalculateFormula(CalculationContextType context, string formula, ref double result, ref string error);
 
         /// <summary>The number of zones of a linear division text; 0 when it is not valid.</summary>
-        int GetNumberOfLindivZones(string linearDivision);
+        uint GetNumberOfLindivZones(string linearDivision);
 
         /// <summary>Whether a variable of kind <paramref name="type"/> can be put in place of the selection.</summary>
         bool CanSelectFormulaEditVariable(ImosVarTyp type, string text, int selectionStart, int selectionLength);
