@@ -35,5 +35,27 @@ namespace ElementManagerControl.Tests
             Assert.Equal(new[] { FolderItemType.FOLDER_QUOTATION, FolderItemType.FOLDER_PRODUCTION, FolderItemType.FOLDER_EXPORT, FolderItemType.FOLDER_PROADMIN },
                 viewModel.LastOrders.Select(o => o.Type).ToArray());
         }
+
+        [Fact]
+        public void RecentOrders_HighlightTheSelectedOrderOnly_AndDropRemovedOrders()
+        {
+            ImosTableStore.Table("PROADMIN").AddRow("ID", 1, "NAME", "Kitchen", "TYPE", (int)FolderItemType.FOLDER_PROADMIN);
+            var viewModel = new OrderDataTreeInfoWindowViewModel(null, new List<string> { "Kitchen", "Bath" });
+            var selected = new List<string>();
+            var opened = new List<string>();
+            viewModel.SelectedLastOrderNodeChanged += item => selected.Add(item.Name);
+            viewModel.SelectedLastOrderNodeDblClick += item => opened.Add(item.Name);
+
+            viewModel.SelectedLastOrder = viewModel.LastOrders[0];
+            viewModel.SelectedLastOrder = viewModel.LastOrders[1];
+            viewModel.OnFolderTreeItemMouseDoubleClick();
+
+            Assert.Equal(new[] { "Kitchen", "Bath" }, selected);
+            Assert.Equal(new[] { "Bath" }, opened);
+            Assert.Equal(new[] { false, true }, viewModel.LastOrders.Select(o => o.TextForeground).ToArray());
+
+            viewModel.RemoveItemFromLastOrderList(new List<WPFFramework.ViewModel.FolderTree.Constraints.IFolderItem> { viewModel.LastOrders[0] });
+            Assert.Equal(new[] { "Bath" }, viewModel.LastOrders.Select(o => o.Name).ToArray());
+        }
     }
 }
