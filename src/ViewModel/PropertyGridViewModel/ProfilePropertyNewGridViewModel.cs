@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Media;
+using WPFFramework.ViewModel;
 using static ElementManagerControl.ViewModel.PropertyGridViewModel.BasePropertyGridViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
