@@ -135,9 +135,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         }
 
         /// <summary>The grid is shown when it holds fields.</summary>
-        public bool PropertyGridVisible
+        public System.Windows.Visibility PropertyGridVisible
         {
-            get { return Properties != null && Properties.Count > 0; }
+            get { return Properties != null && Properties.Count > 0 ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed; }
         }
 
         /// <summary>Whether the images are shown.</summary>

@@ -17,6 +17,7 @@ using ElementManagerControl.View;
 using WPFFramework.Services;
 using WPFFramework.Services.Message;
 using WPFFramework.Services.VariableResolver;
+using WPFFramework.Services.DataChangeLogs;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel.FolderTree;
 using WPFFramework.ViewModel.FolderTree.Constraints;

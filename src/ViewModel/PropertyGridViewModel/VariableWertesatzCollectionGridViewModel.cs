@@ -16,6 +16,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using WPFFramework.Services;
+using WPFFramework.Services.DataChangeLogs;
 using WPFFramework.Services.FolderTree;
 using WPFFramework.ViewModel.FolderTree;
 using WPFFramework.ViewModel.FolderTree.Constraints;

@@ -5,5 +5,8 @@ namespace WPFFramework.Services
     {
         /// <summary>True when one SQL statement may insert many rows (SQL Server does).</summary>
         public bool IsSqlMultiInsertAllowed => true;
+
+        /// <summary>The most parameters one SQL statement may take (SQL Server allows 2100).</summary>
+        public int MaxSqlParameters => 2100;
     }
 }

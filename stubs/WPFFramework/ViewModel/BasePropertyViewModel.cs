@@ -62,6 +62,20 @@ namespace WPFFramework.ViewModel
         }
 
 
+        /// <summary>The default value of the field (see ValuePropertyViewModel); none for other fields.</summary>
+        public virtual string Vorgabe
+        {
+            get { return null; }
+            set { }
+        }
+
+        /// <summary>Whether the field shows its default instead of a value of its own; never for other fields.</summary>
+        public virtual bool IsVorgabeActive
+        {
+            get { return false; }
+            set { }
+        }
+
         public object Tag
         {
             get { return _tag; }

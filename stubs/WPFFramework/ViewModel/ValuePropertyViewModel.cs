@@ -25,7 +25,7 @@ namespace WPFFramework.ViewModel
         }
 
         /// <summary>The default value; null when the field has none.</summary>
-        public virtual string Vorgabe
+        public override string Vorgabe
         {
             get { return _vorgabe; }
             set
@@ -43,7 +43,7 @@ namespace WPFFramework.ViewModel
             get { return Vorgabe != null; }
         }
 
-        public virtual bool IsVorgabeActive
+        public override bool IsVorgabeActive
         {
             get { return _isVorgabeActive; }
             set { SetProperty(ref _isVorgabeActive, value, () => IsVorgabeActive); }

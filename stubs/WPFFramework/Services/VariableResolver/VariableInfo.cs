@@ -8,6 +8,7 @@ namespace WPFFramework.Services.VariableResolver
         public enum EStatus
         {
             Ok,
+            OK = Ok,
             DeepNesting,
             Recursion,
         }

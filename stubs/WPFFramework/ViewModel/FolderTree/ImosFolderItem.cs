@@ -9,5 +9,11 @@ namespace WPFFramework.ViewModel.FolderTree
         public Imos BindData => Data as Imos;
 
         public override bool IsContainer => BindData != null && BindData.Typ == (int)Imos.EType.FAMILY;
+
+        /// <summary>Makes the tree show the icon again after the variable changed.</summary>
+        public void RefreshIcon()
+        {
+            OnPropertyChanged(() => Icon);
+        }
     }
 }

@@ -26,5 +26,13 @@ namespace imos.Data.Model.Basisdaten
         public string Text { get => Get<string>("TEXT"); set => Set("TEXT", value); }
 
         public int Type { get => Get<int>("TYPE"); set => Set("TYPE", value); }
+
+        /// <summary>Stamps the entry with the time and the user before it is inserted; the entry itself.</summary>
+        public DataChangeLog PreInsert()
+        {
+            EventDate = System.DateTime.Now;
+            ImosUser = System.Environment.UserName;
+            return this;
+        }
     }
 }

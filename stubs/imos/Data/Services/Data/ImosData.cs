@@ -16,6 +16,19 @@ namespace imos.Data.Services.Data
             return imos.Read(name) == -1 ? null : imos;
         }
 
+        /// <summary>Deletes the variable of that name; the number of rows deleted.</summary>
+        public int DeleteByName(string name)
+        {
+            return ImosTableStore.Table("IMOS").Delete(new WhereTemplate { ID = "NAME", Value = name });
+        }
+
+        /// <summary>The categories the variables use, each once, sorted.</summary>
+        public List<string> GetCategories()
+        {
+            return ImosTableStore.Table("IMOS").Rows.Select(r => r.TryGetValue("CATEGORY", out object c) ? c as string : null)
+                .Where(c => !string.IsNullOrEmpty(c)).Distinct().OrderBy(c => c).ToList();
+        }
+
         /// <summary>The variables of those names that are not families.</summary>
         public IEnumerable<IImos> GetItemsWithoutFamily(string[] names)
         {
