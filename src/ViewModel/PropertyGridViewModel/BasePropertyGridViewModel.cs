@@ -44,7 +44,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private string _fieldText;
         private List<bool> _expanderStates;
         private int _nameMaxLength;
-        private ObservableCollection<BasePropertyViewModel> _properties;
+        private ObservableCollection<BasePropertyViewModel> _properties = new ObservableCollection<BasePropertyViewModel>();
         private BasePropertyViewModel _largeProperty;
         // Kept as object, so that the class loads without PresentationCore.
         private object _image1;

@@ -6,6 +6,7 @@ using System.Collections.ObjectModel;
 using imos.Data.Model.Basisdaten;
 using System.Windows.Controls;
 using static ElementManagerControl.ViewModel.PropertyGridViewModel.PropertyGridHelperClass;
+using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {
@@ -200,6 +201,21 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return string.Compare(dynamicField.AttrValue, "1") == 0 ? true : false;
         }
         #endregion
+
+        /// <summary>
+        /// Writes every setting and clears the changed marks of the fields.
+        /// </summary>
+        public void Save()
+        {
+            if (_globalAttrList != null)
+            {
+                foreach (var globalattr in _globalAttrList)
+                {
+                    globalattr.Update();
+                }
+            }
+            ResetDataChangedFlag();
+        }
 
         #region helper
 

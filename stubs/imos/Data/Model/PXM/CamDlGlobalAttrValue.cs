@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.CamDlGlobalAttrValue: a record of table CAMDLGLOBALATTRVALUE of the host's database (key NAME).
+// Stand-in for imos.Data.Model.PXM.CamDlGlobalAttrValue: a record of table CAMDLGLOBALATTRVALUE of the host's database (key ATTRIBUTE).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.PXM
 {
     public class CamDlGlobalAttrValue : ImosDataBase, ICamDlGlobalAttrValue
     {
-        public CamDlGlobalAttrValue(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLGLOBALATTRVALUE", "NAME") { }
+        public CamDlGlobalAttrValue(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLGLOBALATTRVALUE", "ATTRIBUTE") { }
 
         public string AttrValue { get => Get<string>("ATTRVALUE"); set => Set("ATTRVALUE", value); }
 
