@@ -237,10 +237,13 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
         }
 
-        /// <summary>Shows the record <paramref name="name"/> of the given kind (pages that show several kinds).</summary>
+        /// <summary>
+        /// Takes the record <paramref name="name"/> of the given kind that the user chose in a
+        /// history step for the field <paramref name="fieldId"/> (ContentViewModel.SetFromHistory);
+        /// the pages whose fields ask for records of other kinds override it.
+        /// </summary>
         public virtual void SetPropertyGrid(SelectedObjItemType type, string name, string fieldId)
         {
-            FillPropertyGrid(name);
         }
 
         /// <summary>Empties the grid.</summary>
