@@ -237,6 +237,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
         }
 
+        /// <summary>Shows the record of a folder item; <paramref name="data"/> is what the editor holds beside it. By default the record of the item's name.</summary>
+        public virtual void FillPropertyGridByFolderItem(WPFFramework.ViewModel.FolderTree.Constraints.IFolderItem folderItem, object data)
+        {
+            FillPropertyGrid(folderItem?.Name);
+        }
+
         /// <summary>
         /// Takes the record <paramref name="name"/> of the given kind that the user chose in a
         /// history step for the field <paramref name="fieldId"/> (ContentViewModel.SetFromHistory);
