@@ -44,7 +44,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private string _fieldText;
         private List<bool> _expanderStates;
         private int _nameMaxLength;
-        private ObservableCollection<BasePropertyViewModel> _properties;
+        private ObservableCollection<BasePropertyViewModel> _properties = new ObservableCollection<BasePropertyViewModel>();
         private BasePropertyViewModel _largeProperty;
         // Kept as object, so that the class loads without PresentationCore.
         private object _image1;
@@ -243,10 +243,13 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             FillPropertyGrid(folderItem?.Name);
         }
 
-        /// <summary>Shows the record <paramref name="name"/> of the given kind (pages that show several kinds).</summary>
+        /// <summary>
+        /// Takes the record <paramref name="name"/> of the given kind that the user chose in a
+        /// history step for the field <paramref name="fieldId"/> (ContentViewModel.SetFromHistory);
+        /// the pages whose fields ask for records of other kinds override it.
+        /// </summary>
         public virtual void SetPropertyGrid(SelectedObjItemType type, string name, string fieldId)
         {
-            FillPropertyGrid(name);
         }
 
         /// <summary>Empties the grid.</summary>
