@@ -670,6 +670,14 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return PropertyGridHelperClass.GetTextBoxProperty(label, data, getFunc, setFunc);
         }
 
+        /// <summary>A combo box whose selection is the key (text) that GetStringComboBoxValue gives.</summary>
+        protected ComboBoxPropertyViewModel CreateStringComboBox<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
+        {
+            var field = BindCombo(new ComboBoxPropertyViewModel(), Translate(labelId, label), fieldId, data, list);
+            field.GetSelectFunc = d => GetStringComboBoxValue(d, fieldId);
+            return field;
+        }
+
         /// <summary>A combo box whose items are sorted by name.</summary>
         protected ComboBoxPropertyViewModel CreateSortedComboBox<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
         {
@@ -829,6 +837,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         /// <summary>The selection of a combo box: the index (int) or the key (string) of the item.</summary>
         protected virtual object GetComboBoxValue<T>(IimosData fields, T fieldId)
+        {
+            return null;
+        }
+
+        /// <summary>The selection of a combo box that is keyed by text (see CreateStringComboBox).</summary>
+        protected virtual object GetStringComboBoxValue<T>(IimosData fields, T fieldId)
         {
             return null;
         }
