@@ -185,5 +185,31 @@ namespace ElementManagerControl.ViewModel.Content.Bauteile.PropertyGridElements
             _orientierungY.IsVisible = free;
             _orientierungZ.IsVisible = free;
         }
+
+        /// <summary>
+        /// Sets the start point's reference corner chosen in the interactive control (0 to 3, plus
+        /// 4 when Z is measured from below), as getValue hands it to the control.
+        /// </summary>
+        public void UpdateStartPuntkXY(int value)
+        {
+            _kmsBearb.Insert_I = value;
+        }
+
+        /// <summary>
+        /// Sets the end point's reference corner chosen in the interactive control.
+        /// </summary>
+        public void UpdateEndPuntkXY(int value)
+        {
+            _kmsBearb.End_Pt_I = value;
+        }
+
+        /// <summary>
+        /// Selects the end shape chosen in the interactive control in the end-shape combo, which
+        /// writes it to the machining; value must be a valid index into its items.
+        /// </summary>
+        public void UpdateEndform(int value)
+        {
+            _endformCombo.SelectedItem = _endformCombo.Items[value];
+        }
     }
 }
