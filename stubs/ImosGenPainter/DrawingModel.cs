@@ -31,6 +31,12 @@ namespace ImosGenPainter
             return false;
         }
 
+        /// <summary>The number of edges of the part definition's outline as the host's painter draws it; the stand-in draws no outline, so there are none.</summary>
+        public int GetPartdefinitionEdgesCount()
+        {
+            return 0;
+        }
+
         /// <summary>The host's painter reads the stored drawing data here; without its database there is nothing to add.</summary>
         public void LoadParameterFromDb()
         {

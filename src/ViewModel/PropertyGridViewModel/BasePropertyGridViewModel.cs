@@ -720,6 +720,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return CreateFavoriteEditableComboBox(labelId, label, fieldId, null, favoriteType, favoritesEnabled);
         }
 
+        protected FavoriteEditableComboBoxPropertyViewModel CreateFavoriteEditableComboBox<T>(string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return BindFavorite(new FavoriteEditableComboBoxPropertyViewModel(), label, fieldId, data, favoriteType, favoritesEnabled, false);
+        }
+
         protected FavoriteVarEditableComboBoxPropertyViewModel CreateFavoriteVarEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
         {
             return BindFavorite(new FavoriteVarEditableComboBoxPropertyViewModel(), Translate(labelId, label), fieldId, data, favoriteType, favoritesEnabled, true);

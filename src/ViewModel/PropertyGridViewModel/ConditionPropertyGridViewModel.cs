@@ -5,6 +5,7 @@ using System.Windows.Media;
 using imos.Data;
 using WPFFramework.HelperClassen;
 using WPFFramework.ViewModel;
+using Condition = imos.Data.Model.Organizer.Condition;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

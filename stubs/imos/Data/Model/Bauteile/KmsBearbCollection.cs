@@ -11,6 +11,8 @@ namespace imos.Data.Model.Bauteile
     {
         public KmsBearbCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new KmsBearb(c)) { }
 
+        public ObservableCollection<IKmsBearb> GetimosDataCollection(string name) => GetimosDataCollection(Where("NAME", name));
+
         public static int Delete(ISQLConnect sqlConnect, string name) => new KmsBearbCollection(sqlConnect).DeleteAll(Where("NAME", name));
 
         public static int DeleteAllConnections(ISQLConnect sqlConnect, string kmsName) => new KmsBearbCollection(sqlConnect).DeleteAll(Where("NAME", kmsName));
