@@ -638,11 +638,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             System.Collections.ObjectModel.ObservableCollection<imos.Data.Model.Basisdaten.DataListElement> list)
         {
             var prop = PropertyGridHelperClass.GetComboBoxProperty(
-                label: this.Translate(msg, label),
-                model: imosData,
-                list: list,
-                getValue: delegate(imos.Data.IimosData modelObject) { return GetComboBoxValue(modelObject, type); },
-                setValue: delegate(imos.Data.IimosData modelObject, imos.Data.Model.Basisdaten.DataListElement newValue) { SetComboBoxValue(modelObject, type, newValue); });
+                this.Translate(msg, label),
+                imosData,
+                list,
+                delegate(imos.Data.IimosData modelObject) { return GetComboBoxValue(modelObject, type); },
+                delegate(imos.Data.IimosData modelObject, imos.Data.Model.Basisdaten.DataListElement newValue) { SetComboBoxValue(modelObject, type, newValue); });
 
             prop.SetImage(imosData, delegate(imos.Data.IimosData modelObject) { return GetImage(modelObject, type); });
             prop.SetUniqueId(type);
@@ -658,11 +658,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private NumTextBoxPropertyViewModel CreateNumTextBox(int msg, string label, FIELD_ID type, imos.Data.IimosData imosData)
         {
             var prop = PropertyGridHelperClass.GetNumTextBoxProperty(
-                label: this.Translate(msg, label),
-                model: imosData,
-                getValue: delegate(imos.Data.IimosData modelObject) { return GetStringValue(modelObject, type); },
-                setValue: delegate(imos.Data.IimosData modelObject, string newValue) { SetStringValue(modelObject, type, newValue); },
-                getLength: delegate(imos.Data.IimosData modelObject) { return GetStringLength(modelObject, type); });
+                this.Translate(msg, label),
+                imosData,
+                delegate(imos.Data.IimosData modelObject) { return GetStringValue(modelObject, type); },
+                delegate(imos.Data.IimosData modelObject, string newValue) { SetStringValue(modelObject, type, newValue); },
+                delegate(imos.Data.IimosData modelObject) { return GetStringLength(modelObject, type); });
 
             prop.SetImage(imosData, delegate(imos.Data.IimosData modelObject) { return GetImage(modelObject, type); });
             prop.SetUniqueId(type);
@@ -679,11 +679,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private FavoriteComboBoxPropertyViewModel CreateFavoriteComboBox(int msg, string label, FIELD_ID type, imos.Data.IimosData imosData, EnumShare.FavoriteListType favoriteType, bool? favoritesEnabled = null)
         {
             var prop = PropertyGridHelperClass.GetFavoriteComboBoxProperty(
-                label: this.Translate(msg, label),
-                model: imosData,
-                favoriteType: favoriteType,
-                getValue: delegate(imos.Data.IimosData modelObject) { return GetComboBoxValue(modelObject, type); },
-                setValue: delegate(imos.Data.IimosData modelObject, imos.Data.Model.Basisdaten.DataListElement newValue) { SetComboBoxValue(modelObject, type, newValue); },
+                this.Translate(msg, label),
+                imosData,
+                favoriteType,
+                delegate(imos.Data.IimosData modelObject) { return GetComboBoxValue(modelObject, type); },
+                delegate(imos.Data.IimosData modelObject, imos.Data.Model.Basisdaten.DataListElement newValue) { SetComboBoxValue(modelObject, type, newValue); },
                 favoritesEnabled: favoritesEnabled);
 
             prop.OnButtonClick += new EventHandler(comboBoxPropertyViewModel_OnButtonClick);
@@ -714,11 +714,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
             //Erzeugung der komplexen Properties
             var property = PropertyGridHelperClass.GetVarTextBoxProperty(
-                label: this.Translate(labelId, label),
-                model: model,
-                getValue: delegate(imos.Data.IimosData modelObject) { return GetStringValue<T>(modelObject, fieldId); },
-                setValue: delegate(imos.Data.IimosData modelObject, string newValue) { SetStringValue<T>(modelObject, fieldId, newValue); },
-                getLength: delegate(imos.Data.IimosData modelObject) { return GetStringLength<T>(modelObject, fieldId); });
+                this.Translate(labelId, label),
+                model,
+                delegate(imos.Data.IimosData modelObject) { return GetStringValue<T>(modelObject, fieldId); },
+                delegate(imos.Data.IimosData modelObject, string newValue) { SetStringValue<T>(modelObject, fieldId, newValue); },
+                delegate(imos.Data.IimosData modelObject) { return GetStringLength<T>(modelObject, fieldId); });
 
             //Alle Felder erhalten ein passendes Bild und die Id
             property.SetImage(model, delegate(imos.Data.IimosData modelObject) { return GetImage<T>(modelObject, fieldId); });
@@ -736,11 +736,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
             //Erzeugung der komplexen Properties
             NumVarTextBoxPropertyViewModel prop = PropertyGridHelperClass.GetNumVarTextBoxProperty(
-                label: this.Translate(msg, label),
-                model: imosData,
-                getValue: delegate(imos.Data.IimosData modelObject) { return GetStringValue(modelObject, type); },
-                setValue: delegate(imos.Data.IimosData modelObject, string newValue) { SetStringValue(modelObject, type, newValue); },
-                getLength: delegate(imos.Data.IimosData modelObject) { return GetStringLength(modelObject, type); }, convention: NumBasePropertyViewModel.CONV_TYPE.SIZE);
+                this.Translate(msg, label),
+                imosData,
+                delegate(imos.Data.IimosData modelObject) { return GetStringValue(modelObject, type); },
+                delegate(imos.Data.IimosData modelObject, string newValue) { SetStringValue(modelObject, type, newValue); },
+                delegate(imos.Data.IimosData modelObject) { return GetStringLength(modelObject, type); }, NumBasePropertyViewModel.CONV_TYPE.SIZE);
 
             //Alle Felder erhalten ein passendes Bild und die Id
             prop.SetImage(imosData, delegate(imos.Data.IimosData modelObject) { return GetImage(modelObject, type); });
@@ -758,11 +758,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private TextBoxPropertyViewModel CreateTextBox(int msg, string label, FIELD_ID type, imos.Data.IimosData imosData)
         {
             var prop = PropertyGridHelperClass.GetTextBoxProperty(
-                label: this.Translate(msg, label),
-                model: imosData,
-                getValue: delegate(imos.Data.IimosData modelObject) { return GetStringValue(modelObject, type); },
-                setValue: delegate(imos.Data.IimosData modelObject, string newValue) { SetStringValue(modelObject, type, newValue); },
-                getLength: delegate (imos.Data.IimosData modelObject) { return GetStringLength(modelObject, type); });
+                this.Translate(msg, label),
+                imosData,
+                delegate(imos.Data.IimosData modelObject) { return GetStringValue(modelObject, type); },
+                delegate(imos.Data.IimosData modelObject, string newValue) { SetStringValue(modelObject, type, newValue); },
+                delegate (imos.Data.IimosData modelObject) { return GetStringLength(modelObject, type); });
 
             //Alle Felder erhalten ein passendes Bild und die Id
             prop.SetImage(imosData, delegate (imos.Data.IimosData modelObject) { return GetImage(modelObject, type); });
@@ -780,12 +780,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private FavoriteEditableComboBoxPropertyViewModel CreateFavoriteEditableComboBox(int msg, string label, FIELD_ID type, imos.Data.IimosData imosData, EnumShare.FavoriteListType favoriteType, bool? favoritesEnabled = null)
         {
             var prop = PropertyGridHelperClass.GetFavoriteEditableComboBoxProperty(
-                label: this.Translate(msg, label),
-                model: imosData,
-                favoriteType: favoriteType,
-                getValue: delegate (imos.Data.IimosData modelObject) { return GetComboBoxValue(modelObject, type) as string; },
-                setValue: delegate (imos.Data.IimosData modelObject, string newValue) { SetStringValue(modelObject, type, newValue); },
-                getLength: delegate (imos.Data.IimosData modelObject) { return GetStringLength(modelObject, type); },
+                this.Translate(msg, label),
+                imosData,
+                favoriteType,
+                delegate (imos.Data.IimosData modelObject) { return GetComboBoxValue(modelObject, type) as string; },
+                delegate (imos.Data.IimosData modelObject, string newValue) { SetStringValue(modelObject, type, newValue); },
+                delegate (imos.Data.IimosData modelObject) { return GetStringLength(modelObject, type); },
                 favoritesEnabled: favoritesEnabled);
 
             prop.OnButtonClick += new EventHandler(comboBoxPropertyViewModel_OnButtonClick);
@@ -807,12 +807,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             bool? favoritesEnabled = null)
         {
             var prop = PropertyGridHelperClass.GetFavoriteVarEditableComboBoxProperty(
-                label: this.Translate(msg, label),
-                model: imosData,
-                favoriteType: favoriteType,
-                getValue: delegate (imos.Data.IimosData modelObject) { return GetStringValue(modelObject, type); },
-                setValue: delegate (imos.Data.IimosData modelObject, string newValue) { SetStringValue(modelObject, type, newValue); },
-                getLength: delegate (imos.Data.IimosData modelObject) { return GetStringLength(modelObject, type); },
+                this.Translate(msg, label),
+                imosData,
+                favoriteType,
+                delegate (imos.Data.IimosData modelObject) { return GetStringValue(modelObject, type); },
+                delegate (imos.Data.IimosData modelObject, string newValue) { SetStringValue(modelObject, type, newValue); },
+                delegate (imos.Data.IimosData modelObject) { return GetStringLength(modelObject, type); },
                 favoritesEnabled: favoritesEnabled);
 
             prop.OnButtonClick += new EventHandler(comboBoxPropertyViewModel_OnButtonClick);
@@ -831,10 +831,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private CheckBoxPropertyViewModel CreateCheckBox(int labelId, string defaultLabel, FIELD_ID fieldId, imos.Data.IimosData model)
         {
             var property = PropertyGridHelperClass.GetCheckBoxProperty(
-                label: this.Translate(labelId, defaultLabel),
-                model: model,
-                getValue: delegate(imos.Data.IimosData modelObject) { return GetCheckBoxValue(modelObject, fieldId); },
-                setValue: delegate(imos.Data.IimosData modelObject, bool newValue) { SetCheckBoxValue(modelObject, fieldId, newValue); });
+                this.Translate(labelId, defaultLabel),
+                model,
+                delegate(imos.Data.IimosData modelObject) { return GetCheckBoxValue(modelObject, fieldId); },
+                delegate(imos.Data.IimosData modelObject, bool newValue) { SetCheckBoxValue(modelObject, fieldId, newValue); });
 
             //Alle Felder erhalten ein passendes Bild und die Id
             property.SetImage(model, delegate(imos.Data.IimosData modelObject) { return GetImage(modelObject, fieldId); });

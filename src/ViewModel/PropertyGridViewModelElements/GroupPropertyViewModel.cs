@@ -153,15 +153,15 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         }
 
         /// <summary>
-        /// Removes every child row; with dispose the rows are disposed as well, except those in
+        /// Removes every child row; with recursive the rows are disposed as well, except those in
         /// IgnoreDestroyProperties; silent empties the group without notifying the view, for a
         /// caller that sets new rows at once.
         /// </summary>
-        public void DestroyProperties(bool dispose = false, bool silent = false)
+        public void DestroyProperties(bool recursive = false, bool silent = false)
         {
             if (Properties == null)
                 return;
-            if (dispose)
+            if (recursive)
             {
                 foreach (var property in new List<BasePropertyViewModel>(Properties))
                 {

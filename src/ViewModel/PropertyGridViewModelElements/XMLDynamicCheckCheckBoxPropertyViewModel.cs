@@ -51,7 +51,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             Tag = _xmlProperty;
             ImosData = _dynamicField;
             GetFunc = imosData => (GetDynamicCheckBoxValue((ICAMAttributeDynamicData)imosData));
-            SetFunc = (imosData, newValue) => (SetDynamicCheckBoxValue((ICAMAttributeDynamicData)imosData, newValue));
+            SetFunc = (imosData, newValue) => SetDynamicCheckBoxValue((ICAMAttributeDynamicData)imosData, newValue);
             SetUniqueIdString(this.GetType().GUID, new object[] { dynamicField.Attribute });
         }
         #endregion

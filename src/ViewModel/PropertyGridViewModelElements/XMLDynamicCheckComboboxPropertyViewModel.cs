@@ -77,7 +77,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             ImosData = _dynamicField;
             GetSelectFunc = imosData => (GetDynamicComboBoxValue((ICAMAttributeDynamicData)imosData));
 
-            SetSelectFunc = (imosData, newValue) => (SetDynamicComboBoxValue((ICAMAttributeDynamicData)imosData, newValue));
+            SetSelectFunc = (imosData, newValue) => SetDynamicComboBoxValue((ICAMAttributeDynamicData)imosData, newValue);
             SetUniqueIdString(this.GetType().GUID, new object[] { dynamicField.Attribute });
         }
 

@@ -48,7 +48,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             Tag = _xmlProperty;
             ImosData = _dynamicField;
             GetFunc = imosData => (GetDynamicStringValue((ICAMAttributeDynamicData)imosData));
-            SetFunc = (imosData, newValue) => (SetDynamicStringValue((ICAMAttributeDynamicData)imosData, newValue));
+            SetFunc = (imosData, newValue) => SetDynamicStringValue((ICAMAttributeDynamicData)imosData, newValue);
             SetUniqueIdString(this.GetType().GUID, new object[] { dynamicField.Attribute });
         }
         #endregion

@@ -50,7 +50,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             // The getter and setter work on the dynamic field passed in as ImosData, and the
             // setter also updates the XML property.
             GetFunc = imosData => (GetDynamicStringValue((ICAMAttributeDynamicData)imosData));
-            SetFunc = (imosData, newValue) => (SetDynamicStringValue((ICAMAttributeDynamicData)imosData, newValue));
+            SetFunc = (imosData, newValue) => SetDynamicStringValue((ICAMAttributeDynamicData)imosData, newValue);
             SetUniqueIdString(this.GetType().GUID, new object[] { dynamicField.Attribute });
         }
         #endregion

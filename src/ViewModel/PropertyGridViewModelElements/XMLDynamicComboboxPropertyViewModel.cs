@@ -79,7 +79,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             // Reads and writes go through the dynamic field, not the XML property, and the setter
             // then mirrors the new key into the XML property.
             GetSelectFunc = imosData => (GetDynamicComboBoxValue((ICAMAttributeDynamicData)imosData));
-            SetSelectFunc = (imosData, newValue) => (SetDynamicComboBoxValue((ICAMAttributeDynamicData)imosData, newValue));
+            SetSelectFunc = (imosData, newValue) => SetDynamicComboBoxValue((ICAMAttributeDynamicData)imosData, newValue);
             // The unique id is built from this type's GUID and the attribute name, so two fields
             // with the same attribute on this type get the same id.
             SetUniqueIdString(this.GetType().GUID, new object[] { dynamicField.Attribute });

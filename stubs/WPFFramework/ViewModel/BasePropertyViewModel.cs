@@ -112,9 +112,13 @@ namespace WPFFramework.ViewModel
                     OnPropertyChanged(() => IsChanged);
                     OnPropertyChanged(() => BackgroundColor);
                     OnPropertyChanged(() => BackgroundColorBool);
+                    OnIsChanged?.Invoke(this, ImosData);
                 }
             }
         }
+
+        /// <summary>Raised with the field and its record when IsChanged changes.</summary>
+        public event Action<BasePropertyViewModel, IimosData> OnIsChanged;
 
         /// <summary>True while the background is marked (see BackgroundColor).</summary>
         public bool BackgroundColorBool
