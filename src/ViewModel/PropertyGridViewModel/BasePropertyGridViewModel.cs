@@ -44,7 +44,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private string _fieldText;
         private List<bool> _expanderStates;
         private int _nameMaxLength;
-        private ObservableCollection<BasePropertyViewModel> _properties;
+        private ObservableCollection<BasePropertyViewModel> _properties = new ObservableCollection<BasePropertyViewModel>();
         private BasePropertyViewModel _largeProperty;
         // Kept as object, so that the class loads without PresentationCore.
         private object _image1;
@@ -135,9 +135,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         }
 
         /// <summary>The grid is shown when it holds fields.</summary>
-        public bool PropertyGridVisible
+        public System.Windows.Visibility PropertyGridVisible
         {
-            get { return Properties != null && Properties.Count > 0; }
+            get { return Properties != null && Properties.Count > 0 ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed; }
         }
 
         /// <summary>Whether the images are shown.</summary>
@@ -243,10 +243,13 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             FillPropertyGrid(folderItem?.Name);
         }
 
-        /// <summary>Shows the record <paramref name="name"/> of the given kind (pages that show several kinds).</summary>
+        /// <summary>
+        /// Takes the record <paramref name="name"/> of the given kind that the user chose in a
+        /// history step for the field <paramref name="fieldId"/> (ContentViewModel.SetFromHistory);
+        /// the pages whose fields ask for records of other kinds override it.
+        /// </summary>
         public virtual void SetPropertyGrid(SelectedObjItemType type, string name, string fieldId)
         {
-            FillPropertyGrid(name);
         }
 
         /// <summary>Empties the grid.</summary>
@@ -667,6 +670,14 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return PropertyGridHelperClass.GetTextBoxProperty(label, data, getFunc, setFunc);
         }
 
+        /// <summary>A combo box whose selection is the key (text) that GetStringComboBoxValue gives.</summary>
+        protected ComboBoxPropertyViewModel CreateStringComboBox<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
+        {
+            var field = BindCombo(new ComboBoxPropertyViewModel(), Translate(labelId, label), fieldId, data, list);
+            field.GetSelectFunc = d => GetStringComboBoxValue(d, fieldId);
+            return field;
+        }
+
         /// <summary>A combo box whose items are sorted by name.</summary>
         protected ComboBoxPropertyViewModel CreateSortedComboBox<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
         {
@@ -826,6 +837,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         /// <summary>The selection of a combo box: the index (int) or the key (string) of the item.</summary>
         protected virtual object GetComboBoxValue<T>(IimosData fields, T fieldId)
+        {
+            return null;
+        }
+
+        /// <summary>The selection of a combo box that is keyed by text (see CreateStringComboBox).</summary>
+        protected virtual object GetStringComboBoxValue<T>(IimosData fields, T fieldId)
         {
             return null;
         }

@@ -62,6 +62,20 @@ namespace WPFFramework.ViewModel
         }
 
 
+        /// <summary>The default value of the field (see ValuePropertyViewModel); none for other fields.</summary>
+        public virtual string Vorgabe
+        {
+            get { return null; }
+            set { }
+        }
+
+        /// <summary>Whether the field shows its default instead of a value of its own; never for other fields.</summary>
+        public virtual bool IsVorgabeActive
+        {
+            get { return false; }
+            set { }
+        }
+
         public object Tag
         {
             get { return _tag; }
@@ -98,9 +112,13 @@ namespace WPFFramework.ViewModel
                     OnPropertyChanged(() => IsChanged);
                     OnPropertyChanged(() => BackgroundColor);
                     OnPropertyChanged(() => BackgroundColorBool);
+                    OnIsChanged?.Invoke(this, ImosData);
                 }
             }
         }
+
+        /// <summary>Raised with the field and its record when IsChanged changes.</summary>
+        public event Action<BasePropertyViewModel, IimosData> OnIsChanged;
 
         /// <summary>True while the background is marked (see BackgroundColor).</summary>
         public bool BackgroundColorBool
