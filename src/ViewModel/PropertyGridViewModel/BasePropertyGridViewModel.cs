@@ -684,6 +684,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return BindCombo(new ComboBoxPropertyViewModel(), Translate(labelId, label), fieldId, data, list?.OrderBy(item => item.Name));
         }
 
+        /// <summary>A combo box of the host's enum list listType, sorted.</summary>
+        protected ComboBoxPropertyViewModel CreateSortedComboBox<T>(int labelId, string label, T fieldId, IimosData data, WPFFramework.Services.EnumListType listType)
+        {
+            return CreateSortedComboBox(labelId, label, fieldId, data, ImosEnumHelper.GetSortedEnumList(listType));
+        }
+
         /// <summary>A favourite combo box that can be typed into: it shows GetComboBoxValue and writes through SetStringValue.</summary>
         private TField BindFavorite<TField, T>(TField field, string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled, bool valueIsString) where TField : FavoriteEditableComboBoxPropertyViewModel
         {

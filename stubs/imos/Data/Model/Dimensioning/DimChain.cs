@@ -16,5 +16,9 @@ namespace imos.Data.Model.Dimensioning
         public int Position { get => Get<int>("POSITION"); set => Set("POSITION", value); }
 
         public int Prim_Id { get => Get<int>("PRIM_ID"); set => Set("PRIM_ID", value); }
+
+        public int Nr { get => Get<int>("NR"); set => Set("NR", value); }
+
+        public string Description { get => Get<string>("DESCRIPTION"); set => Set("DESCRIPTION", value); }
     }
 }

@@ -37,6 +37,6 @@ namespace imos.Data.Model.Dimensioning
 
         /// <summary>The ID of the principle of that name; -1 when there is none.</summary>
 
-        public static int ReadId(ISQLConnect sqlConnect, string name) { var p = new DimPrim(sqlConnect); return p.Read(Where("NAME", name)) > 0 ? p.Get<int>("ID") : -1; }
+        public static int? ReadId(ISQLConnect sqlConnect, string name) { var p = new DimPrim(sqlConnect); return p.Read(Where("NAME", name)) > 0 ? p.Get<int>("ID") : (int?)null; }
     }
 }

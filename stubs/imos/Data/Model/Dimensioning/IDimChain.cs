@@ -9,5 +9,11 @@ namespace imos.Data.Model.Dimensioning
         int Id { get; set; }
 
         int Position { get; set; }
+
+        int Prim_Id { get; set; }
+
+        int Nr { get; set; }
+
+        string Description { get; set; }
     }
 }
