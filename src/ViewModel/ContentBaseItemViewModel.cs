@@ -39,6 +39,10 @@ namespace ElementManagerControl.ViewModel
         private string _treeViewTitle;
         /// <summary>Set while SaveItem runs SaveCommand.</summary>
         protected bool _inSaveItem_SaveCommand;
+        /// <summary>The root folder of the tree loaded last.</summary>
+        protected IFolderItem _rootFolderItem;
+        /// <summary>The search filter whose results the tree shows instead of the folders; the search panel is the host's, so none is set here.</summary>
+        protected object _filterDataBaseModel;
 
         public event EventHandler OnTreeViewChanged;
         public event EventHandler OnSearchModeChanged;
@@ -230,13 +234,25 @@ namespace ElementManagerControl.ViewModel
             return null;
         }
 
-        /// <summary>The tree of a folder table: its root folder, expanded, with the folders and records below it.</summary>
+        /// <summary>
+        /// The tree of a folder table: its root folder, expanded, with the folders and records below
+        /// it; its first record is the one shown first. No tree is built while a search filter is
+        /// active.
+        /// </summary>
         protected IFolderTreeViewModel LoadAndGetFolderTree(Folder.FolderTable folderTable)
         {
             CurrentFolderTable = folderTable;
             var treeViewModel = new FolderTreeViewModel(folderTable);
-            IFolderItem rootItem = new FolderItemCollection(_sqlConnect, folderTable).BuildFolderItemTree();
-            treeViewModel.RootFolderItem = rootItem;
+            IFolderItem rootItem = null;
+            if (_filterDataBaseModel == null)
+            {
+                var folderItemCollection = new FolderItemCollection(_sqlConnect, folderTable);
+                rootItem = folderItemCollection.BuildFolderItemTree();
+                treeViewModel.FirstSelected = folderItemCollection.First;
+                if (ContentViewModel != null)
+                    ContentViewModel.NameMaxLength = folderItemCollection.NameMaxLength;
+            }
+            _rootFolderItem = treeViewModel.RootFolderItem = rootItem;
             if (rootItem != null)
             {
                 treeViewModel.FolderData.Add(rootItem);

@@ -36,7 +36,25 @@ namespace WPFFramework.ViewModel.FolderTree
         {
             var rows = ImosTableStore.Table(Folder.GetFolderTableName(FolderTable)).Rows;
             var root = rows.FirstOrDefault(r => Convert.ToInt32(r["PARENTID"]) == 0);
-            return root == null ? null : BuildItem(rows, root, null, names, true, TypeOf(root));
+            IFolderItem tree = root == null ? null : BuildItem(rows, root, null, names, true, TypeOf(root));
+            First = tree == null ? null : tree.FirstOrDefault(item => !item.IsDirectory);
+            return tree;
+        }
+
+        /// <summary>As BuildFolderItemTree(), keeping only the connector sets (table CONNECTIONSET) of that connection type.</summary>
+        public IFolderItem BuildVerbindersetFolderItemTree(string connectionTypeName)
+        {
+            var names = ImosTableStore.Table("CONNECTIONSET").Select(ImosDataBase.Where("CONNTYPE", connectionTypeName)).Select(r => Convert.ToString(r["NAME"])).ToList();
+            return BuildFolderItemTree(names);
+        }
+
+        /// <summary>The first record of the tree built last.</summary>
+        public IFolderItem First { get; private set; }
+
+        /// <summary>The length that a name of the folder table may have.</summary>
+        public int NameMaxLength
+        {
+            get { return ImosTableStore.Table(Folder.GetFolderTableName(FolderTable)).GetFieldInfo("NAME").ColumnSize; }
         }
 
         /// <summary>The folders of a table have the type of its root folder; the other entries are records.</summary>
