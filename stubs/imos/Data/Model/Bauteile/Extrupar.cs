@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Bauteile.Extrupar: a record of table EXTRUPAR of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Bauteile.Extrupar: a record of table EXTRUPAR of the host's database (key NAME, CHILDNUM: one row a section).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.Bauteile
 {
     public class Extrupar : ImosDataBase, IExtrupar
     {
-        public Extrupar(ISQLConnect sqlConnect) : base(sqlConnect, "EXTRUPAR", "NAME") { }
+        public Extrupar(ISQLConnect sqlConnect) : base(sqlConnect, "EXTRUPAR", "NAME", "CHILDNUM") { }
 
         public string Artikelnr { get => Get<string>("ARTIKELNR"); set => Set("ARTIKELNR", value); }
 
@@ -82,5 +82,8 @@ namespace imos.Data.Model.Bauteile
         public bool Workings { get => Get<bool>("WORKINGS"); set => Set("WORKINGS", value); }
 
         public int Read(string name) => Read(Where("NAME", name));
+
+        /// <summary>Deletes every section of the element of that name; the number deleted.</summary>
+        public static int Delete(ISQLConnect sqlConnect, string name, bool temporary = false) => new Extrupar(sqlConnect).Delete(Where("NAME", name));
     }
 }

@@ -13,6 +13,9 @@ namespace imos.Data.Model.Bauteile
 
         public ObservableCollection<DataListElement> GetNameList() => ToNameList(GetimosDataCollection());
 
+        /// <summary>The sections (rows) of the element of that name, by section number (CHILDNUM).</summary>
+        public ObservableCollection<IExtrupar> GetimosDataCollection(string name) => new ObservableCollection<IExtrupar>(GetimosDataCollection(Where("NAME", name)).OrderBy(e => e.Childnum));
+
         public bool Exists(string name) => GetimosDataCollection(Where("NAME", name)).Count > 0;
     }
 }

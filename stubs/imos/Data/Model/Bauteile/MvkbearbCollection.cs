@@ -9,5 +9,8 @@ namespace imos.Data.Model.Bauteile
 
         /// <summary>The machinings of one child of the element of that name.</summary>
         public ObservableCollection<Mvkbearb> GetimosDataCollection(string name, int childNum) => GetimosDataCollection(Where("NAME", name), Where("CHILDNUM", childNum));
+
+        /// <summary>Deletes every machining of the element of that name; the number deleted.</summary>
+        public static int Delete(ISQLConnect sqlConnect, string name) => new MvkbearbCollection(sqlConnect).DeleteAll(Where("NAME", name));
     }
 }
