@@ -1,25 +1,21 @@
-using ContentBaseItemViewModel=ElementManagerControl.ViewModel.ContentControlElements.ContentBaseItemViewModel;
+using ContentBaseItemViewModel=ElementManagerControl.ViewModel.ContentBaseItemViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 using System.Windows;
-using imosLib=imos.Model.imosLib;
 
 
 using ElementManagerControl.HelperClassen;
-using WPFFramework.Contracts.ViewModelContracts;
 using WPFFramework.ViewModel;
 using WPFFramework.HelperClassen;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using EnumShare;
 using System.Resources;
-using ImosGenPainter.HelperClasses;
 using imos.MVVMHelper;
 using System.Windows.Media;
 using System.Security.Cryptography;
-using DataModel.HelperClasses;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {
@@ -85,6 +81,24 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
 			// Visibility depends on the properties, so it is raised after they are replaced.
 			OnPropertyChanged(() => PropertyGridVisible);
+		}
+
+		/// <summary>
+		/// The settings of the table: its description text, its table style and its SQL query. The
+		/// table styles are those of the host's CAD drawing, which is not here: the style list is
+		/// empty and a stored style is kept as it is.
+		/// </summary>
+		public GroupPropertyViewModel FillDefaultSettings()
+		{
+			GroupPropertyViewModel group = new GroupPropertyViewModel();
+			group.Label = Translate(19713, "Grundeinstellungen");
+			group.Image = ResourceHelper.GetImageSourceFromConstantResource(ImageResources.STDAT_GROUP_DEFAULTSETTINGS);
+
+			group.Properties.Add(CreateTextBox("Beschreibungstext", FIELD_ID.TEXT, _acadTable));
+			group.Properties.Add(CreateComboBox("Tabellenstil", FIELD_ID.TABLESTYLE, _acadTable, new ObservableCollection<DataListElement>()));
+			group.Properties.Add(CreateTextBox("SQL-Abfrage", FIELD_ID.SQLQUERY, _acadTable));
+
+			return group;
 		}
 
 		public ContentBaseItemViewModel.StatusFlags GetStatus()
