@@ -1,8 +1,6 @@
 using System;
-using ElementManagerControl.HelperClassen.FieldGenerators.LoadHelper.TreeElementLoadHelper;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModel.CAMMachine;
-using ElementManagerControl.ViewModel.PropertyGridViewModel.ProcessEditor;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements.Constraints;
 using imos.Data;
 using imos.Data.Model.Basisdaten;

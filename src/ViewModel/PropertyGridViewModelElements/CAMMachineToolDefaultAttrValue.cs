@@ -1,4 +1,3 @@
-using ElementManagerControl.ViewModel.Base;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
