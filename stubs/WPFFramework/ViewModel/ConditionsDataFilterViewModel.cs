@@ -24,6 +24,12 @@ namespace WPFFramework.ViewModel
             LogicNodes.CollectionChanged += (s, e) => DataChanged = true;
         }
 
+        /// <summary>The editor of the conditions of <paramref name="conditionId"/> (0: none yet) offered for the given record ids; on saving, the conditions are written as a copy (<paramref name="operation"/>).</summary>
+        public ConditionsDataFilterViewModel(ISQLConnect sqlConnect, IConditionPrincipleDataMem conditionPrincipleData, int conditionId, List<int> ids, imos.Data.Model.Conditions.CONDITION_OPERATION_TYPE operation)
+            : this(sqlConnect, conditionId, 0, false, null, conditionPrincipleData)
+        {
+        }
+
         public ISQLConnect SqlConnect { get; private set; }
 
         public int ConditionId { get; private set; }

@@ -1,15 +1,7 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
-using imos.Data.Model.BlockArtenGruppen;
 using imos.Data.Model.PXM;
-using imos.Data.Model.PXM.Mapper;
-using imos.Data.Model.QS;
 using imos.MVVMHelper;
-using imos.XMLHandler;
-using imos.XMLHandler.Logic;
-using imos.XMLHandler.Logic.XMLDynamicFunction;
-using imosLIB.Logic.CAM;
-using imosXMLHandler;
 using ImosGenPainter;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel.CAMWorkflows

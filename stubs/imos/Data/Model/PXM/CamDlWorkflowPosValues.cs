@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.CamDlWorkflowPosValues: a record of table CAMDLWORKFLOWPOSVALUES of the host's database (key NAME).
+// Stand-in for imos.Data.Model.PXM.CamDlWorkflowPosValues: a record of table CAMDLWORKFLOWPOSVALUES of the host's database (key WORKFLOW, STEP, POSITION, SEQUENCENUM).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.PXM
 {
     public class CamDlWorkflowPosValues : ImosDataBase, ICamDlWorkflowPosValues
     {
-        public CamDlWorkflowPosValues(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLWORKFLOWPOSVALUES", "NAME") { }
+        public CamDlWorkflowPosValues(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLWORKFLOWPOSVALUES", "WORKFLOW", "STEP", "POSITION", "SEQUENCENUM") { }
 
         public string AttrValue { get => Get<string>("ATTRVALUE"); set => Set("ATTRVALUE", value); }
 

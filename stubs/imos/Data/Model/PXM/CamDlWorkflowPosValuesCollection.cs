@@ -11,6 +11,6 @@ namespace imos.Data.Model.PXM
     {
         public CamDlWorkflowPosValuesCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlWorkflowPosValues(c)) { }
 
-        public CamDlWorkflowPosValuesCollection(ISQLConnect sqlConnect, string workflowName, int step, int position) : base(sqlConnect, c => new CamDlWorkflowPosValues(c), Where("NAME", workflowName), Where("STEP", step), Where("POSITION", position)) { }
+        public CamDlWorkflowPosValuesCollection(ISQLConnect sqlConnect, string workflowName, int step, int position) : base(sqlConnect, c => new CamDlWorkflowPosValues(c), Where("WORKFLOW", workflowName), Where("STEP", step), Where("POSITION", position)) { }
     }
 }

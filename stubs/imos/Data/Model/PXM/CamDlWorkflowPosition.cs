@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.CamDlWorkflowPosition: a record of table CAMDLWORKFLOWPOSITION of the host's database (key NAME).
+// Stand-in for imos.Data.Model.PXM.CamDlWorkflowPosition: a record of table CAMDLWORKFLOWPOSITION of the host's database (key WORKFLOW, STEP, POSITION).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.PXM
 {
     public class CamDlWorkflowPosition : ImosDataBase, ICamDlWorkflowPosition
     {
-        public CamDlWorkflowPosition(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLWORKFLOWPOSITION", "NAME") { }
+        public CamDlWorkflowPosition(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLWORKFLOWPOSITION", "WORKFLOW", "STEP", "POSITION") { }
 
         public string Comment { get => Get<string>("COMMENT"); set => Set("COMMENT", value); }
 

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.CamDlWorkflowStep: a record of table CAMDLWORKFLOWSTEP of the host's database (key NAME).
+// Stand-in for imos.Data.Model.PXM.CamDlWorkflowStep: a record of table CAMDLWORKFLOWSTEP of the host's database (key WORKFLOW, STEP).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.PXM
 {
     public class CamDlWorkflowStep : ImosDataBase, ICamDlWorkflowStep
     {
-        public CamDlWorkflowStep(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLWORKFLOWSTEP", "NAME") { }
+        public CamDlWorkflowStep(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLWORKFLOWSTEP", "WORKFLOW", "STEP") { }
 
         public string Comment { get => Get<string>("COMMENT"); set => Set("COMMENT", value); }
 

@@ -11,6 +11,6 @@ namespace imos.Data.Model.PXM
     {
         public CamDlWorkflowStepCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlWorkflowStep(c)) { }
 
-        public CamDlWorkflowStepCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new CamDlWorkflowStep(c), Where("NAME", name)) { }
+        public CamDlWorkflowStepCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new CamDlWorkflowStep(c), Where("WORKFLOW", name)) { }
     }
 }
