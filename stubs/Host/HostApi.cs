@@ -39,7 +39,7 @@ namespace Host
         public void GetLocaleSettings(ref string language, ref string country, ref Unit unit, ref bool flag)
         {
             language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
-            country = new RegionInfo(CultureInfo.CurrentCulture.LCID).TwoLetterISORegionName;
+            country = RegionInfo.CurrentRegion.TwoLetterISORegionName;
             unit = Unit.mm;
         }
 
