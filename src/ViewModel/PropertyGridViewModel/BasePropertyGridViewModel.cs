@@ -44,7 +44,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private string _fieldText;
         private List<bool> _expanderStates;
         private int _nameMaxLength;
-        private ObservableCollection<BasePropertyViewModel> _properties;
+        private ObservableCollection<BasePropertyViewModel> _properties = new ObservableCollection<BasePropertyViewModel>();
         private BasePropertyViewModel _largeProperty;
         // Kept as object, so that the class loads without PresentationCore.
         private object _image1;
@@ -135,9 +135,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         }
 
         /// <summary>The grid is shown when it holds fields.</summary>
-        public bool PropertyGridVisible
+        public System.Windows.Visibility PropertyGridVisible
         {
-            get { return Properties != null && Properties.Count > 0; }
+            get { return Properties != null && Properties.Count > 0 ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed; }
         }
 
         /// <summary>Whether the images are shown.</summary>
@@ -670,6 +670,14 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return PropertyGridHelperClass.GetTextBoxProperty(label, data, getFunc, setFunc);
         }
 
+        /// <summary>A combo box whose selection is the key (text) that GetStringComboBoxValue gives.</summary>
+        protected ComboBoxPropertyViewModel CreateStringComboBox<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
+        {
+            var field = BindCombo(new ComboBoxPropertyViewModel(), Translate(labelId, label), fieldId, data, list);
+            field.GetSelectFunc = d => GetStringComboBoxValue(d, fieldId);
+            return field;
+        }
+
         /// <summary>A combo box whose items are sorted by name.</summary>
         protected ComboBoxPropertyViewModel CreateSortedComboBox<T>(int labelId, string label, T fieldId, IimosData data, IEnumerable<DataListElement> list)
         {
@@ -710,6 +718,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         protected FavoriteEditableComboBoxPropertyViewModel CreateFavoriteEditableComboBox<T>(int labelId, string label, T fieldId, FavoriteListType favoriteType, bool? favoritesEnabled = null)
         {
             return CreateFavoriteEditableComboBox(labelId, label, fieldId, null, favoriteType, favoritesEnabled);
+        }
+
+        protected FavoriteEditableComboBoxPropertyViewModel CreateFavoriteEditableComboBox<T>(string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
+        {
+            return BindFavorite(new FavoriteEditableComboBoxPropertyViewModel(), label, fieldId, data, favoriteType, favoritesEnabled, false);
         }
 
         protected FavoriteVarEditableComboBoxPropertyViewModel CreateFavoriteVarEditableComboBox<T>(int labelId, string label, T fieldId, IimosData data, FavoriteListType favoriteType, bool? favoritesEnabled = null)
@@ -829,6 +842,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         /// <summary>The selection of a combo box: the index (int) or the key (string) of the item.</summary>
         protected virtual object GetComboBoxValue<T>(IimosData fields, T fieldId)
+        {
+            return null;
+        }
+
+        /// <summary>The selection of a combo box that is keyed by text (see CreateStringComboBox).</summary>
+        protected virtual object GetStringComboBoxValue<T>(IimosData fields, T fieldId)
         {
             return null;
         }
