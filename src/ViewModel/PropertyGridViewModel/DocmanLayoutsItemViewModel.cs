@@ -1,4 +1,3 @@
-using ElementManagerControl.Enums;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.HelperClassen.FieldGenerators;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
@@ -13,9 +12,7 @@ using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 using System.Windows.Media;
 using WPFFramework.ContextMenus.DynContextMenus;
-using WPFFramework.Controls.Helperclasses;
 using WPFFramework.HelperClassen;
-using WPFFramework.Language;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

@@ -1,6 +1,5 @@
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.HelperClassen.FieldGenerators;
-using ElementManagerControl.HelperClassen.PropertyGridHelper;
 using ElementManagerControl.Services;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
@@ -10,7 +9,6 @@ using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Conditions;
 using imos.Data.Services.Data;
 using imos.Data.Services.Data.Mem;
-using imos.Extensions;
 using imos.MVVMHelper;
 using imosLibrary.imos.Translation.Constraints;
 using Newtonsoft.Json.Linq;
@@ -21,7 +19,6 @@ using System.Linq;
 using Telerik.Windows.Controls.GridView;
 using WPFFramework.ContextMenus.DynContextMenus;
 using WPFFramework.HelperClassen;
-using WPFFramework.HelperClassen.ImportExport;
 using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
@@ -506,12 +503,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             {
                 // Reading VNameField creates the field on first use. At that point it is built
                 // from the list stored so far, and then gets the new items.
-                var field = VNameField;
-                field.Items = value;
+                var @field = VNameField;
+                @field.Items = value;
                 // The entry is matched by its display Name, not by Key, against the stored VName.
                 // If nothing matches, the first entry is selected.
-                field.SelectedItem = field.Items.FirstOrDefault(elem => String.Compare(elem.Name, VName) == 0) ??
-                                     field.Items.FirstOrDefault();
+                @field.SelectedItem = @field.Items.FirstOrDefault(elem => String.Compare(elem.Name, VName) == 0) ??
+                                     @field.Items.FirstOrDefault();
             }
         }
         #endregion Controll

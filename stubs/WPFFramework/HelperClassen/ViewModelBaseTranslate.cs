@@ -27,6 +27,11 @@ namespace WPFFramework.HelperClassen
             return _msgFile != null ? _msgFile.Translate(msgNumber, sourceText) : sourceText;
         }
 
+        public string Translate<T>(T msgNumber, string sourceText)
+        {
+            return Translate(System.Convert.ToInt32(msgNumber), sourceText);
+        }
+
         public string Translate(int msgNumber)
         {
             return Translate(msgNumber, string.Empty);

@@ -6,5 +6,6 @@ namespace imos.Data.Model.Basisdaten
 {
     public interface IDocmanLayoutPlots : IimosData
     {
+        string PlotSettings { get; set; }
     }
 }
