@@ -113,6 +113,18 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             return field;
         }
 
+        /// <summary>
+        /// The row of an article: only the button that opens the host's dialog changing the
+        /// article; an article has no file to import or export.
+        /// </summary>
+        protected ImportExportPropertyViewModel CreateArticleImportExportProperty(Func<IntPtr, bool> modifyFunc)
+        {
+            var field = new ImportExportPropertyViewModel();
+            field.ModifyFunc = modifyFunc;
+            field.Enabled = GuiRightsHaveFlags(ImosUserRights.GuiFunctionality.FUNCTIONALITY_GUI_EDIT_IMPORT_EXPORT, true);
+            return field;
+        }
+
         /// <summary>Whether the name can be edited.</summary>
         public bool NameEnabled
         {

@@ -73,7 +73,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             };
             if (dialog.ShowDialog() == true)
             {
-                var fileName = MakePathRelative ? GetPathRelativeToInitialDir(dialog.FileName) : dialog.FileName;
+                var fileName = MakePathRelative ? SetRelPath(dialog.FileName) : dialog.FileName;
                 if (!string.IsNullOrEmpty(ExtensionToBeHidden) && string.Equals(Path.GetExtension(fileName), ExtensionToBeHidden, StringComparison.OrdinalIgnoreCase))
                     fileName = fileName.Substring(0, fileName.Length - ExtensionToBeHidden.Length);
                 Value = fileName;
@@ -85,7 +85,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         /// "C:\dir\sub\a.png" with InitialDir "C:\dir" gives "sub\a.png"; a file outside InitialDir
         /// keeps its full path.
         /// </summary>
-        public string GetPathRelativeToInitialDir(string fileName)
+        public string SetRelPath(string fileName)
         {
             if (string.IsNullOrEmpty(InitialDir) || string.IsNullOrEmpty(fileName))
                 return fileName;
