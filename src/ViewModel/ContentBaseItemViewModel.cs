@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using EnumShare;
 using imos.Data;
+using imos.Data.Model.Basisdaten;
 using imos.Data.Model.Folder;
 using imos.MVVMHelper;
 using ElementManagerControl.HelperClassen;
@@ -387,9 +388,33 @@ namespace ElementManagerControl.ViewModel
         }
 
         /// <summary>Asks the user whether the changes are to be saved.</summary>
-        public virtual bool SaveItemConfirmation(bool usePreviouslySelectedItem, ref string logItemText, string messageText = null)
+        public bool SaveItemConfirmation(bool usePreviouslySelectedItem, ref string logItemText)
         {
-            return AskYesNo(Translate(5742, "Speichern"), messageText ?? Translate(10405, "Möchten Sie die vorgenommenen Änderungen speichern?"));
+            return SaveItemConfirmation(usePreviouslySelectedItem, ref logItemText, Translate(10405, "Möchten Sie die vorgenommenen Änderungen speichern?"));
+        }
+
+        /// <summary>Asks the user with <paramref name="messageText"/> whether the changes are to be saved.</summary>
+        public virtual bool SaveItemConfirmation(bool usePreviouslySelectedItem, ref string logItemText, string messageText)
+        {
+            return AskYesNo(Translate(5742, "Speichern"), messageText);
+        }
+
+        /// <summary>
+        /// Writes the change-log entry of a record, stamped with time and user, unless the record
+        /// has an entry that tells the same already.
+        /// </summary>
+        protected void InsertUniqueDataChangeLog(DataChangeLog dataChangeLog)
+        {
+            var same = new DataChangeLog(_sqlConnect);
+            if (same.Read(new WhereTemplate { ID = "NAME", Value = dataChangeLog.Name }, new WhereTemplate { ID = "INTERNALEVENTTYPE", Value = dataChangeLog.InternalEventType }, new WhereTemplate { ID = "TEXT", Value = dataChangeLog.Text }) <= 0)
+                dataChangeLog.PreInsert().Insert();
+        }
+
+        /// <summary>Tells the views that show the user's rights (the ribbon bar) to read them anew for the item.</summary>
+        protected void UpdateGuiRights(IFolderItem item)
+        {
+            if (_messageBroker != null)
+                _messageBroker.TryReceive<ImosUserRights.IUpdatedUserRightsMessage>(new ImosUserRights.UpdatedUserRightsMessage());
         }
 
         /// <summary>Offers to save the changes of the record; true when the user chose to save.</summary>

@@ -333,7 +333,7 @@ namespace ElementManagerControl.ViewModel
 
         protected override bool DeleteItem(IFolderItem item)
         {
-            return VariablePropertyGridViewModel.DeleteData(_sqlConnect, item);
+            return VariablePropertyGridViewModel.DeleteData(_sqlConnect, item, false);
         }
 
         /// <summary>

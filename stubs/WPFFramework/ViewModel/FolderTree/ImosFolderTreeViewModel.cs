@@ -70,7 +70,23 @@ namespace WPFFramework.ViewModel.FolderTree
 
         public IFolderItem FindFirstViewElement(Func<IFolderItem, bool> predicate)
         {
-            return Find(FolderData, predicate, item => item.SubItemsView);
+            return Find(FolderData, item => (Filter == null || Filter(item)) && predicate(item), item => item.SubItemsView);
+        }
+
+        public bool IsNewDirectoryDisabled { get; set; }
+
+        /// <summary>The filter of the nodes the view shows; null shows all.</summary>
+        public Predicate<object> Filter { get; private set; }
+
+        public void ViewFilter(Predicate<object> filter)
+        {
+            Filter = filter;
+            OnPropertyChanged(() => FolderData);
+        }
+
+        public IFolderItem FindFirstElement(Func<IFolderItem, bool> predicate, IEnumerable<IFolderItem> items)
+        {
+            return Find(items, predicate, item => item.SubItems);
         }
 
         private static IFolderItem Find(IEnumerable items, Func<IFolderItem, bool> predicate, Func<IFolderItem, IEnumerable> children)

@@ -38,5 +38,14 @@ namespace WPFFramework.ViewModel.FolderTree.Constraints
 
         /// <summary>Tells the view to draw the tree anew.</summary>
         void RefreshTreeView();
+
+        /// <summary>True when the user may not add folders to the tree.</summary>
+        bool IsNewDirectoryDisabled { get; set; }
+
+        /// <summary>Shows only the nodes the filter accepts.</summary>
+        void ViewFilter(Predicate<object> filter);
+
+        /// <summary>As FindFirstElement, over the given nodes and those below them.</summary>
+        IFolderItem FindFirstElement(Func<IFolderItem, bool> predicate, System.Collections.Generic.IEnumerable<IFolderItem> items);
     }
 }
