@@ -30,7 +30,9 @@ namespace HelperClassen.XML_Article
         PT_CHECKBOX_PARAMETER, // CheckBoxField
         PT_GROUP, // PropertyGroupDescription
         PT_BUTTON,
-        PT_TEXTBLOCK
+        PT_TEXTBLOCK,
+        PT_CHECK_NUM_PARAMETER,
+        PT_CHECKBOX_COMBOBOX
     }
 
 

@@ -12,14 +12,11 @@ using System.IO;
 using System.Collections.ObjectModel;
 
 using WPFFramework.ViewModel;
-using WPFFramework.Contracts;
 using WPFFramework.Services;
 using imos.Data;
 using Win = System.Windows;
 
 using ElementManagerControl.ViewModel;
-using ElementManagerControl.Settings;
-using ElementManagerControl.ViewModel.Content.Workflow_Center.Part_Management;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data.Model.PXM;
 using imos.Data.Model.Basisdaten;
@@ -28,9 +25,7 @@ using ElementManagerControl.ViewModel.Content.Workflow_Center.PropertyGridElemen
 using ElementManagerControl.ViewModel.Content.Workflow_Center.PropertyGridElements.CAMMachine;
 
 using imos.MVVMHelper;
-using imos.LicenseManager;
 using imos.Base;
-using imos.ImosTool.Base;
 
 using HelperClassen.XML_Article;
 using static ElementManagerControl.ViewModel.PropertyGridViewModel.PropertyGridHelperClass;

@@ -1,4 +1,3 @@
-using imos;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 using imos.MVVMHelper;

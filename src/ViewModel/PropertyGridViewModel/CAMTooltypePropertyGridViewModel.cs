@@ -1,6 +1,5 @@
 using HelperClassen.XML_Article;
 using ElementManagerControl.HelperClassen;
-using ElementManagerControl.ViewModel.Content;
 using ElementManagerControl.ViewModel.Content.Workflow_Center.PropertyGridElements.CAMMachining;
 using ElementManagerControl.ViewModel.PropertyGridViewModel.CAMTool;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ElementManagerControl.HelperClassen.FieldGenerators.Handler.Constraints;
-using ElementManagerControl.Services;
 using ElementManagerControl.Services.HistoryTree;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
@@ -8,7 +7,6 @@ using imos.MVVMHelper;
 using WPFFramework.Behaviors.Constraints;
 using WPFFramework.Behaviors.Model;
 using WPFFramework.HelperClassen;
-using WPFFramework.Services;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 {

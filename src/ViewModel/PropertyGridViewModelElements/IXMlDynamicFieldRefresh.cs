@@ -1,5 +1,4 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
-using imos.Data;
 using imos.MVVMHelper;
 using WPFFramework.ViewModel;
 

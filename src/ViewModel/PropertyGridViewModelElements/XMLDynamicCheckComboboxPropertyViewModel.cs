@@ -1,13 +1,11 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using HelperClassen.XML_Article;
-using imos.Data;
 using imos.Data.Model.Basisdaten;
 using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows.Media;
 using WPFFramework.HelperClassen;
-using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 {

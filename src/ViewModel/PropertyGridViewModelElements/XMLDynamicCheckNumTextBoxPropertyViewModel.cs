@@ -1,6 +1,5 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using HelperClassen.XML_Article;
-using imos.Data;
 using System;
 using System.IO;
 using WPFFramework.HelperClassen;

@@ -1,6 +1,5 @@
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using HelperClassen.XML_Article;
-using imos.Data;
 using imos.Data.Model.Basisdaten;
 using System;
 using System.Collections.ObjectModel;

@@ -7,7 +7,7 @@ using imos.Data.Model.Basisdaten;
 
 namespace imos.Data.Model.PXM
 {
-    public class CamDlMachineAttrValueTransCollection : ImosCollection<ICamDlMachineAttrValueTrans>
+    public class CamDlMachineAttrValueTransCollection : ImosCollection<ICamDlMachineAttrValueTrans>, ICamDlMachineAttrValueTransCollection
     {
         public CamDlMachineAttrValueTransCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlMachineAttrValueTrans(c)) { }
 
