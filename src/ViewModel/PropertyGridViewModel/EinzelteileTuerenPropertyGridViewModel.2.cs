@@ -5,20 +5,14 @@ using imos.Data;
 using imos.Data.Model;
 using imos.Data.Model.Bauteile;
 using imos.Data.Model.Basisdaten;
-using imos.PaintData.Model;
 
 using WPFFramework;
-using WPFFramework.Contracts;
-using WPFFramework.Base;
 using WPFFramework.HelperClassen;
 using WPFFramework.Services;
 
 using ElementManagerControl;
-using ElementManagerControl.Abschlussschienen;
 using ElementManagerControl.HelperClassen;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
-using imos.Data.Services.Validation;
-using ElementManagerControl.Erfassung;
 using imos.Data.Services.Data;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

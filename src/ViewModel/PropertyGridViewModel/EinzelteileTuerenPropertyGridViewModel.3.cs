@@ -1,14 +1,10 @@
 using imos.Data;
-using imos.Data.Actions;
 using imos.Data.Model.Basisdaten;
-using ElementManagerControl.View.PropertyGrid;
-using ElementManagerControl.ViewModel.Dialogs;
 using imosLibrary;
 using System;
 using System.Windows;
 using System.Windows.Media;
 using WPFFramework.HelperClassen;
-using WPFFramework.Interfaces;
 using WPFFramework.Services;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel

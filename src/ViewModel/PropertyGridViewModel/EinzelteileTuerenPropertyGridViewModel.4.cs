@@ -2,27 +2,14 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using ElementManagerControl.HelperClassen;
-using ElementManagerControl.View.UserControlls;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data;
-using imos.Data.Frame.Beschlaege;
 using imos.Data.Model.Basisdaten;
-using imos.Data.Model.Einzelteile;
-using imos.Data.Model.Elementdaten;
 using imos.Data.Model.Folder;
 using imos.Data.Model.Konstruktionsprinzipien;
-using imos.Data.Model.Layout;
-using imos.Data.Model.Makros;
-using imos.Data.Model.Ressourcen;
 using imos.MVVMHelper;
-using imos.Utils;
-using WPFFramework.Command;
-using WPFFramework.CUSTOMEVENTARGS;
-using WPFFramework.Events.Hersteller;
 using WPFFramework.HelperClassen;
-using WPFFramework.Messages;
 using WPFFramework.ViewModel;
-using WpfControlLibrary.Telerik;
 using Rectangle = System.Windows.Shapes.Rectangle;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
@@ -122,6 +109,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             INFO,
             INFO_LINKS,
             INFO_RECHTS,
+            VERBINDER_DAEMPFER,
             VERBINDER_DAEMPFER_LINKS,
             VERBINDER_DAEMPFER_RECHTS,
             VERBINDER_DAEMPFER_LINKS_RECHTS,

@@ -104,6 +104,7 @@ namespace imos.Data.Model.Basisdaten
         public string Sep_InfoLR { get => Get<string>("SEP_INFOLR"); set => Set("SEP_INFOLR", value); }
 
         public int TuerKlappe { get => Get<int>("TUERKLAPPE"); set => Set("TUERKLAPPE", value); }
+        public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
 
         public string Tuer_L { get => Get<string>("TUER_L"); set => Set("TUER_L", value); }
 

@@ -97,5 +97,6 @@ namespace imos.Data.Model.Basisdaten
         string SdistUp { get; set; }
 
         string Sep_InfoLR { get; set; }
+        int TuerKlappe { get; set; }
     }
 }
