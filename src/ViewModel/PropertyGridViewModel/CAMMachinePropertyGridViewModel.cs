@@ -160,6 +160,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             groupViewModel.Icon = WPFFramework.HelperClassen.ResourceHelper.GetImageSourceFromConstantResource(WPFFramework.HelperClassen.ImageResources.PG_EXPMACHINEPARAMETER_16);
             s.Add(groupViewModel);
 
+            _toolDefaultAttrValue = new CAMMachineToolDefaultAttrValue(_machine.Machine, _machine.MachineClass);
+            s.Add(_toolDefaultAttrValue);
+
             // Maschinen Programmname
             _machineProgramName = new CAMMachineProgramNameCollectionGridViewModel(_machine.Machine);            
             s.Add(_machineProgramName);

@@ -1,7 +1,6 @@
 using System;
 using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using ElementManagerControl.ViewModel.PropertyGridViewModel.CAMMachine;
-using ElementManagerControl.ViewModel.PropertyGridViewModelElements.Constraints;
 using imos.Data;
 using imos.Data.Model.Basisdaten;
 

@@ -1,5 +1,3 @@
-using ElementManagerControl.ViewModel.PropertyGridViewModel;
-
 namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 {
     /// <summary>

@@ -11,6 +11,8 @@ namespace imos.Data.Model.PXM
     {
         public CamDlMachineMachiningDefaultAttrValueCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlMachineMachiningDefaultAttrValue(c)) { }
 
+        public CamDlMachineMachiningDefaultAttrValueCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new CamDlMachineMachiningDefaultAttrValue(c), Where("NAME", name)) { }
+
         public static int Delete(ISQLConnect sqlConnect, string name) => new CamDlMachineMachiningDefaultAttrValueCollection(sqlConnect).DeleteAll(Where("NAME", name));
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.CamDlMachinePosValues: a record of table CAMDLMACHINEPOSVALUES of the host's database (key NAME).
+// Stand-in for imos.Data.Model.PXM.CamDlMachinePosValues: a record of table CAMDLMACHINEPOSVALUES of the host's database (key MACHINE, STOPTYPE and ATTRIBUTE).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.PXM
 {
     public class CamDlMachinePosValues : ImosDataBase, ICamDlMachinePosValues
     {
-        public CamDlMachinePosValues(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLMACHINEPOSVALUES", "NAME") { }
+        public CamDlMachinePosValues(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLMACHINEPOSVALUES", "MACHINE", "STOPTYPE", "ATTRIBUTE") { }
 
         public string AttrValue { get => Get<string>("ATTRVALUE"); set => Set("ATTRVALUE", value); }
 

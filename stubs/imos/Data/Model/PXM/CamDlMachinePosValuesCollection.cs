@@ -11,8 +11,8 @@ namespace imos.Data.Model.PXM
     {
         public CamDlMachinePosValuesCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlMachinePosValues(c)) { }
 
-        public CamDlMachinePosValuesCollection(ISQLConnect sqlConnect, string machineName, int position, string stopType) : base(sqlConnect, c => new CamDlMachinePosValues(c), Where("NAME", machineName), Where("STOPTYPE", stopType)) { }
+        public CamDlMachinePosValuesCollection(ISQLConnect sqlConnect, string machineName, int position, string stopType) : base(sqlConnect, c => new CamDlMachinePosValues(c), Where("MACHINE", machineName), Where("STOPTYPE", stopType)) { }
 
-        public static int Delete(ISQLConnect sqlConnect, string machineName, string stopType) => new CamDlMachinePosValuesCollection(sqlConnect).DeleteAll(Where("NAME", machineName), Where("STOPTYPE", stopType));
+        public static int Delete(ISQLConnect sqlConnect, string machineName, string stopType) => new CamDlMachinePosValuesCollection(sqlConnect).DeleteAll(Where("MACHINE", machineName), Where("STOPTYPE", stopType));
     }
 }

@@ -6,5 +6,10 @@ namespace imos.Data.Model.PXM
 {
     public interface ICamDlMachineMachiningDefaultAttrValue : IimosData
     {
+        string Name { get; set; }
+
+        string Attribute { get; set; }
+
+        string AttrValue { get; set; }
     }
 }

@@ -17,5 +17,25 @@ namespace imos.Data.Model.PXM
         float SizeX { get; set; }
 
         float SizeY { get; set; }
+
+        string Name { get; set; }
+
+        string StopType { get; set; }
+
+        string Comment { get; set; }
+
+        bool XMirrored { get; set; }
+
+        bool YMirrored { get; set; }
+
+        float MinPartX { get; set; }
+
+        float MinPartY { get; set; }
+
+        float MaxPartX { get; set; }
+
+        float MaxPartY { get; set; }
+
+        string LinkedPos { get; set; }
     }
 }
