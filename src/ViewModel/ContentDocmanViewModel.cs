@@ -99,7 +99,7 @@ namespace ElementManagerControl.ViewModel
         /// </summary>
         protected override bool DeleteItem(string itemName)
         {
-            DocmanPropertyGridViewModel.DeleteData(_sqlConnect, itemName);
+            DocmanPropertyGridViewModel.DeleteData(_sqlConnect, itemName, false);
             return true;
         }
 
