@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.CamDlComponentParameter: a record of table CAMDLCOMPONENTPARAMETER of the host's database (key NAME).
+// Stand-in for imos.Data.Model.PXM.CamDlComponentParameter: a record of table CAMDLCOMPONENTPARAMETER of the host's database (key COMPONENT and PARAMETERNAME).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.PXM
 {
     public class CamDlComponentParameter : ImosDataBase, ICamDlComponentParameter
     {
-        public CamDlComponentParameter(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLCOMPONENTPARAMETER", "NAME") { }
+        public CamDlComponentParameter(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLCOMPONENTPARAMETER", "COMPONENT", "PARAMETERNAME") { }
 
         public string Comment { get => Get<string>("COMMENT"); set => Set("COMMENT", value); }
 

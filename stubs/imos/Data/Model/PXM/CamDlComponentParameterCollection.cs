@@ -11,8 +11,8 @@ namespace imos.Data.Model.PXM
     {
         public CamDlComponentParameterCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlComponentParameter(c)) { }
 
-        public CamDlComponentParameterCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new CamDlComponentParameter(c), Where("NAME", name)) { }
+        public CamDlComponentParameterCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new CamDlComponentParameter(c), Where("COMPONENT", name)) { }
 
-        public void DeleteParamater(string parameter) => DeleteAll(Where("PARAMETER", parameter));
+        public void DeleteParamater(string component) => DeleteAll(Where("COMPONENT", component));
     }
 }
