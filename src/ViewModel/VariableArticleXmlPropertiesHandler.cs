@@ -1,7 +1,5 @@
 using ElementManagerControl.HelperClassen.FieldGenerators;
-using imos.Base.BaseService;
 using imos.Data;
-using imos.Data.Helper;
 using imos.Data.Model.ArticleXml;
 using imos.Data.Services.Data;
 using imos.MVVMHelper;
