@@ -11,5 +11,8 @@ namespace WPFFramework.HelperClassen
 
         /// <summary>The functions the user may use on the item (a folder item or a record).</summary>
         ImosUserRights.GuiFunctionality GetGuiRights(object item, object context);
+
+        /// <summary>Forgets what the rights remembered of the element manager's last editor.</summary>
+        void Reset();
     }
 }

@@ -43,6 +43,11 @@ namespace WPFFramework.HelperClassen
         {
         }
 
+        /// <summary>This stand-in remembers nothing of an editor, so there is nothing to forget.</summary>
+        public void Reset()
+        {
+        }
+
         public GuiFunctionality GetGuiRights(object item, object context)
         {
             return GuiRights;

@@ -133,6 +133,8 @@ namespace WPFFramework.ViewModel.FolderTree
 
         public bool IsDirectory { get; set; }
 
+        dynamic IFolderItem.Icon => _icon;
+
         public int Dir_Id { get; set; }
 
         public int CompareName(string name)

@@ -47,5 +47,8 @@ namespace WPFFramework.ViewModel.FolderTree.Constraints
 
         /// <summary>The ID of the folder's row in the folder table.</summary>
         int Dir_Id { get; set; }
+
+        /// <summary>The image of the node (an ImageSource; typed dynamic so that the stand-in loads where PresentationCore is missing).</summary>
+        dynamic Icon { get; }
     }
 }
