@@ -26,11 +26,20 @@ namespace HelperClassen.XML_Article
 
         /// <summary>
         /// Reads the parameter tree and the logic of the file. Element names are matched
-        /// case-insensitively, like the tree's own loading.
+        /// case-insensitively, like the tree's own loading. A file that cannot be read leaves the
+        /// tree and the logic empty, as PXMUILogic does with its file.
         /// </summary>
         public void LoadFromXML(string strFileName)
         {
-            XElement pRoot = XDocument.Load(strFileName).Root;
+            XElement pRoot;
+            try
+            {
+                pRoot = XDocument.Load(strFileName).Root;
+            }
+            catch
+            {
+                return;
+            }
             XElement pArticle = FindElement(pRoot, XMLConstant.XML_ARTICLE) ?? pRoot;
 
             m_pArticleTree.LoadFromXML(FindElement(pArticle, XMLConstant.XML_VARIABLES) ?? pArticle);

@@ -44,5 +44,14 @@ namespace ElementManagerControl.Tests
 
             Assert.Equal("500", article.ArticleTree.FindProperty("DEPTH").Value);
         }
+
+        [Fact]
+        public void MissingLayoutFile_LeavesTheTreeEmpty()
+        {
+            var article = new XMLArticle(string.Empty);
+            article.LoadFromXML(Path.Combine(Path.GetTempPath(), "no such layout " + System.Guid.NewGuid() + ".xml"));
+
+            Assert.Empty(article.ArticleTree.TreeList.NodeList);
+        }
     }
 }
