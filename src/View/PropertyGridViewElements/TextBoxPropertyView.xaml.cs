@@ -113,6 +113,8 @@ namespace ElementManagerControl.View.PropertyGridViewElements
             this.Unloaded += UserControl_Unloaded;
             this.GotFocus += TextBoxPropertyView_GotFocus;
             this.ContextMenuOpening += textBox_ContextMenuOpening;
+            // The value's rule hands the check on to the field's own rule, so it gets the field.
+            ValueValidationRule.ValueProxy = new HelperClassen.ValueProxy { PropertyViewModel = DataContext as BasePropertyViewModel };
         }
 
     }
