@@ -10,5 +10,13 @@ namespace imos.Data.Model.Organizer
     public class Cmscalcplandef : ImosDataBase, ICmscalcplandef
     {
         public Cmscalcplandef(ISQLConnect sqlConnect) : base(sqlConnect, "CMSCALCPLANDEF", "NAME") { }
+
+        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
+
+        public int Sequence { get => Get<int>("SEQUENCE"); set => Set("SEQUENCE", value); }
+
+        public int Type { get => Get<int>("TYPE"); set => Set("TYPE", value); }
+
+        public int WorkPlanID { get => Get<int>("WORKPLANID"); set => Set("WORKPLANID", value); }
     }
 }

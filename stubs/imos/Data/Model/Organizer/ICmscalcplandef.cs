@@ -6,5 +6,12 @@ namespace imos.Data.Model.Organizer
 {
     public interface ICmscalcplandef : IimosData
     {
+        string Name { get; set; }
+
+        int Sequence { get; set; }
+
+        int Type { get; set; }
+
+        int WorkPlanID { get; set; }
     }
 }

@@ -1,5 +1,8 @@
 // Stand-in for imos.Data.Model.Organizer.WorkplanCollection: the steps of the work plans (table WORKPLAN: WORKPLAN_ID, WORKSTEP_ID, SEQUENCE).
+using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
 using imos.Data.Model.Basisdaten;
 
 namespace imos.Data.Model.Organizer
@@ -27,6 +30,20 @@ namespace imos.Data.Model.Organizer
             foreach (DataListElement step in steps ?? new DataListElement[0])
                 Table.AddRow("WORKPLAN_ID", workplanId, "WORKSTEP_ID", step.Index, "SEQUENCE", ++sequence);
             return sequence;
+        }
+
+        /// <summary>The steps of the work plan in SEQUENCE order: Index the work step ID, Name the step's name (table WORKSTEP).</summary>
+        public static ObservableCollection<DataListElement> GetFromWorkPlan(ISQLConnect sqlConnect, int workplanId)
+        {
+            var steps = new ObservableCollection<DataListElement>();
+            foreach (var row in Table.Select(ImosDataBase.Where("WORKPLAN_ID", workplanId)).OrderBy(r => Convert.ToInt32(r["SEQUENCE"])))
+            {
+                var step = new Workstep(sqlConnect);
+                int id = Convert.ToInt32(row["WORKSTEP_ID"]);
+                step.Read(ImosDataBase.Where("ID", id));
+                steps.Add(new DataListElement() { Index = id, Name = step.Name });
+            }
+            return steps;
         }
     }
 }
