@@ -10,5 +10,15 @@ namespace imos.Data.Model.PXM
     public class CamDlTool : ImosDataBase, ICamDlTool
     {
         public CamDlTool(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLTOOL", "NAME") { }
+
+        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
+
+        public string Text { get => Get<string>("TEXT"); set => Set("TEXT", value); }
+
+        public string ToolType { get => Get<string>("TOOLTYPE"); set => Set("TOOLTYPE", value); }
+
+        public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
+
+        public static int Delete(ISQLConnect sqlConnect, string name) => new CamDlTool(sqlConnect).Delete(Where("NAME", name));
     }
 }

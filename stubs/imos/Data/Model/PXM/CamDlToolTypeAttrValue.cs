@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.CamDlToolTypeAttrValue: a record of table CAMDLTOOLTYPEATTRVALUE of the host's database (key NAME).
+// Stand-in for imos.Data.Model.PXM.CamDlToolTypeAttrValue: a record of table CAMDLTOOLTYPEATTRVALUE of the host's database (keys TOOLTYPE, NAME: one value per attribute of a tool type).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.PXM
 {
     public class CamDlToolTypeAttrValue : ImosDataBase, ICamDlToolTypeAttrValue
     {
-        public CamDlToolTypeAttrValue(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLTOOLTYPEATTRVALUE", "NAME") { }
+        public CamDlToolTypeAttrValue(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLTOOLTYPEATTRVALUE", "TOOLTYPE", "NAME") { }
 
         public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 

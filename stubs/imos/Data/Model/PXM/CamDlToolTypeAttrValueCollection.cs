@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.CamDlToolTypeAttrValueCollection: the rows of table CAMDLTOOLTYPEATTRVALUE.
+// Stand-in for imos.Data.Model.PXM.CamDlToolTypeAttrValueCollection: the rows of table CAMDLTOOLTYPEATTRVALUE (by name: the attribute values of that tool type).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -11,6 +11,6 @@ namespace imos.Data.Model.PXM
     {
         public CamDlToolTypeAttrValueCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlToolTypeAttrValue(c)) { }
 
-        public CamDlToolTypeAttrValueCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new CamDlToolTypeAttrValue(c), Where("NAME", name)) { }
+        public CamDlToolTypeAttrValueCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new CamDlToolTypeAttrValue(c), Where("TOOLTYPE", name)) { }
     }
 }

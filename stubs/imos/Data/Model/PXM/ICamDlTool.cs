@@ -6,5 +6,12 @@ namespace imos.Data.Model.PXM
 {
     public interface ICamDlTool : IimosData
     {
+        string Name { get; set; }
+
+        string Text { get; set; }
+
+        string ToolType { get; set; }
+
+        bool Sys { get; set; }
     }
 }

@@ -1,0 +1,17 @@
+// Stand-in for imos.Data.Model.PXM.ICamDlMachining: a record of table CAMDLMACHINING of the host's database (see CamDlMachining).
+using System;
+using System.Collections.Generic;
+
+namespace imos.Data.Model.PXM
+{
+    public interface ICamDlMachining : IimosData
+    {
+        string Name { get; set; }
+
+        string Text { get; set; }
+
+        string MachiningType { get; set; }
+
+        bool Sys { get; set; }
+    }
+}
