@@ -505,13 +505,14 @@ namespace ElementManagerControl.ViewModel
                 TreeViewModel.SelectedItem = TreeViewModel.FindFirstElement(i => !i.IsDirectory && i.CompareName(selectedName) == 0);
         }
 
-        /// <summary>Puts the shown record on top of the editor's favourite list.</summary>
+        /// <summary>Puts the selected record on top of the editor's favourite list.</summary>
         private void FavouriteCommand()
         {
             IimosFavoriteList favoriteList;
-            if (FavouriteList == null || string.IsNullOrEmpty(Name) || !ServiceLocator.TryResolve(out favoriteList))
+            IFolderItem item = TreeViewModel != null ? TreeViewModel.SelectedItem : null;
+            if (FavouriteList == null || item == null || item.IsDirectory || !ServiceLocator.TryResolve(out favoriteList))
                 return;
-            favoriteList.SelectFavorite(FavouriteList.ListType, Name);
+            favoriteList.SelectFavorite(FavouriteList.ListType, item.Name);
             if (_messageBroker != null)
                 _messageBroker.TryReceive<IFavoriteComboBoxItemsChangedMessage>(new FavoriteComboBoxItemsChangedMessage { FavoriteType = FavouriteList.ListType });
         }

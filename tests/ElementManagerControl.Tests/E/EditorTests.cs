@@ -60,7 +60,7 @@ namespace ElementManagerControl.Tests
             folders.AddRow("ID", 2, "PARENTID", 1, "NAME", "Wood", "TYPE", 1);
             folders.AddRow("ID", 3, "PARENTID", 2, "NAME", "Oak", "TYPE", 2);
             folders.AddRow("ID", 4, "PARENTID", 2, "NAME", "Beech", "TYPE", 2);
-            var editor = new MaterialCategoryEditor();
+            var editor = new MaterialCategoryEditor { FavouriteList = new ElementManagerControl.ViewModel.Content.FavouriteListViewModel(EnumShare.FavoriteListType.MATERIALKATEGORIE, "") };
             editor.MyInitialize();
             return editor;
         }
@@ -110,6 +110,21 @@ namespace ElementManagerControl.Tests
             Assert.False(Node(editor, "Ash").IsDirectory);
             Assert.True(Node(editor, "Wood").IsDirectory);
             Assert.Equal("Beech", editor.TreeViewModel.SelectedItem.Name);
+        }
+
+        [Fact]
+        public void FavouriteButton_PutsTheSelectedRecordOnTopOfTheEditorsFavourites()
+        {
+            var editor = OpenEditor();
+            var favourites = new ElementManagerControl.HelperClassen.imosFavoriteList();
+            ServiceLocator.Add<ElementManagerControl.HelperClassen.IimosFavoriteList>(favourites);
+            editor.TreeViewModel.SelectedItem = Node(editor, "Oak");
+            Press(RIBBON_BAR_COMMAND.FAVOURITE);
+            editor.TreeViewModel.SelectedItem = Node(editor, "Beech");
+            Press(RIBBON_BAR_COMMAND.FAVOURITE);
+            ServiceLocator.Remove<ElementManagerControl.HelperClassen.IimosFavoriteList>();
+
+            Assert.Equal(new[] { "Beech", "Oak" }, favourites.GetList(EnumShare.FavoriteListType.MATERIALKATEGORIE).Select(f => f.Name));
         }
 
         [Fact]
