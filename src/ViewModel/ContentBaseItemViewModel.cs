@@ -328,16 +328,18 @@ namespace ElementManagerControl.ViewModel
             if (TreeViewModel != null && newItem != null)
             {
                 TreeViewModel.FolderItemsList = null;
-                TreeViewModel.SelectedItem = newItem;
+                // While the user moves to another record (SaveItem), that record stays selected.
+                if (!_inSaveItem_SaveCommand)
+                    TreeViewModel.SelectedItem = newItem;
             }
             FireOnChanged();
             return true;
         }
 
-        /// <summary>The tree node of the record saved as a new one: beside the record it was saved from.</summary>
+        /// <summary>The tree node of the record saved as a new one: beside the record it was saved from (the one selected before, while SaveItem runs).</summary>
         protected virtual IFolderItem SaveFolderItemFromSaveAs()
         {
-            IFolderItem selected = TreeViewModel != null ? TreeViewModel.SelectedItem : null;
+            IFolderItem selected = TreeViewModel == null ? null : _inSaveItem_SaveCommand ? TreeViewModel.PreviouslySelectedItem : TreeViewModel.SelectedItem;
             IFolderItem folder = selected == null || selected.IsDirectory ? selected : selected.Parent;
             if (folder == null)
                 return null;
