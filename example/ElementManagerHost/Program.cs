@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
 using ElementManagerControl.Dialogs.Variable;
+using ElementManagerControl.View;
 using ElementManagerControl.View.OrderData;
+using ElementManagerControl.ViewModel;
 using ElementManagerControl.ViewModel.Content.OrderData;
 using Host;
 using imos.Data;
@@ -18,7 +21,7 @@ namespace ElementManagerHost
     /// <summary>
     /// The example host: it does the host program's part and no more. It registers the host's
     /// services (the stand-ins of stubs/Host, its settings from App.config) and shows the element
-    /// manager in a window; "variables [file]" runs the variables dialog as the host's tool does
+    /// manager (MainUserControlView on its MainUserControlViewModel) in a window; "variables [file]" runs the variables dialog as the host's tool does
     /// (the JSON of the file is the tool's "Data" parameter), "orders [order ...]" opens the order window on the orders opened last.
     /// </summary>
     public static class Program
@@ -39,16 +42,36 @@ namespace ElementManagerHost
                 return results.ContainsKey("Result") ? 0 : 1;
             }
 
-            Window window = null;
+            Window window;
             if (command == "orders")
                 window = new OrderDataMainWindowView { DataContext = new OrderDataMainWindowViewModel(args.Skip(1).ToList(), 0, null, null) };
-            if (window == null)
+            else if (command == null)
+                window = CreateElementManagerWindow();
+            else
             {
                 Console.Error.WriteLine("usage: ElementManagerHost [variables [file] | orders [order ...]]");
                 return 2;
             }
             uiDispatcher.Window = window;
             return app.Run(window);
+        }
+
+        /// <summary>The element manager in a window, under the host's ribbon: buttons on the ribbon bar's commands.</summary>
+        private static Window CreateElementManagerWindow()
+        {
+            var viewModel = new MainUserControlViewModel();
+            var ribbon = new ToolBar();
+            foreach (string tag in new[] { "Save", "Save_As", "Delete", "Rename", "RefreshView", "Favourite", "Help" })
+                ribbon.Items.Add(new Button { Content = tag, Command = viewModel.RibbonBar.RibbonBarButtonClick, CommandParameter = tag });
+            ribbon.Items.Add(new Button { Content = "OK", Command = viewModel.RibbonBar.RibbonBarOkButtonClick });
+            ribbon.Items.Add(new Button { Content = "Cancel", Command = viewModel.RibbonBar.RibbonBarCancelButtonClick });
+            var panel = new DockPanel();
+            DockPanel.SetDock(ribbon, Dock.Top);
+            panel.Children.Add(ribbon);
+            panel.Children.Add(new MainUserControlView { DataContext = viewModel });
+            var window = new Window { Title = "Element manager", Content = panel };
+            window.Closed += (sender, e) => viewModel.Dispose();
+            return window;
         }
 
         /// <summary>Registers what the host program hands to the library.</summary>
