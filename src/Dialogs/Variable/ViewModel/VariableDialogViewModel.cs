@@ -56,6 +56,11 @@ namespace ElementManagerControl.Dialogs.Variable.ViewModel
                 OnPropertyChanged(() => SnapIn);
             }
         }
+        /// <summary>
+        /// The info panel: follows the selected variable and the focused field.
+        /// </summary>
+        public VariableInfoViewModel Info { get; }
+
         public VariableRibbonBarViewModel RibbonBarSnapIn
         {
             get { return _ribbonBarSnapIn; }
@@ -113,6 +118,8 @@ namespace ElementManagerControl.Dialogs.Variable.ViewModel
                 designSpecService,
                 SnapIn);
 
+            Info = new VariableInfoViewModel(MessageBrokerService);
+
             Initialize();
         }
 
@@ -150,6 +157,7 @@ namespace ElementManagerControl.Dialogs.Variable.ViewModel
 
             RibbonBarSnapIn.Dispose();
             SnapIn.Dispose();
+            Info.Dispose();
         }
 
         public override void RegisterMessages()

@@ -50,14 +50,13 @@ namespace ElementManagerControl.Dialogs.Variable.ViewModel
             _messageBroker.AddReceiver<IDataChangedMessage>(OnDataChanged);
         }
 
-        /// <summary>
-        /// Only two of the four receivers registered in Initialize are removed here.
-        /// </summary>
         protected override void Deinitialize()
         {
             base.Deinitialize();
 
+            _messageBroker.RemoveReceiver<ISelectedItemMessage>(OnSelectedItem);
             _messageBroker.RemoveReceiver<IPropertyItemFocusedMessage>(OnFocusedItem);
+            _messageBroker.RemoveReceiver<IPropertyItemLostFocusMessage>(OnLostFocus);
             _messageBroker.RemoveReceiver<IDataChangedMessage>(OnDataChanged);
 
 
