@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using ElementManagerControl.Dialogs.Variable;
+using ElementManagerControl.HelperClassen;
 using ElementManagerControl.View;
 using ElementManagerControl.View.OrderData;
 using ElementManagerControl.ViewModel;
@@ -90,6 +91,9 @@ namespace ElementManagerHost
             ServiceLocator.Add<IImosUserRights>(new ImosUserRights());
             ServiceLocator.Add<IUIDispatcher>(uiDispatcher);
             ServiceLocator.Add<IMessageBroker>(new MessageBroker());
+            // The layout and the tree state, from the XML the host keeps of them; each puts itself into the settings.
+            new SplitterValuesDictionary(settings.GetSetting("SPLITTER_VALUES") as string, settings);
+            new ControlSettingsHelper(settings.GetSetting("CONTROL_SETTINGS") as string, settings);
             return uiDispatcher;
         }
     }

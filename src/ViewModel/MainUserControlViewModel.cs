@@ -178,12 +178,14 @@ namespace ElementManagerControl.ViewModel
         {
             _messageBroker.AddReceiver<ISelectedHierarchyItemMessage>(OnSelectedHierarchyItem);
             _messageBroker.AddReceiver<INavigateItemMessage>(OnNavigateItem);
+            _messageBroker.AddReceiver<IFindAndSelectFolderItemMessage>(OnFindAndSelectFolderItem);
         }
 
         public override void UnregisterMessages()
         {
             _messageBroker.RemoveReceiver<ISelectedHierarchyItemMessage>(OnSelectedHierarchyItem);
             _messageBroker.RemoveReceiver<INavigateItemMessage>(OnNavigateItem);
+            _messageBroker.RemoveReceiver<IFindAndSelectFolderItemMessage>(OnFindAndSelectFolderItem);
         }
 
         /// <summary>A kind selected in the tree is announced, so that the host's choices (ISelectedHierarchyItemMessage) take the same way.</summary>
@@ -212,10 +214,21 @@ namespace ElementManagerControl.ViewModel
             _navigations.Push(message);
             ContentSnapIn = new HistoryContentViewModel();
             ContentSnapIn.ShowHierarchyTreeView(message.CurrentType, message.Data);
-            IFolderTreeViewModel tree = Editor?.TreeViewModel;
-            if (tree != null && !string.IsNullOrEmpty(message.FolderItem))
-                tree.SelectedItem = tree.FindFirstElement(i => !i.IsDirectory && i.CompareName(message.FolderItem) == 0);
+            SelectRecord(message.FolderItem);
             RibbonBar.IsOkCancelVisible = true;
+        }
+
+        /// <summary>The record chosen in the favourites or variables pane is selected in the open editor's tree.</summary>
+        private void OnFindAndSelectFolderItem(IFindAndSelectFolderItemMessage message)
+        {
+            SelectRecord(message.Name);
+        }
+
+        private void SelectRecord(string name)
+        {
+            IFolderTreeViewModel tree = Editor?.TreeViewModel;
+            if (tree != null && !string.IsNullOrEmpty(name))
+                tree.SelectedItem = tree.FindFirstElement(i => !i.IsDirectory && i.CompareName(name) == 0);
         }
 
         /// <summary>

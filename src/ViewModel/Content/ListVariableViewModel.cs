@@ -1,4 +1,9 @@
+using System.Collections.Generic;
+using System.Linq;
 using EnumShare;
+using imos.Data;
+using imos.Data.Model.Variables;
+using ElementManagerControl.Services.Message;
 using WPFFramework.HelperClassen;
 
 namespace ElementManagerControl.ViewModel.Content
@@ -8,6 +13,8 @@ namespace ElementManagerControl.ViewModel.Content
     /// </summary>
     public class ListVariableViewModel : ViewModelBaseTranslate
     {
+        private IImos _selectedVariable;
+
         public ListVariableViewModel(IMOSVARIABLELIST_TYPE listType, FolderItemType folderItemType)
             : this(listType, folderItemType, -1)
         {
@@ -26,5 +33,28 @@ namespace ElementManagerControl.ViewModel.Content
 
         /// <summary>The sub kind of the list; -1 when none is given.</summary>
         public int SubType { get; private set; }
+
+        /// <summary>The variables (table IMOS) of the list's type, by name.</summary>
+        public IEnumerable<IImos> Variables
+        {
+            get
+            {
+                ISQLConnect sqlConnect;
+                imos.MVVMHelper.ServiceLocator.TryResolve(out sqlConnect);
+                return new ImosCollection(sqlConnect).GetimosDataCollection(new WhereTemplate { ID = "TYP", Value = (int)ListType }).OrderBy(v => v.Name).ToList();
+            }
+        }
+
+        /// <summary>The chosen variable; the record its value names is selected in the editor's tree.</summary>
+        public IImos SelectedVariable
+        {
+            get { return _selectedVariable; }
+            set
+            {
+                SetProperty(ref _selectedVariable, value, () => SelectedVariable);
+                if (value != null && _messageBroker != null)
+                    _messageBroker.TryReceive<IFindAndSelectFolderItemMessage>(new FindAndSelectFolderItemMessage { Name = value.Wert, SelModeVariable = true });
+            }
+        }
     }
 }

@@ -1,15 +1,16 @@
-// Stand-in for imosLibrary.imos.Base.SerializableDictionary: a Dictionary that round-trips through XML, keeping each key's and value's type.
+// Stand-in for imosLibrary.imos.Base.SerializableDictionary: a Dictionary that round-trips through XML, keeping each key's and value's type, also as a member of a class that XmlSerializer writes.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
+using System.Xml.Schema;
 using System.Xml.Serialization;
 
 namespace imosLibrary.imos.Base
 {
-    public class SerializableDictionary<TKey, TValue> : Dictionary<TKey, TValue>
+    public class SerializableDictionary<TKey, TValue> : Dictionary<TKey, TValue>, IXmlSerializable
     {
         private readonly Dictionary<Type, Converter<object, TKey>> _keyConverters = new Dictionary<Type, Converter<object, TKey>>();
 
@@ -21,15 +22,40 @@ namespace imosLibrary.imos.Base
 
         public string ToXmlString()
         {
-            var root = new XElement("dictionary",
-                this.Select(pair => new XElement("item", Element("key", pair.Key), Element("value", pair.Value))));
-            return root.ToString(SaveOptions.DisableFormatting);
+            return new XElement("dictionary", Items()).ToString(SaveOptions.DisableFormatting);
         }
 
         /// <summary>Adds the entries of an XML string made by ToXmlString; an entry with an unknown type is skipped.</summary>
         public void FromXmlString(string xml)
         {
-            foreach (XElement item in XElement.Parse(xml).Elements("item"))
+            Read(XElement.Parse(xml));
+        }
+
+        XmlSchema IXmlSerializable.GetSchema()
+        {
+            return null;
+        }
+
+        void IXmlSerializable.WriteXml(XmlWriter writer)
+        {
+            foreach (XElement item in Items())
+                item.WriteTo(writer);
+        }
+
+        void IXmlSerializable.ReadXml(XmlReader reader)
+        {
+            reader.MoveToContent();
+            Read((XElement)XNode.ReadFrom(reader));
+        }
+
+        private IEnumerable<XElement> Items()
+        {
+            return this.Select(pair => new XElement("item", Element("key", pair.Key), Element("value", pair.Value)));
+        }
+
+        private void Read(XElement root)
+        {
+            foreach (XElement item in root.Elements("item"))
             {
                 Type keyType = FindType((string)item.Element("key")?.Attribute("type"));
                 if (keyType == null)
