@@ -1,4 +1,6 @@
 using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Linq;
 using EnumShare;
 using imos.Data;
@@ -44,6 +46,8 @@ namespace ElementManagerControl.ViewModel
         protected IFolderItem _rootFolderItem;
         /// <summary>The search filter whose results the tree shows instead of the folders; the search panel is the host's, so none is set here.</summary>
         protected object _filterDataBaseModel;
+        /// <summary>The name the node had when RENAME began.</summary>
+        private string _nameBeforeRename;
 
         public event EventHandler OnTreeViewChanged;
         public event EventHandler OnSearchModeChanged;
@@ -176,6 +180,15 @@ namespace ElementManagerControl.ViewModel
                 case RIBBON_BAR_COMMAND.RENAME:
                     RenameCommand();
                     break;
+                case RIBBON_BAR_COMMAND.NEW_ORDER:
+                    NewFolderCommand();
+                    break;
+                case RIBBON_BAR_COMMAND.NEW_VARIABLE:
+                    NewVariable(false);
+                    break;
+                case RIBBON_BAR_COMMAND.NEW_VARIABLE_FAMILY:
+                    NewVariable(true);
+                    break;
                 case RIBBON_BAR_COMMAND.REFRESH_VIEW:
                     RefreshViewCommand();
                     break;
@@ -199,12 +212,13 @@ namespace ElementManagerControl.ViewModel
         {
             if (ContentViewModel == null || TreeViewModel == null)
                 return;
-            if (DataChanged && !_inSaveItem_SaveCommand)
+            // SaveItem asks only when there is something to save (a changed record, a new variable).
+            if (!_inSaveItem_SaveCommand)
                 SaveItem(true);
             IFolderItem item = TreeViewModel.SelectedItem;
             if (item != null && !item.IsDirectory)
             {
-                ContentViewModel.FillPropertyGrid(item.Name);
+                ContentViewModel.FillPropertyGridByFolderItem(item, Data);
                 ContentViewModel.SaveAsName = ContentViewModel.Name;
             }
             else
@@ -490,12 +504,77 @@ namespace ElementManagerControl.ViewModel
             return DeleteItem(item.Name);
         }
 
-        /// <summary>Lets the user type a new name for the selected node in the tree.</summary>
+        /// <summary>Lets the user type a new name for the selected node in the tree; it is stored when the edit mode ends (RenamedItem_PropertyChanged).</summary>
         private void RenameCommand()
         {
             var item = TreeViewModel != null ? TreeViewModel.SelectedItem as AFolderItem : null;
             if (item != null && HasGuiRights(ImosUserRights.GuiFunctionality.Rename, item))
+            {
+                _nameBeforeRename = item.Name;
+                item.PropertyChanged += RenamedItem_PropertyChanged;
                 item.IsEditMode = true;
+            }
+        }
+
+        /// <summary>
+        /// The edit mode of a renamed node ended: a valid new name (ValidateSaveName) goes to the
+        /// folder table for a folder; a record is saved under it (save-as) and the old one deleted.
+        /// Otherwise the node gets its old name back.
+        /// </summary>
+        private void RenamedItem_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            var item = (AFolderItem)sender;
+            if (e.PropertyName != nameof(AFolderItem.IsEditMode) || item.IsEditMode)
+                return;
+            item.PropertyChanged -= RenamedItem_PropertyChanged;
+            string newName = item.Name;
+            item.Name = _nameBeforeRename;
+            var tree = TreeViewModel as FolderTreeViewModel;
+            if (newName == _nameBeforeRename)
+                return;
+            if (item.IsDirectory)
+            {
+                if (tree != null && ValidateSaveName(newName, item))
+                {
+                    _sqlConnect.GetUpdateCommand(Folder.GetFolderTableName(tree.FolderTable), new[] { new ParameterTemplate { ID = "NAME", Value = newName } }, new[] { new WhereTemplate { ID = "ID", Value = item.Dir_Id } }).ExecuteNonQuery();
+                    item.Name = newName;
+                }
+                return;
+            }
+            // Save-as takes the record the page shows: the selected one.
+            if (ContentViewModel == null || item != TreeViewModel.SelectedItem)
+                return;
+            ContentViewModel.SaveAsName = newName;
+            if (SaveAsCommand() && DeleteItem(item))
+            {
+                item.Parent.SubItems.Remove(item);
+                TreeViewModel.FolderItemsList = null;
+            }
+            else
+                ContentViewModel.SaveAsName = ContentViewModel.Name;
+        }
+
+        /// <summary>A new folder below the selected folder (or the folder of the selected record), in the tree and its folder table, named by the user; none where the tree disables new folders.</summary>
+        private void NewFolderCommand()
+        {
+            var tree = TreeViewModel as FolderTreeViewModel;
+            IFolderItem selected = tree != null ? tree.SelectedItem ?? _rootFolderItem : null;
+            IFolderItem parent = selected == null || selected.IsDirectory ? selected : selected.Parent;
+            if (parent == null || tree.IsNewDirectoryDisabled)
+                return;
+            var folder = new FolderItem { Name = Translate(19217, "Neuer Ordner"), Parent = parent, IsDirectory = true, Type = parent.Type, SubItems = new ObservableCollection<IFolderItem>() };
+            folder.Dir_Id = Folder.Insert(_sqlConnect, Folder.GetFolderTableName(tree.FolderTable), folder.Name, folder.Type, parent.Dir_Id);
+            parent.SubItems.Add(folder);
+            parent.IsExpanded = true;
+            tree.FolderItemsList = null;
+            tree.SelectedItem = folder;
+            RenameCommand();
+        }
+
+        /// <summary>A new variable (or family) in the tree (variable editor).</summary>
+        protected virtual bool NewVariable(bool family)
+        {
+            return false;
         }
 
         /// <summary>Loads the tree anew and selects the record that was selected.</summary>

@@ -353,6 +353,30 @@ namespace ElementManagerControl.ViewModel
         }
 
         /// <summary>
+        /// A new variable (or family) under the selected family, else under the root, in state
+        /// NewItem and selected, so that the page shows it; SaveItem saves or discards it when the
+        /// user moves on.
+        /// </summary>
+        protected override bool NewVariable(bool family)
+        {
+            IFolderItem selected = TreeViewModel != null ? TreeViewModel.SelectedItem ?? TreeViewModel.FolderData.FirstOrDefault() : null;
+            var parent = (selected as AFolderItem)?.IsContainer == true ? (AFolderItem)selected : selected?.Parent as AFolderItem;
+            if (parent == null)
+                return false;
+            var imos = new Imos(_sqlConnect);
+            imos.ReadEmptyFields();
+            imos.Name = family ? Translate(26063, "Neue Familie") : Translate(19230, "Neue Variable");
+            imos.Typ = (int)(family ? Imos.EType.FAMILY : Imos.EType.UNDEFINED);
+            imos.Family = parent is ImosFolderItem ? parent.Name : string.Empty;
+            var item = new ImosFolderItem { Name = imos.Name, Data = imos, FolderitemState = FOLDERITEM_STATE.NewItem, SubItems = new System.Collections.ObjectModel.ObservableCollection<IFolderItem>() };
+            parent.Add(item);
+            parent.IsExpanded = true;
+            TreeViewModel.FolderItemsList = null;
+            TreeViewModel.SelectedItem = item;
+            return true;
+        }
+
+        /// <summary>
         /// Save-as hands back the grid's own folder item as the saved result.
         /// </summary>
         protected override IFolderItem SaveFolderItemFromSaveAs()

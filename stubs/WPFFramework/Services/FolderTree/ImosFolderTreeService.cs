@@ -1,4 +1,4 @@
-// Stand-in for WPFFramework.Services.FolderTree.ImosFolderTreeService: the tree of the variables (table IMOS, rows without an order): a root with the families, each family with its variables.
+// Stand-in for WPFFramework.Services.FolderTree.ImosFolderTreeService: the tree of the variables (table IMOS, rows without an order): a root (the only folder) with the families, each family with its variables; a family is a record too.
 using System.Collections.ObjectModel;
 using System.Linq;
 using imos.Data;
@@ -21,7 +21,6 @@ namespace WPFFramework.Services.FolderTree
             foreach (var variable in variables)
             {
                 var node = nodes[variable.Name];
-                node.IsDirectory = node.IsContainer;
                 ImosFolderItem family;
                 AFolderItem parent = !string.IsNullOrEmpty(variable.Family) && nodes.TryGetValue(variable.Family, out family) ? (AFolderItem)family : root;
                 parent.Add(node);

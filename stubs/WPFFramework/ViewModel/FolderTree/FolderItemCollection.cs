@@ -64,7 +64,10 @@ namespace WPFFramework.ViewModel.FolderTree
             int id = Convert.ToInt32(row["ID"]);
             item.IsDirectory = isRoot || Equals(TypeOf(row), folderType);
             if (item.IsDirectory)
+            {
                 item.Dir_Id = id;
+                item.Type = (EnumShare.FolderItemType)Convert.ToInt32(folderType);
+            }
             foreach (var child in rows.Where(r => Convert.ToInt32(r["PARENTID"]) == id))
             {
                 IFolderItem sub = BuildItem(rows, child, item, names, false, folderType);

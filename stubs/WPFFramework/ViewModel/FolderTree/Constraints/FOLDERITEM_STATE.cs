@@ -5,7 +5,8 @@ namespace WPFFramework.ViewModel.FolderTree.Constraints
     {
         FOLDERED,
         NEW,
-        NewItem,
+        /// <summary>The same state as NEW (a node whose record is not stored yet); the editors name it so.</summary>
+        NewItem = NEW,
         Missing,
     }
 }
