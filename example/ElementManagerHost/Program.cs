@@ -61,7 +61,7 @@ namespace ElementManagerHost
         {
             var viewModel = new MainUserControlViewModel();
             var ribbon = new ToolBar();
-            foreach (string tag in new[] { "Save", "Save_As", "Delete", "Rename", "RefreshView", "Favourite", "Help" })
+            foreach (string tag in new[] { "Save", "Save_As", "Delete", "Rename", "New_Order", "New_Variable", "New_Variable_Family", "RefreshView", "Favourite", "Help" })
                 ribbon.Items.Add(new Button { Content = tag, Command = viewModel.RibbonBar.RibbonBarButtonClick, CommandParameter = tag });
             ribbon.Items.Add(new Button { Content = "OK", Command = viewModel.RibbonBar.RibbonBarOkButtonClick });
             ribbon.Items.Add(new Button { Content = "Cancel", Command = viewModel.RibbonBar.RibbonBarCancelButtonClick });
