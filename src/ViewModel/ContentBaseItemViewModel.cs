@@ -637,6 +637,8 @@ namespace ElementManagerControl.ViewModel
             UnregisterMessages();
             if (ContentViewModel != null)
                 ContentViewModel.Dispose();
+            if (FavouriteList != null)
+                FavouriteList.Dispose();
             base.Deinitialize();
         }
     }
