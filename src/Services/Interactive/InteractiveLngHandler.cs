@@ -29,6 +29,8 @@ namespace ElementManagerControl.Services.Interactive
         public BaseInteracviteControlViewModel CreateControl1(ILng data)
         {
             LeisteLangteileControlViewModel control = new LeisteLangteileControlViewModel(data is LngSockl);
+            // A preview: no page takes the changes of a click.
+            control.DisableIC = true;
             if (data != null)
             {
                 control.Refresh(GetPropertyList(data));

@@ -146,6 +146,11 @@ namespace ElementManagerControl.View.PropertyGridViewElements
             {
                 vm.OnValidate += this.ValidateFields;
             }
+            // The value's rule checks the text against the field's flags, so it gets them with the field.
+            if (this.DataContext is CommentNumVarTextBoxPropertyViewModel field)
+            {
+                this.ValueValidationRule.ValueProxy = new ValueProxy { PropertyViewModel = field, IsEmptyValueValid = field.IsEmptyValueValid, IsZeroValueValid = field.IsZeroValueValid, IsLinDivValid = field.IsLinDivValid, IsDescriptorValid = field.IsDescriptorValid, SeparatorItems = field.SeparatorItems };
+            }
         }
     }
 }

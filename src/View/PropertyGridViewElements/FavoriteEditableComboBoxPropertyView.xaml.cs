@@ -26,6 +26,15 @@ namespace ElementManagerControl.View.PropertyGridViewElements
 
             var PropertyViewColumnWidths = new PropertyViewColumnWidths();
             PropertyViewColumnWidths.Init(this, comboBoxGrid, ComboBoxValue);
+            this.Loaded += UserControl_Loaded;
+        }
+
+        /// <summary>
+        /// The value's rule looks the text up in the field's favourites, so it gets the field.
+        /// </summary>
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            ValueValidationRule.ValueProxy = new HelperClassen.ValueProxy { PropertyViewModel = DataContext as BasePropertyViewModel };
         }
 
         /// <summary>

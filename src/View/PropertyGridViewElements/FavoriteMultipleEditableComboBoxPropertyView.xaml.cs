@@ -27,6 +27,15 @@ namespace ElementManagerControl.View.PropertyGridViewElements
 
             var widthProvider = new PropertyViewColumnWidths();
             widthProvider.Init(this, comboBoxGrid, ComboBoxValue);
+            Loaded += UserControl_Loaded;
+        }
+
+        /// <summary>
+        /// The value's rule looks the text up in the field's favourites, so it gets the field.
+        /// </summary>
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            ValueValidationRule.ValueProxy = new HelperClassen.ValueProxy { PropertyViewModel = DataContext as BasePropertyViewModel };
         }
 
         /// <summary>

@@ -23,6 +23,15 @@ namespace ElementManagerControl.View.PropertyGridViewElements
             // Marks GotFocus as handled so the focus event does not bubble up to the property
             // grid.
             this.GotFocus += this.ComboBoxPropertyView_GotFocus;
+            this.Loaded += this.UserControl_Loaded;
+        }
+
+        /// <summary>
+        /// The value's rule looks the text up in the field's favourites, so it gets the field.
+        /// </summary>
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            ValueValidationRule.ValueProxy = new HelperClassen.ValueProxy { PropertyViewModel = DataContext as BasePropertyViewModel };
         }
         #endregion
 

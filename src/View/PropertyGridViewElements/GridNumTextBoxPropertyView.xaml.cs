@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 
 namespace ElementManagerControl.View.PropertyGridViewElements
 {
@@ -17,6 +18,19 @@ namespace ElementManagerControl.View.PropertyGridViewElements
             // Registered with handledEventsToo so the text is still selected when an inner handler
             // has already marked the keyboard-focus event handled.
             AddHandler(GotKeyboardFocusEvent, new RoutedEventHandler(SelectAllText), true);
+            Loaded += UserControl_Loaded;
+        }
+
+        /// <summary>
+        /// The value's rule checks the text against the field's flags, so it gets them with the field.
+        /// </summary>
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            var field = DataContext as NumTextBoxPropertyViewModel;
+            if (field != null)
+            {
+                ValueValidationRule.ValueProxy = new HelperClassen.ValueProxy { PropertyViewModel = field, IsInteger = field.IsInteger, IsEmptyValueValid = field.IsEmptyValueValid, IsZeroValueValid = field.IsZeroValueValid, SeparatorItems = field.SeparatorItems };
+            }
         }
 
         private void TextBoxPropertyView_GotFocus(object sender, RoutedEventArgs e)

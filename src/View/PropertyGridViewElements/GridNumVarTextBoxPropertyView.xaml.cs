@@ -37,6 +37,12 @@ namespace ElementManagerControl.View.PropertyGridViewElements
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             ServiceLocator.TryResolve(out _messageBroker);
+            // The value's rule checks the text against the field's flags, so it gets them with the field.
+            var field = DataContext as NumVarTextBoxPropertyViewModel;
+            if (field != null)
+            {
+                ValueValidationRule.ValueProxy = new HelperClassen.ValueProxy { PropertyViewModel = field, IsEmptyValueValid = field.IsEmptyValueValid, IsZeroValueValid = field.IsZeroValueValid, IsLinDivValid = field.IsLinDivValid, IsDescriptorValid = field.IsDescriptorValid, CalculationContextType = field.CalculationContextType, SeparatorItems = field.SeparatorItems };
+            }
         }
 
         /// <summary>

@@ -150,6 +150,8 @@ namespace ElementManagerControl.View.PropertyGridViewElements
 				// Subscribes once each time the text box loads, with no matching unsubscribe, so
 				// repeated loads add repeated handlers.
 				propertyView.OnValidate += ValidateFields;
+				// The value's rule checks the text against the field's flags, so it gets them with the field.
+				ValueValidationRule.ValueProxy = new ValueProxy { PropertyViewModel = propertyView, IsEmptyValueValid = propertyView.IsEmptyValueValid, IsZeroValueValid = propertyView.IsZeroValueValid, IsLinDivValid = propertyView.IsLinDivValid, IsDescriptorValid = propertyView.IsDescriptorValid, CalculationContextType = propertyView.CalculationContextType, SeparatorItems = propertyView.SeparatorItems };
 			}
 		}
 	}

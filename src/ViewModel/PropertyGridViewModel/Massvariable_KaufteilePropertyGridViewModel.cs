@@ -7,10 +7,13 @@ using WPFFramework.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using EnumShare;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
+using ElementManagerControl.ViewModel.InteractiveControls;
+using WPFFramework.Services.Message;
 
 namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 {
@@ -21,6 +24,25 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
     public class Massvariable_KaufteilePropertyGridViewModel : BasePropertyGridViewModel
     {
         private List<IctSectionPropertyGridViewModel> _sections = new List<IctSectionPropertyGridViewModel>();
+        private BaseInteracviteControlViewModel _interactiveControlTop;
+        private BaseInteracviteControlViewModel _interactiveControlBottom;
+        private MaserungswinkelMVKControlViewModel _maserungswinkelControl;
+        /// <summary>The grain angle field whose image was looked up last; null for any other field.</summary>
+        private NumVarTextBoxPropertyViewModel _maserungswinkelField;
+
+        /// <summary>The parameters of the part's ICT sections (IctWpfControlViewModel); null without one.</summary>
+        public BaseInteracviteControlViewModel InteractiveControlTop
+        {
+            get { return _interactiveControlTop; }
+            set { SetProperty(ref _interactiveControlTop, value, () => InteractiveControlTop); }
+        }
+
+        /// <summary>The image of the focused field, or the grain angle control for a grain angle field.</summary>
+        public BaseInteracviteControlViewModel InteractiveControlBottom
+        {
+            get { return _interactiveControlBottom; }
+            set { SetProperty(ref _interactiveControlBottom, value, () => InteractiveControlBottom); }
+        }
 
         /// <summary>
         /// The own-production flag of the first section; null while no section is loaded.
@@ -49,6 +71,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
             Name = name;
             Properties = new ObservableCollection<BasePropertyViewModel>(_sections);
+            // An ICT section takes the parameters stored for the part.
+            InteractiveControlTop = _sections.Any(s => s.Extrupar.IsICT) ? new IctWpfControlViewModel(null, new KeyValuePairsCollection(_sqlConnect).GetimosDataCollection(name).ToList()) : null;
         }
 
         public override void EmptyPropertyGrid()
@@ -149,11 +173,50 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         }
 
         /// <summary>
-        /// A section raises this on every image lookup of its fields (with the grain angle field
-        /// as sender, else null); the page shows no image of its own for it.
+        /// The focused field's image is shown below; looking it up, its section raises
+        /// OnMaserungswinkelClick, and a grain angle field gets the grain angle control instead.
+        /// </summary>
+        protected override void OnFocusedItem(object selected)
+        {
+            var message = selected as PropertyItemFocusedMessage;
+            _maserungswinkelField = null;
+            var image = message.FocusedItem.Image;
+            if (_maserungswinkelField == null)
+            {
+                InteractiveControlBottom = new ImageControlViewModel();
+                InteractiveControlBottom.Refresh(new InteractiveControlProperty { Key = "IMAGE", Value = image });
+            }
+        }
+
+        /// <summary>
+        /// A section raises this on every image lookup of its fields, with the grain angle field
+        /// as sender, else null: the grain angle control shows that field's angle.
         /// </summary>
         private void section_OnMaserungswinkelClick(object sender, EventArgs e)
         {
+            _maserungswinkelField = sender as NumVarTextBoxPropertyViewModel;
+            if (_maserungswinkelField != null)
+            {
+                if (_maserungswinkelControl == null)
+                {
+                    _maserungswinkelControl = new MaserungswinkelMVKControlViewModel();
+                    _maserungswinkelControl.OnControlPropertyChanged += maserungswinkelControl_OnControlPropertyChanged;
+                }
+                double angle;
+                double.TryParse(_maserungswinkelField.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out angle);
+                // TYPE only comes back with the angle; the page writes to the field it keeps.
+                _maserungswinkelControl.Refresh(new InteractiveControlProperty { Key = "TYPE", Value = false }, new InteractiveControlProperty { Key = "ANGLE", Value = angle });
+                InteractiveControlBottom = _maserungswinkelControl;
+            }
+        }
+
+        /// <summary>A click on the grain angle control writes its next angle (ANGLE) to the field.</summary>
+        private void maserungswinkelControl_OnControlPropertyChanged(params InteractiveControlProperty[] properties)
+        {
+            if (_maserungswinkelField != null)
+            {
+                _maserungswinkelField.Value = Convert.ToString(properties[1].Value, CultureInfo.InvariantCulture);
+            }
         }
 
         /// <summary>
