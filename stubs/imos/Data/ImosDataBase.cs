@@ -20,7 +20,8 @@
 //
 // A test fills a table with ImosTableStore.Table("KMS").AddRow("NAME", "K1", "TYPE", 2) (or record.Insert()),
 // declares column sizes with .Column("NAME", typeof(string), 30), and calls ImosTableStore.Clear() when done.
-// Key column "ID" of integer type is an identity: Insert() numbers it when it is 0; IdentityInsert() keeps it.
+// A key "ID" of integer type alone is an identity: Insert() numbers it as the database does; IdentityInsert() keeps it.
+// Update() writes the row the record was read from (or inserted as), as an update by the row's identity does.
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -33,6 +34,7 @@ namespace imos.Data
     public abstract class ImosDataBase : IimosData
     {
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        private WhereTemplate[] _rowKey;
 
         protected ImosDataBase(ISQLConnect sqlConnect, string tableName, params string[] tableKeys)
         {
@@ -90,6 +92,7 @@ namespace imos.Data
         public virtual int ReadEmptyFields()
         {
             _values.Clear();
+            _rowKey = null;
             return 1;
         }
 
@@ -100,26 +103,33 @@ namespace imos.Data
             _values.Clear();
             for (int i = 0; i < reader.FieldCount; i++)
                 _values[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
+            _rowKey = KeyWhere();
             return 1;
         }
 
-        /// <summary>Adds the record as a row; -1 when its key values are taken.</summary>
+        /// <summary>Adds the record as a row (a new identity); -1 when its key values are taken.</summary>
         public virtual int Insert()
         {
-            if (TableKeys.Contains("ID", StringComparer.OrdinalIgnoreCase) && Get<long>("ID") == 0 && IsIntegerColumn("ID"))
+            if (TableKeys.Length == 1 && string.Equals(TableKeys[0], "ID", StringComparison.OrdinalIgnoreCase) && IsIntegerColumn("ID"))
                 _values["ID"] = Table.NextIdentity("ID");
-            return Table.Insert(_values, TableKeys);
+            return IdentityInsert();
         }
 
+        /// <summary>Adds the record as a row keeping its identity; -1 when its key values are taken.</summary>
         public virtual int IdentityInsert()
         {
-            return Table.Insert(_values, TableKeys);
+            int res = Table.Insert(_values, TableKeys);
+            if (res > 0)
+                _rowKey = KeyWhere();
+            return res;
         }
 
-        /// <summary>Writes all columns to the row with this record's key values; the number of rows changed.</summary>
+        /// <summary>Writes all columns to the row the record was read from (else the row with its key values); the number of rows changed.</summary>
         public virtual int Update()
         {
-            return Table.Update(_values, KeyWhere());
+            int res = Table.Update(_values, _rowKey ?? KeyWhere());
+            _rowKey = KeyWhere();
+            return res;
         }
 
         public virtual int Update(ParameterTemplate[] parameterList, params WhereTemplate[] whereList)
@@ -150,6 +160,7 @@ namespace imos.Data
             _values.Clear();
             foreach (var pair in row)
                 _values[pair.Key] = pair.Value;
+            _rowKey = KeyWhere();
         }
 
         private WhereTemplate[] KeyWhere()

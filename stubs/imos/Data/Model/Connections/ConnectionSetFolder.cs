@@ -32,12 +32,10 @@ namespace imos.Data.Model.Connections
             return deleted;
         }
 
-        /// <summary>Adds the folder row; its ID (numbered when 0) is handed back.</summary>
+        /// <summary>Adds the folder row; its new ID is handed back.</summary>
 
         public int Insert(ref int id)
                 {
-                    if (id != 0)
-                        Set("ID", id);
                     int result = Insert();
                     id = Get<int>("ID");
                     return result;
