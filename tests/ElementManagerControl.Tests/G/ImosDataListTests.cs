@@ -12,14 +12,14 @@ namespace ElementManagerControl.Tests
         public void GetList_BuildsTheMachineListFromTheRecordsOnce()
         {
             ImosTableStore.Clear();
-            ImosTableStore.Table("CAMDLMACHINE").AddRow("NAME", "Router");
-            ImosTableStore.Table("CAMDLMACHINE").AddRow("NAME", "Saw");
+            ImosTableStore.Table("CAMDLMACHINE").AddRow("MACHINE", "Router");
+            ImosTableStore.Table("CAMDLMACHINE").AddRow("MACHINE", "Saw");
             var dataList = new imosDataList();
 
             var machines = dataList.GetList(IMOSDATALIST_TYPE.CAM_MACHINE);
             Assert.Equal(new[] { "Router", "Saw" }, machines.Select(m => m.Name));
 
-            ImosTableStore.Table("CAMDLMACHINE").AddRow("NAME", "Drill");
+            ImosTableStore.Table("CAMDLMACHINE").AddRow("MACHINE", "Drill");
             Assert.Same(machines, dataList.GetList(IMOSDATALIST_TYPE.CAM_MACHINE));
             dataList.DeleteList(IMOSDATALIST_TYPE.CAM_MACHINE);
             Assert.Equal(3, dataList.GetList(IMOSDATALIST_TYPE.CAM_MACHINE).Count);

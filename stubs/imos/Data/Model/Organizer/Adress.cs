@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Organizer.Adress: a record of table ADRESS of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Organizer.Adress: a record of table ADRESS of the host's database (key ID, a Guid).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.Organizer
 {
     public class Adress : ImosDataBase, IAdress
     {
-        public Adress(ISQLConnect sqlConnect) : base(sqlConnect, "ADRESS", "NAME") { }
+        public Adress(ISQLConnect sqlConnect) : base(sqlConnect, "ADRESS", "ID") { }
 
         public string Anrede { get => Get<string>("ANREDE"); set => Set("ANREDE", value); }
 

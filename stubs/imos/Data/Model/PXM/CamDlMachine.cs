@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.CamDlMachine: a record of table CAMDLMACHINE of the host's database (key NAME).
+// Stand-in for imos.Data.Model.PXM.CamDlMachine: a record of table CAMDLMACHINE of the host's database (key MACHINE).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.PXM
 {
     public class CamDlMachine : ImosDataBase, ICamDlMachine
     {
-        public CamDlMachine(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLMACHINE", "NAME") { }
+        public CamDlMachine(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLMACHINE", "MACHINE") { }
 
         public string Comment { get => Get<string>("COMMENT"); set => Set("COMMENT", value); }
 
@@ -23,8 +23,8 @@ namespace imos.Data.Model.PXM
 
         public int ZeroOffset { get => Get<int>("ZEROOFFSET"); set => Set("ZEROOFFSET", value); }
 
-        public int Read(string name) => Read(Where("NAME", name));
+        public int Read(string name) => Read(Where("MACHINE", name));
 
-        public static int Delete(ISQLConnect sqlConnect, string name) => new CamDlMachine(sqlConnect).Delete(Where("NAME", name));
+        public static int Delete(ISQLConnect sqlConnect, string name) => new CamDlMachine(sqlConnect).Delete(Where("MACHINE", name));
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.PXM.CamDlMachineAttrValue: a record of table CAMDLMACHINEATTRVALUE of the host's database (key NAME).
+// Stand-in for imos.Data.Model.PXM.CamDlMachineAttrValue: a record of table CAMDLMACHINEATTRVALUE of the host's database (key MACHINE, ATTRIBUTE).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +9,7 @@ namespace imos.Data.Model.PXM
 {
     public class CamDlMachineAttrValue : ImosDataBase, ICamDlMachineAttrValue
     {
-        public CamDlMachineAttrValue(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLMACHINEATTRVALUE", "NAME") { }
+        public CamDlMachineAttrValue(ISQLConnect sqlConnect) : base(sqlConnect, "CAMDLMACHINEATTRVALUE", "MACHINE", "ATTRIBUTE") { }
 
         public string AttrValue { get => Get<string>("ATTRVALUE"); set => Set("ATTRVALUE", value); }
 

@@ -11,8 +11,8 @@ namespace imos.Data.Model.PXM
     {
         public CamDlMachineAttrValueCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlMachineAttrValue(c)) { }
 
-        public CamDlMachineAttrValueCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new CamDlMachineAttrValue(c), Where("NAME", name)) { }
+        public CamDlMachineAttrValueCollection(ISQLConnect sqlConnect, string name) : base(sqlConnect, c => new CamDlMachineAttrValue(c), Where("MACHINE", name)) { }
 
-        public static int Delete(ISQLConnect sqlConnect, string name) => new CamDlMachineAttrValueCollection(sqlConnect).DeleteAll(Where("NAME", name));
+        public static int Delete(ISQLConnect sqlConnect, string name) => new CamDlMachineAttrValueCollection(sqlConnect).DeleteAll(Where("MACHINE", name));
     }
 }

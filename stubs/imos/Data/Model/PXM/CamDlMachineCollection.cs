@@ -11,8 +11,8 @@ namespace imos.Data.Model.PXM
     {
         public CamDlMachineCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlMachine(c)) { }
 
-        public ObservableCollection<DataListElement> GetMachineNameList() => ToNameList(GetimosDataCollection());
+        public ObservableCollection<DataListElement> GetMachineNameList() => ToNameList(GetimosDataCollection(), "MACHINE");
 
-        public ObservableCollection<DataListElement> GetMachineNameList(string machineClass) => ToNameList(GetimosDataCollection(Where("MACHINECLASS", machineClass)));
+        public ObservableCollection<DataListElement> GetMachineNameList(string machineClass) => ToNameList(GetimosDataCollection(Where("MACHINECLASS", machineClass)), "MACHINE");
     }
 }

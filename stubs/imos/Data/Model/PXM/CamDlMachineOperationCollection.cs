@@ -11,6 +11,6 @@ namespace imos.Data.Model.PXM
     {
         public CamDlMachineOperationCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CamDlMachineOperation(c)) { }
 
-        public CamDlMachineOperationCollection(ISQLConnect sqlConnect, string machineName, int uiFlags, string stopType) : base(sqlConnect, c => new CamDlMachineOperation(c), Where("NAME", machineName), Where("STOPTYPE", stopType)) { }
+        public CamDlMachineOperationCollection(ISQLConnect sqlConnect, string machineName, int uiFlags, string stopType) : base(sqlConnect, c => new CamDlMachineOperation(c), Where("MACHINE", machineName)) { }
     }
 }
