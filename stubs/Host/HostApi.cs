@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using imos.Data.Services.Data;
 using imos.MathParser;
 using WPFFramework.HelperClassen;
@@ -87,7 +88,12 @@ namespace Host
             return new CheckVariableListResult { Bad = "no host" };
         }
 
-        public uint GetNumberOfLindivZones(string linearDivision) => 0;
+        /// <summary>A linear division gives its zones separated by ':' (e.g. "100:1:2"), each a formula; a faulty one has none.</summary>
+        public uint GetNumberOfLindivZones(string linearDivision)
+        {
+            string[] zones = (linearDivision ?? string.Empty).Split(':');
+            return zones.All(zone => GetFormulaValue(out double value, zone)) ? (uint)zones.Length : 0;
+        }
 
         public bool CanSelectFormulaEditVariable(ImosVarTyp type, string text, int selectionStart, int selectionLength) => false;
 
