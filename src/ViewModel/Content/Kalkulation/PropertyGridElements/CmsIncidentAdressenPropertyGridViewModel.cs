@@ -879,13 +879,13 @@ namespace ElementManagerControl.ViewModel.Content.Kalkulation.PropertyGridElemen
         case FIELD_ID.ORDERCONDITION:
           // The combo box keys are cast to Int32; the condition lists and the calc scheme list are
           // expected to supply integer keys.
-          adress.ConditionOrder = Convert.ToInt32(newValue.Key);
+          adress.ConditionOrder = (Int32)newValue.Key;
           break;
         case FIELD_ID.PAYMENTCONDITION:
-          adress.ConditionPayment = Convert.ToInt32(newValue.Key);
+          adress.ConditionPayment = (Int32)newValue.Key;
           break;
         case FIELD_ID.CALCSHEMEDEF:
-          adress.CalcShemeId = Convert.ToInt32(newValue.Key);
+          adress.CalcShemeId = (Int32)newValue.Key;
           break;
         default:
           break;
