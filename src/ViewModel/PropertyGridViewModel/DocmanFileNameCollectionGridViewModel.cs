@@ -15,11 +15,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
     {
         private DocmanFileNameCollectionViewModel _propertyGridVM;
 
-        public DocmanFileNameCollectionViewModel PropertyGridVM
-        {
-            get { return _propertyGridVM; }
-        }
-
         public DocmanFileNameCollectionGridViewModel(IDocmanLayouts docmanLayouts, ObservableCollection<DocmanViewportsItemViewModel> docmanViewportsItemViewModels)
         {
             Label = "Dateiname";

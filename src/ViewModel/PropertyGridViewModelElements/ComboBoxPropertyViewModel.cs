@@ -152,19 +152,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
             return SelectItem(item => string.Equals(item.Key, key, StringComparison.CurrentCultureIgnoreCase));
         }
 
-        public bool SelectItem(int index)
-        {
-            return SelectItem(item => item.Index == index);
-        }
-
-        /// <summary>
-        /// Selects the item with this name; false when the list has none.
-        /// </summary>
-        public bool SelectItemByName(string name)
-        {
-            return SelectItem(item => string.Equals(item.Name, name));
-        }
-
         private static bool Matches(DataListElement item, object selectedKey)
         {
             if (selectedKey is int)

@@ -24,7 +24,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         private RelayCommand _downButtonClickCommand;
         private RelayCommand _deleteButtonClickCommand;
         private RelayCommand _filterButtonClickCommand;
-        private RelayCommand _tableExpandClickCommand;
 
         public event EventHandler OnNewButtonClick;
         public event EventHandler OnUpButtonClick;
@@ -85,14 +84,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         public RelayCommand FilterButtonClickCommand
         {
             get { return _filterButtonClickCommand ?? (_filterButtonClickCommand = CreateCommand(param => OnFilterButtonClick?.Invoke(this, EventArgs.Empty))); }
-        }
-
-        /// <summary>
-        /// Expands or collapses the rows of a table shown in the group.
-        /// </summary>
-        public RelayCommand TableExpandClickCommand
-        {
-            get { return _tableExpandClickCommand ?? (_tableExpandClickCommand = CreateCommand(TableExpandClickCommandMethod)); }
         }
 
         public bool IsCopyValueEnabled

@@ -11,10 +11,7 @@ namespace WPFFramework.Data
         /// <summary>A group node under <paramref name="parent"/> (null: the filter's root).</summary>
         public DataFilterGroupNodeViewModel(DataFilterGroupNodeViewModel parent)
         {
-            Parent = parent;
         }
-
-        public DataFilterGroupNodeViewModel Parent { get; private set; }
 
         public new Visibility IsVisible
         {

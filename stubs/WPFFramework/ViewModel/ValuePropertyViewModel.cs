@@ -15,8 +15,6 @@ namespace WPFFramework.ViewModel
         private string _vorgabe;
         private bool _isVorgabeActive;
         private string _comboEmptyText;
-        private RelayCommand _setVorgabeCommand;
-        private RelayCommand _setEmptyStringCommand;
 
         public virtual string Value
         {
@@ -60,18 +58,6 @@ namespace WPFFramework.ViewModel
         {
             get { return _comboEmptyText; }
             set { SetProperty(ref _comboEmptyText, value, () => ComboEmptyText); }
-        }
-
-        /// <summary>Makes the field use its default.</summary>
-        public RelayCommand SetVorgabeCommand
-        {
-            get { return _setVorgabeCommand ?? (_setVorgabeCommand = new RelayCommand(SetVorgabeCommandMethod)); }
-        }
-
-        /// <summary>Makes the field hold an empty value instead of its default.</summary>
-        public RelayCommand SetEmptyStringCommand
-        {
-            get { return _setEmptyStringCommand ?? (_setEmptyStringCommand = new RelayCommand(SetEmptyStringCommandMethod)); }
         }
 
         /// <summary>Copying is allowed when no condition function is set.</summary>

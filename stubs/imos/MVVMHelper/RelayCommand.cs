@@ -30,10 +30,5 @@ namespace imos.MVVMHelper
         {
             _execute(parameter);
         }
-
-        public void RaiseCanExecuteChanged()
-        {
-            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
-        }
     }
 }

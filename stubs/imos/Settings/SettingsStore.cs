@@ -8,9 +8,6 @@ namespace imos.Settings
     {
         public SettingsStore(ApplicationSettingsBase settings)
         {
-            Settings = settings;
         }
-
-        public ApplicationSettingsBase Settings { get; }
     }
 }

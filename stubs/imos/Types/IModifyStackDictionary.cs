@@ -5,7 +5,5 @@ namespace imos.Types
     {
         /// <summary>Adds an entry; an entry of that name is replaced.</summary>
         void Add(string key, string value);
-
-        bool TryGetValue(string key, out string value);
     }
 }

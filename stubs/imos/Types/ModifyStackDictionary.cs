@@ -12,10 +12,5 @@ namespace imos.Types
         {
             _entries[key] = value;
         }
-
-        public bool TryGetValue(string key, out string value)
-        {
-            return _entries.TryGetValue(key, out value);
-        }
     }
 }

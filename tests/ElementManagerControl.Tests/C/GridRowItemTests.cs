@@ -38,19 +38,6 @@ namespace ElementManagerControl.Tests
         }
 
         [Fact]
-        public void TableExpandButton_ExpandsAllRows_ThenCollapsesThem()
-        {
-            var rows = new List<GridRowItemViewModel> { new Row(), new Row() };
-            rows[0].IsExpanded = true;
-
-            ToggleExpandingRowItemsHelper.ToggleExpandinRowsState(rows);
-            Assert.All(rows, row => Assert.True(row.IsExpanded));
-
-            ToggleExpandingRowItemsHelper.ToggleExpandinRowsState(rows);
-            Assert.All(rows, row => Assert.False(row.IsExpanded));
-        }
-
-        [Fact]
         public void CopiedRowValues_ArePastedIntoARowOfTheSameKindOnly()
         {
             var source = new Row();

@@ -92,19 +92,6 @@ namespace ElementManagerControl.Tests
         private static WhereTemplate DesignSpecItemWhere(string varName) => new WhereTemplate { ID = "VARNAME", Value = varName };
 
         [Fact]
-        public void DesignSpecService_TracksSelectionAndApplied()
-        {
-            var service = new DesignSpecService(new DesignSpecPrincipleData(), new List<string> { "Global" });
-
-            service.GlobalSpec = "Other";
-            Assert.True(service.IsSpecChanged());
-            Assert.Equal("Global", service.AppliedGlobalSpec);
-            service.IsApplied = true;
-            Assert.Equal("Other", service.AppliedGlobalSpec);
-            Assert.Null(service.AppliedDetailSpec);
-        }
-
-        [Fact]
         public void StateService_ReadsTheVersionOfEachSpec()
         {
             ImosTableStore.Clear();

@@ -138,40 +138,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel.CAMWorkflows
       DataChanged = false;
     }
 
-    RelayCommand _addNewPositionButtonClick;
-    public RelayCommand AddNewPositionButtonClick
-    {
-      get
-      {
-        if (_addNewPositionButtonClick == null)
-        {
-          _addNewPositionButtonClick = new RelayCommand(AddNewPositionButtonClickMethod);
-          Commands.Add(_addNewPositionButtonClick);
-        }
-        return _addNewPositionButtonClick;
-      }
-    }
-
-    /// <summary>
-    /// A new position goes to the end of the list, takes over the machine's operations and is
-    /// shown selected and opened.
-    /// </summary>
-    void AddNewPositionButtonClickMethod(object param)
-    {
-      CamDlWorkflowPosition workflowPosition = new CamDlWorkflowPosition(_sqlConnect);
-      workflowPosition.ReadEmptyFields();
-      workflowPosition.Workflow = _workflow;
-      workflowPosition.Step = _step;
-      workflowPosition.Position = _positionCollection.Count + 1;
-
-      CAMWorkflowPositionItemViewModel item = CreateItem(workflowPosition);
-      item.FillOperationCollectionFromMachineOperationCollection();
-      _positionCollection.Add(item);
-      OnPropertyChanged(() => PositionCollection);
-
-      _messageBroker?.Receive<ICAMWorkflowPositionItemSelectAndExpandedMessage>(new CAMWorkflowPositionItemSelectAndExpandedMessage { SelectedItem = item });
-    }
-
     void ArrowUpButtonClickEvent(object sender, EventArgs args)
     {
       MoveItem(sender as CAMWorkflowPositionItemViewModel, -1);

@@ -5,9 +5,6 @@ namespace WPFFramework.ViewModel.iFurn
     {
         public iFurnConnectorViewModel(string iFurnId)
         {
-            IFurnId = iFurnId;
         }
-
-        public string IFurnId { get; }
     }
 }

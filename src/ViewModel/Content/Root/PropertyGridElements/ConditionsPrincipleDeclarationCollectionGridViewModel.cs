@@ -21,12 +21,6 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
             OnNewButtonClick += NewButtonClickMethod;
         }
 
-        /// <summary>The grid of the declarations.</summary>
-        public ConditionsPrincipleDeclarationCollectionViewModel DeclarationCollection
-        {
-            get { return _declarationCollection; }
-        }
-
         /// <summary>Loads the stored declarations of the principle for a condition type.</summary>
         public void CreateDeclarationCollection(int conditionType)
         {

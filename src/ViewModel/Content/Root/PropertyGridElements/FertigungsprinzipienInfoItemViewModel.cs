@@ -47,11 +47,6 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
                 ?? new DataListElement { Key = attrValue.Attribute, Name = attrValue.Attribute };
         }
 
-        public ObservableCollection<DataListElement> AttributeList
-        {
-            get { return _attributeList; }
-        }
-
         /// <summary>The attribute name of the row.</summary>
         public DataListElement SelectedAttribute
         {
@@ -65,27 +60,6 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
                 DataChanged = true;
                 OnPropertyChanged(() => SelectedAttribute);
                 OnSelectedAttribute?.Invoke(value.Key);
-            }
-        }
-
-        /// <summary>The text of the attribute box: a name not offered yet is stored as a new attribute name and taken.</summary>
-        public string AttributeText
-        {
-            get { return _selectedAttribute.Name; }
-            set
-            {
-                if (string.IsNullOrEmpty(value) || value == _selectedAttribute.Key)
-                    return;
-                DataListElement existing = _attributeList.FirstOrDefault(a => a.Key == value);
-                if (existing == null)
-                {
-                    var name = new IdentAttrName(_sqlConnect) { Attribute = value };
-                    name.Insert();
-                    existing = ToElement(name);
-                    _attributeList.Add(existing);
-                    OnInsertAttribute?.Invoke(value);
-                }
-                SelectedAttribute = existing;
             }
         }
 

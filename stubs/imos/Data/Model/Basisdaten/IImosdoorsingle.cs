@@ -8,8 +8,6 @@ namespace imos.Data.Model.Basisdaten
     {
         string Name { get; set; }
 
-        int TuerPos { get; set; }
-
         int Nr { get; set; }
 
         string Kms { get; set; }

@@ -11,11 +11,7 @@ namespace imos.Data.Model.Basisdaten
     {
         public Imosdoorsingle(ISQLConnect sqlConnect) : base(sqlConnect, "IMOSDOORSINGLE", "NAME", "TUERPOS", "NR") { }
 
-        public string DataCollection { get => Get<string>("DATACOLLECTION"); set => Set("DATACOLLECTION", value); }
-
         public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
-
-        public int TuerPos { get => Get<int>("TUERPOS"); set => Set("TUERPOS", value); }
 
         public int Nr { get => Get<int>("NR"); set => Set("NR", value); }
 

@@ -6,7 +6,5 @@ namespace imos.Data.Model.Basisdaten
         public Socket(ISQLConnect sqlConnect) : base(sqlConnect, "SOCKET", "NAME") { }
 
         public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
-
-        public int Read(string name) => Read(Where("NAME", name));
     }
 }

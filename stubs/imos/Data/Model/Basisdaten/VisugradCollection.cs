@@ -18,9 +18,6 @@ namespace imos.Data.Model.Basisdaten
 
         private static IEnumerable<string> Names => ImosTableStore.Table("VISUGRAD").Rows.Select(r => Convert.ToString(r["NAME"])).Distinct().OrderBy(n => n, StringComparer.Ordinal);
 
-        /// <summary>True when a row of that name is stored.</summary>
-        public bool Exists(string name) => Names.Contains(name);
-
         /// <summary>The distinct names, sorted, as list entries (Name and Key the name, Index the position).</summary>
         public ObservableCollection<DataListElement> GetNameList()
         {

@@ -10,9 +10,6 @@ namespace imos.Data.Model.Bots
         /// <summary>The place of the item in the batch, from 1.</summary>
         public int Itemnum { get => Get<int>("ITEMNUM"); set => Set("ITEMNUM", value); }
 
-        /// <summary>The output principle that the item runs.</summary>
-        public string Output { get => Get<string>("OUTPUT"); set => Set("OUTPUT", value); }
-
         /// <summary>Deletes the items of the definition of that name; the number deleted.</summary>
         public static int Delete(ISQLConnect sqlConnect, string name)
         {

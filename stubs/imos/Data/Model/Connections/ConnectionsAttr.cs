@@ -14,7 +14,5 @@ namespace imos.Data.Model.Connections
         public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 
         public int Connum { get => Get<int>("CONNUM"); set => Set("CONNUM", value); }
-
-        public string Attribute { get => Get<string>("ATTRIBUTE"); set => Set("ATTRIBUTE", value); }
     }
 }

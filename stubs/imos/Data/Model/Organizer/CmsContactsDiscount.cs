@@ -14,11 +14,6 @@ namespace imos.Data.Model.Organizer
         /// <summary>The owner of the discount (an address ID, or the name of a calculation principle).</summary>
         public string AdressId { get => Get<string>("ADRESSID"); set => Set("ADRESSID", value); }
 
-        public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
-
-        /// <summary>The discount in percent.</summary>
-        public float Discount { get => Get<float>("DISCOUNT"); set => Set("DISCOUNT", value); }
-
         public static int Delete(ISQLConnect sqlConnect, string adressId) => new CmsContactsDiscount(sqlConnect).Delete(Where("ADRESSID", adressId));
     }
 }
