@@ -9,6 +9,8 @@ using Telerik.Windows.Controls;
 using System.Windows.Threading;
 using WPFFramework.Services.Message;
 using ElementManagerControl.Services.Views.Constraints;
+using ElementManagerControl.ViewModel.PropertyGridViewModel;
+using WPFFramework.ViewModel;
 
 namespace ElementManagerControl.View
 {
@@ -37,6 +39,16 @@ namespace ElementManagerControl.View
         {
             InitializeComponent();
             ServiceLocator.TryResolve<IMessageBroker>(out _messageBroker);
+            // The fields mark their GotFocus handled, so the grid takes handled ones too.
+            AddHandler(GotFocusEvent, new RoutedEventHandler(Field_GotFocus), true);
+        }
+
+        /// <summary>Tells the pages (OnFocusedItem) which field got the focus: the one the focused element shows.</summary>
+        private void Field_GotFocus(object sender, RoutedEventArgs e)
+        {
+            var field = (e.OriginalSource as FrameworkElement)?.DataContext as BasePropertyViewModel;
+            if (field != null && _messageBroker != null)
+                _messageBroker.TryReceive<IPropertyItemFocusedMessage>(new PropertyItemFocusedMessage { FocusedItem = field });
         }
 
         private void GridSplitter_SizeChanged(object sender, SizeChangedEventArgs e)
@@ -110,6 +122,8 @@ namespace ElementManagerControl.View
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            // The save-as rule asks the page shown now for its editor's name check.
+            ValueValidationRule.ValueProxy = new ValueProxy { IsSaveNameValidFunc = (string name, ref string errorTitle, ref string errorMessage) => (DataContext as BasePropertyGridViewModel)?.IsSaveNameValidFunc?.Invoke(name, ref errorTitle, ref errorMessage) ?? true };
             if (_messageBroker != null)
             {
                 _messageBroker.AddReceiver<IPropertyContentGridUpdateLayoutMessage>(UpdateLayoutMessage);

@@ -35,6 +35,8 @@ namespace ElementManagerControl.View
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            // The save-as rule asks the page shown now for its editor's name check.
+            ValueValidationRule.ValueProxy = new HelperClassen.ValueProxy { IsSaveNameValidFunc = (string name, ref string errorTitle, ref string errorMessage) => (DataContext as ViewModel.PropertyGridViewModel.BasePropertyGridViewModel)?.IsSaveNameValidFunc?.Invoke(name, ref errorTitle, ref errorMessage) ?? true };
             if (_messageBroker != null)
             {
                 _messageBroker.AddReceiver<IPropertyContentGridUpdateLayoutMessage>(UpdateLayoutMessage);

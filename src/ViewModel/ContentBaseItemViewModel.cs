@@ -97,6 +97,8 @@ namespace ElementManagerControl.ViewModel
                 SetProperty(ref _contentViewModel, value, () => ContentViewModel);
                 if (_contentViewModel != null && _data != null)
                     _contentViewModel.Data = _data;
+                if (_contentViewModel != null)
+                    _contentViewModel.IsSaveNameValidFunc = (string name, ref string errorTitle, ref string errorMessage) => IsSaveNameValid(name, ref errorTitle, ref errorMessage);
             }
         }
 

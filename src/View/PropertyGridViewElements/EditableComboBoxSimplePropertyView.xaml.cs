@@ -17,6 +17,8 @@ namespace ElementManagerControl.View.PropertyGridViewElements
             InitializeComponent();
             GotFocus += ComboBoxPropertyView_GotFocus;
             new PropertyViewColumnWidths().Init(this, comboBoxGrid, ComboBoxValue);
+            // The value's rule checks the text against the field's list, so it gets the field.
+            Loaded += (s, e) => ValueValidationRule.ValueProxy = new HelperClassen.ValueProxy { PropertyViewModel = DataContext as EditableComboBoxSimplePropertyViewModel };
         }
 
         private void ComboBoxPropertyView_GotFocus(object sender, RoutedEventArgs e)

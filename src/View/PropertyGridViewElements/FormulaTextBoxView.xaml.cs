@@ -26,6 +26,8 @@ namespace ElementManagerControl.View.PropertyGridViewElements
             // text column follows the shared property grid column widths; it needs the named
             // elements, so it must run after InitializeComponent.
             new PropertyViewColumnWidths().Init(this, textBoxGrid, TextBoxValue);
+            // The value's rule checks nothing until it has its proxy, so it gets one with the field.
+            Loaded += (s, e) => ValueValidationRule.ValueProxy = new HelperClassen.ValueProxy { PropertyViewModel = DataContext as FormulaTextBoxPropertyViewModel };
         }
         #endregion
 

@@ -14,6 +14,8 @@ namespace ElementManagerControl.View.PropertyGridViewElements
         public GridFormulaTextBoxView()
         {
             InitializeComponent();
+            // The value's rule checks nothing until it has its proxy, so it gets one with the field.
+            Loaded += (s, e) => ValueValidationRule.ValueProxy = new HelperClassen.ValueProxy { PropertyViewModel = DataContext as FormulaTextBoxPropertyViewModel };
         }
 
         /// <summary>

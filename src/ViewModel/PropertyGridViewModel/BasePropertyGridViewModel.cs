@@ -60,6 +60,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         /// <summary>What the editor was opened with (ContentBaseItemViewModel.Data), e.g. the condition types a page is limited to.</summary>
         public object Data { get; set; }
 
+        /// <summary>Checks the name typed in the page's save-as box; set by the editor that holds the page (ContentBaseItemViewModel.ContentViewModel).</summary>
+        public IsSaveNameValidDelegate IsSaveNameValidFunc { get; set; }
+
         /// <summary>A field shown on its own, over the whole page, instead of the groups.</summary>
         public BasePropertyViewModel LargeProperty
         {
