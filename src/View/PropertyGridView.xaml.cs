@@ -122,8 +122,10 @@ namespace ElementManagerControl.View
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // The save-as rule asks the page shown now for its editor's name check.
-            ValueValidationRule.ValueProxy = new ValueProxy { IsSaveNameValidFunc = (string name, ref string errorTitle, ref string errorMessage) => (DataContext as BasePropertyGridViewModel)?.IsSaveNameValidFunc?.Invoke(name, ref errorTitle, ref errorMessage) ?? true };
+            // The save-as rule asks the page shown now for its editor's name check (its own name passes); a refused
+            // name, which the binding keeps from SaveAsName, puts the page in error, so neither save takes the last accepted text.
+            ValueValidationRule.ValueProxy = new ValueProxy { IsSaveNameValidFunc = (string name, ref string errorTitle, ref string errorMessage) => (DataContext as BasePropertyGridViewModel)?.IsSaveNameValidFunc?.Invoke(name, ref errorTitle, ref errorMessage) ?? true,
+                SetUserEnteredValidNameFunc = valid => { if (DataContext is BasePropertyGridViewModel page) page.IsError = !valid; } };
             if (_messageBroker != null)
             {
                 _messageBroker.AddReceiver<IPropertyContentGridUpdateLayoutMessage>(UpdateLayoutMessage);

@@ -98,7 +98,7 @@ namespace ElementManagerControl.ViewModel
                 if (_contentViewModel != null && _data != null)
                     _contentViewModel.Data = _data;
                 if (_contentViewModel != null)
-                    _contentViewModel.IsSaveNameValidFunc = (string name, ref string errorTitle, ref string errorMessage) => IsSaveNameValid(name, ref errorTitle, ref errorMessage);
+                    _contentViewModel.IsSaveNameValidFunc = (string name, ref string errorTitle, ref string errorMessage) => IsSaveNameValid(name, ref errorTitle, ref errorMessage, TreeViewModel != null ? TreeViewModel.SelectedItem : null);
             }
         }
 
