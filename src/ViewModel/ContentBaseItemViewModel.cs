@@ -240,11 +240,6 @@ namespace ElementManagerControl.ViewModel
             OnIconChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        public void RaiseSearchModeChanged()
-        {
-            OnSearchModeChanged?.Invoke(this, EventArgs.Empty);
-        }
-
         /// <summary>The folder tree of the editor's records.</summary>
         public virtual IFolderTreeViewModel LoadFolderTree()
         {

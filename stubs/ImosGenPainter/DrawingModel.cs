@@ -9,10 +9,7 @@ namespace ImosGenPainter
 
         public DrawingModel(string drawingType)
         {
-            DrawingType = drawingType;
         }
-
-        public string DrawingType { get; private set; }
 
         public void SetParameter(string key, string value)
         {

@@ -77,14 +77,10 @@ namespace WPFFramework.ViewModel.FolderTree
 
         public Func<IFolderItem, bool> BringItemIntoView { get; set; }
 
-        /// <summary>Raised by FolderDataInserted when nodes were added to FolderData.</summary>
-        public event EventHandler FolderDataChanged;
-
         /// <summary>Tells the view that nodes were added.</summary>
         public void FolderDataInserted()
         {
             OnPropertyChanged(() => FolderData);
-            FolderDataChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public IFolderItem FindFirstElement(Func<IFolderItem, bool> predicate)
