@@ -24,7 +24,6 @@
 // Update() writes the row the record was read from (or inserted as), as an update by the row's identity does.
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Globalization;
 using System.Linq;
 using imos.Data.Model;
@@ -96,17 +95,6 @@ namespace imos.Data
             return 1;
         }
 
-        public virtual int FillData(SqlDataReader reader, params WhereTemplate[] whereList)
-        {
-            if (reader == null || !reader.Read())
-                return -1;
-            _values.Clear();
-            for (int i = 0; i < reader.FieldCount; i++)
-                _values[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
-            _rowKey = KeyWhere();
-            return 1;
-        }
-
         /// <summary>Adds the record as a row (a new identity); -1 when its key values are taken.</summary>
         public virtual int Insert()
         {
@@ -147,11 +135,6 @@ namespace imos.Data
         public virtual SQLFieldInfo GetFieldInfo(string fieldName)
         {
             return Table.GetFieldInfo(fieldName);
-        }
-
-        public virtual bool? TableHasField(string fieldName)
-        {
-            return Table.HasColumn(fieldName) || _values.ContainsKey(fieldName);
         }
 
         /// <summary>Takes over the values of a row of the table (used by the collections).</summary>

@@ -56,12 +56,6 @@ namespace imos.Data
             }
         }
 
-        public bool HasColumn(string column)
-        {
-            lock (_rows)
-                return _columns.ContainsKey(column) || _rows.Any(r => r.ContainsKey(column));
-        }
-
         /// <summary>Copies of the rows that match all conditions (joined by AND, or by OR where a template says so).</summary>
         public List<Dictionary<string, object>> Select(params WhereTemplate[] where)
         {

@@ -46,9 +46,6 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
         /// <summary>The tabs of the selected order.</summary>
         public OrderDataDetailTabContentViewModel DetailTabs { get; private set; }
 
-        /// <summary>The order shown in the tabs.</summary>
-        public Proadmin SelectedOrder { get; private set; }
-
         /// <summary>The width of the tree column as GridLengthConverter text ("250", "2*").</summary>
         public string MainSplitContainerWidth
         {
@@ -91,8 +88,6 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
             var order = new Proadmin(_sqlConnect);
             if (order.Read(new WhereTemplate { ID = "NAME", Value = item.Name }) <= 0)
                 return;
-            SelectedOrder = order;
-            OnPropertyChanged(() => SelectedOrder);
             DetailTabs.FillContent(order, false, DetailTabs.GetSaveOptions(), DetailTabs.GetSaveDocManPrinciple(), DetailTabs.GetSaveBarcodePrinciple(), null);
             _messageBroker?.TryReceive<IOrderDataUpdateTreeInfoWindowMessage>(new OrderDataUpdateTreeInfoWindowMessage { Order = order });
         }

@@ -14,18 +14,11 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
 
         public OrderDataProadminTabContentViewModel(string orderName, int orderType, int orderId, bool orderIsLocked)
         {
-            OrderName = orderName;
-            OrderType = orderType;
             _proadminPropertyGrid = new ProadminPropertyGridViewModel();
             _proadminPropertyGrid.FillPropertyGrid(orderId.ToString());
             if (orderIsLocked)
                 _proadminPropertyGrid.DisableTheProperties();
         }
-
-        /// <summary>The name the order is saved under.</summary>
-        public string OrderName { get; private set; }
-
-        public int OrderType { get; private set; }
 
         /// <summary>The page the tab shows.</summary>
         public ViewModelBase ContentViewModel

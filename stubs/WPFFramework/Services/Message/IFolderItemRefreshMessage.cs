@@ -1,11 +1,9 @@
 // Stand-in for WPFFramework.Services.Message.IFolderItemRefreshMessage: a folder item's record was saved, so the views showing it draw it anew.
 using imos.MVVMHelper;
-using WPFFramework.ViewModel.FolderTree.Constraints;
 
 namespace WPFFramework.Services.Message
 {
     public interface IFolderItemRefreshMessage : IMessage
     {
-        IFolderItem SelectedItem { get; set; }
     }
 }

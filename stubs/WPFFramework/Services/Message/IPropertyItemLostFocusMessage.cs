@@ -1,11 +1,9 @@
 // Stand-in for WPFFramework.Services.Message.IPropertyItemLostFocusMessage: a field of a property grid lost the focus.
 using imos.MVVMHelper;
-using WPFFramework.ViewModel;
 
 namespace WPFFramework.Services.Message
 {
     public interface IPropertyItemLostFocusMessage : IMessage
     {
-        BasePropertyViewModel FocusedItem { get; }
     }
 }

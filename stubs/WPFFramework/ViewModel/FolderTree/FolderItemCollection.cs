@@ -13,12 +13,9 @@ namespace WPFFramework.ViewModel.FolderTree
     {
         public FolderItemCollection(ISQLConnect sqlConnect, Folder.FolderTable folderTable, IFolderItem parentItem = null)
         {
-            SqlConnect = sqlConnect;
             FolderTable = folderTable;
             ParentItem = parentItem;
         }
-
-        public ISQLConnect SqlConnect { get; private set; }
 
         public Folder.FolderTable FolderTable { get; private set; }
 

@@ -1,6 +1,4 @@
 // Stand-in for imos.Data.Model.Basisdaten.DoorRelations: a door together with its left and right single doors (the DOORSING rows that its TUER_L and TUER_R name); as a record it is the door's.
-using System.Data.SqlClient;
-
 namespace imos.Data.Model.Basisdaten
 {
     public class DoorRelations : IimosData
@@ -20,14 +18,6 @@ namespace imos.Data.Model.Basisdaten
         /// <summary>The right single door; null when the door names none.</summary>
         public IDoorSing Tuer_R { get; }
 
-        public string TableName => Door.TableName;
-
-        public string[] TableKeys => Door.TableKeys;
-
-        public int Read(params WhereTemplate[] parameterList) => Door.Read(parameterList);
-
-        public int FillData(SqlDataReader reader, params WhereTemplate[] whereList) => Door.FillData(reader, whereList);
-
         public int Insert() => Door.Insert();
 
         public int IdentityInsert() => Door.IdentityInsert();
@@ -39,8 +29,6 @@ namespace imos.Data.Model.Basisdaten
         public int Delete(params WhereTemplate[] whereList) => Door.Delete(whereList);
 
         public SQLFieldInfo GetFieldInfo(string fieldName) => Door.GetFieldInfo(fieldName);
-
-        public bool? TableHasField(string fieldName) => Door.TableHasField(fieldName);
 
         /// <summary>The single door of that name; a new one of that name when it is not stored yet.</summary>
         private static IDoorSing ReadSingleDoor(string name, ISQLConnect sqlConnect)

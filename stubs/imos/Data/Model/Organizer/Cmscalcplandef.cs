@@ -13,8 +13,6 @@ namespace imos.Data.Model.Organizer
 
         public string Name { get => Get<string>("NAME"); set => Set("NAME", value); }
 
-        public int Sequence { get => Get<int>("SEQUENCE"); set => Set("SEQUENCE", value); }
-
         public int Type { get => Get<int>("TYPE"); set => Set("TYPE", value); }
 
         public int WorkPlanID { get => Get<int>("WORKPLANID"); set => Set("WORKPLANID", value); }

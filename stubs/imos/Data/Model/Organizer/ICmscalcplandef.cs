@@ -6,12 +6,6 @@ namespace imos.Data.Model.Organizer
 {
     public interface ICmscalcplandef : IimosData
     {
-        string Name { get; set; }
-
-        int Sequence { get; set; }
-
-        int Type { get; set; }
-
         int WorkPlanID { get; set; }
     }
 }

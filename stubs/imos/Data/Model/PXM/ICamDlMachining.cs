@@ -6,12 +6,8 @@ namespace imos.Data.Model.PXM
 {
     public interface ICamDlMachining : IimosData
     {
-        string Name { get; set; }
-
         string Text { get; set; }
 
         string MachiningType { get; set; }
-
-        bool Sys { get; set; }
     }
 }

@@ -6,12 +6,8 @@ namespace imos.Data.Model.PXM
 {
     public interface ICamDlTool : IimosData
     {
-        string Name { get; set; }
-
         string Text { get; set; }
 
         string ToolType { get; set; }
-
-        bool Sys { get; set; }
     }
 }

@@ -6,8 +6,6 @@ namespace imos.Data.Model.PXM
 {
     public interface ICamDlToolAttrValue : IimosData
     {
-        string Tool { get; set; }
-
         string Name { get; set; }
 
         string Value { get; set; }

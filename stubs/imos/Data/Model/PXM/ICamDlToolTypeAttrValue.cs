@@ -8,8 +8,6 @@ namespace imos.Data.Model.PXM
     {
         string Name { get; set; }
 
-        string ToolType { get; set; }
-
         string Value { get; set; }
     }
 }

@@ -6,6 +6,5 @@ namespace imos.Data.Model.PXM
 {
     public interface ICamDlWorkflow : IimosData
     {
-        string Name { get; set; }
     }
 }

@@ -15,13 +15,5 @@ namespace imos.Data.Model.PXM
         int SequenceNum { get; set; }
 
         string StopType { get; set; }
-
-        string MachiningType { get; set; }
-
-        string Description { get; set; }
-
-        string Immersion { get; set; }
-
-        string StartEndPoint { get; set; }
     }
 }

@@ -3,8 +3,6 @@ namespace imos.Data.Model.Variables
 {
     public interface IDesignSpecItem : IimosData
     {
-        string Name { get; set; }
-
         string VarName { get; set; }
 
         string Wert { get; set; }

@@ -3,11 +3,6 @@ namespace imos.Data.Model.Variables
 {
     public interface IDesignSpecPrim : IimosData
     {
-        string Name { get; set; }
-
-        /// <summary>The hash of the spec's values when it was last saved.</summary>
-        string Version { get; set; }
-
         string Description { get; set; }
     }
 }

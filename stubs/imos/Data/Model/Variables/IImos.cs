@@ -12,7 +12,5 @@ namespace imos.Data.Model.Variables
         string Family { get; set; }
 
         string Optinfo { get; set; }
-
-        string Category { get; set; }
     }
 }
