@@ -47,6 +47,12 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
                 ?? new DataListElement { Key = attrValue.Attribute, Name = attrValue.Attribute };
         }
 
+        /// <summary>The names the row offers (its attribute's combo box).</summary>
+        public ObservableCollection<DataListElement> AttributeList
+        {
+            get { return _attributeList; }
+        }
+
         /// <summary>The attribute name of the row.</summary>
         public DataListElement SelectedAttribute
         {
