@@ -1,4 +1,5 @@
 using ElementManagerControl.Services.Views;
+using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -73,6 +74,17 @@ namespace ElementManagerControl.View.PropertyGridViewElements
                 // menu opens at all.
                 e.Handled = true;
             }
+        }
+
+        /// <summary>
+        /// Leaving the box runs the view model's LostFocusCommand, which puts the text back to the
+        /// selected item unless the page turned the command off.
+        /// </summary>
+        private void comboBox_LostFocus(object sender, RoutedEventArgs e)
+        {
+            var command = (DataContext as EditableComboBoxPropertyViewModel)?.LostFocusCommand;
+            if (command != null && command.CanExecute(null))
+                command.Execute(null);
         }
     }
 }

@@ -1,4 +1,5 @@
 using ElementManagerControl.Services.Views;
+using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using Telerik.Windows.Controls;
 using WPFFramework.ViewModel;
 using System.Windows;
@@ -50,6 +51,17 @@ namespace ElementManagerControl.View.PropertyGridViewElements
             // Handling the event stops the default opening, so the menu appears only through the
             // code above.
             e.Handled = true;
+        }
+
+        /// <summary>
+        /// Leaving the box runs the view model's LostFocusCommand, which puts the text back to the
+        /// selected item unless the page turned the command off.
+        /// </summary>
+        private void comboBox_LostFocus(object sender, RoutedEventArgs e)
+        {
+            var command = (DataContext as EditableComboBoxPropertyViewModel)?.LostFocusCommand;
+            if (command != null && command.CanExecute(null))
+                command.Execute(null);
         }
     }
 }

@@ -4,6 +4,7 @@ namespace ElementManagerControl.View.PropertyGridViewElements
     using System.Windows.Controls;
     using System.Windows.Input;
     using ElementManagerControl.Services.Views;
+    using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
     using WPFFramework.ViewModel;
 
     /// <summary>
@@ -57,6 +58,17 @@ namespace ElementManagerControl.View.PropertyGridViewElements
             // Always handled: either the menu was opened manually above, or it must not appear at
             // all.
             e.Handled = true;
+        }
+
+        /// <summary>
+        /// Leaving the box runs the view model's LostFocusCommand, which puts the text back to the
+        /// selected item unless the page turned the command off.
+        /// </summary>
+        private void comboBox_LostFocus(object sender, RoutedEventArgs e)
+        {
+            var command = (DataContext as EditableComboBoxPropertyViewModel)?.LostFocusCommand;
+            if (command != null && command.CanExecute(null))
+                command.Execute(null);
         }
     }
 }

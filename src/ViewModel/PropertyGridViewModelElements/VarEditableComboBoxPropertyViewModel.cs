@@ -53,6 +53,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 		public VarEditableComboBoxPropertyViewModel(PARTNAMES_TYPE partNamesType)
 			: base(partNamesType)
 		{
+			ContextMenuVisibility = true;
 		}
 
 		public string VarNumMenuItemText

@@ -37,8 +37,17 @@ namespace WPFFramework.ViewModel
             set
             {
                 if (SetProperty(ref _label, value, () => Label))
+                {
+                    OnPropertyChanged(() => Name);
                     OnLabelChanged();
+                }
             }
+        }
+
+        /// <summary>The caption of the field, as the field views show it: its label.</summary>
+        public string Name
+        {
+            get { return Label; }
         }
 
         /// <summary>Called when the label changed.</summary>
