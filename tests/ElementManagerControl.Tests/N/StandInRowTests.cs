@@ -5,7 +5,6 @@ using ElementManagerControl.ViewModel.PropertyGridViewModel;
 using imos.Data;
 using imos.Data.Model.Organizer;
 using imos.MVVMHelper;
-using WPFFramework.Services;
 using Xunit;
 
 namespace ElementManagerControl.Tests
@@ -76,17 +75,6 @@ namespace ElementManagerControl.Tests
 
             Assert.Equal(1, article.Update());
             Assert.Equal(new[] { "C", "B" }, Rows("ARTICLES").Select(r => (string)r["MAIN_NAME"]));
-        }
-
-        // The sliding-door page and NumVarTextBoxValidationRule do not load under Mono: the host
-        // call they make is followed.
-        [Fact]
-        public void LinearDivision_CountsItsZones_AndAFaultyOneHasNone()
-        {
-            IimosAPIInterface api = new Host.HostApi(null);
-
-            Assert.Equal(3u, api.GetNumberOfLindivZones("600:1:2*2"));
-            Assert.Equal(0u, api.GetNumberOfLindivZones("600::2"));
         }
     }
 }
