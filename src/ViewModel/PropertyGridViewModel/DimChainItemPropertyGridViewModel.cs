@@ -20,6 +20,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private RelayCommand _addNewRowCommand;
         private RelayCommand _removeRowCommand;
         private RelayCommand _duplicateRowCommand;
+        private RelayCommand _arrowUpCommand;
+        private RelayCommand _arrowDownCommand;
 
         public event EventHandler OnAddNewRow;
         public event EventHandler OnRemoveRow;
@@ -177,5 +179,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         public RelayCommand RemoveRowCommand => _removeRowCommand ?? (_removeRowCommand = new RelayCommand(param => OnRemoveRow?.Invoke(this, EventArgs.Empty)));
 
         public RelayCommand DuplicateRowCommand => _duplicateRowCommand ?? (_duplicateRowCommand = new RelayCommand(param => OnDuplicateRow?.Invoke(this, EventArgs.Empty)));
+
+        public RelayCommand ArrowUpCommand => _arrowUpCommand ?? (_arrowUpCommand = new RelayCommand(param => OnArrowUpButtonClick?.Invoke(this, EventArgs.Empty)));
+
+        public RelayCommand ArrowDownCommand => _arrowDownCommand ?? (_arrowDownCommand = new RelayCommand(param => OnArrowDownButtonClick?.Invoke(this, EventArgs.Empty)));
     }
 }

@@ -34,6 +34,8 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
         private RelayCommand _addNewRowCommand;
         private RelayCommand _duplicateRowCommand;
         private RelayCommand _removeRowCommand;
+        private RelayCommand _arrowUpButtonClick;
+        private RelayCommand _arrowDownButtonClick;
 
         public event EventHandler OnArrowUpButtonClick;
         public event EventHandler OnArrowDownButtonClick;
@@ -180,6 +182,16 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
         {
             new ConditionsComparisons(_sqlConnect).Delete(new WhereTemplate { ID = "CONDITIONID", Value = conditionId });
             new ConditionsOperations(_sqlConnect).Delete(new WhereTemplate { ID = "CONDITIONID", Value = conditionId });
+        }
+
+        public RelayCommand ArrowUpButtonClick
+        {
+            get { return _arrowUpButtonClick ?? (_arrowUpButtonClick = new RelayCommand(param => OnArrowUpButtonClick?.Invoke(this, EventArgs.Empty))); }
+        }
+
+        public RelayCommand ArrowDownButtonClick
+        {
+            get { return _arrowDownButtonClick ?? (_arrowDownButtonClick = new RelayCommand(param => OnArrowDownButtonClick?.Invoke(this, EventArgs.Empty))); }
         }
 
         public IEnumerable<object> GetMenuItems(object sender)
