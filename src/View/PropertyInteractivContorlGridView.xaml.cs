@@ -35,9 +35,6 @@ namespace ElementManagerControl.View
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // The save-as rule asks the page shown now for its editor's name check.
-            ValueValidationRule.ValueProxy = new HelperClassen.ValueProxy { IsSaveNameValidFunc = (string name, ref string errorTitle, ref string errorMessage) => (DataContext as ViewModel.PropertyGridViewModel.BasePropertyGridViewModel)?.IsSaveNameValidFunc?.Invoke(name, ref errorTitle, ref errorMessage) ?? true,
-                SetUserEnteredValidNameFunc = valid => { if (DataContext is ViewModel.PropertyGridViewModel.BasePropertyGridViewModel page) page.IsError = !valid; } };
             if (_messageBroker != null)
             {
                 _messageBroker.AddReceiver<IPropertyContentGridUpdateLayoutMessage>(UpdateLayoutMessage);

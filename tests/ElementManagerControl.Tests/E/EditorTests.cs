@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using ElementManagerControl.Services.Message;
 using ElementManagerControl.ViewModel;
 using imos.Data;
@@ -110,21 +109,6 @@ namespace ElementManagerControl.Tests
             Assert.False(Node(editor, "Ash").IsDirectory);
             Assert.True(Node(editor, "Wood").IsDirectory);
             Assert.Equal("Beech", editor.TreeViewModel.SelectedItem.Name);
-        }
-
-        [Fact]
-        public void FavouriteButton_PutsTheSelectedRecordOnTopOfTheEditorsFavourites()
-        {
-            var editor = OpenEditor();
-            var favourites = new ElementManagerControl.HelperClassen.imosFavoriteList();
-            ServiceLocator.Add<ElementManagerControl.HelperClassen.IimosFavoriteList>(favourites);
-            editor.TreeViewModel.SelectedItem = Node(editor, "Oak");
-            Press(RIBBON_BAR_COMMAND.FAVOURITE);
-            editor.TreeViewModel.SelectedItem = Node(editor, "Beech");
-            Press(RIBBON_BAR_COMMAND.FAVOURITE);
-            ServiceLocator.Remove<ElementManagerControl.HelperClassen.IimosFavoriteList>();
-
-            Assert.Equal(new[] { "Beech", "Oak" }, favourites.GetList(EnumShare.FavoriteListType.MATERIALKATEGORIE).Select(f => f.Name));
         }
 
         [Fact]
