@@ -24,6 +24,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         private RelayCommand _downButtonClickCommand;
         private RelayCommand _deleteButtonClickCommand;
         private RelayCommand _filterButtonClickCommand;
+        private RelayCommand _tableExpandClickCommand;
 
         public event EventHandler OnNewButtonClick;
         public event EventHandler OnUpButtonClick;
@@ -84,6 +85,14 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         public RelayCommand FilterButtonClickCommand
         {
             get { return _filterButtonClickCommand ?? (_filterButtonClickCommand = CreateCommand(param => OnFilterButtonClick?.Invoke(this, EventArgs.Empty))); }
+        }
+
+        /// <summary>
+        /// The header's button that expands the group and all rows of its table.
+        /// </summary>
+        public RelayCommand TableExpandClickCommand
+        {
+            get { return _tableExpandClickCommand ?? (_tableExpandClickCommand = CreateCommand(TableExpandClickCommandMethod)); }
         }
 
         public bool IsCopyValueEnabled
