@@ -67,6 +67,18 @@ namespace imos.Data
             return list;
         }
 
+        /// <summary>As ToNameList, but Index and Key are the record's integer identity in idColumn (the number the code keeps for the entry).</summary>
+        protected internal ObservableCollection<DataListElement> ToNumberedNameList(IEnumerable<T> records, string idColumn)
+        {
+            var list = ToNameList(records);
+            foreach (DataListElement entry in list)
+            {
+                entry.Index = Convert.ToInt32(((ImosDataBase)entry.Data).GetValue(idColumn), System.Globalization.CultureInfo.InvariantCulture);
+                entry.Key = entry.Index.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+            return list;
+        }
+
         /// <summary>Deletes the matching rows; the number deleted.</summary>
         public int DeleteAll(params WhereTemplate[] where)
         {

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Organizer.CalcSheme: a record of table CALCSHEME of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Organizer.CalcSheme: a record of table CALCSHEME of the host's database (key NAME; NR its integer identity, which the addresses keep).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -46,5 +46,12 @@ namespace imos.Data.Model.Organizer
         public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
 
         public float Verwval { get => Get<float>("VERWVAL"); set => Set("VERWVAL", value); }
+
+        /// <summary>Adds the record as a row with the next number NR, as the database's identity does; -1 when its name is taken.</summary>
+        public override int Insert()
+        {
+            Set("NR", Table.NextIdentity("NR"));
+            return base.Insert();
+        }
     }
 }

@@ -11,6 +11,6 @@ namespace imos.Data.Model.Organizer
     {
         public CalcShemeCollection(ISQLConnect sqlConnect) : base(sqlConnect, c => new CalcSheme(c)) { }
 
-        public ObservableCollection<DataListElement> GetCalcShemeNameList() => ToNameList(GetimosDataCollection());
+        public ObservableCollection<DataListElement> GetCalcShemeNameList() => ToNumberedNameList(GetimosDataCollection(), "NR");
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for imos.Data.Model.Organizer.Condition: a record of table CONDITION of the host's database (key NAME).
+// Stand-in for imos.Data.Model.Organizer.Condition: a record of table CONDITION of the host's database (key NAME; NR its integer identity, which the addresses keep).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -18,5 +18,12 @@ namespace imos.Data.Model.Organizer
         public bool Sys { get => Get<bool>("SYS"); set => Set("SYS", value); }
 
         public string Value { get => Get<string>("VALUE"); set => Set("VALUE", value); }
+
+        /// <summary>Adds the record as a row with the next number NR, as the database's identity does; -1 when its name is taken.</summary>
+        public override int Insert()
+        {
+            Set("NR", Table.NextIdentity("NR"));
+            return base.Insert();
+        }
     }
 }

@@ -16,6 +16,6 @@ namespace imos.Data.Model.Organizer
         /// <summary>True when a condition of that name is stored.</summary>
         public bool Exists(string name) => GetimosDataCollection(Where("NAME", name)).Count > 0;
 
-        public ObservableCollection<DataListElement> GetCollectionNameList() => ToNameList(GetimosDataCollection());
+        public ObservableCollection<DataListElement> GetCollectionNameList() => ToNumberedNameList(GetimosDataCollection(), "NR");
     }
 }
