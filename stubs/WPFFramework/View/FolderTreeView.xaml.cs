@@ -1,8 +1,10 @@
-// Stand-in for WPFFramework.View.FolderTreeView: the view of a folder tree; the selection goes both ways, a node in edit mode shows its name in a text box.
+// Stand-in for WPFFramework.View.FolderTreeView: the view of a folder tree; the selection goes both ways, the tree's FirstSelected is selected when it is shown first, a node in edit mode shows its name in a text box.
+using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Threading;
 using WPFFramework.ViewModel.FolderTree;
 using WPFFramework.ViewModel.FolderTree.Constraints;
 
@@ -28,6 +30,13 @@ namespace WPFFramework.View
                 oldModel.PropertyChanged -= Model_PropertyChanged;
             if (e.NewValue is INotifyPropertyChanged newModel)
                 newModel.PropertyChanged += Model_PropertyChanged;
+            // Once the tree is drawn, its first record is selected if the editor selected none.
+            if (e.NewValue is FolderTreeViewModel treeModel)
+                Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
+                {
+                    if (DataContext == treeModel && treeModel.SelectedItem == null && treeModel.FirstSelected != null)
+                        treeModel.SelectedItem = treeModel.FirstSelected;
+                }));
         }
 
         /// <summary>A node the view model selects (e.g. a chosen favourite) is shown selected, its folders opened.</summary>

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Media;
 using imos.Data;
@@ -26,6 +27,7 @@ namespace WPFFramework.ViewModel.FolderTree
         private bool _isSticky;
         private object _icon;
         private bool _isEditMode;
+        private Predicate<object> _viewFilter;
 
         public string Name
         {
@@ -69,10 +71,31 @@ namespace WPFFramework.ViewModel.FolderTree
         public ObservableCollection<IFolderItem> SubItems
         {
             get { return _subItems; }
-            set { SetProperty(ref _subItems, value, () => SubItems); OnPropertyChanged(() => SubItemsView); }
+            set
+            {
+                if (_subItems != null)
+                    _subItems.CollectionChanged -= SubItems_CollectionChanged;
+                SetProperty(ref _subItems, value, () => SubItems);
+                if (value != null)
+                    value.CollectionChanged += SubItems_CollectionChanged;
+                OnPropertyChanged(() => SubItemsView);
+            }
         }
 
-        public virtual IEnumerable SubItemsView => SubItems;
+        /// <summary>The filter of the tree (its ViewFilter), the parent's when none is set; null shows all.</summary>
+        public Predicate<object> ViewFilter
+        {
+            get { return _viewFilter ?? (Parent as AFolderItem)?.ViewFilter; }
+            set { _viewFilter = value; OnPropertyChanged(() => SubItemsView); }
+        }
+
+        /// <summary>The sub items that the ViewFilter passes, listed anew when the sub items change.</summary>
+        public virtual IEnumerable SubItemsView => ViewFilter == null || SubItems == null ? SubItems : new ObservableCollection<IFolderItem>(SubItems.Where(item => ViewFilter(item)));
+
+        private void SubItems_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            OnPropertyChanged(() => SubItemsView);
+        }
 
         public bool HasSubItems => SubItems != null && SubItems.Count > 0;
 

@@ -101,6 +101,8 @@ namespace WPFFramework.ViewModel.FolderTree
         public void ViewFilter(Predicate<object> filter)
         {
             Filter = filter;
+            foreach (var item in FolderData.SelectMany(node => node).OfType<AFolderItem>())
+                item.ViewFilter = filter;
             OnPropertyChanged(() => FolderData);
         }
 
