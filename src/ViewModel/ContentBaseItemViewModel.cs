@@ -347,7 +347,11 @@ namespace ElementManagerControl.ViewModel
             return true;
         }
 
-        /// <summary>The tree node of the record saved as a new one: beside the record it was saved from (the one selected before, while SaveItem runs).</summary>
+        /// <summary>
+        /// The tree node of the record saved as a new one: beside the record it was saved from (the
+        /// one selected before, while SaveItem runs). Its row goes below the folder in the folder
+        /// table, with the type of the table's records, unless the page wrote one.
+        /// </summary>
         protected virtual IFolderItem SaveFolderItemFromSaveAs()
         {
             IFolderItem selected = TreeViewModel == null ? null : _inSaveItem_SaveCommand ? TreeViewModel.PreviouslySelectedItem : TreeViewModel.SelectedItem;
@@ -356,7 +360,16 @@ namespace ElementManagerControl.ViewModel
                 return null;
             var newItem = new FolderItem { Name = ContentViewModel.SaveAsName, Parent = folder };
             folder.SubItems.Add(newItem);
+            FolderItemType? type = FolderTableName == null ? null : Folder.GetItemType(_sqlConnect, FolderTableName);
+            if (type != null && !Folder.HasItem(_sqlConnect, FolderTableName, newItem.Name))
+                Folder.Insert(_sqlConnect, FolderTableName, newItem.Name, type.Value, folder.Dir_Id);
             return newItem;
+        }
+
+        /// <summary>The name of the folder table the tree shows; null for a tree of another kind.</summary>
+        private string FolderTableName
+        {
+            get { return TreeViewModel is FolderTreeViewModel tree ? Folder.GetFolderTableName(tree.FolderTable) : null; }
         }
 
         /// <summary>Checks a name to save under; a name that can't be used is reported to the user.</summary>
@@ -495,10 +508,14 @@ namespace ElementManagerControl.ViewModel
             return AskYesNo(Translate(11512, "Löschen"), Translate(10402, "Möchten Sie wirklich löschen?"));
         }
 
-        /// <summary>Deletes the record of a tree node.</summary>
+        /// <summary>Deletes the record of a tree node and its row in the folder table.</summary>
         protected virtual bool DeleteItem(IFolderItem item)
         {
-            return DeleteItem(item.Name);
+            if (!DeleteItem(item.Name))
+                return false;
+            if (FolderTableName != null)
+                Folder.DeleteItem(_sqlConnect, FolderTableName, item.Name);
+            return true;
         }
 
         /// <summary>Lets the user type a new name for the selected node in the tree; it is stored when the edit mode ends (RenamedItem_PropertyChanged).</summary>

@@ -1,5 +1,6 @@
-// Stand-in for imos.Data.Model.Folder.Folder: the folder trees of the host's database, one folder table per FolderTable (rows ID, PARENTID, NAME, TYPE; a root folder has PARENTID 0).
+// Stand-in for imos.Data.Model.Folder.Folder: the folder trees of the host's database, one folder table per FolderTable, the connection types sharing the connection sets' (rows ID, PARENTID, NAME, TYPE; a root folder has PARENTID 0, its folders have the root's TYPE, its records another).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using EnumShare;
 
@@ -98,6 +99,9 @@ namespace imos.Data.Model.Folder
         /// <summary>The name of the folder table of that kind.</summary>
         public static string GetFolderTableName(FolderTable table)
         {
+            // The connection types are entries of the connection sets' folder table, the table of ConnectionSetFolder.
+            if (table == FolderTable.ConnectionType || table == FolderTable.Connectionsets)
+                return "CONNECTIONSETFOLDER";
             return "FOLDER_" + table.ToString().ToUpperInvariant();
         }
 
@@ -115,6 +119,33 @@ namespace imos.Data.Model.Folder
             int id = table.NextIdentity("ID");
             table.AddRow("ID", id, "PARENTID", parentId, "NAME", name, "TYPE", (int)type);
             return id;
+        }
+
+        /// <summary>The TYPE of the table's records; null when it has none.</summary>
+        public static FolderItemType? GetItemType(ISQLConnect sqlConnect, string tableName)
+        {
+            var item = Items(tableName).FirstOrDefault();
+            return item == null ? (FolderItemType?)null : (FolderItemType)Convert.ToInt32(item["TYPE"]);
+        }
+
+        /// <summary>True when the table has a record of that name.</summary>
+        public static bool HasItem(ISQLConnect sqlConnect, string tableName, string name)
+        {
+            return Items(tableName, ImosDataBase.Where("NAME", name)).Count > 0;
+        }
+
+        /// <summary>Removes the table's records of that name; the number removed.</summary>
+        public static int DeleteItem(ISQLConnect sqlConnect, string tableName, string name)
+        {
+            return Items(tableName, ImosDataBase.Where("NAME", name)).Sum(item => ImosTableStore.Table(tableName).Delete(ImosDataBase.Where("ID", item["ID"])));
+        }
+
+        /// <summary>The records of the table that match: its entries not of the folders' type, the root folder's.</summary>
+        private static List<Dictionary<string, object>> Items(string tableName, params WhereTemplate[] where)
+        {
+            ImosTable table = ImosTableStore.Table(tableName);
+            var root = table.Select(ImosDataBase.Where("PARENTID", 0)).FirstOrDefault();
+            return table.Select(where).Where(row => root != null && Convert.ToInt32(row["TYPE"]) != Convert.ToInt32(root["TYPE"])).ToList();
         }
 
         /// <summary>True when the cabinet-part folder table has an entry of that name.</summary>
