@@ -97,18 +97,25 @@ namespace ElementManagerControl.Dialogs.Variable.Behaviors
         }
 
         /// <summary>
-        /// Runs only once, because it removes itself. If the control is loaded again later, the
-        /// handlers stay detached.
+        /// Removes itself and the drag handlers. If the control is loaded again later, the
+        /// handlers are attached again.
         /// </summary>
         private void _control_Unloaded(object sender, RoutedEventArgs e)
         {
             _control.Unloaded -= _control_Unloaded;
+            _control.Loaded += _control_Loaded;
 
             DragDropManager.RemoveDragInitializeHandler(_control, OnDragInitialize);
             DragDropManager.RemoveGiveFeedbackHandler(_control, OnGiveFeedback);
             DragDropManager.RemoveDragOverHandler(_control, OnDragOver);
             DragDropManager.RemoveDropHandler(_control, OnDrop);
             DragDropManager.RemoveDragDropCompletedHandler(_control, OnDragDropCompleted);
+        }
+
+        private void _control_Loaded(object sender, RoutedEventArgs e)
+        {
+            _control.Loaded -= _control_Loaded;
+            Attach();
         }
 
         private void OnDragInitialize(object sender, DragInitializeEventArgs e)
