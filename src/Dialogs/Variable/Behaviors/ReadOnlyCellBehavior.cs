@@ -38,7 +38,7 @@ namespace ElementManagerControl.Dialogs.Variable.Behaviors
                                                       ?? (_messageBrokerService = ServiceLocator.Resolve<IMessageBroker>());
 
         /// <summary>
-        /// _userRights may stay null, and it is used without a check when a permission lookup is
+        /// _userRights may stay null; then nothing is restricted when a permission lookup is
         /// needed.
         /// </summary>
         public ReadOnlyCellBehavior(RadTreeListView control)
@@ -123,9 +123,9 @@ namespace ElementManagerControl.Dialogs.Variable.Behaviors
                 // the Write GUI right.
                 if ((e.Cell.Column.UniqueName != nameof(dialogItem.ArticleWert)) && (e.Cell.Column.UniqueName != nameof(dialogItem.OrderWert)))
                 {
-                    var usergui = _userRights.GetGuiRights(dialogItem, null);
+                    var usergui = _userRights?.GetGuiRights(dialogItem, null);
                     var currentstate = dialogItem.VariableModelService.GetState(dialogItem.Imos);
-                    enabled2 = usergui.HasFlag(ImosUserRights.GuiFunctionality.Write);
+                    enabled2 = usergui?.HasFlag(ImosUserRights.GuiFunctionality.Write) ?? true;
                 }
             }
 
@@ -166,7 +166,7 @@ namespace ElementManagerControl.Dialogs.Variable.Behaviors
                 // -------------------------------------------------------------------
                 // Spezialfall wenn eine variable neu angelegt worden ist (insert im Tracker) 
                 // dann darf die Zelle nicht editiert werden, da sonst die formationen zum Tracker nicht stimmen.
-                else if ((e.Cell.Column.UniqueName == nameof(dialogItem.Wert) ||
+                else if ((e.Cell.Column.UniqueName == nameof(dialogItem.WertString) ||
                               e.Cell.Column.UniqueName == nameof(dialogItem.WertesatzString) ||
                               e.Cell.Column.UniqueName == nameof(dialogItem.Wertesatz2String)) &&
                              dialogItem.VariableModelService.IsChangedInsert)
@@ -249,7 +249,7 @@ namespace ElementManagerControl.Dialogs.Variable.Behaviors
 
                 // -------------------------------------------------------------------
                 // Wertesatz2 (Datei)
-                if (e.Cell.Column.UniqueName == nameof(dialogItem.Wertesatz2String) && dialogItem.Imos.Typ == (int)ImosVariableTypes.Dateiname)
+                if (enabled3 && e.Cell.Column.UniqueName == nameof(dialogItem.Wertesatz2String) && dialogItem.Imos.Typ == (int)ImosVariableTypes.Dateiname)
                 {
                     enabled = true;
                 }
