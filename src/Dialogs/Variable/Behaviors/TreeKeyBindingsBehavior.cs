@@ -59,6 +59,13 @@ namespace ElementManagerControl.Dialogs.Variable.Behaviors
         {
             _control.Unloaded -= _control_Unloaded;
             _control.PreviewKeyDown -= _control_KeyDown;
+            _control.Loaded += _control_Loaded;
+        }
+
+        private void _control_Loaded(object sender, RoutedEventArgs e)
+        {
+            _control.Loaded -= _control_Loaded;
+            Attach();
         }
 
         private void _control_KeyDown(object sender, KeyEventArgs e)
