@@ -115,14 +115,20 @@ namespace ElementManagerControl.Dialogs.Variable.View
 
         /// <summary>
         /// A fresh collection is assigned on every change so the view model receives a new instance
-        /// rather than a live view of the grid selection. This throws if the DataContext is not a
-        /// VariablePropertyViewModel.
+        /// rather than a live view of the grid selection. Nothing is assigned if the DataContext is
+        /// not a VariablePropertyViewModel.
         /// </summary>
         private void VariableGrid_SelectionChanged(object sender, Telerik.Windows.Controls.SelectionChangeEventArgs e)
         {
             var selectedItems = VariableGrid.SelectedItems.Cast<IFolderItem>().ToList();
 
-            (DataContext as VariablePropertyViewModel).SelectedItems = new Collection<IFolderItem>(selectedItems);
+            var viewModel = DataContext as VariablePropertyViewModel;
+            if (viewModel == null)
+            {
+                return;
+            }
+
+            viewModel.SelectedItems = new Collection<IFolderItem>(selectedItems);
         }
 
         /// <summary>
