@@ -137,7 +137,6 @@ namespace ElementManagerControl.Dialogs.VariableDesignSpecs.View
                 e.NewSortingState = Telerik.Windows.Controls.SortingState.None;
                 e.DataControl.SortDescriptors.Clear();
                 e.DataControl.SortDescriptors.Add(new ColumnSortDescriptor() { Column = e.DataControl.Columns["StickyString"], SortDirection = System.ComponentModel.ListSortDirection.Descending });
-                e.DataControl.SortDescriptors.Add(new ColumnSortDescriptor() { Column = e.Column, SortDirection = System.ComponentModel.ListSortDirection.Ascending });
 
             } else if (e.OldSortingState == Telerik.Windows.Controls.SortingState.None)
             {
@@ -153,6 +152,7 @@ namespace ElementManagerControl.Dialogs.VariableDesignSpecs.View
                 e.NewSortingState = Telerik.Windows.Controls.SortingState.Descending;
                 e.DataControl.SortDescriptors.Clear();
                 e.DataControl.SortDescriptors.Add(new ColumnSortDescriptor() { Column = e.DataControl.Columns["StickyString"], SortDirection = System.ComponentModel.ListSortDirection.Descending });
+                e.DataControl.SortDescriptors.Add(new ColumnSortDescriptor() { Column = e.Column, SortDirection = System.ComponentModel.ListSortDirection.Descending });
             }
 
             // The grid's own sort is always cancelled because the descriptors above have already
