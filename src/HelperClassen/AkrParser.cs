@@ -65,7 +65,7 @@ namespace ElementManagerControl.HelperClassen
             {
                 // Singleline lets .* span lines. Group 2 is the text between "SECTION name," and
                 // "EOS,", and it is cached per section name.
-                Match m = Regex.Match(ParseContent(), @"(SECTION " + sectionName + ",)(.*)(EOS,)", RegexOptions.Singleline);
+                Match m = Regex.Match(ParseContent(), @"(SECTION " + sectionName + ",)(.*?)(EOS,)", RegexOptions.Singleline);
                 if (!m.Success) { throw new AkrSectionNotFoundException("Cannot find section: " + sectionName); }
                 _sectionContentCache[sectionName] = m.Groups[2].Value;
             }
