@@ -850,7 +850,7 @@ namespace ElementManagerControl.HelperClassen.FieldGenerators
         /// <returns>Ergebnisfeld</returns>
         public EditableComboBoxPropertyViewModel GenerateEditableFieldList(string name, IimosData data, IEditableListPolicy policy, string valueField = null)
         {
-            return GenerateEditableFieldList<GridEditableComboBoxPropertyViewModel>(name, data, policy, valueField);
+            return GenerateEditableFieldList<EditableComboBoxPropertyViewModel>(name, data, policy, valueField);
         }
      
         /// <summary>
@@ -898,7 +898,7 @@ namespace ElementManagerControl.HelperClassen.FieldGenerators
         /// <returns>Ergebnisfeld</returns>
         public EditableDataListComboBoxPropertyViewModel GenerateEditableDataListFieldList(string name, IimosData data, IEditableListPolicy policy, string valueField = null)
         {
-            return GenerateEditableDataListFieldList<GridEditableDataListComboBoxPropertyViewModel>(name, data, policy, valueField);
+            return GenerateEditableDataListFieldList<EditableDataListComboBoxPropertyViewModel>(name, data, policy, valueField);
         }
 
         /// <summary>
