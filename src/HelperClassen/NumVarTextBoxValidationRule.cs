@@ -99,7 +99,7 @@ namespace ElementManagerControl.HelperClassen
                     formError = isChecked || isCheckedLinDiv ? string.Join(Environment.NewLine, errors) : formError;
                     result = ValidateValueResult.ValueNotValidFormula;
                 }
-                else if (formResult == 0d && !ValueProxy.IsZeroValueValid)
+                else if (!isChecked && !isCheckedLinDiv && formResult == 0d && !ValueProxy.IsZeroValueValid)
                 {
                     result = ValidateValueResult.ValueNotValidZero;
                 }
