@@ -1416,13 +1416,14 @@ namespace HelperClassen.XML_Article
 
                     if (pNodeEnum.HasNodeChilds() == true)
                     {
-                        // The empty catch means a child that throws while loading ends the loop.
-                        // The children added before it stay in the list, and the children after it
-                        // are never read, with no error reported.
+                        // A child that throws while loading is skipped and its error is reported.
+                        // The children before and after it are still read into the list.
                         try
                         {
                             foreach (XNode pNode in pNodeEnum)
                             {
+                                try
+                                {
                                 if (pNode.NodeType == XmlNodeType.Element)
                                 {
                                     pParam = null;
@@ -1478,6 +1479,11 @@ namespace HelperClassen.XML_Article
                                     {
                                         m_pListe.AddParam(pParam);
                                     }
+                                }
+                                }
+                                catch (Exception ex)
+                                {
+                                    ArticlePropertyRangeError(ex.Message);
                                 }
                             }
                         }
