@@ -97,6 +97,7 @@ namespace HelperClassen.XML_Article
                 // Weitere Werte kopieren
                 m_strMin = ((XMLArticleNumProperty)pSource).m_strMin;
                 m_strMax = ((XMLArticleNumProperty)pSource).m_strMax;
+                m_strValueType = ((XMLArticleNumProperty)pSource).m_strValueType;
             }
         }
         /// <summary>
@@ -189,14 +190,17 @@ namespace HelperClassen.XML_Article
         /// <returns></returns>
         public string GetValueClean()
         {
-            // Throws on a null Value. Trims trailing zeros even without a point, so "600" becomes
-            // "6" and "12.50" becomes "12.5".
+            // Throws on a null Value. Trims trailing zeros only when a point is present, so "600"
+            // stays "600" and "12.50" becomes "12.5".
             string strValue = Value;
-            // Nullen am Stringende löschen
-            strValue = strValue.TrimEnd(new char[] { '0' }); 
-            
-            // komma löschen wenn am Ende
-            strValue = strValue.TrimEnd(new char[] { '.' });
+            if (strValue.Contains("."))
+            {
+                // Nullen am Stringende löschen
+                strValue = strValue.TrimEnd(new char[] { '0' }); 
+                
+                // komma löschen wenn am Ende
+                strValue = strValue.TrimEnd(new char[] { '.' });
+            }
 
             return strValue;
         }
