@@ -74,8 +74,8 @@ namespace HelperClassen.XML_Logic
         }
 
         /// <summary>
-        /// Returns the text from iPos up to and including the first ".VALUE", ".MIN", ".MAX" or
-        /// ".LAST", checked in that order. If none is found, it reports an error and returns an
+        /// Returns the text from iPos up to and including the nearest ".VALUE", ".MIN", ".MAX" or
+        /// ".LAST" after iPos. If none is found, it reports an error and returns an
         /// empty string.
         /// </summary>
         string GetFieldDef(string strText, int iPos)
@@ -85,9 +85,10 @@ namespace HelperClassen.XML_Logic
             int iPosEnd;
             if (string.Compare(strText.Substring(iPos, XMLLogicConstant.IMOS_XML_LOGIC_FIELD.Length), XMLLogicConstant.IMOS_XML_LOGIC_FIELD, StringComparison.InvariantCultureIgnoreCase) == 0)
             {
-                // The suffix is searched from the start of the whole text, not from iPos, so it
-                // must come after the FIELD keyword at iPos.
-                iPosEnd = strText.IndexOf("." + XMLLogicConstant.IMOS_XML_LOGIC_FIELD_VALUE, StringComparison.InvariantCultureIgnoreCase);
+                // The suffix is searched from iPos up to the nearest suffix, so it belongs to the
+                // FIELD keyword at iPos.
+                int iLen = NextSuffixEnd(strText, iPos) - iPos;
+                iPosEnd = strText.IndexOf("." + XMLLogicConstant.IMOS_XML_LOGIC_FIELD_VALUE, iPos, iLen, StringComparison.InvariantCultureIgnoreCase);
                 if (iPosEnd != -1)
                 {
                     // For example, FIELD at 0 and ".VALUE" at 8 gives a length of 8 - 0 + 5 + 1 =
@@ -96,21 +97,21 @@ namespace HelperClassen.XML_Logic
                 }
                 else
                 {
-                    iPosEnd = strText.IndexOf("." + XMLLogicConstant.IMOS_XML_LOGIC_FIELD_MIN, StringComparison.InvariantCultureIgnoreCase);
+                    iPosEnd = strText.IndexOf("." + XMLLogicConstant.IMOS_XML_LOGIC_FIELD_MIN, iPos, iLen, StringComparison.InvariantCultureIgnoreCase);
                     if (iPosEnd != -1)
                     {
                         strRet = strText.Substring(iPos, iPosEnd - iPos + XMLLogicConstant.IMOS_XML_LOGIC_FIELD_MIN.Length+ 1);    //+1 wg. "." bzw. "."
                     }
                     else
                     {
-                        iPosEnd = strText.IndexOf("." + XMLLogicConstant.IMOS_XML_LOGIC_FIELD_MAX, StringComparison.InvariantCultureIgnoreCase);
+                        iPosEnd = strText.IndexOf("." + XMLLogicConstant.IMOS_XML_LOGIC_FIELD_MAX, iPos, iLen, StringComparison.InvariantCultureIgnoreCase);
                         if (iPosEnd != -1)
                         {
                             strRet = strText.Substring(iPos, iPosEnd - iPos + XMLLogicConstant.IMOS_XML_LOGIC_FIELD_MAX.Length+ 1);    //+1 wg. "." bzw. "."
                         }
                         else
                         {
-                            iPosEnd = strText.IndexOf("." + XMLLogicConstant.IMOS_XML_LOGIC_FIELD_LAST, StringComparison.InvariantCultureIgnoreCase);
+                            iPosEnd = strText.IndexOf("." + XMLLogicConstant.IMOS_XML_LOGIC_FIELD_LAST, iPos, iLen, StringComparison.InvariantCultureIgnoreCase);
                             if (iPosEnd != -1)
                             {
                                 strRet = strText.Substring(iPos, iPosEnd - iPos + XMLLogicConstant.IMOS_XML_LOGIC_FIELD_LAST.Length + 1);    //+1 wg. "." bzw. "."
@@ -129,6 +130,18 @@ namespace HelperClassen.XML_Logic
             }
 
             return strRet;
+        }
+
+        private static int NextSuffixEnd(string strText, int iPos)
+        {
+            int iEnd = strText.Length;
+            foreach (string strSuffix in new string[] { XMLLogicConstant.IMOS_XML_LOGIC_FIELD_VALUE, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_MIN, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_MAX, XMLLogicConstant.IMOS_XML_LOGIC_FIELD_LAST })
+            {
+                int iFound = strText.IndexOf("." + strSuffix, iPos, StringComparison.InvariantCultureIgnoreCase);
+                if (iFound != -1 && iFound + strSuffix.Length + 1 < iEnd)
+                    iEnd = iFound + strSuffix.Length + 1;
+            }
+            return iEnd;
         }
 
 
@@ -193,7 +206,7 @@ namespace HelperClassen.XML_Logic
             XMLLogic_BasisOperator pDefOperator = null;
 
             strFormula = this.m_strModifyFormula;
-            for (int i = 0; i < m_pOperatorList.Count; i++)
+            for (int i = m_pOperatorList.Count - 1; i >= 0; i--)
             {
                 strName = "F" + i;
                 pDefOperator = m_pOperatorList[strName];
