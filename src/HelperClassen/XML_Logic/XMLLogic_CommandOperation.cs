@@ -192,7 +192,7 @@ namespace HelperClassen.XML_Logic
             // The command text is written back wrapped in quotes, and the reader removes them
             // again via HochKommasLoeschen.
             string strTmp = string.Format("{0}<{1}>\"{2}\"</{1}>\n", strVersatz, 
-                  XMLLogicConstant.IMOS_XML_LOGIC_COMMAND, m_strCommand);
+                  XMLLogicConstant.IMOS_XML_LOGIC_COMMAND, System.Security.SecurityElement.Escape(m_strCommand));
 
             return strTmp;
         }
