@@ -84,8 +84,8 @@ namespace HelperClassen.XML_Logic
                             nEndIndex = nEndIndex > nEnd ? nEnd : nEndIndex;
                         }
 
-                        // A bare "$" gives an empty name and nothing is replaced. The loop then
-                        // finds the same '$' again and never ends.
+                        // A bare "$" gives an empty name; it is marked with '~' like an unknown
+                        // name so the loop does not find it again.
                         strName = strValue.Substring(nIndex + 1, nEndIndex - nIndex - 1);
                         if (strName != null && strName.Length > 0)
                         {
@@ -93,10 +93,9 @@ namespace HelperClassen.XML_Logic
                             pProp = m_pTree.FindProperty(strName);
                             if (pProp != null)
                             {
-                                // Replace acts on every occurrence, so "$B" would also rewrite the
-                                // front of "$BC". Token names that are prefixes of other names
-                                // interact.
-                                strValue = strValue.Replace("$" + strName, pProp.Value);
+                                // Only this token is replaced, so "$B" does not rewrite the
+                                // front of "$BC". Later occurrences are found by the loop.
+                                strValue = strValue.Substring(0, nIndex) + pProp.Value + strValue.Substring(nEndIndex);
                             }
                             else
                             {
@@ -108,8 +107,12 @@ namespace HelperClassen.XML_Logic
                                 // Unknown names are marked with '~' so the loop does not find them
                                 // again. Each one is restored to '$' after the loop, and so is any
                                 // '~' already in the formula.
-                                strValue = strValue.Replace("$" + strName, "~" + strName);
+                                strValue = strValue.Remove(nIndex, 1).Insert(nIndex, "~");
                             }
+                        }
+                        else
+                        {
+                            strValue = strValue.Remove(nIndex, 1).Insert(nIndex, "~");
                         }
                         nIndex = strValue.IndexOf("$");
                     }
