@@ -64,6 +64,7 @@ namespace HelperClassen.XML_Logic
             if (pSource!=null && pNewSource!=null)
             {
                 base.CopyFrom(pSource);
+                m_strOriginalText = pNewSource.m_strOriginalText;
 
                 // The copy is rebuilt from the source text rather than from the source operators.
                 // CreateFromText appends to the operator list without clearing it, so operators
@@ -89,8 +90,8 @@ namespace HelperClassen.XML_Logic
                 {
                     pBasisOperator =m_pOperatorList[iIndex];
                     strPlaceHolder=string.Format("##{0}##",iIndex);
-                    // A null operator from an empty "%%" section throws here.
-                    strResult = strResult.Replace(strPlaceHolder, pBasisOperator.Value);
+                    // A null operator from an empty "%%" section gives an empty value.
+                    strResult = strResult.Replace(strPlaceHolder, pBasisOperator != null ? pBasisOperator.Value : string.Empty);
                 }
             }
 
