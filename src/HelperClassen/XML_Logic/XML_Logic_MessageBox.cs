@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using imos.MathParser;
 using System.Xml;
 using System.Xml.Linq;
+using System.Security;
 using System.Windows;
 using HelperClassen.XML_Article;
 
@@ -94,13 +95,14 @@ namespace HelperClassen.XML_Logic
             string strMessage = m_strText; 
             strMessage = strMessage.Replace("\n", "\\n");
 
-            // The values are inserted as they are, without XML escaping, so a quote in the title
-            // or text ends up inside the attribute.
-            string strRet = string.Format("{0}<{1} {2}=\"{3}\" {4}=\"{5}\" {6}=\"{7}\" {8}1=\"{9}\" {8}2=\"{10}\" {8}3=\"{11}\"/>\n",
-                strVersatz, XMLLogicConstant.IMOS_XML_LOGIC_MESSAGEBOX, XMLLogicConstant.IMOS_XML_LOGIC_MB_NAME, m_strName,
-                XMLLogicConstant.IMOS_XML_LOGIC_MB_LABEL, m_strTitle,
-                XMLLogicConstant.IMOS_XML_LOGIC_MB_TEXT, strMessage,
-                XMLLogicConstant.IMOS_XML_LOGIC_MB_BUTTON, m_strButton[0], m_strButton[1], m_strButton[2]);
+            // The values are XML-escaped, so a quote in the title or text stays inside the
+            // attribute.
+            string strRet = string.Format("{0}<{1} {2}=\"{3}\" {4}=\"{5}\" {6}=\"{7}\" {8}=\"{9}\" {10}0=\"{11}\" {10}1=\"{12}\" {10}2=\"{13}\"/>\n",
+                strVersatz, XMLLogicConstant.IMOS_XML_LOGIC_MESSAGEBOX, XMLLogicConstant.IMOS_XML_LOGIC_MB_NAME, SecurityElement.Escape(m_strName),
+                XMLLogicConstant.IMOS_XML_LOGIC_MB_LABEL, SecurityElement.Escape(m_strTitle),
+                XMLLogicConstant.IMOS_XML_LOGIC_MB_TEXT, SecurityElement.Escape(strMessage),
+                XMLLogicConstant.IMOS_XML_LOGIC_MB_TYPE, m_typeMessageBox.ToString(),
+                XMLLogicConstant.IMOS_XML_LOGIC_MB_BUTTON, SecurityElement.Escape(m_strButton[0]), SecurityElement.Escape(m_strButton[1]), SecurityElement.Escape(m_strButton[2]));
             return strRet;
         }
 
