@@ -59,10 +59,12 @@ namespace ElementManagerControl.Services.Interactive
         private String GetValueName(Door door)
         {
             // The name takes two lookups, door to single-door entry and then to design principle;
-            // the result of each is used without a null check.
+            // a missing entry at either step gives an empty name.
             DoorSing sing = DoorSingData.Get(door.Tuer_L);
+            if (sing == null)
+                return String.Empty;
             Kms kms = KmsData.Get(sing.Kms);
-            return kms.Name;
+            return kms != null ? kms.Name : String.Empty;
         }
 
         public KmsData KmsData
