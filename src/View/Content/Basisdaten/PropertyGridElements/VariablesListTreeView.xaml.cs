@@ -142,8 +142,8 @@ namespace ElementManagerControl.View.Content.Basisdaten.PropertyGridElements
             }
             else if (e.OldSortingState == Telerik.Windows.Controls.SortingState.None)
             {
-                // None -> Ascending: the header shows ascending while the column is added
-                // descending.
+                // None -> Ascending: the header shows ascending and the column is added
+                // ascending.
                 e.NewSortingState = Telerik.Windows.Controls.SortingState.Ascending;
                 e.DataControl.SortDescriptors.Clear();
 
@@ -156,18 +156,25 @@ namespace ElementManagerControl.View.Content.Basisdaten.PropertyGridElements
                 e.DataControl.SortDescriptors.Add(new ColumnSortDescriptor
                 {
                     Column = e.Column,
-                    SortDirection = System.ComponentModel.ListSortDirection.Descending
+                    SortDirection = System.ComponentModel.ListSortDirection.Ascending
                 });
             }
             else
             {
-                // Ascending -> Descending: only the sticky sort remains.
+                // Ascending -> Descending: the header shows descending and the column is added
+                // descending.
                 e.NewSortingState = Telerik.Windows.Controls.SortingState.Descending;
                 e.DataControl.SortDescriptors.Clear();
 
                 e.DataControl.SortDescriptors.Add(new ColumnSortDescriptor
                 {
                     Column = e.DataControl.Columns["StickyString"],
+                    SortDirection = System.ComponentModel.ListSortDirection.Descending
+                });
+
+                e.DataControl.SortDescriptors.Add(new ColumnSortDescriptor
+                {
+                    Column = e.Column,
                     SortDirection = System.ComponentModel.ListSortDirection.Descending
                 });
             }
