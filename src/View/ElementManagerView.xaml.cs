@@ -508,14 +508,13 @@ namespace ElementManagerControl.View
                         gridTreeContent.Visibility = Visibility.Visible;
                         searchList.Visibility = Visibility.Hidden;
 
-                        // Unlike loadSplitterCfg, there is no empty check here, so the stored
-                        // strings used by the current state must hold text that
-                        // GridLengthConverter accepts.
-                        gridContent.ColumnDefinitions[0].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_TreeContentColumn);
-                        gridContent.ColumnDefinitions[1].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_ContentColumn);
+                        // As in loadSplitterCfg, empty stored strings keep the current widths;
+                        // other stored strings must hold text that GridLengthConverter accepts.
+                        gridContent.ColumnDefinitions[0].Width = toGridLength(converter, vDatenstzs.ContainerView_TreeContentColumn, gridContent.ColumnDefinitions[0].Width);
+                        gridContent.ColumnDefinitions[1].Width = toGridLength(converter, vDatenstzs.ContainerView_ContentColumn, gridContent.ColumnDefinitions[1].Width);
 
-                        grid.ColumnDefinitions[0].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_VarFavContentColumn);
-                        grid.ColumnDefinitions[1].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_TreeViewContentColum);
+                        grid.ColumnDefinitions[0].Width = toGridLength(converter, vDatenstzs.ContainerView_VarFavContentColumn, grid.ColumnDefinitions[0].Width);
+                        grid.ColumnDefinitions[1].Width = toGridLength(converter, vDatenstzs.ContainerView_TreeViewContentColum, grid.ColumnDefinitions[1].Width);
 
                         // The variable list takes the remaining height, while the splitter row and
                         // the hidden favourite row are Auto.
@@ -535,11 +534,11 @@ namespace ElementManagerControl.View
                         gridTreeContent.Visibility = Visibility.Visible;
                         searchList.Visibility = Visibility.Hidden;
 
-                        gridContent.ColumnDefinitions[0].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_TreeContentColumn);
-                        gridContent.ColumnDefinitions[1].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_ContentColumn);
+                        gridContent.ColumnDefinitions[0].Width = toGridLength(converter, vDatenstzs.ContainerView_TreeContentColumn, gridContent.ColumnDefinitions[0].Width);
+                        gridContent.ColumnDefinitions[1].Width = toGridLength(converter, vDatenstzs.ContainerView_ContentColumn, gridContent.ColumnDefinitions[1].Width);
 
-                        grid.ColumnDefinitions[0].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_VarFavContentColumn);
-                        grid.ColumnDefinitions[1].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_TreeViewContentColum);
+                        grid.ColumnDefinitions[0].Width = toGridLength(converter, vDatenstzs.ContainerView_VarFavContentColumn, grid.ColumnDefinitions[0].Width);
+                        grid.ColumnDefinitions[1].Width = toGridLength(converter, vDatenstzs.ContainerView_TreeViewContentColum, grid.ColumnDefinitions[1].Width);
 
                         // The hidden variable row and the splitter row are Auto, and the favourite
                         // list takes the remaining height.
@@ -559,17 +558,17 @@ namespace ElementManagerControl.View
                         gridTreeContent.Visibility = Visibility.Visible;
                         searchList.Visibility = Visibility.Hidden;
 
-                        gridContent.ColumnDefinitions[0].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_TreeContentColumn);
-                        gridContent.ColumnDefinitions[1].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_ContentColumn);
+                        gridContent.ColumnDefinitions[0].Width = toGridLength(converter, vDatenstzs.ContainerView_TreeContentColumn, gridContent.ColumnDefinitions[0].Width);
+                        gridContent.ColumnDefinitions[1].Width = toGridLength(converter, vDatenstzs.ContainerView_ContentColumn, gridContent.ColumnDefinitions[1].Width);
 
-                        grid.ColumnDefinitions[0].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_VarFavContentColumn);
-                        grid.ColumnDefinitions[1].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_TreeViewContentColum);
+                        grid.ColumnDefinitions[0].Width = toGridLength(converter, vDatenstzs.ContainerView_VarFavContentColumn, grid.ColumnDefinitions[0].Width);
+                        grid.ColumnDefinitions[1].Width = toGridLength(converter, vDatenstzs.ContainerView_TreeViewContentColum, grid.ColumnDefinitions[1].Width);
 
-                        gridTreeContent.RowDefinitions[0].Height = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_VariableContentHeight);
+                        gridTreeContent.RowDefinitions[0].Height = toGridLength(converter, vDatenstzs.ContainerView_VariableContentHeight, gridTreeContent.RowDefinitions[0].Height);
                         // Restores the fixed 5-pixel splitter row that the other list states set
                         // to Auto.
                         gridTreeContent.RowDefinitions[1].Height = new GridLength(5, GridUnitType.Pixel);
-                        gridTreeContent.RowDefinitions[2].Height = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_FavouriteContentHeight);
+                        gridTreeContent.RowDefinitions[2].Height = toGridLength(converter, vDatenstzs.ContainerView_FavouriteContentHeight, gridTreeContent.RowDefinitions[2].Height);
 
                         gridTreeSplitter.Visibility = Visibility.Visible;
                         gridTreeSplitter2.Visibility = Visibility.Visible;
@@ -583,8 +582,8 @@ namespace ElementManagerControl.View
                         gridTreeContent.Visibility = Visibility.Visible;
                         searchList.Visibility = Visibility.Hidden;
 
-                        gridContent.ColumnDefinitions[0].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_TreeContentColumn);
-                        gridContent.ColumnDefinitions[1].Width = (GridLength)converter.ConvertFromString(vDatenstzs.ContainerView_ContentColumn);
+                        gridContent.ColumnDefinitions[0].Width = toGridLength(converter, vDatenstzs.ContainerView_TreeContentColumn, gridContent.ColumnDefinitions[0].Width);
+                        gridContent.ColumnDefinitions[1].Width = toGridLength(converter, vDatenstzs.ContainerView_ContentColumn, gridContent.ColumnDefinitions[1].Width);
 
                         // With both lists hidden, the stored var/fav widths are not used. The
                         // first column falls back to Auto and the tree takes the rest.
@@ -613,6 +612,11 @@ namespace ElementManagerControl.View
                         break;
                 }
             }
+        }
+
+        private static GridLength toGridLength(GridLengthConverter converter, string value, GridLength current)
+        {
+            return String.IsNullOrEmpty(value) ? current : (GridLength)converter.ConvertFromString(value);
         }
 
         private bool userControlLoaded = false;
