@@ -16,10 +16,10 @@ namespace ElementManagerControl.View
 
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
-            // The handler is removed and the DataContext is cleared on unload, so the view drops
-            // its view model once it leaves the tree.
+            // The handler is removed and a local DataContext is cleared on unload; the inherited
+            // one stays, so a reloaded view shows its view model again.
             this.Unloaded -= UserControl_Unloaded;
-            this.DataContext = null;
+            this.ClearValue(FrameworkElement.DataContextProperty);
         }
 
         /// <summary>
