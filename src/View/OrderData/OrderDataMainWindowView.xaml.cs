@@ -56,7 +56,7 @@ namespace ElementManagerControl.View.OrderData
                     System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(() =>
                     {
                         OrderDataFillTreeContentMessage navigationMessage = new OrderDataFillTreeContentMessage();
-                        this._messageBroker.TryReceive<IOrderDataFillTreeContentMessage>((IOrderDataFillTreeContentMessage)navigationMessage);
+                        this._messageBroker?.TryReceive<IOrderDataFillTreeContentMessage>((IOrderDataFillTreeContentMessage)navigationMessage);
                     }));
                 }
                 imosLogging.Log(CoderE.AUTOCADINTERFACE, SeverityE.DEBUG, $"OrderDataMainWindowView.Window_Loaded(object, RoutedEventArgs)...");
