@@ -58,13 +58,16 @@ namespace ElementManagerControl.View.OrderData
                 {
                     // Deferred through the dispatcher so the fill request runs after the load
                     // handler, including the registrations below, has completed. The delegate
-                    // reads _messageBroker when it runs, so it depends on the constructor having
-                    // resolved it.
+                    // reads _messageBroker when it runs and sends nothing if the constructor
+                    // resolved none.
                     Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
                         var data = new FavoriteFillListContentMessage();
                         // fill list content.
-                        this._messageBroker.TryReceive<IFavoriteFillListContentMessage>(data);
+                        if (this._messageBroker != null)
+                        {
+                            this._messageBroker.TryReceive<IFavoriteFillListContentMessage>(data);
+                        }
                     }));
                 }
 
