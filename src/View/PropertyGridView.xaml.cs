@@ -21,7 +21,7 @@ namespace ElementManagerControl.View
     {
         private IMessageBroker _messageBroker;
         /// <summary>
-        /// This flag is never set to true in this class.
+        /// This flag is set to true once the control has loaded.
         /// </summary>
         bool userControlLoaded = false;
 
@@ -122,6 +122,7 @@ namespace ElementManagerControl.View
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            userControlLoaded = true;
             // The save-as rule asks the page shown now for its editor's name check (its own name passes); a refused
             // name, which the binding keeps from SaveAsName, puts the page in error, so neither save takes the last accepted text.
             ValueValidationRule.ValueProxy = new ValueProxy { IsSaveNameValidFunc = (string name, ref string errorTitle, ref string errorMessage) => (DataContext as BasePropertyGridViewModel)?.IsSaveNameValidFunc?.Invoke(name, ref errorTitle, ref errorMessage) ?? true,
