@@ -104,7 +104,7 @@ namespace ElementManagerControl.View.PropertyGridViewElements
 	
 		private void textBox_ContextMenuOpening(object sender, ContextMenuEventArgs e)
 		{
-			// Set before the visibility check, so it stays true even when the menu is suppressed
+			// Set before the visibility check, and cleared again when the menu is suppressed
 			// below.
 			showingContextMenu = true;
 			BasePropertyViewModel propertyView = this.DataContext as BasePropertyViewModel;
@@ -122,6 +122,7 @@ namespace ElementManagerControl.View.PropertyGridViewElements
 				}
 				else
 				{
+					showingContextMenu = false;
 					e.Handled = true;
 				}
 			}
