@@ -289,11 +289,13 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
 
                     // hinzufügung fehlende Einträge
                     itemIndex = FileNameCollection.Count;
-                    // AddNewItem logs and swallows failures, so a failure that adds no row would
-                    // keep this loop running.
+                    // AddNewItem logs and swallows failures, so a call that adds no row ends the
+                    // paste here.
                     while (itemIndex < count)
                     {
                         AddNewItem();
+                        if (FileNameCollection.Count == itemIndex)
+                            return;
                         itemIndex = FileNameCollection.Count;
                     }
 
