@@ -63,7 +63,11 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
         protected override void Deinitialize()
         {
             base.Deinitialize();
-            // If loading failed, _rowCollection is null here and this line throws.
+            // If loading failed, _rowCollection is null here and there is nothing to release.
+            if (_rowCollection == null)
+            {
+                return;
+            }
             _rowCollection.CollectionChanged -= _rowCollection_CollectionChanged;
             foreach (var barcodeLayoutsItemViewModel in RowCollection)
             {
@@ -323,7 +327,10 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 // give 3 CreateNew calls, after which values are applied by row id.
                 for (int i = RowCollection.Count; i < childValues.Count; i = RowCollection.Count)
                 {
-                    CreateNew();
+                    if (CreateNew() == null)
+                    {
+                        break;
+                    }
                 }
                 CopyPasteFunctionality.SetCopyPasteValuesWithRowIds(childValues, () => this.RowCollection);
             }
