@@ -161,17 +161,16 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 try
                 {
                     int result = _barcodePrinciple.Delete();
-                    // These use the grid's Name, which FillBarcodePropertyGrid copied from the
-                    // loaded principle, not _barcodePrinciple.Name.
-                    BarcodeLayouts.Delete(_sqlConnect, Name);
-                    BarcodeContentAttrCollection.Delete(_sqlConnect, Name);
-                    BarcodeFileNameAttrCollection.Delete(_sqlConnect, Name);
+                    // These use _barcodePrinciple.Name, the name the principle row was deleted under.
+                    BarcodeLayouts.Delete(_sqlConnect, _barcodePrinciple.Name);
+                    BarcodeContentAttrCollection.Delete(_sqlConnect, _barcodePrinciple.Name);
+                    BarcodeFileNameAttrCollection.Delete(_sqlConnect, _barcodePrinciple.Name);
 
                     // The favourite entry is removed only when a principle row actually existed,
                     // so a missing record leaves the favourites as they are.
                     if (result > 0)
                     {
-                        _favouriteList.RemoveFavourite(EnumShare.FavoriteListType.BarcodeMaskeAnlegen, this.Name);
+                        _favouriteList.RemoveFavourite(EnumShare.FavoriteListType.BarcodeMaskeAnlegen, _barcodePrinciple.Name);
                         retVal = true;
                     }
                 }
