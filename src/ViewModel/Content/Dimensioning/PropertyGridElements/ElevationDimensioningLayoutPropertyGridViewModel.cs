@@ -60,12 +60,15 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
         protected override void Deinitialize()
         {
             base.Deinitialize();
-            // Assumes the constructor attached the handler; if loading left _rowCollection null,
-            // this line throws.
-            _rowCollection.CollectionChanged -= _rowCollection_CollectionChanged;
-            foreach (ElevationDimensioningItemViewModel item in RowCollection)
+            // If loading left _rowCollection null, the constructor attached no handler and there
+            // are no rows to dispose.
+            if (_rowCollection != null)
             {
-                item.Dispose();
+                _rowCollection.CollectionChanged -= _rowCollection_CollectionChanged;
+                foreach (ElevationDimensioningItemViewModel item in RowCollection)
+                {
+                    item.Dispose();
+                }
             }
         }
 
@@ -99,8 +102,10 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
                 elevationDimensioningItemViewModel = new ElevationDimensioningItemViewModel(this, elementLayouts);
                 elevationDimensioningItemViewModel.IsExpanded = true;
                 // Adding the row raises CollectionChanged, which sets DataChanged and renumbers
-                // LNum. Rows made here get no arrow-button handlers, unlike rows loaded in
+                // LNum. Rows made here get the same arrow-button handlers as rows loaded in
                 // FillPropertyGrid.
+                elevationDimensioningItemViewModel.OnArrowUpButtonClick += ArrowUpButtonClickEvent;
+                elevationDimensioningItemViewModel.OnArrowDownButtonClick += ArrowDownButtonClickEvent;
                 RowCollection.Add(elevationDimensioningItemViewModel);
             }
             catch (Exception exc)
@@ -210,8 +215,8 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
         }
 
         /// <summary>
-        /// result is never set to false, so this always returns true; an exception thrown part-way
-        /// through the loop is only logged, and rows saved before it stay saved.
+        /// An exception thrown part-way through the loop is logged and makes this return false;
+        /// rows saved before it stay saved.
         /// </summary>
         public bool SaveAsData(string name)
         {
@@ -230,6 +235,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
             catch (Exception exc)
             {
                 imosLogging.Log(CoderE.LOCATION, exc, string.Format("ElevationDimensioningLayoutPropertyGridViewModel->save failed! {0}", exc.ToString()));
+                result = false;
             }
             if (!result)
             {
@@ -263,6 +269,10 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 				for (Int32 n = RowCollection.Count; n < rowsProperties.Count; n = RowCollection.Count)
 				{
 					CreateNew();
+					if (RowCollection.Count == n)
+					{
+						break;
+					}
 				}
 
                 WPFFramework.ViewModel.CopyPasteFunctionality.SetCopyPasteValuesWithRowIds(rowsProperties, () => RowCollection);
