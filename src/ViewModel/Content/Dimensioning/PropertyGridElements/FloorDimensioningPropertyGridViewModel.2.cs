@@ -163,15 +163,15 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 				{
 					// Only a positive row count from deleting the header record counts as success
 					// and removes the favourite. The static deletes also clear lines and
-					// attributes stored under the grid's Name.
+					// attributes stored under the header record's name.
 					int changes = _dimPlan.Delete();
-					DimPlan.Delete(_sqlConnect, Name);
-					DimPlanLines.Delete(_sqlConnect, Name);
-					DimPlanAtt.Delete(_sqlConnect, Name);
+					DimPlan.Delete(_sqlConnect, _dimPlan.Name);
+					DimPlanLines.Delete(_sqlConnect, _dimPlan.Name);
+					DimPlanAtt.Delete(_sqlConnect, _dimPlan.Name);
 
 					if (changes > 0)
 					{
-						_favouriteList.RemoveFavourite(EnumShare.FavoriteListType.FloorDimensioning, Name);
+						_favouriteList.RemoveFavourite(EnumShare.FavoriteListType.FloorDimensioning, _dimPlan.Name);
 						success = true;
 					}
 				}
