@@ -264,7 +264,7 @@ namespace ElementManagerControl.ViewModel.Content.Kalkulation.PropertyGridElemen
       var btnGroup = new GroupPropertyViewModel();
       btnGroup.Label = Translate(19176, "Bedingungen");
       btnGroup.IsExpanded = true;
-      btnGroup.IsVisible = _isInternalMode;
+      btnGroup.IsVisible = !_isInternalMode;
 
       if (_adress != null)
       {
