@@ -47,6 +47,7 @@ namespace ElementManagerControl.ViewModel.Content.Konstruktionsprinzipien.Proper
             // below.
             ExpanderButtons = EXPANDER_BUTTON_FLAGS.NONE;
             IsExpanded = false;
+            OnNewButtonClick += OnAddNewRowMethod;
         }
 
         /// <summary>
