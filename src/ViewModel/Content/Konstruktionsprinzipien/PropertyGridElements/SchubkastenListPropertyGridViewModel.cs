@@ -381,8 +381,8 @@ namespace ElementManagerControl.ViewModel.Content.Konstruktionsprinzipien.Proper
         }
 
         /// <summary>
-        /// SetChange(false) runs after each row is saved, so every row saved so far is marked
-        /// clean.
+        /// Each row is marked clean after it is saved; SetChange(false) runs once every row has
+        /// been saved.
         /// </summary>
         public void Save()
         {
@@ -391,8 +391,9 @@ namespace ElementManagerControl.ViewModel.Content.Konstruktionsprinzipien.Proper
                 foreach (SchubkastenItemPropertyGridViewModel item in RowCollection)
                 {
                     item.Save();
-                    SetChange(false);
+                    item.SetChange(false);
                 }
+                SetChange(false);
 
             }
         }
