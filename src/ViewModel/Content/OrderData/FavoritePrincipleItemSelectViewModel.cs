@@ -24,10 +24,9 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
         #region  ##### variable #####
         private readonly ISQLConnect _sqlConnect;
         /// <summary>
-        /// This field is static, so every open dialog shares the one most recently created snap-in;
-        /// creating a second dialog replaces it for all instances.
+        /// Each dialog view model holds its own snap-in.
         /// </summary>
-        private static FavoritePrincipleItemSnapInViewModel _favprincipleSnapInVM = null;
+        private FavoritePrincipleItemSnapInViewModel _favprincipleSnapInVM = null;
         private ViewModelBase _favSnapIn;
 
         #endregion
@@ -55,9 +54,7 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
         }
         public void UnInit()
         {
-            // The check is on the property, but the static field is what gets used, so it may
-            // already be null if another instance has run UnInit.
-            if (FavPrincipleSnapIn != null)
+            if (_favprincipleSnapInVM != null)
             {
                 // Receivers must be removed before disposing, because the message broker is shared
                 // through the service locator and would otherwise keep calling into this instance.
