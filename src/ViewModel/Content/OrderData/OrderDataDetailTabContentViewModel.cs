@@ -229,16 +229,16 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
                 if (_currentorder != null)
                 {
                     _saveOptionsVM = new OrderDataSaveOptionsTabContentViewModel(_currentSaveOrderName, currentSaveOptions, _currentSaveDocManPrinciple, _currentSaveBarcodeName, suffixon);
-                    // Mode 0 hides the save tab, so its content starts with the receiver disabled;
-                    // in mode 1 the order tab is disabled instead (save box: 1 means disabled
+                    // Only the content of the selected tab keeps its receiver enabled, so a refill
+                    // matches the tab the user is on (save box: 1 means disabled order
                     // controls).
-                    if (dlgMode == 0)
+                    if (selectedTab != 0)
                         _saveOptionsVM.DisableReceiver();
                     SnapInSaveInfoView = _saveOptionsVM;
                     OnPropertyChanged(() => SnapInSaveInfoView);
 
                     _proadminVM = new OrderDataProadminTabContentViewModel(_currentSaveOrderName, _currentorder.Type, _currentorder.Id, _bOrderIsLocked);
-                    if (dlgMode == 1)
+                    if (selectedTab != 1)
                         _proadminVM.DisableReceiver(); // bei Savebox 1=disabled controls
                     if (valuedic_order != null)
                     {
@@ -248,9 +248,10 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
                     OnPropertyChanged(() => SnapInProadminView);
 
                     _adressVM = new OrderDataAdressTabContentViewModel(_currentorder, _bOrderIsLocked);
-                    // The address tab always starts disabled; SelectedTab enables it only when the
-                    // user switches to tab 2.
-                    _adressVM.DisableReceiver();
+                    // The address tab starts disabled unless it is the selected tab; SelectedTab
+                    // enables it when the user switches to tab 2.
+                    if (selectedTab != 2)
+                        _adressVM.DisableReceiver();
                     if (valuedic_adress != null)
                     {
                         _adressVM.SetControlSettings(valuedic_adress);
