@@ -266,10 +266,12 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
     /// <param name="workflowName"></param>
     public void SaveAs(string workflowName)
     {
+      int i = 0;
       foreach (BearbeitungsgruppenStepItemViewModel item in _workflowStepCollection)
       {
-        // Each row is saved under the new name. No rows are deleted and Machining_Seq is not
-        // renumbered.
+        // Each row is saved under the new name. No rows are deleted and Machining_Seq is
+        // renumbered from zero in grid order, as in SaveAll.
+        item.WorkGroup.Machining_Seq = i++;
         item.SavaAs(workflowName);
       }
       DataChanged = false;
@@ -327,8 +329,8 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
         bg.ReadEmptyFields();
         bg.Name = this.Name;
         // A new row gets the current row count as its sequence even when it is inserted in the
-        // middle. SaveAll renumbers all rows, so this value only has to be unique until the next
-        // save.
+        // middle, or the same count as a row left after a removal. SaveAll and SaveAs renumber
+        // all rows, so this value is only kept until the next save.
         bg.Machining_Seq = count;
         // A duplicated row keeps the Machining value of the row it follows. A new empty row starts
         // at 1.
