@@ -352,7 +352,8 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
                 // Saving replaces the record: the stored descriptor and its values are deleted
                 // first, then reinserted, so a failure after the delete leaves the record gone
                 // from the database.
-                DeleteData(_descriptor.Name);
+                _descriptorValuesGruppe.DeleteData();
+                Descriptor.Delete(_sqlConnect, _descriptor.Name, false);
                 _descriptor.Insert();
                 if (_descriptorValuesGruppe != null)
                     _descriptorValuesGruppe.SaveAll();              
@@ -601,10 +602,13 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
                             // The default value field is put back at its old position so the order
                             // of the group stays the same.
                             int index = _groupSettings.Properties.IndexOf(_defaultDescriptorValueVM);
-                            _groupSettings.Properties.Remove(_defaultDescriptorValueVM);
+                            if (index >= 0)
+                            {
+                                _groupSettings.Properties.Remove(_defaultDescriptorValueVM);
 
-                            _defaultDescriptorValueVM = Gen.GenerateField(Translate(26062, "DEFAULT"), _descriptor.Desc_Type, DefaultDescriptorValue);
-                            _groupSettings.Properties.Insert(index, _defaultDescriptorValueVM);
+                                _defaultDescriptorValueVM = Gen.GenerateField(Translate(26062, "DEFAULT"), _descriptor.Desc_Type, DefaultDescriptorValue);
+                                _groupSettings.Properties.Insert(index, _defaultDescriptorValueVM);
+                            }
 
                             _sampdim.IsVisible = ((DescriptorTypeE)DescriptorTypeE.LINEAR_DIVISION == (DescriptorTypeE)data.Desc_Type);
 
@@ -622,7 +626,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
                         // If the current subtype belongs to the new group it is kept; otherwise
                         // the first subtype of the group is selected, which then runs the
                         // DESC_TYPE branch above.
-                        var elem = liste.FirstOrDefault(i => i.Key.Equals(newValue.Key));
+                        var elem = liste.FirstOrDefault(i => i.Key.Equals(System.Convert.ToString(data.Desc_Type)));
                         if(elem == null)
                         {
                             elem = liste.FirstOrDefault();
