@@ -336,8 +336,8 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 
         private void OnChangeInteractiveControlEvent(params InteractiveControlProperty[] changeParams)
         {
-            // Assumes a row is selected when a row reports an interactive change.
-            this.LinearDivisionControlVM.Formular = this.SelectedValue.Lindiv;
+            // Shows the selected row's formula when a row reports an interactive change; no selection shows an empty formula.
+            this.LinearDivisionControlVM.Formular = this.SelectedValue == null ? "" : this.SelectedValue.Lindiv;
         }
 
         public void SaveAll()
