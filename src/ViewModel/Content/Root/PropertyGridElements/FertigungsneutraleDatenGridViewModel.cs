@@ -56,6 +56,8 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
                 FillWorkgroupPropertyGrid();
             if (_principleType == 5)
                 FillConnectorPropertyGrid();
+            if (ItemElementList != null)
+                ItemElementList.CollectionChanged += _rowCollection_CollectionChanged;
         }
 
         private void FillMaterialPropertyGrid()
@@ -217,8 +219,8 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
         }
 
         /// <summary>
-        /// Marks new rows as changed and renumbers all rows after an add or remove, so Sequence
-        /// keeps following the list position.
+        /// Marks new rows as changed and renumbers all rows after an add, remove or move, so
+        /// Sequence keeps following the list position.
         /// </summary>
         private void _rowCollection_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
