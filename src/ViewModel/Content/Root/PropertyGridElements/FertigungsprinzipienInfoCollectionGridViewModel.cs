@@ -213,8 +213,8 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 			foreach( var elem in InfoItemCollection )
 			{
 				var availableAttributes = new List<IIdentAttrName>( _attributeCollection
-					.Where( attrItem => attrItem.Attribute == elem.SelectedAttribute.Key 
-						|| _infoItemCollection.All( identInfoVM => identInfoVM.SelectedAttribute.Key != attrItem.Attribute ) ) );
+					.Where( attrItem => ( elem.SelectedAttribute != null && attrItem.Attribute == elem.SelectedAttribute.Key )
+						|| _infoItemCollection.All( identInfoVM => identInfoVM.SelectedAttribute == null || identInfoVM.SelectedAttribute.Key != attrItem.Attribute ) ) );
 
 				elem.SetAttributeList( availableAttributes );
 			}
@@ -276,12 +276,12 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 		#region Methodes
 
 		/// <summary>
-		/// Reports a change as soon as any row has one. DataChanged set by a removal is not part of
-		/// this check.
+		/// Reports a change as soon as any row has one, or DataChanged has been set, as a removal
+		/// does.
 		/// </summary>
 		protected override bool GetDataChanged()
 		{
-			bool dataChanged = false;
+			bool dataChanged = base.GetDataChanged();
 			foreach( var infoItem in InfoItemCollection )
 			{
 				if( infoItem.DataChanged )
@@ -314,7 +314,6 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 
 			// Adding an empty row alone does not count as an unsaved change; only later edits in
 			// the row set DataChanged.
-			DataChanged = false;
 			_infoItemCollection.Add( newInfoItemVM );
 			OnPropertyChanged( ( ) => InfoItemCollection );
 		}
