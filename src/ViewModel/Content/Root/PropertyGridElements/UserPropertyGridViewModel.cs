@@ -244,7 +244,7 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
                 var calcPrincipleList = new ObservableCollection<DataListElement>();
                 var calcPrincipleEmtpyElement = new DataListElement();
                 calcPrincipleEmtpyElement.Index = 0;
-                calcPrincipleEmtpyElement.Name = rangenullelement.Key = string.Empty;
+                calcPrincipleEmtpyElement.Name = calcPrincipleEmtpyElement.Key = string.Empty;
                 calcPrincipleList.Add(calcPrincipleEmtpyElement);
                 UsersCalculationPrincipleCollection calcPrincipleCollection = new imos.Data.Model.Basisdaten.UsersCalculationPrincipleCollection(_sqlConnect);
                 foreach (DataListElement element in calcPrincipleCollection.GetUserCalculationPrincipleNameList())
