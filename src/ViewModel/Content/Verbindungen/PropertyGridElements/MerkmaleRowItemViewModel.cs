@@ -2482,11 +2482,10 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
         protected override void comboBoxPropertyViewModel_OnButtonClick(object sender, EventArgs e)
         {
             var item = sender as FavoriteComboBoxPropertyViewModel;
-            // GetRight is evaluated before the null check on item, so it is only valid for
-            // FavoriteComboBoxPropertyViewModel senders.
-            var right = HistoryTranslation.GetRight(item.FavoriteType);
+            // GetRight is only evaluated for FavoriteComboBoxPropertyViewModel senders.
+            var right = item != null ? HistoryTranslation.GetRight(item.FavoriteType) : null;
             // When a navigation right exists, the click opens the referenced favourite through the
-            // message broker. Otherwise the material catalogue dialog opens.
+            // message broker. Otherwise, for a favourite sender, the material catalogue dialog opens.
             if (item != null && right != null)
             {
                 if (_messageBroker != null)
@@ -2513,7 +2512,7 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
                     _messageBroker.TryReceive<INavigateItemMessage>(navigateToStatement);
                 }
             }
-            else
+            else if (item != null)
             {
                 IimosAPIInterface iapi;
                 if (ServiceLocator.TryResolve(out iapi))
@@ -2682,11 +2681,13 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
         /// <seealso cref="ViewModel.CopyPasteFunctionality"/>
         public override object GetCopyPasteValue()
         {
-            // Copying requires a selected attribute. The attribute's index, name and key are
-            // stored next to the editor values so that a paste can recreate the same kind of
-            // editor.
+            // When an attribute is selected, its index, name and key are stored next to the
+            // editor values so that a paste can recreate the same kind of editor.
             var copyPasteDictionary = CopyPasteFunctionality.GetCopyPasteDictionary(ValueSnapin);
-            copyPasteDictionary[ExtDataKey] = new MerkmaleEventArgs { AttributeIndex = SelectedAttribute.Index, AttributeName = SelectedAttribute.Name, AttributeKey = SelectedAttribute.Key };
+            if (SelectedAttribute != null)
+            {
+                copyPasteDictionary[ExtDataKey] = new MerkmaleEventArgs { AttributeIndex = SelectedAttribute.Index, AttributeName = SelectedAttribute.Name, AttributeKey = SelectedAttribute.Key };
+            }
             return copyPasteDictionary;
         }
 
