@@ -41,10 +41,8 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
             _name = verbinderName;
             _enable = true;
            
-            // FillPropertyGrid creates the collection, so the CollectionChanged subscription must
-            // come after it or it would hit a null collection.
+            // FillPropertyGrid creates the collection and subscribes to its CollectionChanged.
             FillPropertyGrid( verbinderName );
-            _rowCollection.CollectionChanged +=_rowCollection_CollectionChanged;
         }
 
         /// <summary>
@@ -121,12 +119,13 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
         /// </summary>
         public override void FillPropertyGrid( string verbinderName )
         {
-            // DestroyRowCollection also removes the CollectionChanged handler, so a reload after
-            // construction leaves the new collection without it.
+            // DestroyRowCollection also removes the CollectionChanged handler, so it is attached
+            // again to the new collection below.
             DestroyRowCollection();
 
             var _collection = ( new ConnGroupsCollection( _sqlConnect ) ).GetimosDataCollection( verbinderName );
             RowCollection = new ObservableCollection< BearbeitRowItemViewModel >();
+            _rowCollection.CollectionChanged += _rowCollection_CollectionChanged;
             foreach( ConnGroups grp in _collection )
             {
                 var bri = new BearbeitRowItemViewModel( grp );
