@@ -96,7 +96,7 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
             var parent = sender as MerkmaleRowItemViewModel;
             var args = e as MerkmaleEventArgs;
 
-            _combo2.Remove(parent.SelectedAttribute);
+            _combo2.Remove(FindElement(parent.SelectedAttribute.Key));
 
             foreach( MerkmaleRowItemViewModel item in this.RowCollection )
             {
@@ -111,6 +111,11 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
                         item.Hinzufugen = new ObservableCollection<DataListElement>(item.Hinzufugen.OrderBy(p => p.Name));
                     }
                 }
+            }
+            if( !string.IsNullOrEmpty( args.AttributeName ) )
+            {
+                _combo2.Add( new DataListElement { Index = args.AttributeIndex, Key = args.AttributeKey, Name = args.AttributeName } );
+                _combo2 = new ObservableCollection<DataListElement>( _combo2.OrderBy( p => p.Name ) );
             }
         }
 
@@ -386,9 +391,9 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
                 if (itemDict != null)
                 {
                     // The rows are cleared and then re-added through the New-button path. That
-                    // path adds nothing when no free attributes remain, and the loop would then
-                    // never end.
-                    RowCollection.Clear();
+                    // path adds nothing when no free attributes remain, and the loop then stops
+                    // early.
+                    while (RowCollection.Count > 0) RowCollection.RemoveAt(RowCollection.Count - 1);
                     var count = RowCollection.Count; 
                     var neededCount = dict[this.UniqueId + "[1]"] as Dictionary<string, object>;
                     int needed = neededCount.Count();
@@ -396,6 +401,7 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
                         for (; count < needed ; count = RowCollection.Count)
                         {
                             NewButtonClickMethod(null, EventArgs.Empty);
+                            if (RowCollection.Count == count) break;
                         }
                     }
                     itemDict.SetCopyPasteValuesWithRowIds(() => RowCollection);
