@@ -396,6 +396,20 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
             if (newGroup.AttributeData == null) return;
 
             AddConnSelAttr(newGroup.AttributeData);
+
+            // The attribute the row had before goes back into the shared pool.
+            MerkmaleEventArgs args = e as MerkmaleEventArgs;
+            if ((args != null) && !string.IsNullOrEmpty(args.AttributeKey) && (FindElement(args.AttributeKey) == null))
+            {
+                _acl_UsableAttributes.Add(new DataListElement() { Index = args.AttributeIndex, Key = args.AttributeKey, Name = args.AttributeName });
+                _acl_UsableAttributes = new ObservableCollection<DataListElement>(_acl_UsableAttributes.OrderBy(p => p.Name));
+            }
+
+            DataListElement usedElement = FindElement(newGroup.AttributeData.Attribute);
+            if (usedElement != null)
+            {
+                _acl_UsableAttributes.Remove(usedElement);
+            }
             
             ResetUsableAttributes(newGroup);
         }
@@ -634,9 +648,9 @@ namespace ElementManagerControl.ViewModel.Content.Verbindungen.PropertyGridEleme
                         {
                             MerkmaleEventArgs args = dictElement[VerbindersetsMerkmaleRowItemViewModel.ExtDataKey] as MerkmaleEventArgs;
                             // Keys covered by a type attribute are left out because the type row
-                            // already shows them. When _acl_ConnTypeAttr is null no selection
+                            // already shows them. When _acl_ConnTypeAttr is null every selection
                             // attribute is recreated.
-                            if ((args != null) && (_acl_ConnTypeAttr != null) && !_acl_ConnTypeAttr.Any(item2 => item2.Attribute.EqualsOrBothNull(args.AttributeKey)))
+                            if ((args != null) && ((_acl_ConnTypeAttr == null) || !_acl_ConnTypeAttr.Any(item2 => item2.Attribute.EqualsOrBothNull(args.AttributeKey))))
                             {
                                 ConnSelAttrItem connSelAttr = new ConnSelAttrItem(_sqlConnect);
                                 connSelAttr.ReadEmptyFields();
