@@ -199,6 +199,7 @@ namespace ElementManagerControl.ViewModel.Content.Workflow_Center.PropertyGridEl
                 {
                     this.SetComboBoxValue(modelObject, FIELD_ID.POSITIONING_TYPE, newValue);
                 });
+                OnPropertyChanged(() => PositioningTypeSelectedName);
             }));
 
         }
