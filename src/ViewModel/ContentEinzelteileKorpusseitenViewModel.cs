@@ -74,7 +74,7 @@ namespace ElementManagerControl.ViewModel
 
             if (_einzelteileKorpusseitenPropertyGridViewModel != null)
             {
-                _einzelteileKorpusseitenPropertyGridViewModel.SaveData();
+                value = _einzelteileKorpusseitenPropertyGridViewModel.SaveData();
             }
 
             return value;
@@ -85,7 +85,7 @@ namespace ElementManagerControl.ViewModel
             bool value = true;
             if (_einzelteileKorpusseitenPropertyGridViewModel != null)
             {
-                _einzelteileKorpusseitenPropertyGridViewModel.SaveAs(newName);
+                value = _einzelteileKorpusseitenPropertyGridViewModel.SaveAs(newName);
             }
 
             return value;
