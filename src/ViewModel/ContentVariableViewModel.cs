@@ -58,10 +58,10 @@ namespace ElementManagerControl.ViewModel
                     var constited = (round != 0 || types == null || types.Count == 0);
                     var imos = item.Data as Imos;
                     var returnResult = constited || item is ImosRootFolderItem || (imos != null && types.Contains(imos.Typ));
-                    // Items whose Data is not an Imos would throw inside this descendant search.
+                    // Items whose Data is not an Imos never match inside this descendant search.
                     return returnResult || item.SubItems != null && localTree.FindFirstElement(i => {
                         var imos2 = i.Data as Imos;
-                        return types.Contains(imos2.Typ);
+                        return imos2 != null && types.Contains(imos2.Typ);
                     }, item.SubItems) != null;
 
                 });
@@ -72,13 +72,13 @@ namespace ElementManagerControl.ViewModel
 
         /// <summary>
         /// Base filter; with types [3, 7] it becomes "ORDERID=''AND TYP IN (3,7)". An empty list
-        /// would give "IN ()".
+        /// adds no type filter.
         /// </summary>
         protected override string GetBaseSQLSearchConstraint()
         {
             var types = Data as List<int>;
             var returnValue = "ORDERID=''";
-            if (types != null)
+            if (types != null && types.Count > 0)
             {
                 returnValue += "AND TYP IN (" + string.Join(",", types) + ")";
             }
@@ -311,9 +311,9 @@ namespace ElementManagerControl.ViewModel
                 var isFamily = false;
                 foreach (var item in TreeViewModel.SelectedItems)
                 {
-                    // Typ 30 with sub-items is treated as a family holding children; this cast
-                    // throws if Data is not an Imos.
-                    isFamily = isFamily || ((Imos)item.Data).Typ == 30 && item.HasSubItems;
+                    // Typ 30 with sub-items is treated as a family holding children; items
+                    // whose Data is not an Imos are skipped.
+                    isFamily = isFamily || item.Data is Imos && ((Imos)item.Data).Typ == 30 && item.HasSubItems;
                 }
 
                 if (isFamily)
