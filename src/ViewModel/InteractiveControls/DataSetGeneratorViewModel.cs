@@ -41,6 +41,10 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
         /// output path
         /// </summary>
         private string Outputpath = string.Empty;
+        /// <summary>
+        /// Name-Attribut je Spalte
+        /// </summary>
+        private Dictionary<object, string> _columnNames = new Dictionary<object, string>();
 
         // properties
         /// <summary>
@@ -484,6 +488,7 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
                                                             {
                                                                 _newColumn.DefinitionName = _colname;
                                                             }
+                                                            if (!string.IsNullOrEmpty(_colname)) _columnNames[_newColumn] = _colname;
                                                             _itemcolumn.Add(_newColumn);
                                                         }
                                                     }
@@ -647,11 +652,10 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
                             if (item1.IsChecked == true)
                             {
                                 _bodyenable = true;
-                                // The select list uses the group's NameExpression plus the tree
-                                // item's display Name, and that Name may be a translated Msg text
-                                // rather than the Name attribute. Renaming a column's Msg
-                                // therefore changes the generated SQL.
-                                string resulttext = item.NameExpression + "." + item1.Name;
+                                // The select list uses the group's NameExpression plus the
+                                // column's Name attribute as kept at parse time.
+                                string _colname;
+                                string resulttext = item.NameExpression + "." + (_columnNames.TryGetValue(item1.DataSetItem, out _colname) ? _colname : item1.Name);
                                 if (_sqlinbody != "")
                                 {
                                     _sqlinbody = _sqlinbody + " ,\n";
@@ -686,8 +690,8 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
                         _sqlbodycommand = _sqlbodycommand + " ";
                         _sqlbodycommand = _sqlbodycommand + item.FromExpression;
                         _sqlbodycommand = _sqlbodycommand + " ";
+                        _sqlbody = _sqlbody + _sqlbodycommand;
                     }
-                    _sqlbody = _sqlbody + _sqlbodycommand;
                     // Joins are collected only from groups with at least one checked column.
                     // Example: group A checked with switches X,Y and group B checked with switches
                     // y,Z gives the join list X,Y,Z, because the match ignores case and keeps the
