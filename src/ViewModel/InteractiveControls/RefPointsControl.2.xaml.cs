@@ -10,9 +10,8 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
     public partial class RefPointsControl
     {
         /// <summary>
-        /// The default RefPointsData instance in this metadata is created once and shared by every
-        /// control that never sets RefPoints, so clicks on one such control change what the others
-        /// show.
+        /// The default RefPointsData instance in this metadata is created once and shared, so each
+        /// control gives itself its own instance in the constructor.
         /// </summary>
         public static readonly DependencyProperty RefPointsProperty = DependencyProperty.Register("RefPoints", typeof(RefPointsData), typeof(RefPointsControl), new UIPropertyMetadata(new RefPointsData(), new PropertyChangedCallback(RefPointsChanged)));
         public static readonly DependencyProperty CommandRefPointsChangedProperty = DependencyProperty.Register("CommandRefPointsChanged", typeof(ICommand), typeof(RefPointsControl), new UIPropertyMetadata(null));
@@ -25,6 +24,7 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
         {
             this.InitializeComponent();
 
+            this.SetCurrentValue(RefPointsProperty, new RefPointsData());
             this.UpdatePositions();
         }
 
