@@ -59,11 +59,11 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
                 _visbility.Add(Visibility.Collapsed);
             }
 
-            // Update advances _actualVerlauf by one after showing it, so findPos afterwards looks
-            // for the next code. For example, verlauf 2 sets the search to 3, which is found at
-            // position 5.
-            Update();
+            // Update advances _actualVerlauf by one after showing it, so findPos runs first and looks
+            // for the shown code. For example, verlauf 2 is found at
+            // position 1.
             findPos();
+            Update();
         }
 
         public override void ResetProperties()
