@@ -269,7 +269,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             gp.Label = Translate(19176, "Bedingungen");
             gp.IsExpanded = true;
 
-            gp.IsVisible = _isInternalMode;
+            gp.IsVisible = !_isInternalMode;
             
             if (_adress != null)
             {
