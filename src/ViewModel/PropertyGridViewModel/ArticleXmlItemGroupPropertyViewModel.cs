@@ -310,6 +310,14 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         }
       }
 
+      // A record read or created under another name is written as a new record under the current name.
+      if (!string.Equals(Vis.Name, Name))
+      {
+        Vis.VTyp = (int)VTyp;
+        Vis.Name = Name;
+        DataTracker.Track(Vis, DataTrackerService.SAVE_OP.INSERT);
+      }
+
       bool valueIsEmpty = string.IsNullOrEmpty(Vis.Value);
       DataTrackerService.SAVE_OP saveOp = DataTracker.GetSaveOp(Vis);
 

@@ -6,6 +6,10 @@ namespace imos.Data.Model.ArticleXml
 {
     public interface IArticleXmlItemVis : IimosData
     {
+        string Name { get; set; }
+
+        int VTyp { get; set; }
+
         string Value { get; set; }
     }
 }
