@@ -354,8 +354,13 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 						pic = pic.Replace("<SYS>", _imossyspath);
 					}
 					// Doubled backslashes, for example from "<SYS>" followed by a path that starts
-					// with a backslash, are reduced to single ones.
+					// with a backslash, are reduced to single ones; a leading network path prefix is kept.
+					bool isNetworkPath = pic.StartsWith(@"\\");
 					pic = pic.Replace(@"\\", @"\");
+					if (isNetworkPath)
+					{
+						pic = @"\" + pic;
+					}
 					string tmppic = string.Empty;
 
 					// A value with no backslash is taken as a bare file name in the article
