@@ -1188,8 +1188,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             {
                 _kmsKantenGrid.Delete(itemName);
             }
-            KmsConnectionsCollection.DeleteAllConnections(_sqlConnect, _kms.Name);
-            _favouriteList.RemoveFavourite(EnumShare.FavoriteListType.KMSParts, Name);
+            KmsConnectionsCollection.DeleteAllConnections(_sqlConnect, itemName);
+            _favouriteList.RemoveFavourite(EnumShare.FavoriteListType.KMSParts, itemName);
 
             return true;
         }
