@@ -871,10 +871,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         //#1852 6-10-17
         internal void UpdateStartPuntkZ(int value)
         {
-            // A value of 1 adds 4 to the current Insert_I, and each call adds again. Any other
-            // value leaves Insert_I unchanged.
+            // A value of 1 sets the 4 flag in Insert_I, and any other value clears it.
             if (value == 1)
-                _interactiveControl.KmsBearb.Insert_I += 4;
+                _interactiveControl.KmsBearb.Insert_I |= 4;
+            else
+                _interactiveControl.KmsBearb.Insert_I &= ~4;
         }
 
         public void UpdateOrientierung(int value)
@@ -911,10 +912,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         public void UpdateEndPuntkZ(int value)
         {
-            // A value of 1 adds 4 to End_Pt_I, and repeated calls add again. Other values have no
-            // effect.
+            // A value of 1 sets the 4 flag in End_Pt_I, and any other value clears it.
             if (value == 1) 
-            _interactiveControl.KmsBearb.End_Pt_I += 4;
+            _interactiveControl.KmsBearb.End_Pt_I |= 4;
+            else
+            _interactiveControl.KmsBearb.End_Pt_I &= ~4;
         }
 
         public void UpdateEndform(int value)
