@@ -291,6 +291,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel.CAMMachine
                 if (_progNameAttr != null)
                 {
                     _progNameAttr.SequenceNum = Convert.ToInt32(value);
+                    _attrChanged = true;
                     OnPropertyChanged(() => Number);
                 }
             }
