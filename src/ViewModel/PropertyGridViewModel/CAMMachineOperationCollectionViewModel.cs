@@ -232,8 +232,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 System.Windows.MessageBoxResult result = msgBox.ShowYesNoBox();
                 if (System.Windows.MessageBoxResult.Yes == result)
                 {
-                    // The group leaves the grid and the lookup, but the operation stays in
-                    // _machineCollection, so a later full refill shows it again.
+                    // The group leaves the grid and the lookup, and the operation leaves
+                    // _machineCollection, so a later full refill does not show it again.
                     Properties.Remove(groupOperation);
                     ICamDlMachineOperation machineOperationKey = null;
                     foreach (var item in _dataToGroupDict)
@@ -247,6 +247,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     if (machineOperationKey != null)
                     {
                         _dataToGroupDict.Remove(machineOperationKey);
+                        _machineCollection.Remove(machineOperationKey);
                     }
                     // Renumbering runs after the removal, so the remaining operations close the
                     // gap: deleting the second of four makes the last ones 2 and 3.
