@@ -361,8 +361,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 			}
 
 			// Attributes left in dynamicDataList were not placed by the XML tree; they are
-			// appended at the top level of the attribute group. With an empty list the logic
-			// manager is not initialised and no rules run.
+			// appended at the top level of the attribute group. The logic manager is initialised
+			// and the rules run in every case.
 			if (dynamicDataList.Count > 0)
 			{
 				foreach (var dynamicData in dynamicDataList)
@@ -370,12 +370,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 					CAMAttributeDynamicData camdyndata = dynamicData.Value;
 					InsertDynamicDataIntoGroupProperty(group.Properties, camdyndata, _xmlArticle);
 				}
-
-				_xmlArticle.InitialiseLogicManager();
-
-				// XML-Regeln ausführen
-				Application.Current.Dispatcher.BeginInvoke(new Action(() => OnXMLDynamicValueChange(null, null)));
 			}
+
+			_xmlArticle.InitialiseLogicManager();
+
+			// XML-Regeln ausführen
+			Application.Current.Dispatcher.BeginInvoke(new Action(() => OnXMLDynamicValueChange(null, null)));
 		}
 
 		private void CreateHierarchicalXMLTree(ObservableCollection<BasePropertyViewModel> groupProperty, XMLArticleFolderTree xmlFolder, Dictionary<string, CAMAttributeDynamicData> dynamicDataList, XMLArticle xmlArticle)
@@ -447,7 +447,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 					camData.Data = attr;
 					// Combobox attributes get their choices from the value translations for that
 					// attribute name, each shown as translated text and keyed by its stored value.
-					if (attr.DataType == (int)PARAMETER_TYPE.PT_COMBOBOX)
+					if ((attr.DataType == (int)PARAMETER_TYPE.PT_COMBOBOX) || (attr.DataType == (int)PARAMETER_TYPE.PT_CHECKBOX_COMBOBOX))
 					{
 						CamDlToolAttrValueTransCollection listItems = new CamDlToolAttrValueTransCollection(_sqlConnect, attr.Name);
 						foreach (ICamDlToolAttrValueTrans item2 in listItems.GetimosDataCollection())
