@@ -112,7 +112,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         /// <summary>
         /// Workflow, step, position and stop type are copied once here; later changes to the model
-        /// are not seen, while RefreshPosition and RefreshStep update only the rows.
+        /// are not seen, while RefreshPosition and RefreshStep update the rows and the cached values.
         /// </summary>
         public CAMWorkflowPositioningCollectionGridViewModel(ICamDlWorkflowPosition workflowPosition)
         {
@@ -156,11 +156,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         }
 
         /// <summary>
-        /// Moves every row to the given position; the position cached in this object stays as it
-        /// was.
+        /// Moves every row to the given position; the position cached in this object is updated
+        /// as well.
         /// </summary>
         public void RefreshPosition(int position)
         {
+            _position = position;
             foreach (CAMWorkflowPositioningItemViewModel _workflowPositioningItemViewModel in _positioningCollection)
             {
                 _workflowPositioningItemViewModel.PosValues.Position = position;
@@ -168,10 +169,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         }
 
         /// <summary>
-        /// Moves every row to the given step; the step cached in this object stays as it was.
+        /// Moves every row to the given step; the step cached in this object is updated as well.
         /// </summary>
         public void RefreshStep(int step)
         {
+            _step = step;
             foreach (CAMWorkflowPositioningItemViewModel _workflowPositioningItemViewModel in _positioningCollection)
             {
                 _workflowPositioningItemViewModel.PosValues.Step = step;
