@@ -259,6 +259,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel.CAMWorkflows
       DataListElement e = new DataListElement();
       // With the empty entry at index 0, a stop type of 0 keys still gives a selectable row.
       _stopTypeCollection.Insert(0, e);
+      OnPropertyChanged(() => StopTypeCollection);
       FindSelectedStopType();
     }
 
