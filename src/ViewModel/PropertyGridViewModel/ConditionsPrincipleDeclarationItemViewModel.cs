@@ -158,8 +158,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         /// <summary>
         /// Rows without an attribute or without an identifier are not written; since the collection
-        /// deleted all rows first, such rows are dropped on save. Any exception is swallowed and
-        /// the row is still marked unchanged.
+        /// deleted all rows first, such rows are dropped on save. Any exception is passed on to
+        /// the caller.
         /// </summary>
         public void Save()
         {
@@ -173,7 +173,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             }
             catch
             {
-
+                throw;
             }
         }
 
@@ -194,6 +194,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             }
             catch
             {
+                throw;
             }
         }
 
