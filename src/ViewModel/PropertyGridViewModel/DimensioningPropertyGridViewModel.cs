@@ -118,6 +118,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         protected override void SetEnabled(bool value)
         {
             _isEnabled = value;
+            SetProperty(ref _enabled, value, () => Enabled);
             
             if (DimChainListGrid != null)
             {
