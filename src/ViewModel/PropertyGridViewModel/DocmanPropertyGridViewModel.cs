@@ -99,8 +99,17 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
             if (_docmanPrinciples != null)
             {
-                // Uses the static overload, which also removes the favourite entry for this name.
-                DeleteData(_sqlConnect, _docmanPrinciples.Name, false);
+                // Deletes the records from all docman tables but keeps the favourite entry for this name.
+                string name = _docmanPrinciples.Name;
+                if (string.IsNullOrEmpty(name) == false)
+                {
+                    DocmanPrinciples.Delete(_sqlConnect, name);
+                    DocmanLayouts.Delete(_sqlConnect, name);
+                    DocmanLayoutPlots.Delete(_sqlConnect, name);
+                    DocmanViewports.Delete(_sqlConnect, name);
+                    DocmanFuncAttr.Delete(_sqlConnect, name);
+                    DocmanFileNameAttrCollection.Delete(_sqlConnect, name);
+                }
                 _docmanPrinciples.Insert();
                 _layoutsGroup.SaveAsData(_docmanPrinciples.Name);
             }
