@@ -704,6 +704,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
                         if (_konstruktionChoices != null && _konstruktionChoices.ContainsKey(TurType.ROLLLADEN_VERTIKAL))
                         {
+                            // Only the closing combo is kept; the current grids and spacers are
+                            // collected again below.
+                            while (_konstruktionChoices[TurType.ROLLLADEN_VERTIKAL].Count > 1)
+                                _konstruktionChoices[TurType.ROLLLADEN_VERTIKAL].RemoveAt(1);
+
                             foreach (var item in _groupKonstruktion.Properties)
                             {
                                 // Stops a second spacer from being appended when the stored choice
@@ -756,6 +761,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
                         if (_konstruktionChoices != null && _konstruktionChoices.ContainsKey(TurType.ROLLLADEN_HORIZONTAL))
                         {
+                            while (_konstruktionChoices[TurType.ROLLLADEN_HORIZONTAL].Count > 1)
+                                _konstruktionChoices[TurType.ROLLLADEN_HORIZONTAL].RemoveAt(1);
+
                             foreach (var item in _groupKonstruktion.Properties)
                             {
                                 if (item is EmptyPropertyViewModel && _konstruktionChoices[TurType.ROLLLADEN_HORIZONTAL].LastOrDefault() is EmptyPropertyViewModel)
