@@ -87,9 +87,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             ausPG.Icon = ResourceHelper.GetImageSourceFromConstantResource(ImageResources.EM_PARTDEFINITION_16);
             properties.Add(ausPG);
 
-            // Calls the base version explicitly; the override below only fills the shelf and
-            // crossbar collections and is not part of this list.
-            GroupPropertyViewModel konPG = base.FillGroupPropertyKonstruktion();
+            // Calls the override below, which also fills the shelf and crossbar collections and
+            // the front and back crossbar groups.
+            GroupPropertyViewModel konPG = FillGroupPropertyKonstruktion();
             konPG.Icon = ResourceHelper.GetImageSourceFromConstantResource(ImageResources.PG_EXPCONSTRUCTION_16);
             properties.Add(konPG);
 
@@ -181,6 +181,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 GroupTraverseVoderstuck = FillGroupPropertyTraverseVorderstuck();
                 GroupTraverseHinterstuck = FillGroupPropertyTraverseHintenstuck();
 
+                // Puts the shelf or the crossbar list into the group, chosen by the cabin's
+                // construction type.
+                UpdateKonstruktionLayout(_cabin, _traverse);
             }
             return GroupKonstruktion;
         }
