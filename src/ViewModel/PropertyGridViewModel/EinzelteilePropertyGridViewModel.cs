@@ -410,8 +410,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             }
 
             CPConnlistCollection list = new CPConnlistCollection(_sqlConnect);
-            // Connector rows for this part; FillGroupPropertyVerbinder indexes them 0 to 3, so
-            // fewer than four rows fail for the rail layout.
+            // Connector rows for this part; FillGroupPropertyVerbinder indexes them 0 to 3 and
+            // binds to the cabin for rows that are missing.
             _cpConnlist = list.GetimosDataCollection(Name, 3);
 
             _cpConnprim = new CPConnprim(_sqlConnect);
@@ -655,8 +655,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             _groupVerbinder.Image =
                 ResourceHelper.GetImageSourceFromConstantResource(ImageResources.STDAT_GROUP_VERBINDER);
 
-            // Every branch below runs with a non-empty list, so the else branches that bind to the
-            // cabin are never taken here.
+            // The list is non-empty here; the else branches that bind to the cabin are taken only
+            // when the row for that index is missing.
             if (_cabin != null && _cpConnlist != null && _cpConnlist.Count() > 0)
             {
                 int connectionCount = 1;
@@ -679,9 +679,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 _verbinderBodenProperties.Add(_verbinderLinks);
                 IgnoreDestroyProperties.Add(_verbinderLinks);
 
-                if (_cpConnlist.Count() > 0)
+                if (_cpConnlist.Count() > 1)
                 {
-                    // Needs at least two connector rows; a single row throws at ElementAt(1).
+                    // Needs at least two connector rows; otherwise the cabin is bound.
                     _verbinderRechts = CreateFavoriteEditableComboBox(754, "rechts", FIELD_ID.VERBINDER_RECHTS, _cpConnlist.ElementAt(1), FavoriteListType.Verbinder);
                 }
                 else
@@ -708,7 +708,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 _verbinderTraverseProperties.Add(_verbinderLinksVorne );
                 IgnoreDestroyProperties.Add(_verbinderLinksVorne);
 
-                if (_cpConnlist.Count() > 0)
+                if (_cpConnlist.Count() > 1)
                 {
                     _verbinderRechtsVorne = CreateFavoriteEditableComboBox(10719, "rechts vorn", FIELD_ID.VERBINDER_RECHTS_VORN, _cpConnlist.ElementAt(1), FavoriteListType.Verbinder);
                 }
@@ -720,10 +720,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 _verbinderTraverseProperties.Add(_verbinderRechtsVorne);
                 IgnoreDestroyProperties.Add(_verbinderRechtsVorne);
 
-                if (_cpConnlist.Count() > 0)
+                if (_cpConnlist.Count() > 2)
                 {
-                    // The rail layout needs at least four connector rows; indices 2 and 3 throw
-                    // otherwise.
+                    // The rail layout uses rows 2 and 3 when present; otherwise the cabin is
+                    // bound.
                     _verbinderLinksHinten = CreateFavoriteEditableComboBox(10720, "links hinten", FIELD_ID.VERBINDER_LINKS_HINTEN, _cpConnlist.ElementAt(2), FavoriteListType.Verbinder);
                 }
                 else
@@ -734,7 +734,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 _verbinderTraverseProperties.Add(_verbinderLinksHinten);
                 IgnoreDestroyProperties.Add(_verbinderLinksHinten);
 
-                if (_cpConnlist.Count() > 0)
+                if (_cpConnlist.Count() > 3)
                 {
                     _verbinderRechtsHinten = CreateFavoriteEditableComboBox(10721, "rechts hinten", FIELD_ID.VERBINDER_RECHTS_HINTEN, _cpConnlist.ElementAt(3), FavoriteListType.Verbinder);
                 }
@@ -2054,11 +2054,16 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         /// <summary>
         /// Rebuilds the connector group from the prepared lists; the checkbox (OnlyOneCon) picks
-        /// the single-situation list over the per-edge one. Expects FillGroupPropertyVerbinder to
-        /// have created the group and lists.
+        /// the single-situation list over the per-edge one. Does nothing when
+        /// FillGroupPropertyVerbinder left the group null.
         /// </summary>
         public void UpdateVerbinderLayout()
         {
+            if (_groupVerbinder == null)
+            {
+                return;
+            }
+
             if (_cabin.Konsttyp == TRAVERSE) //Konsttyp auf traverse. -> traversen layout
             {
                 _groupVerbinder.DestroyProperties();
@@ -3122,8 +3127,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         }
 
         /// <summary>
-        /// Copies every record under the new name by inserting; the traverse copy is made even when
-        /// the user declined the connector prompt.
+        /// Copies every record under the new name by inserting; nothing is copied when the user
+        /// declined the connector prompt.
         /// </summary>
         public bool SaveAs(string newname)
         {
@@ -3165,7 +3170,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             }
 
             // Cabin is dereferenced here outside the Cabin null check.
-            if (Traverse != null)
+            if (result && Traverse != null)
             {
                 if (Cabin.Konsttyp == TRAVERSE)
                 {
