@@ -716,6 +716,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
             double colorFactor, blendFactor, red, green, blue;
             string texture;
+            if (_imosInterface == null)
+            {
+                return;
+            }
             // All six values are replaced together, so the cache never mixes values from two
             // materials.
             _imosInterface.GetDwgRenderMatInfo(_render.Render_Mat, out colorFactor, out blendFactor, out texture, out red, out green, out blue);
