@@ -322,9 +322,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
                 AddPropertyItem(tmpProps, CreateEditableComboBox(7193/*Bauteilname*/, "Bauteilname", FIELD_ID.TEILEBEZEICHNUNG, _ident, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE.TYPNAME), _showFertigungsinfoKomplett);
 
-                // The BOM checkbox is always visible. _showBomflag is computed but never applied
-                // here.
-                AddPropertyItem(tmpProps, CreateCheckBox(7199/*Teil in Stückliste*/, "Teil in Stückliste", FIELD_ID.BOMFLAG, _ident), true);
+                // The BOM checkbox follows _showBomflag.
+                AddPropertyItem(tmpProps, CreateCheckBox(7199/*Teil in Stückliste*/, "Teil in Stückliste", FIELD_ID.BOMFLAG, _ident), _showBomflag);
                 AddPropertyItem(tmpProps, CreateCheckBox(7192/*Teil in Schnittliste*/, "Teil in Schnittliste", FIELD_ID.CUTFLAG, _ident), _showFertigungsinfoKomplett);
                 AddPropertyItem(tmpProps, CreateCheckBox(7197/*NC-Programm erzeugen*/, "NC-Programm erzeugen", FIELD_ID.NCFLAG, _ident), _showFertigungsinfoKomplett);
                 AddPropertyItem(tmpProps, CreateEditableComboBox(7198/*NC-Nummer*/, "NC-Nummer", FIELD_ID.NCNUMMER, _ident, EditableComboBoxPropertyViewModel.PARTNAMES_TYPE.NCNR), _showFertigungsinfoKomplett);
