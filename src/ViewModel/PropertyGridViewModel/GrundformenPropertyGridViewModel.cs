@@ -548,7 +548,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     properties.Add(new InteractiveControlProperty() { Key = root + "].SENDPOINTY", Value = string.IsNullOrEmpty(contelem.Sendpointy) ? contelem.Endpointy.ToString(NumberFormatInfo.InvariantInfo) : contelem.Sendpointy });
                     properties.Add(new InteractiveControlProperty() { Key = root + "].SFILLETRAD", Value = string.IsNullOrEmpty(contelem.Sfilletrad) ? contelem.Filletrad.ToString(NumberFormatInfo.InvariantInfo) : contelem.Sfilletrad });
                     properties.Add(new InteractiveControlProperty() { Key = root + "].SLENDIA", Value = string.IsNullOrEmpty(contelem.Slendia) ? contelem.Lendia.ToString(NumberFormatInfo.InvariantInfo) : contelem.Slendia });
-                    properties.Add(new InteractiveControlProperty() { Key = root + "].SLENRAD", Value = string.IsNullOrEmpty(contelem.Slenrad) ? contelem.Slenrad.ToString() : contelem.Slenrad });
+                    properties.Add(new InteractiveControlProperty() { Key = root + "].SLENRAD", Value = string.IsNullOrEmpty(contelem.Slenrad) ? (contelem.Lendia / 2).ToString(NumberFormatInfo.InvariantInfo) : contelem.Slenrad });
                     properties.Add(new InteractiveControlProperty() { Key = root + "].SPOINT2X", Value = string.IsNullOrEmpty(contelem.Spoint2x) ? contelem.Point2x.ToString(NumberFormatInfo.InvariantInfo) : contelem.Spoint2x });
                     properties.Add(new InteractiveControlProperty() { Key = root + "].SPOINT2Y", Value = string.IsNullOrEmpty(contelem.Spoint2y) ? contelem.Point2y.ToString(NumberFormatInfo.InvariantInfo) : contelem.Spoint2y });
                     properties.Add(new InteractiveControlProperty() { Key = root + "].SSTARTANGL", Value = string.IsNullOrEmpty(contelem.Sstartangl) ? contelem.Startangle.ToString(NumberFormatInfo.InvariantInfo) : contelem.Sstartangl });
@@ -578,6 +578,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         private void RefreshElementValues()
         {
+            if (_elements == null)
+            {
+                return;
+            }
+
             foreach (var item in _elements)
             {
                 item.RefreshGroupProperties();
@@ -626,6 +631,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                         newItem.ImosGenPainterControl = _imosGenPainterControl;
                         newItem.OnSelectedSection += newItem_OnSelectedSection;
                         newItem.OnRefresh += uiVsDbConverter_OnRefresh;
+                        newItem.OnLinearDivisionClick += newItem_OnLinearDivisionClick;
 
                         break;
                     case "A":
@@ -757,6 +763,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private void newItem_OnCollectOldValues(object sender, EventArgs e)
         {
             this._listChanged.Clear();
+
+            if (_elements == null)
+            {
+                return;
+            }
 
             foreach (KonturPropertyGridViewModel item in _elements)
             {
