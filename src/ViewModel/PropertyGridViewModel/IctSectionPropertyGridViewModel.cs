@@ -701,7 +701,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
             FavoriteComboBoxPropertyViewModel vm = sender as FavoriteComboBoxPropertyViewModel;
 
-            OnFavouriteClick(vm, null);
+            if (OnFavouriteClick != null)
+                OnFavouriteClick(vm, null);
         }
 
         /// <summary>
@@ -971,7 +972,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             // OnMaserungswinkelClick is raised on every image lookup. The sender is one of the
             // grain angle text boxes only for the two grain angle fields, and null for every other
             // field.
-            OnMaserungswinkelClick(prop, null);
+            if (OnMaserungswinkelClick != null)
+                OnMaserungswinkelClick(prop, null);
 
             return img;
         }
@@ -1219,7 +1221,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                         length = extrupar.GetFieldInfo("MAT").ColumnSize;
                         break;
                     case FIELD_ID.BESICHICHTUNG:
-                        length = extrupar.GetFieldInfo("INFOFOLDER").ColumnSize;
+                        length = extrupar.GetFieldInfo("SURF").ColumnSize;
                         break;
                     case FIELD_ID.FARBPRINZIP:
                         length = extrupar.GetFieldInfo("RENDER").ColumnSize;
