@@ -681,7 +681,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     if (String.Compare(contelem.Lendiag, "R",
                         StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
-                        float temp = (float)Convert.ToDouble(newValue, NumberFormatInfo.InvariantInfo);
+                        float temp = 0f;
+                        // A formula is kept as the string form, as in the other depth modes.
+                        if (!DataFieldConverter.ConvertFloatFromString(newValue, f => temp = f, s => contelem.Slendia = s))
+                        {
+                            break;
+                        }
                         // In relative depth mode the entered depth is stored per mille of Mass Z,
                         // so the stored value is depth * 1000 / Mass Z. Example: depth 9.5 with
                         // Mass Z 19 stores 500. Mass Z is kept above zero by the MASS_Z branch, so
@@ -910,7 +915,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     intAktion.Add(new InteractiveControlProperty() { Key = index + "].SENDPOINTY", Value = string.IsNullOrEmpty(item.Sendpointy) ? item.Endpointy.ToString(NumberFormatInfo.InvariantInfo) : item.Sendpointy });
                     intAktion.Add(new InteractiveControlProperty() { Key = index + "].SFILLETRAD", Value = string.IsNullOrEmpty(item.Sfilletrad) ? item.Filletrad.ToString(NumberFormatInfo.InvariantInfo) : item.Sfilletrad });
                     intAktion.Add(new InteractiveControlProperty() { Key = index + "].SLENDIA", Value = string.IsNullOrEmpty(item.Slendia) ? item.Lendia.ToString(NumberFormatInfo.InvariantInfo) : item.Slendia });
-                    intAktion.Add(new InteractiveControlProperty() { Key = index + "].SLENRAD", Value = string.IsNullOrEmpty(item.Slenrad) ? item.Slenrad.ToString() : item.Slenrad });
+                    intAktion.Add(new InteractiveControlProperty() { Key = index + "].SLENRAD", Value = string.IsNullOrEmpty(item.Slenrad) ? (item.Lendia / 2).ToString(NumberFormatInfo.InvariantInfo) : item.Slenrad });
                     intAktion.Add(new InteractiveControlProperty() { Key = index + "].SPOINT2X", Value = string.IsNullOrEmpty(item.Spoint2x) ? item.Point2x.ToString(NumberFormatInfo.InvariantInfo) : item.Spoint2x });
                     intAktion.Add(new InteractiveControlProperty() { Key = index + "].SPOINT2Y", Value = string.IsNullOrEmpty(item.Spoint2y) ? item.Point2y.ToString(NumberFormatInfo.InvariantInfo) : item.Spoint2y });
                     intAktion.Add(new InteractiveControlProperty() { Key = index + "].SSTARTANGL", Value = string.IsNullOrEmpty(item.Sstartangl) ? item.Startangle.ToString(NumberFormatInfo.InvariantInfo) : item.Sstartangl });
@@ -933,6 +938,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         
         private void RefreshElementValues()
         {
+            if (_elements == null)
+            {
+                return;
+            }
+
             foreach (var item in _elements)
             {
                 item.RefreshGroupProperties();
@@ -974,6 +984,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                         break;
                     case "L":
                         newItem = new LiniePropertyGridViewModel(item, i, _uiVsDbConverter);
+                        newItem.OnLinearDivisionClick += newItem_OnLinearDivisionClick;
                         newItem.ImosGenPainterControl = _imosGenPainterControl;
                         newItem.OnSelectedSection += newItem_OnSelectedSection;
                         newItem.OnRefresh += uiVsDbConverter_OnRefresh;
@@ -1063,6 +1074,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private void newItem_OnCollectOldValues(object sender, EventArgs e)
         {
             _listChanged.Clear();
+            if (_elements == null)
+            {
+                return;
+            }
 
             foreach (KonturPropertyGridViewModel item in _elements)
             {
