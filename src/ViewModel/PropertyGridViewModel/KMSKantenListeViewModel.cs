@@ -18,6 +18,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private KMSKanteViewModel _selectedKante;
         private ObservableCollection<KMSKanteViewModel> _kantenListe;
         private ObservableCollection<IKmsProf> _profListe;
+        private string _profListeName;
 
         public FavoriteComboBoxPropertyViewModel GrundformControl { get; set; }
 
@@ -145,7 +146,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 KMSKanteViewModel found = KantenListe.FirstOrDefault(item => item.KmsProf != null && item.KmsProf.IndexID == i);
                 if(found != null)
                 {
-                    bitMask[i] = found.KmsProf.CopyTo(_kmsData, i);
+                    bitMask[1 << i] = found.KmsProf.CopyTo(_kmsData, i);
                 }
             }
             return bitMask.Data;
@@ -173,7 +174,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
             foreach (KMSKanteViewModel item in KantenListe)
             {
-                item.SaveAs(_kmsData.Name);
+                item.SaveAs(newName);
                 item.ResetDataChanged();
                 if (item.KmsProf != null)
                 {
@@ -284,12 +285,13 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 // no longer reach this panel.
                 KantenListeClear();
                 _kmsData = kmsData;
-                // The profile list is read once and reused across refills; it is only reset in
-                // Deinitialize, so a different part name keeps the old list.
-                if(_profListe == null)
+                // The profile list is read once and reused across refills of the same part; it is
+                // read again when the part name changes.
+                if(_profListe == null || _profListeName != kmsData.Name)
                 {
                     KmsProfCollection col = new KmsProfCollection(_sqlConnect, kmsData.Name);
                     _profListe = col.GetimosDataCollection();
+                    _profListeName = kmsData.Name;
                 }
                 KmsConnectionsCollection colConnections = new KmsConnectionsCollection(_sqlConnect, kmsData.Name, -1);
                 ObservableCollection<IKmsConnections> connections = colConnections.GetimosDataCollectionForKMS_Kanten();
