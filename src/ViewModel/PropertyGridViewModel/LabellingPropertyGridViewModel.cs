@@ -173,7 +173,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     // becomes "C:\imos\\Info\\Principles\\a.png", and the next line collapses the
                     // doubled backslashes.
                     if (pic.StartsWith("<SYS>")) { pic = pic.Replace("<SYS>", _imossyspath); }
+                    bool isUncPath = pic.StartsWith(@"\\");
                     pic = pic.Replace(@"\\", @"\");
+                    if (isUncPath) { pic = @"\" + pic; }
                     string pic_detailpath = string.Empty;
                     // A name with any backslash is used as a path as it stands; a bare file name
                     // is placed in the principles folder.
