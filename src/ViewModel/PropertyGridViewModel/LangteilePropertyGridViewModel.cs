@@ -493,6 +493,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         #endregion
 
         PropertyGridViewModelElements.CheckBoxPropertyViewModel _stuetzenCheckBox = null;
+        private IimosData _stuetzenCheckBoxData = null;
 
         #endregion
 
@@ -1811,15 +1812,16 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         /// <returns></returns>
         protected PropertyGridViewModelElements.CheckBoxPropertyViewModel GetStuetzenCheckBox(IimosData data)
         {
-            // Creates the checkbox once and reuses it, so both Stützen groups share the same
-            // instance and the same binding.
+            // Creates the checkbox once per data object and reuses it, so both Stützen groups
+            // share the same instance and the same binding.
             PropertyGridViewModelElements.CheckBoxPropertyViewModel retVal = _stuetzenCheckBox;
 
-            if (retVal == null)
+            if (retVal == null || !ReferenceEquals(_stuetzenCheckBoxData, data))
             {
                 retVal = _stuetzenCheckBox =
                     this.CreateCheckBox(9290,
                         "Stützleisten in Artikelfuge", LangteilePropertyGridViewModel.FIELD_ID.STUTZEN_ARTIKELFUGE, data);
+                _stuetzenCheckBoxData = data;
             }
 
             return retVal;
