@@ -327,8 +327,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 		}
 
 		/// <summary>
-		/// Always returns _profil; the group's item is only used to decide whether to log a
-		/// warning. Creates an empty profile if none has been loaded yet.
+		/// Returns the group's item when there is one; otherwise logs a warning and returns
+		/// _profil. Creates an empty profile if none has been loaded yet.
 		/// </summary>
 		public override ImosDataBase GetMainDataBaseItem()
 		{
@@ -347,7 +347,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
 				}
 			}
-			return _profil;
+			return res ?? _profil;
 		}
 
 	}
