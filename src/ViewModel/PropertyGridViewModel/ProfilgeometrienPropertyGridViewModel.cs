@@ -524,7 +524,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     result.Add(new InteractiveControlProperty() { Key = ctlKey + "].SENDPOINTY", Value = string.IsNullOrEmpty(itemCon.Sendpointy) ? itemCon.Endpointy.ToString(NumberFormatInfo.InvariantInfo) : itemCon.Sendpointy }); //SENDPOy
                     result.Add(new InteractiveControlProperty() { Key = ctlKey + "].SFILLETRAD", Value = string.IsNullOrEmpty(itemCon.Sfilletrad) ? itemCon.Filletrad.ToString(NumberFormatInfo.InvariantInfo) : itemCon.Sfilletrad }); //SFILLE
                     result.Add(new InteractiveControlProperty() { Key = ctlKey + "].SLENDIA", Value = string.IsNullOrEmpty(itemCon.Slendia) ? itemCon.Lendia.ToString(NumberFormatInfo.InvariantInfo) : itemCon.Slendia }); //SLENDIA
-                    result.Add(new InteractiveControlProperty() { Key = ctlKey + "].SLENRAD", Value = string.IsNullOrEmpty(itemCon.Slenrad) ? itemCon.Slenrad.ToString() : itemCon.Slenrad }); //SLENR
+                    result.Add(new InteractiveControlProperty() { Key = ctlKey + "].SLENRAD", Value = string.IsNullOrEmpty(itemCon.Slenrad) ? (itemCon.Lendia / 2).ToString(NumberFormatInfo.InvariantInfo) : itemCon.Slenrad }); //SLENR
                     result.Add(new InteractiveControlProperty() { Key = ctlKey + "].SPOINT2X", Value = string.IsNullOrEmpty(itemCon.Spoint2x) ? itemCon.Point2x.ToString(NumberFormatInfo.InvariantInfo) : itemCon.Spoint2x }); //SPOINT2x
                     result.Add(new InteractiveControlProperty() { Key = ctlKey + "].SPOINT2Y", Value = string.IsNullOrEmpty(itemCon.Spoint2y) ? itemCon.Point2y.ToString(NumberFormatInfo.InvariantInfo) : itemCon.Spoint2y }); //SPOINT2y
                     result.Add(new InteractiveControlProperty() { Key = ctlKey + "].SSTARTANGL", Value = string.IsNullOrEmpty(itemCon.Sstartangl) ? itemCon.Startangle.ToString(NumberFormatInfo.InvariantInfo) : itemCon.Sstartangl }); //SSTARTAN
@@ -557,6 +557,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         private void RefreshElementValues()
         {
+            if (_elements == null)
+            {
+                return;
+            }
+
             foreach (var item in _elements)
             {
                 item.RefreshGroupProperties();
@@ -707,6 +712,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             // the grid is rebuilt compareOldAndNewValues can mark fields whose value differs from
             // before.
             _listChanged.Clear();
+            if (_elements == null)
+            {
+                return;
+            }
             foreach (var item in _elements)
             {
                 var elem = new List<Values>();
