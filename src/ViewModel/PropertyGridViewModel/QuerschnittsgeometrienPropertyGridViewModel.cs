@@ -605,7 +605,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     listProperties.Add(new InteractiveControlProperty()
                     {
                         Key = indexStr + "].SLENRAD",
-                        Value = (string.IsNullOrEmpty(item.Slenrad)) ? item.Slenrad.ToString() : item.Slenrad
+                        Value = (string.IsNullOrEmpty(item.Slenrad)) ? (item.Lendia / 2).ToString(NumberFormatInfo.InvariantInfo) : item.Slenrad
                     });
                     listProperties.Add(new InteractiveControlProperty()
                     {
@@ -663,6 +663,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
             // Each element re-reads its values from the shared converter, for example after a
             // default dimension or another element has changed.
+            if (_elements == null)
+            {
+                return;
+            }
             foreach (KonturPropertyGridViewModel item in _elements)
             {
                 item.RefreshGroupProperties();
@@ -701,6 +705,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                         {
                             newItem = new LiniePropertyGridViewModel(item, i, _uiVsDbConverter);
                             newItem.ImosGenPainterControl = _imosGenPainterControl;
+                            newItem.OnLinearDivisionClick += newItem_OnLinearDivisionClick;
                             newItem.OnSelectedSection += newItem_OnSelectedSection;
                             newItem.OnRefresh += uiVsDbConverter_OnRefresh;
                         }
@@ -830,6 +835,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private void newItem_OnCollectOldValues(object sender, EventArgs e)
         {
             _listChanged.Clear();
+            if (_elements == null)
+            {
+                return;
+            }
 
             foreach (KonturPropertyGridViewModel kont in _elements)
             {
