@@ -47,11 +47,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         #region Utilities
 
         /// <summary>
-        /// Static, so every instance shares it. LoadData resets it to "RDL" and switches it to
+        /// Held per instance, so each grid keeps its own type. LoadData resets it to "RDL" and switches it to
         /// "RPT" when the file name ends in RPT. It decides which export list is offered, whether
         /// the dashboard and mode rows appear, and which file type is read and exported.
         /// </summary>
-        private static string TYPE_EXTENSION = "RDL";
+        private string TYPE_EXTENSION = "RDL";
         #endregion  Utilities
 
         #region Variables
