@@ -138,7 +138,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             // An empty or null name skips the delete entirely.
             if (!string.IsNullOrEmpty(name))
             {
-                imos.Data.Model.Basisdaten.Griff.Delete(sqlConnect, name, temporary);
+                imos.Data.Model.Schubkasten.DR_Main.Delete(sqlConnect, name, temporary);
             }
         }
 
