@@ -343,8 +343,13 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     }
                     // Doubled backslashes are collapsed, which covers a system path ending in a
                     // backslash followed by "\Info". For example "C:\SYS\\Info\a.png" becomes
-                    // "C:\SYS\Info\a.png".
+                    // "C:\SYS\Info\a.png". A leading pair, as in a network share path, is kept.
+                    bool networkPath = pic.StartsWith(@"\\");
                     pic = pic.Replace(@"\\", @"\");
+                    if (networkPath)
+                    {
+                        pic = @"\" + pic;
+                    }
                     string pic_path = string.Empty;
                     // Any backslash marks the name as a path and it is used as given. A bare name
                     // such as "a.png" is looked up in the principles picture folder.
