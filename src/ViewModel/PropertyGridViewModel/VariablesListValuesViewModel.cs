@@ -164,12 +164,13 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         }
 
         /// <summary>
-        /// Writes every row under the new name without deleting anything, and leaves _name
-        /// unchanged. Each row's Name is overwritten, so a later Save stores them under the new
+        /// Writes every row under the new name without deleting anything, and makes it the
+        /// current _name. Each row's Name is overwritten, so a later Save stores them under the new
         /// name.
         /// </summary>
         public void SaveAs(string name)
         {
+            _name = name;
             foreach (VariablesListValuesItemViewModel item in VariablesValues)
             {
                 item.Name = name;
