@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Media;
@@ -79,6 +80,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         #endregion
 
         public bool IsImport { get; set; }
+
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         #region Constructor
         public VerbinderPropertyGridViewModel() : base()
@@ -173,8 +178,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 propertyList.Add(_groupGueltigkeitsinfo);
             }
             // In import mode the attribute and work-group sections are never built, so
-            // _groupMerkmale and _groupBearbeitungsgruppen are not set for this element; SaveData,
-            // SaveAs and the BESCHALG combo handler still call into them.
+            // _groupMerkmale and _groupBearbeitungsgruppen are not set for this element; SaveData
+            // and SaveAs leave them out then.
             if (!IsImport)
             {
                 FillGroupPropertyGroupMerkmale();
@@ -404,8 +409,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             // the update.
             if (_conndesc != null && _conndesc.Update() > 0)
             {
-                _groupMerkmale.Update();
-                _groupBearbeitungsgruppen.Update();
+                if (!IsImport)
+                {
+                    _groupMerkmale.Update();
+                    _groupBearbeitungsgruppen.Update();
+                }
                 _groupGueltigkeitsinfo.RefreshGroupProperties();
             }
         }
@@ -421,8 +429,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 _conndesc.Name = newname;
                 if (_conndesc.Insert() > 0)
                 {
-                    _groupMerkmale.SaveAs(newname);
-                    _groupBearbeitungsgruppen.SaveAs(newname);
+                    if (!IsImport)
+                    {
+                        _groupMerkmale.SaveAs(newname);
+                        _groupBearbeitungsgruppen.SaveAs(newname);
+                    }
                     if (_connAnimationList != null)
                     {
                         // Each animation and keyframe object is renamed in place and inserted as a
@@ -1131,12 +1142,21 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     // The Bitmap is decoded through System.Drawing and then converted into a WPF
                     // BitmapSource via an HBITMAP, because WPF cannot use a System.Drawing bitmap
                     // directly.
-                    System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(absolutePath);
-                    IntPtr bitmapIntPtr = bitmap.GetHbitmap();
-                    System.Windows.Int32Rect rect = System.Windows.Int32Rect.Empty;
-                    // Int32Rect.Empty makes the conversion take the whole bitmap rather than a
-                    // cropped region.
-                    res = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bitmapIntPtr, IntPtr.Zero, rect, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                    using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(absolutePath))
+                    {
+                        IntPtr bitmapIntPtr = bitmap.GetHbitmap();
+                        try
+                        {
+                            System.Windows.Int32Rect rect = System.Windows.Int32Rect.Empty;
+                            // Int32Rect.Empty makes the conversion take the whole bitmap rather than a
+                            // cropped region.
+                            res = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bitmapIntPtr, IntPtr.Zero, rect, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                        }
+                        finally
+                        {
+                            DeleteObject(bitmapIntPtr);
+                        }
+                    }
                 }
                 // zur Zeit geht das Laden, wenn die Datei nicht exisitert, nicht weiter!!
                 else
