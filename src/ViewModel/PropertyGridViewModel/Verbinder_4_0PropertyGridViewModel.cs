@@ -353,6 +353,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                         verbind.Type = newValue.Index;
                         FillEinstellungen();
                         break;
+                    case FIELD_ID.VISUALISIERUNGSGRAD:
+                        verbind.Visugrad = newValue.Key;
+                        break;
                 }
         }
 
