@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media;
@@ -641,11 +642,20 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     {
                         // Goes through a GDI bitmap so formats readable by System.Drawing can be
                         // shown as a WPF BitmapSource.
-                        System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(imagePathToDraw);
-                        IntPtr hBitmap = bmp.GetHbitmap();
-                        Int32Rect sourceRect = Int32Rect.Empty;
-                        result = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, sourceRect,
-                            BitmapSizeOptions.FromEmptyOptions());
+                        using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(imagePathToDraw))
+                        {
+                            IntPtr hBitmap = bmp.GetHbitmap();
+                            try
+                            {
+                                Int32Rect sourceRect = Int32Rect.Empty;
+                                result = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, sourceRect,
+                                    BitmapSizeOptions.FromEmptyOptions());
+                            }
+                            finally
+                            {
+                                DeleteObject(hBitmap);
+                            }
+                        }
                     }
                     else
                     {
@@ -758,6 +768,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         private static string _datPath;
         private static string _configPath;
         private static string _tempPath;
+
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Resolves a prefix case-insensitively and strips the separator after it. Example:
