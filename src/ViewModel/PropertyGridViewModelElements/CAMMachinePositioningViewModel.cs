@@ -104,12 +104,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         }
 
         /// <summary>
-        /// Only the grid's change state counts; picking a link in the combo box sets DataChanged
-        /// directly instead.
+        /// The grid's change state and the DataChanged flag set by picking a link in the combo box
+        /// both count.
         /// </summary>
         protected override bool GetDataChanged()
         {
-            bool dataChanged = false;
+            bool dataChanged = base.GetDataChanged();
 
             if (!dataChanged && _machinePositionCollection != null)
                 dataChanged = _machinePositionCollection.DataChanged;
