@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using ElementManagerControl.HelperClassen.FieldGenerators.Handler.Constraints;
 using ElementManagerControl.Services;
 using ElementManagerControl.Services.HistoryTree;
@@ -224,7 +225,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
                     DateTime dtValue;
                     // Text that parses as a date is stored as a DateTime; any other text, such as
                     // a variable, is stored as a string.
-                    if (value != null && DateTime.TryParse(value, out dtValue))
+                    if (value != null && (DateTime.TryParseExact(value, "dd.MM.yyyy HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out dtValue) || DateTime.TryParse(value, out dtValue)))
                     {
                         SetFunc(ImosData, dtValue);
                     }
