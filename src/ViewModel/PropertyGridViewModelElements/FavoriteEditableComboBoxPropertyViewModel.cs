@@ -171,9 +171,17 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 
                 SelectedItem = selectedItem;
 
-                // SetProperty gets the same _value that SetFunc may already have set; IsChanged is
-                // only ever turned on here, never off.
-                IsChanged |= SetProperty(ref _value, value, () => Value);
+                // Without SetFunc, _value already holds the new value, so the change is reported
+                // here instead of by SetProperty; IsChanged is only ever turned on, never off.
+                if (SetFunc == null && neuerWert)
+                {
+                    OnPropertyChanged(() => Value);
+                    IsChanged = true;
+                }
+                else
+                {
+                    IsChanged |= SetProperty(ref _value, value, () => Value);
+                }
 
                 FireOnSetValue(value, neuerWert);
             }
