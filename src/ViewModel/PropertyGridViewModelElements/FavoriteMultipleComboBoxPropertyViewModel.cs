@@ -189,7 +189,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
                 {
                     resultOfGetItems = tempResult;
                 }
-                else
+                else if (tempResult != null)
                 {
                     resultOfGetItems = resultOfGetItems.Concat(tempResult);
                 }
