@@ -93,6 +93,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 						// SetProperty below can detect a real change.
 						_value = Value;
 					}
+					string previousValue = _value;
 					if (SetFunc != null)
 					{
 						SetFunc(base.ImosData, value);
@@ -112,7 +113,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 							{
 								favoriteListType = (FavoriteListType)dataListElement.Data;
 							}
-							else
+							else if (GetFavoriteTypeByName != null)
 							{
 								favoriteListType = (FavoriteListType)GetFavoriteTypeByName(value);
 							}
@@ -129,6 +130,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
 					SelectedItem = dataListElement;
 					// IsChanged stays true once set; a later unchanged assignment does not clear
 					// it.
+					_value = previousValue;
 					IsChanged = (SetProperty(ref _value, value, () => Value) || IsChanged);
 					// Cleared so the context menu is rebuilt for the new value.
 					ContextMenuItems = null;
