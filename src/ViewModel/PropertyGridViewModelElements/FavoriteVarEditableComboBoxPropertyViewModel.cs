@@ -267,8 +267,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
                     return;
                 }
                 // With SetFunc the value goes to the data object; otherwise it goes into _value.
-                // In that case SetProperty below sees no difference and reports no change unless
-                // IsChanged was already set.
+                // In that case the previous _value is put back before SetProperty below, so the
+                // change is detected and reported.
+                var previousValue = _value;
                 if (SetFunc != null)
                 {
                     SetFunc(this.ImosData, value);
@@ -297,6 +298,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
                     }
                 }
                 SelectedItem = data;
+                if (SetFunc == null) _value = previousValue;
                 // Combined with OR so an earlier change is not reset by a later set that changes
                 // nothing.
                 IsChanged = SetProperty(ref _value, value, () => Value) || IsChanged;
