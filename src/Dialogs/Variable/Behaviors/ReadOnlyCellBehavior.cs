@@ -91,9 +91,16 @@ namespace ElementManagerControl.Dialogs.Variable.Behaviors
         private void _control_Unloaded(object sender, RoutedEventArgs e)
         {
             _control.Unloaded -= _control_Unloaded;
+            _control.Loaded += _control_Loaded;
 
             _control.BeginningEdit -= _control_BeginningEdit;
             _control.CellEditEnded -= _control_CellEditEnded;
+        }
+
+        private void _control_Loaded(object sender, RoutedEventArgs e)
+        {
+            _control.Loaded -= _control_Loaded;
+            Attach();
         }
 
         /// <summary>
