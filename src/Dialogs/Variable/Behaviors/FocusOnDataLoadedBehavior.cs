@@ -45,8 +45,8 @@ namespace ElementManagerControl.Dialogs.Variable.Behaviors
         }
 
         /// <summary>
-        /// Only DataLoaded is needed. Unloaded removes both handlers, and focus is not set again
-        /// after a reload that happens once the control has unloaded.
+        /// Only DataLoaded is needed. Unloaded removes both handlers, and they are attached again
+        /// when the control is loaded again.
         /// </summary>
         private void Attach()
         {
@@ -58,6 +58,13 @@ namespace ElementManagerControl.Dialogs.Variable.Behaviors
         {
             _control.Unloaded -= _control_Unloaded;
             _control.DataLoaded -= _control_DataLoaded;
+            _control.Loaded += _control_Loaded;
+        }
+
+        private void _control_Loaded(object sender, RoutedEventArgs e)
+        {
+            _control.Loaded -= _control_Loaded;
+            Attach();
         }
 
         private void _control_DataLoaded(object sender, EventArgs e)
