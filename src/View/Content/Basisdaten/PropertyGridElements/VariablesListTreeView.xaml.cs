@@ -123,8 +123,7 @@ namespace ElementManagerControl.View.Content.Basisdaten.PropertyGridElements
 
             if (e.OldSortingState == Telerik.Windows.Controls.SortingState.Descending)
             {
-                // Descending -> None: the header shows no arrow, yet the column is still added
-                // ascending as secondary sort, so rows do not fall back to an unsorted order.
+                // Descending -> None: the header shows no arrow and only the sticky sort remains.
                 e.NewSortingState = Telerik.Windows.Controls.SortingState.None;
                 e.DataControl.SortDescriptors.Clear();
 
@@ -132,12 +131,6 @@ namespace ElementManagerControl.View.Content.Basisdaten.PropertyGridElements
                 {
                     Column = e.DataControl.Columns["StickyString"],
                     SortDirection = System.ComponentModel.ListSortDirection.Descending
-                });
-
-                e.DataControl.SortDescriptors.Add(new ColumnSortDescriptor
-                {
-                    Column = e.Column,
-                    SortDirection = System.ComponentModel.ListSortDirection.Ascending
                 });
             }
             else if (e.OldSortingState == Telerik.Windows.Controls.SortingState.None)
