@@ -143,9 +143,7 @@ namespace ElementManagerControl.Dialogs.VariableDesignSpecs.View
                 e.NewSortingState = Telerik.Windows.Controls.SortingState.Ascending;
                 e.DataControl.SortDescriptors.Clear();
                 e.DataControl.SortDescriptors.Add(new ColumnSortDescriptor() { Column = e.DataControl.Columns["StickyString"], SortDirection = System.ComponentModel.ListSortDirection.Descending });
-                // Sorting state reads Ascending here but the descriptor sorts the column
-                // descending; the descriptors, not the state, decide the order.
-                e.DataControl.SortDescriptors.Add(new ColumnSortDescriptor() { Column = e.Column, SortDirection = System.ComponentModel.ListSortDirection.Descending });
+                e.DataControl.SortDescriptors.Add(new ColumnSortDescriptor() { Column = e.Column, SortDirection = System.ComponentModel.ListSortDirection.Ascending });
             }
             else
             {
