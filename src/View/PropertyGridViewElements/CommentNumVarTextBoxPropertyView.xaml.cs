@@ -103,7 +103,7 @@ namespace ElementManagerControl.View.PropertyGridViewElements
         private void textBox_ContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
             // Set before the early return, so SelectAllText is held back whenever a context menu
-            // is opening.
+            // is opening; cleared again when the menu is suppressed.
             showingContextMenu = true;
 
             if (!(this.DataContext is BasePropertyViewModel context)) return;
@@ -116,6 +116,7 @@ namespace ElementManagerControl.View.PropertyGridViewElements
             }
             else
             {
+                showingContextMenu = false;
                 e.Handled = true;
             }
         }
