@@ -76,6 +76,7 @@ namespace ElementManagerControl.View.PropertyGridViewElements
                 else
                 {
                     // Suppresses the menu when the view model hides it.
+                    showingContextMenu = false;
                     e.Handled = true;
                 }
             }
