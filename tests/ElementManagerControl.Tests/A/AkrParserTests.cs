@@ -24,6 +24,16 @@ namespace ElementManagerControl.Tests
         }
 
         [Fact]
+        public void ParseValues_StopsAtTheSectionsOwnEnd()
+        {
+            string path = WriteAkr("SECTION SECT_BT_DIM,\nNAME Front,\nEOS,\nSECTION SECT_OTHER,\nNAME Other,\nEOS,\n");
+            var parser = new AkrParser { FilePath = path };
+
+            Assert.Equal(new[] { "Front" }, parser.ParseValues("SECT_BT_DIM", "NAME"));
+            File.Delete(path);
+        }
+
+        [Fact]
         public void MissingFileAndMissingSection_Throw()
         {
             Assert.Throws<AkrNotFoundException>(() => new AkrParser { FilePath = Path.Combine(Path.GetTempPath(), "none.akr") }.ParseValues());
