@@ -258,7 +258,7 @@ namespace HelperClassen.XML_Article
                 if (xmlNode.NodeType == XmlNodeType.Element)
                 {
                     // Diese Node JetztAuswerten
-                    if (xmlNode.Document.Root.Attributes() != null)
+                    if (((XElement)xmlNode).Attributes() != null)
                     {
                         XElement elemeint = (XElement)xmlNode;
                         foreach (XAttribute xatrib in elemeint.Attributes())
