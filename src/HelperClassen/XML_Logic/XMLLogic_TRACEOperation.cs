@@ -55,7 +55,7 @@ namespace HelperClassen.XML_Logic
         }
         public override string GetLogicAsXML(string strVersatz)
         {
-            return string.Format ("{0}<{1}>\"{2}\"</{1}>\n", strVersatz, XMLLogicConstant.IMOS_XML_LOGIC_TRACE, m_strOriginalText);
+            return string.Format ("{0}<{1}>\"{2}\"</{1}>\n", strVersatz, XMLLogicConstant.IMOS_XML_LOGIC_TRACE, System.Security.SecurityElement.Escape(m_strOriginalText));
         }
         public override void CopyFrom(XMLLogic_BasisOperation pSource)
         {
