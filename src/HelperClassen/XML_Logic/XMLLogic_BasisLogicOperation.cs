@@ -242,8 +242,8 @@ namespace HelperClassen.XML_Logic
                     break;
             }
 
-            strTmp = string.Format("{0}<{1} {2}=\"{3}\" {4}=\"{5}\" />\n", strVersatz, strTag, XMLLogicConstant.IMOS_XML_LOGIC_PARAM_EXPR1, m_strExpr1,
-                XMLLogicConstant.IMOS_XML_LOGIC_PARAM_EXPR2, m_strExpr2);
+            strTmp = string.Format("{0}<{1} {2}=\"{3}\" {4}=\"{5}\" />\n", strVersatz, strTag, XMLLogicConstant.IMOS_XML_LOGIC_PARAM_EXPR1, System.Security.SecurityElement.Escape(m_strExpr1),
+                XMLLogicConstant.IMOS_XML_LOGIC_PARAM_EXPR2, System.Security.SecurityElement.Escape(m_strExpr2));
 
             return strTmp;
         }
