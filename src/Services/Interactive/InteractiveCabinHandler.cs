@@ -62,17 +62,17 @@ namespace ElementManagerControl.Services.Interactive
             string result = string.Empty;
             if (data.Konsttyp == EinzelteilePropertyGridViewModel.TRAVERSE)
             {
-                // Traverse data is looked up by the cabinet's name; the result is used without a
-                // null check.
+                // Traverse data is looked up by the cabinet's name; a missing traverse gives an
+                // empty name.
                 Traverse traverse = TraverseData.Get(data.Name);
 
                 // The front value takes priority; the back value is only used when the front one
                 // is null or empty.
-                if (!string.IsNullOrEmpty(traverse.Kms_Vorne))
+                if (traverse != null && !string.IsNullOrEmpty(traverse.Kms_Vorne))
                 {
                     result = traverse.Kms_Vorne;
                 }
-                else if (!string.IsNullOrEmpty(traverse.Kms_Hinten))
+                else if (traverse != null && !string.IsNullOrEmpty(traverse.Kms_Hinten))
                 {
                     result = traverse.Kms_Hinten;
                 }
