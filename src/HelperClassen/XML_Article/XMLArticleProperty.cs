@@ -705,28 +705,20 @@ namespace HelperClassen.XML_Article
             if (String.Compare(Value, "$" + XMLConstant.IMOS_XML_ZONE_WIDTH, StringComparison.InvariantCultureIgnoreCase) == 0)
             {
                 // Convert.ToString uses the current culture, so the decimal separator may be a
-                // comma. The '.' trim below then does not apply.
+                // comma. It writes no trailing zeros after the separator, so 600 stays "600".
                 strValue = Convert.ToString(m_dZoneWidth); 
-                // Trailing zeros are trimmed even without a decimal point. Example: a width of 600
-                // gives "6", and 0 gives "".
-                strValue = strValue.TrimEnd(new char[] { '0' } ); 
-                strValue = strValue.TrimEnd(new char[] { '.' } ); 
             }
             // Für Zonengröße muss hier eine Sonderbehandlung
             // eingefügt werden
             if (String.Compare(Value, "$" + XMLConstant.IMOS_XML_ZONE_HEIGHT, StringComparison.InvariantCultureIgnoreCase) == 0)
             {
                 strValue = Convert.ToString(m_dZoneHeght);
-                strValue = strValue.TrimEnd(new char[] { '0' });
-                strValue = strValue.TrimEnd(new char[] { '.' });
             }
             // Für Zonengröße muss hier eine Sonderbehandlung
             // eingefügt werden
             if (String.Compare(Value, "$" + XMLConstant.IMOS_XML_ZONE_DEPTH, StringComparison.InvariantCultureIgnoreCase) == 0)
             {
                 strValue = Convert.ToString(m_dZoneDepth);
-                strValue = strValue.TrimEnd(new char[] { '0' });
-                strValue = strValue.TrimEnd(new char[] { '.' });
             }
             // Für Zonengröße muss hier eine Sonderbehandlung
             // eingefügt werden
