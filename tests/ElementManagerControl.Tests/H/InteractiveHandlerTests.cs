@@ -49,6 +49,16 @@ namespace ElementManagerControl.Tests
         }
 
         [Fact]
+        public void Preview_OfADoorWhoseSingleDoorIsMissing_DrawsNoName()
+        {
+            ImosTableStore.Table("DOOR").AddRow("NAME", "Door without single", "TUER_L", "Missing");
+            var door = new Door(null);
+            door.Read("Door without single");
+
+            Assert.Equal(string.Empty, DrawnName(new InteractiveDoorHandler(door)));
+        }
+
+        [Fact]
         public void Factory_PicksTheHandlerOfTheRecordBehindAVariable()
         {
             var factory = new InteractiveControlHandlerFactory();
