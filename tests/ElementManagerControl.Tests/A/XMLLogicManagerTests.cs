@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using HelperClassen.XML_Article;
 using HelperClassen.XML_Logic;
@@ -44,6 +45,24 @@ namespace ElementManagerControl.Tests
             tree.FindProperty("WIDTH").Value = "700";
             manager.Run(true);
             Assert.Equal("350", tree.FindProperty("DEPTH").Value);
+        }
+
+        [Fact]
+        public void Run_AddsElevenFields()
+        {
+            string fields = string.Concat(Enumerable.Range(0, 11).Select(i => "<EDITBOX name=\"P" + i + "\" default=\"1\" />"));
+            string sum = string.Join("+", Enumerable.Range(0, 11).Select(i => "FIELD(P" + i + ").VALUE"));
+            XElement root = XDocument.Parse("<ARTICLE><PARAFOLDER name=\"ROOT\">" + fields + "<EDITBOX name=\"SUM\" default=\"0\" /></PARAFOLDER>"
+                + "<LOGIC><COMMAND>\"FIELD(SUM).VALUE=CALC(" + sum + ")\"</COMMAND></LOGIC></ARTICLE>").Root;
+
+            var tree = new XMLArticleFolderTree();
+            tree.LoadFromXML(root.Element("PARAFOLDER"));
+            var manager = new XMLLogic_Manager { ShowError = false };
+            Assert.True(manager.ReadLogicFromXML(root.Element("LOGIC")));
+            manager.InitializeProperty(tree);
+
+            manager.Run(true);
+            Assert.Equal("11", tree.FindProperty("SUM").Value);
         }
     }
 }
