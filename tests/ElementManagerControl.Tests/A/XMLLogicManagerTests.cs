@@ -64,5 +64,22 @@ namespace ElementManagerControl.Tests
             manager.Run(true);
             Assert.Equal("11", tree.FindProperty("SUM").Value);
         }
+
+        [Fact]
+        public void Run_FillsALinearDivisionWithFieldsWhoseNamesStartAlike()
+        {
+            XElement root = XDocument.Parse("<ARTICLE><PARAFOLDER name=\"ROOT\">"
+                + "<EDITBOX name=\"W\" default=\"100\" /><EDITBOX name=\"W2\" default=\"200\" /><EDITBOX name=\"DIV\" default=\"\" />"
+                + "</PARAFOLDER><LOGIC><COMMAND>\"FIELD(DIV).VALUE=LIN_DIV($W:$W2)\"</COMMAND></LOGIC></ARTICLE>").Root;
+
+            var tree = new XMLArticleFolderTree();
+            tree.LoadFromXML(root.Element("PARAFOLDER"));
+            var manager = new XMLLogic_Manager { ShowError = false };
+            Assert.True(manager.ReadLogicFromXML(root.Element("LOGIC")));
+            manager.InitializeProperty(tree);
+
+            manager.Run(true);
+            Assert.Equal("100:200", tree.FindProperty("DIV").Value);
+        }
     }
 }
