@@ -50,6 +50,9 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 		{
 			base.Deinitialize();
 
+			// If loading left _rowCollection null, no handler was attached and there are no rows.
+			if (_rowCollection == null)
+				return;
 			_rowCollection.CollectionChanged -= _rowCollection_CollectionChanged;
 			foreach (FloorDimensioningItemViewModel r in RowCollection)
 			{
@@ -86,6 +89,8 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 
 				newRow = new FloorDimensioningItemViewModel(this, newFloorDimensioningItem);
 				newRow.IsExpanded = true;
+				newRow.OnArrowUpButtonClick += ArrowUpButtonClickEvent;
+				newRow.OnArrowDownButtonClick += ArrowDownButtonClickEvent;
 
 				// Adding the row raises CollectionChanged, which renumbers all rows. The new row
 				// therefore gets LNum equal to the new count.
@@ -248,7 +253,9 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 				}
 				while (RowCollection.Count < copyPasteValues.Count)
 				{
-					CreateNew();
+					// CreateNew logs and swallows failures; a call that adds no row ends the loop.
+					if (CreateNew() == null)
+						break;
 				}
 				WPFFramework.ViewModel.CopyPasteFunctionality.SetCopyPasteValuesWithRowIds(copyPasteValues, () => RowCollection, null);
 			}
