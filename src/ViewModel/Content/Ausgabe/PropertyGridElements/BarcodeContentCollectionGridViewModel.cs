@@ -456,9 +456,13 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                         }
 
                         currentCount = FileNameCollection.Count;
+                        // AddNewItem logs and swallows failures, so a call that adds no row ends
+                        // the paste here.
                         while (currentCount < rowCount)
                         {
                             AddNewItem();
+                            if (FileNameCollection.Count == currentCount)
+                                return;
                             currentCount = FileNameCollection.Count;
                         }
 
