@@ -172,13 +172,13 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
                     // record. The static deletes below also clear, by name, the lines and
                     // attributes that belong to the style.
                     var numDeleted = _dimElev.Delete();
-                    DimElev.Delete(_sqlConnect, Name);
-                    DimElevLines.Delete(_sqlConnect, Name);
-                    DimElevAtt.Delete(_sqlConnect, Name);
+                    DimElev.Delete(_sqlConnect, _dimElev.Name);
+                    DimElevLines.Delete(_sqlConnect, _dimElev.Name);
+                    DimElevAtt.Delete(_sqlConnect, _dimElev.Name);
 
                     if (numDeleted > 0)
                     {
-                        _favouriteList.RemoveFavourite(EnumShare.FavoriteListType.ELEVATION_LINE, Name);
+                        _favouriteList.RemoveFavourite(EnumShare.FavoriteListType.ELEVATION_LINE, _dimElev.Name);
                         result = true;
                     }
                 }
