@@ -141,7 +141,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             {
                 if (_docmanPrinciples.Delete() > 0)
                 {
-                    _favouriteList.RemoveFavourite(FavoriteListType.STDAT_DOCMAN, Name);
+                    _favouriteList.RemoveFavourite(FavoriteListType.STDAT_DOCMAN, _docmanPrinciples.Name);
                     result = true;
                 }
             }
