@@ -31,5 +31,27 @@ namespace ElementManagerControl.Tests
                 ImosTableStore.Clear();
             }
         }
+
+        [Fact]
+        public void MappingRules_MovedDown_AreNumberedInTheirNewOrder()
+        {
+            ImosTableStore.Clear();
+            try
+            {
+                ImosTableStore.Table("CMSDATAMAPPINGITEM")
+                    .AddRow("NAME", "R1", "DATAMAPPINGPRICIPLE", "P1", "TYPE", 1, "SEQUENCE", 1, "PARAM1", "A")
+                    .AddRow("NAME", "R2", "DATAMAPPINGPRICIPLE", "P1", "TYPE", 1, "SEQUENCE", 2, "PARAM1", "B");
+                var grid = new FertigungsneutraleDatenGridViewModel("P1", 1);
+
+                grid.ItemElementList[0].ArrowDownButtonClick.Execute(null);
+
+                Assert.Equal(new[] { "B", "A" }, grid.ItemElementList.Select(row => row.SourceItemName).ToArray());
+                Assert.Equal(new[] { 1, 2 }, grid.ItemElementList.Select(row => row.Number).ToArray());
+            }
+            finally
+            {
+                ImosTableStore.Clear();
+            }
+        }
     }
 }
