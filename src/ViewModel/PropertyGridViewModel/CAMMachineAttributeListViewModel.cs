@@ -979,13 +979,13 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     CAMAttributeDynamicData dynamicData = item.Value;
                     InsertDynamicDataIntoGroupProperty(this.Properties, dynamicData, _xmlArticle);
                 }
-
-                // The logic manager is started only after all parameters have been added. The
-                // change handler is then called once, so the logic runs on the initial values and
-                // the fields are brought in line.
-                _xmlArticle.InitialiseLogicManager();
-                OnXMLDynamicValueChange(null, null);
             }
+
+            // The logic manager is started only after all parameters have been added. The
+            // change handler is then called once, so the logic runs on the initial values and
+            // the fields are brought in line.
+            _xmlArticle.InitialiseLogicManager();
+            OnXMLDynamicValueChange(null, null);
         }
 
 
