@@ -44,5 +44,25 @@ namespace ElementManagerControl.Tests
                 ImosTableStore.Clear();
             }
         }
+
+        [Fact]
+        public void ProgramNameRow_WithOnlyItsNumberEdited_CountsAsChanged()
+        {
+            ImosTableStore.Clear();
+            try
+            {
+                ImosTableStore.Table(Table)
+                    .AddRow("MACHINE", "M1", "SEQUENCENUM", 1, "ATTRIBUTETYPE", 0, "ATTRIBUTE", "A")
+                    .AddRow("MACHINE", "M1", "SEQUENCENUM", 2, "ATTRIBUTETYPE", 1, "ATTRIBUTE", "B");
+
+                var grid = new CAMMachineProgramNameCollectionViewModel("M1");
+                grid.ProgramNameCollection[1].Number = "5";
+                Assert.True(grid.DataChanged);
+            }
+            finally
+            {
+                ImosTableStore.Clear();
+            }
+        }
     }
 }
