@@ -181,13 +181,13 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         }
 
         /// <summary>
-        /// Only the rows count here; the DataChanged flag set by list changes and IsLinked is not
-        /// read, unlike the program-name collection.
+        /// The DataChanged flag set by list changes and IsLinked counts, and so does any changed
+        /// row.
         /// </summary>
         protected override bool GetDataChanged()
         {
-            bool dataChanged = false;
-            if (PositioningCollection != null)
+            bool dataChanged = base.GetDataChanged();
+            if (!dataChanged && PositioningCollection != null)
             {
                 foreach (CAMWorkflowPositioningItemViewModel _item in PositioningCollection)
                 {
