@@ -459,14 +459,14 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel.CAMWorkflows
 
 
     /// <summary>
-    /// The row counts as changed if any child editor is; the row's own DataChanged flag is not
-    /// checked here. The first true result ends the check.
+    /// The row counts as changed if its own DataChanged flag is set or any child editor is
+    /// changed. The first true result ends the check.
     /// </summary>
     protected override bool GetDataChanged()
     {
-      bool changed = false;
+      bool changed = base.GetDataChanged();
 
-      if (_conditionsDataFilterViewModel != null)
+      if (_conditionsDataFilterViewModel != null && !changed)
         changed = _conditionsDataFilterViewModel.DataChanged;
 
       if (_workflowOperationCollection != null && !changed)
