@@ -193,9 +193,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel.CAMWorkflows
     protected override bool GetDataChanged()
     {
 
-      bool changed = false;
+      bool changed = base.GetDataChanged();
 
-      if (_workflowPositionCollection != null)
+      if (_workflowPositionCollection != null && !changed)
         changed = _workflowPositionCollection.DataChanged;
       // The output grid is used without a null check; the constructor always creates it.
       if (!changed)
