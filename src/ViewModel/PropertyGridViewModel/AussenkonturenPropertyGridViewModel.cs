@@ -636,12 +636,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                         Value = String.IsNullOrEmpty(item.Slendia) ? item.Lendia.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) : item.Slendia
                     });
 
-                    // Unlike its neighbours, this entry falls back to the same empty string
-                    // instead of a numeric value.
                     paramsList.Add(new InteractiveControlProperty()
                     {
                         Key = leadStringForElement + "].SLENRAD",
-                        Value = String.IsNullOrEmpty(item.Slenrad) ? item.Slenrad.ToString() : item.Slenrad
+                        Value = String.IsNullOrEmpty(item.Slenrad) ? (item.Lendia / 2).ToString(System.Globalization.NumberFormatInfo.InvariantInfo) : item.Slenrad
                     });
 
                     paramsList.Add(new InteractiveControlProperty()
