@@ -721,8 +721,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         /// </summary>
         private void RefreshElementValues()
         {
-            // Requires _elements to be set. Called before elements exist, or after they are
-            // destroyed, this throws.
+            // Does nothing while no elements exist, for example in import mode.
+            if (_elements == null)
+            {
+                return;
+            }
             foreach (var item in _elements)
             {
                 item.RefreshGroupProperties();
@@ -894,6 +897,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         {
 
             _listChanged.Clear();
+            if (_elements == null)
+            {
+                return;
+            }
             foreach (KonturPropertyGridViewModel item in _elements)
             {
                 IList<Values> valuesList = new List<Values>();
