@@ -283,10 +283,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 			GroupVerbinder.Label = Translate(9016, "Verbinder");
 			GroupVerbinder.Image = ResourceHelper.GetImageSourceFromConstantResource(ImageResources.STDAT_GROUP_VERBINDER);
 
-			// The group is returned only when both the part and its connector list exist;
+			// The group is returned only when the part and a connector row exist;
 			// otherwise null is returned and the caller leaves the connector group out of the
 			// grid.
-			if (Cabin != null && CpConnlist != null)
+			if (Cabin != null && CpConnlist != null && CpConnlist.Count() > 0)
 			{
 				VerbinderBodenProperties = new ObservableCollection<BasePropertyViewModel>();
 				var bCheckbox = this.CreateCheckBox(19765, "Dieselbe Verbindungssituation für alle Kanten",
@@ -294,9 +294,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 				VerbinderBodenProperties.Add(bCheckbox);
 
 				// Index 1 of the connector list feeds the upper connector and index 0 the lower
-				// one, so the list must hold at least two entries or ElementAt throws.
+				// one; without a second entry the upper one is bound to the cabin, as in the base.
 				VebinderBoden = this.CreateFavoriteEditableComboBox(751, "oben",
-					FIELD_ID.VERBINDER_OBEN, CpConnlist.ElementAt(1), EnumShare.FavoriteListType.VERBINDER);
+					FIELD_ID.VERBINDER_OBEN, CpConnlist.Count() > 1 ? CpConnlist.ElementAt(1) : (IimosData)Cabin, EnumShare.FavoriteListType.VERBINDER);
 				VerbinderBodenProperties.Add(VebinderBoden);
 
 				VebinderUnten = this.CreateFavoriteEditableComboBox(752,
