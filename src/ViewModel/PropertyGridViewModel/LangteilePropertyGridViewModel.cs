@@ -699,9 +699,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         /// <summary>
         /// Resolves a drawing name to a file and loads it. A leading "&lt;SYS&gt;" becomes the
-        /// system path, and double backslashes are collapsed. A name with no backslash is looked up
-        /// under Info\Principles, so "a.png" becomes _articlepicpath + "a.png". The result is null
-        /// for an empty name, a missing file or a load error; errors are only logged.
+        /// system path, and double backslashes are collapsed; a leading pair, as in a network path,
+        /// is kept. A name with no backslash is looked up under Info\Principles, so "a.png" becomes
+        /// _articlepicpath + "a.png". The result is null for an empty name, a missing file or a load
+        /// error; errors are only logged.
         /// </summary>
         public BitmapImage ShowImage(string pic)
         {
@@ -715,7 +716,12 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     {
                         pic = pic.Replace("<SYS>", _imossyspath);
                     }
+                    bool isNetworkPath = pic.StartsWith("\\\\");
                     pic = pic.Replace("\\\\", "\\");
+                    if (isNetworkPath)
+                    {
+                        pic = "\\" + pic;
+                    }
                     string fpath = string.Empty;
                     if (pic.Contains("\\"))
                     {
