@@ -1200,7 +1200,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
             // is cleared, including the multi-element tables.
             if (!string.IsNullOrEmpty(name))
             {
-                Griff.Delete(sqlConnect, name, temporary);
                 Kms.Delete(sqlConnect, name, false);
                 KmsBearbCollection.DeleteAllConnections(sqlConnect, name);
                 KmsConnectionsCollection.DeleteAllConnections(sqlConnect, name);
