@@ -1,4 +1,5 @@
 using System.IO;
+using System.Xml.Linq;
 using HelperClassen.XML_Article;
 using Xunit;
 
@@ -52,6 +53,17 @@ namespace ElementManagerControl.Tests
             article.LoadFromXML(Path.Combine(Path.GetTempPath(), "no such layout " + System.Guid.NewGuid() + ".xml"));
 
             Assert.Empty(article.ArticleTree.TreeList.NodeList);
+        }
+
+        [Fact]
+        public void ComboboxItem_MissingAttributes_StayEmpty()
+        {
+            var combo = new XMLArticleComboboxProperty();
+            combo.LoadFromXML(XElement.Parse("<COMBOBOX name=\"DOOR\"><ITEM name=\"L\" label=\"Left\" image1=\"l.png\" info=\"hinge left\" /><ITEM name=\"R\" /></COMBOBOX>"));
+
+            Assert.Equal("", combo.GuiLabelList[1]);
+            Assert.Equal("", combo.GetImage1(1));
+            Assert.Equal("", combo.GetInfoFromValue("R"));
         }
     }
 }

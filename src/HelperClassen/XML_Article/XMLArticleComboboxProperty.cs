@@ -505,18 +505,18 @@ public class XMLArticleComboboxProperty : XMLArticleProperty
             }
             if (((XElement)xmlNode).Nodes().HasNodeChilds())
             {
-                // These defaults are declared outside the item loop, so an item missing an
-                // attribute inherits the previous item's value.
-                string strName = string.Empty;
-                string strLabel = string.Empty;
-                string strImage1 = string.Empty;
-                string strImage2 = string.Empty;
-                string strInfo = string.Empty;
-                string strInfo1 = string.Empty;
-                string strInfo2 = string.Empty;
-                string strVisible = "TRUE";
                 foreach (XElement itemElement in ((XElement)xmlNode).Elements())
                 {
+                    // The defaults are set anew for each item, so an item missing an attribute
+                    // gets the default and not the previous item's value.
+                    string strName = string.Empty;
+                    string strLabel = string.Empty;
+                    string strImage1 = string.Empty;
+                    string strImage2 = string.Empty;
+                    string strInfo = string.Empty;
+                    string strInfo1 = string.Empty;
+                    string strInfo2 = string.Empty;
+                    string strVisible = "TRUE";
                     if (string.Compare(itemElement.Name.LocalName, XMLConstant.IMOS_VAR_COMBOBOX_ITEM, StringComparison.InvariantCultureIgnoreCase) != 0)
                     {
                         continue;
