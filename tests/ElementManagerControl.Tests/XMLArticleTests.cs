@@ -65,5 +65,18 @@ namespace ElementManagerControl.Tests
             Assert.Equal("", combo.GetImage1(1));
             Assert.Equal("", combo.GetInfoFromValue("R"));
         }
+
+        [Fact]
+        public void Combobox_WrittenXml_ReadsBackWithAmpersandAndQuote()
+        {
+            var combo = new XMLArticleComboboxProperty();
+            combo.LoadFromXML(XElement.Parse("<COMBOBOX name=\"EDGE\"><ITEM name=\"A&amp;B\" label=\"2&quot; &lt;thin&gt;\" /></COMBOBOX>"));
+
+            var read = new XMLArticleComboboxProperty();
+            read.LoadFromXML(XElement.Parse(combo.GetXMLTag(string.Empty)));
+
+            Assert.Equal("A&B", read.ComboList[0]);
+            Assert.Equal("2\" <thin>", read.GuiLabelList[0]);
+        }
     }
 }

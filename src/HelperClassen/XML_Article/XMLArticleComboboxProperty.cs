@@ -404,37 +404,36 @@ public class XMLArticleComboboxProperty : XMLArticleProperty
 
     private string GetXMLItem(int iIndex, string strEinrueckung)
     {
-        // Values are inserted without XML escaping, so a quote or '<' in an item produces invalid
-        // XML.
-        string strXml = string.Format("{0}<{1} {2}=\"{3}\" {4}=\"{5}\"", strEinrueckung, XMLConstant.IMOS_VAR_COMBOBOX_ITEM, XMLConstant.IMOS_VAR_NAME, m_ComboListe[iIndex], XMLConstant.IMOS_VAR_LABEL, m_GuiLabelListe[iIndex]);
+        // Values are XML-escaped, so a quote, '&' or '<' in an item reads back unchanged.
+        string strXml = string.Format("{0}<{1} {2}=\"{3}\" {4}=\"{5}\"", strEinrueckung, XMLConstant.IMOS_VAR_COMBOBOX_ITEM, XMLConstant.IMOS_VAR_NAME, System.Security.SecurityElement.Escape(m_ComboListe[iIndex]), XMLConstant.IMOS_VAR_LABEL, System.Security.SecurityElement.Escape(m_GuiLabelListe[iIndex]));
         if (m_Image1Liste != null && m_Image1Liste[iIndex] != null && m_Image1Liste[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_IMAGE1, m_Image1Liste[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_IMAGE1, System.Security.SecurityElement.Escape(m_Image1Liste[iIndex]));
             strXml += strAttribute;
         }
         if (m_Image2Liste != null && m_Image2Liste[iIndex] != null && m_Image2Liste[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_IMAGE2, m_Image2Liste[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_IMAGE2, System.Security.SecurityElement.Escape(m_Image2Liste[iIndex]));
             strXml += strAttribute;
         }
         if (m_InfoListe != null && m_InfoListe[iIndex] != null && m_InfoListe[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_INFO, m_InfoListe[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_INFO, System.Security.SecurityElement.Escape(m_InfoListe[iIndex]));
             strXml += strAttribute;
         }
         if (m_VisibleListe != null && m_VisibleListe[iIndex] != null && m_VisibleListe[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_VISIBLE, m_VisibleListe[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_VISIBLE, System.Security.SecurityElement.Escape(m_VisibleListe[iIndex]));
             strXml += strAttribute;
         }
         if (m_Info1_Liste != null && m_Info1_Liste[iIndex] != null && m_Info1_Liste[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_INFO1, m_Info1_Liste[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_INFO1, System.Security.SecurityElement.Escape(m_Info1_Liste[iIndex]));
             strXml += strAttribute;
         }
         if (m_Info2_Liste != null && m_Info2_Liste[iIndex] != null && m_Info2_Liste[iIndex].Length > 0)
         {
-            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_INFO2, m_Info2_Liste[iIndex]);
+            string strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_INFO2, System.Security.SecurityElement.Escape(m_Info2_Liste[iIndex]));
             strXml += strAttribute;
         }
         return strXml + "/>\n";
@@ -447,22 +446,22 @@ public class XMLArticleComboboxProperty : XMLArticleProperty
         strXml += strAttribute;
         if (ValueType != null && ValueType.Length > 0)
         {
-            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_VALUETYPE, ValueType);
+            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_VALUETYPE, System.Security.SecurityElement.Escape(ValueType));
             strXml += strAttribute;
         }
         if (Dim != null && Dim.Length > 0)
         {
-            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_DIM, Dim);
+            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_DIM, System.Security.SecurityElement.Escape(Dim));
             strXml += strAttribute;
         }
         if (m_strMin != null && m_strMin.Length > 0)
         {
-            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_MIN, m_strMin);
+            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_MIN, System.Security.SecurityElement.Escape(m_strMin));
             strXml += strAttribute;
         }
         if (m_strMax != null && m_strMax.Length > 0)
         {
-            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_MAX, m_strMax);
+            strAttribute = string.Format(" {0}=\"{1}\"", XMLConstant.IMOS_VAR_MAX, System.Security.SecurityElement.Escape(m_strMax));
             strXml += strAttribute;
         }
         strXml += ">\n";
