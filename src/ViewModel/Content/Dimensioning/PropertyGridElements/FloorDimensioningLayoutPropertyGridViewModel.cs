@@ -17,7 +17,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 	public class FloorDimensioningLayoutPropertyGridViewModel : GridRowItemViewModel
 	{
 		private bool _enabled = true;
-		private ObservableCollection<FloorDimensioningItemViewModel> _rowCollection;
+		private ObservableCollection<FloorDimensioningItemViewModel> _rowCollection = new ObservableCollection<FloorDimensioningItemViewModel>();
 
 		public bool Enabled
 		{
@@ -36,7 +36,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 		{
 			Name = name;
 			// FillPropertyGrid only assigns RowCollection when loading succeeds. If loading
-			// throws, _rowCollection stays null and the change handler below is not attached.
+			// throws, _rowCollection stays the empty list it starts as.
 			FillPropertyGrid(name);
 
 			if (_rowCollection != null)
@@ -50,7 +50,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 		{
 			base.Deinitialize();
 
-			// If loading left _rowCollection null, no handler was attached and there are no rows.
+			// A null _rowCollection has no handler to detach and no rows to dispose.
 			if (_rowCollection == null)
 				return;
 			_rowCollection.CollectionChanged -= _rowCollection_CollectionChanged;
