@@ -156,7 +156,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 costCenterCollection.FillimosDataCollection();
                 var costCenterList = costCenterCollection.GetCostcenterNameList() as ObservableCollection<DataListElement>;
                 _group.Properties.Add(CreateComboBox(COST_CENTER,                   "Kostenstelle"                      , FIELD_ID.COSTENTER_ID,    _workstep, costCenterList));
-                _group.Properties.Add(CreateNumTextBox(CALC_FACTOR,                 "Kalkulationsfaktor"                , FIELD_ID.CFACTOR,         _workstep, NumBasePropertyViewModel.CONV_TYPE.Int));
+                _group.Properties.Add(CreateNumTextBox(CALC_FACTOR,                 "Kalkulationsfaktor"                , FIELD_ID.CFACTOR,         _workstep, NumBasePropertyViewModel.CONV_TYPE.FLOAT));
                 _group.Properties.Add(new EmptyPropertyViewModel());
 
                 // _bearbeitungParam has to be assigned before any type edit, because
