@@ -366,8 +366,8 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
           _combostartPunktXTyp.Image = null;
           break;
         case FIELD_ID.STARTPUNKTYTYP:
-          _combostartPunktYTyp.Image = null;
           contelem.Endpointyg = newValue.Key;
+          _combostartPunktYTyp.Image = null;
           break;
       }
       UpdateKonturen();
