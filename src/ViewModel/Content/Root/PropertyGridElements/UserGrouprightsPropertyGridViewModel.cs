@@ -153,10 +153,8 @@ namespace ElementManagerControl.ViewModel.Content.Root.PropertyGridElements
 		/// </summary>
 		private void LoadAttributeData()
 		{
-			// The collection is created for the first group loaded and reused afterwards, so it
-			// stays tied to that group's Id.
-			if (_userAttributeCollection == null)
-				_userAttributeCollection = new UsersGroupAttributeCollection(_sqlConnect, _usergroup.Id);
+			// The collection is created anew for each group loaded, so it is tied to that group's Id.
+			_userAttributeCollection = new UsersGroupAttributeCollection(_sqlConnect, _usergroup.Id);
 
 			foreach (var attributeItem in _userAttributeCollection.GetimosDataCollection())
 			{
