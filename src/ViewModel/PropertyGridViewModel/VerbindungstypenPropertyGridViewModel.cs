@@ -194,7 +194,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 _connectiontype.CalcFlag = false;
 
                 // The attributes, the folder and the connection are created only when the insert
-                // reports a row. Otherwise Delete is called on the renamed object.
+                // reports a row; otherwise nothing is written.
                 if (_connectiontype.Insert() > 0)
                 {
                     if (_groupMerkmale != null)
@@ -227,8 +227,6 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     folderItem.Type = (int)EnumShare.FolderItemType.Connection;
                     folderItem.Insert();
                 }
-                else
-                    _connectiontype.Delete();
             }
         }
 
