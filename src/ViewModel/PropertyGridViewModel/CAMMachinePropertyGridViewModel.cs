@@ -280,14 +280,15 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
         public void Delete(string machineName)
         {
-            // The machine row and its dependent stop types, attribute values and machining
-            // defaults are removed by name through the static helpers, so this works whether or
-            // not a machine is loaded in this view.
+            // The machine row and its dependent stop types, attribute values, machining defaults
+            // and program names are removed by name through the static helpers, so this works
+            // whether or not a machine is loaded in this view.
             CamDlMachine.Delete(_sqlConnect, machineName);
 
             CamDlMachineStopTypeCollection.Delete(_sqlConnect, machineName);
             CamDlMachineAttrValueCollection.Delete(_sqlConnect, machineName);
             CamDlMachineMachiningDefaultAttrValueCollection.Delete(_sqlConnect, machineName);
+            CamDlMachinePrognameAttrCollection.Delete(_sqlConnect, machineName);
 
             //Datalist Cache löschen
             IimosDataList dataList = null;
