@@ -508,9 +508,9 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         /// </summary>
         protected virtual int UpdateItems()
         {
-            // No null check is made here; if GetItemsIntern returns null, for example when the
-            // database connection cannot be resolved, the loop below throws.
-            var items = GetItemsIntern();
+            // If GetItemsIntern returns null, for example when the database connection cannot be
+            // resolved, it counts as no data, as in CreateItems.
+            var items = GetItemsIntern() ?? Enumerable.Empty<DataListElement>();
             List<DataListElement> list = Items.ToList();
             foreach (var listItem in items)
             {
