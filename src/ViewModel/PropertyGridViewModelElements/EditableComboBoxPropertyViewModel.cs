@@ -390,12 +390,13 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModelElements
         private void LostFocusCommandMethod(object obj)
         {
             // On focus loss the text snaps back to the selected item's name, or is cleared if
-            // nothing is selected.
+            // nothing is selected. The typed text is dropped so that TextInserted reads the name.
             if (_selectedItem == null)
             {
                 TextInserted = string.Empty;
                 return;
             }
+            _textInserted2 = null;
             _textInserted = _selectedItem.Name;
             OnPropertyChanged(() => TextInserted);
         }
