@@ -1,7 +1,9 @@
 using ElementManagerControl.Dialogs.Variable.Messages;
 using ElementManagerControl.Dialogs.Variable.ViewModel;
+using ElementManagerControl.ViewModel.PropertyGridViewModelElements;
 using imos.Data.Model.Variables;
 using imos.MVVMHelper;
+using WPFFramework.Services.Message;
 using WPFFramework.ViewModel.FolderTree;
 using Xunit;
 
@@ -27,6 +29,22 @@ namespace ElementManagerControl.Tests
 
             broker.TryReceive<ISelectedItemMessage>(new SelectedItemMessage { SelectedItem = new FolderItem { Data = depth } });
             Assert.Equal("Depth of the cabinet", info.Text);
+        }
+
+        [Fact]
+        public void DisposedPanel_NoLongerFollowsSelectionOrFocus()
+        {
+            var broker = new MessageBroker();
+            var info = new VariableInfoViewModel(broker);
+            var focused = new EmptyPropertyViewModel();
+            info.FocusedItem = focused;
+
+            info.Dispose();
+            broker.TryReceive<ISelectedItemMessage>(new SelectedItemMessage { SelectedItem = new FolderItem { Data = new Imos(null) { Name = "Width" } } });
+            broker.TryReceive<IPropertyItemLostFocusMessage>(new PropertyItemLostFocusMessage { FocusedItem = focused });
+
+            Assert.Null(info.FolderItem);
+            Assert.Same(focused, info.FocusedItem);
         }
     }
 }
