@@ -27,7 +27,10 @@ namespace ElementManagerControl.View
             ServiceLocator.TryResolve(out _messageBroker);
             if (_messageBroker != null)
             {
-                _messageBroker.AddReceiver<ViewModel.PropertyGridViewModel.ICAMMachineProgramNameGridRebindMessage>(RebindGrid);
+                // Added while the view is shown and removed when it leaves, so the broker keeps
+                // no old view alive and a view shown again is rebound again.
+                Loaded += (s, e) => _messageBroker.AddReceiver<ViewModel.PropertyGridViewModel.ICAMMachineProgramNameGridRebindMessage>(RebindGrid);
+                Unloaded += (s, e) => _messageBroker.RemoveReceiver<ViewModel.PropertyGridViewModel.ICAMMachineProgramNameGridRebindMessage>(RebindGrid);
             }
         }
 

@@ -25,7 +25,12 @@ namespace ElementManagerControl.View
             // rebinds on notification.
             ServiceLocator.TryResolve(out _messageBroker);
             if (_messageBroker != null)
-                _messageBroker.AddReceiver<ViewModel.PropertyGridViewModel.ICAMWorkflowOutputGridRebindMessage>(GridRebind);
+            {
+                // Added while the view is shown and removed when it leaves, so the broker keeps
+                // no old view alive and a view shown again is rebound again.
+                Loaded += (s, e) => _messageBroker.AddReceiver<ViewModel.PropertyGridViewModel.ICAMWorkflowOutputGridRebindMessage>(GridRebind);
+                Unloaded += (s, e) => _messageBroker.RemoveReceiver<ViewModel.PropertyGridViewModel.ICAMWorkflowOutputGridRebindMessage>(GridRebind);
+            }
         }
 
         /// <summary>

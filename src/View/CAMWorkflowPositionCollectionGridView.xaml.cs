@@ -25,8 +25,18 @@ namespace ElementManagerControl.View
             
             if(_messageBroker != null )
             {
-                _messageBroker.AddReceiver<ElementManagerControl.ViewModel.PropertyGridViewModel.ICAMWorkflowPositionGridRebindMessage>(GridRebind);
-                _messageBroker.AddReceiver<ElementManagerControl.ViewModel.PropertyGridViewModel.ICAMWorkflowPositionItemSelectAndExpandedMessage>(SelectAndExpand);
+                // Added while the view is shown and removed when it leaves, so the broker keeps
+                // no old view alive and a view shown again gets the messages again.
+                Loaded += (s, e) =>
+                {
+                    _messageBroker.AddReceiver<ElementManagerControl.ViewModel.PropertyGridViewModel.ICAMWorkflowPositionGridRebindMessage>(GridRebind);
+                    _messageBroker.AddReceiver<ElementManagerControl.ViewModel.PropertyGridViewModel.ICAMWorkflowPositionItemSelectAndExpandedMessage>(SelectAndExpand);
+                };
+                Unloaded += (s, e) =>
+                {
+                    _messageBroker.RemoveReceiver<ElementManagerControl.ViewModel.PropertyGridViewModel.ICAMWorkflowPositionGridRebindMessage>(GridRebind);
+                    _messageBroker.RemoveReceiver<ElementManagerControl.ViewModel.PropertyGridViewModel.ICAMWorkflowPositionItemSelectAndExpandedMessage>(SelectAndExpand);
+                };
             }
         }
 

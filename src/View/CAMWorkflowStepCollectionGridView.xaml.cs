@@ -25,7 +25,10 @@ namespace ElementManagerControl.View
             
             if(_messageBroker != null )
             {
-                _messageBroker.AddReceiver<ElementManagerControl.ViewModel.PropertyGridViewModel.ICAMWorkflowStepGridRebindMessage>(GridRebind);
+                // Added while the view is shown and removed when it leaves, so the broker keeps
+                // no old view alive and a view shown again is rebound again.
+                Loaded += (s, e) => _messageBroker.AddReceiver<ElementManagerControl.ViewModel.PropertyGridViewModel.ICAMWorkflowStepGridRebindMessage>(GridRebind);
+                Unloaded += (s, e) => _messageBroker.RemoveReceiver<ElementManagerControl.ViewModel.PropertyGridViewModel.ICAMWorkflowStepGridRebindMessage>(GridRebind);
             }
         }
 
