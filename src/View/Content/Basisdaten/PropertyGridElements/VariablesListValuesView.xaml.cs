@@ -21,7 +21,10 @@ namespace ElementManagerControl.View.Content.Basisdaten.PropertyGridElements
             ServiceLocator.TryResolve(out _messageBroker);
             if (_messageBroker != null)
             {
-                _messageBroker.AddReceiver<IVariablesListValuesViewModelRebindMessage>(RebindGrid);
+                // Added while the view is shown and removed when it leaves, so the broker keeps
+                // no old view alive and a view shown again is rebound again.
+                Loaded += (s, e) => _messageBroker.AddReceiver<IVariablesListValuesViewModelRebindMessage>(RebindGrid);
+                Unloaded += (s, e) => _messageBroker.RemoveReceiver<IVariablesListValuesViewModelRebindMessage>(RebindGrid);
             }
         }
         
