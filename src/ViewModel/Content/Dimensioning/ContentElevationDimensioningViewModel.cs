@@ -53,14 +53,14 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning
         public override bool Save()
         {
             if (_elevationDimensioningPropertyGridViewModel != null)
-                _elevationDimensioningPropertyGridViewModel.SaveData();
+                return _elevationDimensioningPropertyGridViewModel.SaveData();
             return true;
         }
 
         public override bool Save_As(string newName)
         {
             if (_elevationDimensioningPropertyGridViewModel != null)
-                _elevationDimensioningPropertyGridViewModel.SaveAs(newName);
+                return _elevationDimensioningPropertyGridViewModel.SaveAs(newName);
             return true;
         }
 

@@ -111,9 +111,11 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 
         /// <summary>
         /// Saves data ...
+        /// Returns false when the style or its lines could not be written.
         /// </summary>
-        public void SaveData()
+        public bool SaveData()
         {
+            bool result = true;
             if (_dimElev != null)
             {
                 try
@@ -126,18 +128,21 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 
                     if (_layoutsGroup != null)
                     {
-                        _layoutsGroup.SaveAsData(_dimElev.Name);
+                        result = _layoutsGroup.SaveAsData(_dimElev.Name);
                     }
                 }
                 catch (Exception exc)
                 {
                     imosLogging.Log(CoderE.LOCATION, SeverityE.ERROR, @"ElevationDimensioningPropertyGridViewModel->SaveData Error:" + exc.ToString());
+                    result = false;
                 }
             }
+            return result;
         }
 
-        public void SaveAs(string newname)
+        public bool SaveAs(string newname)
         {
+            bool result = true;
             if (_dimElev != null)
             {
                 try
@@ -150,14 +155,16 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
                     _dimElev.Insert();
 
                     // Unlike SaveData, there is no null check here; if the group was never built,
-                    // this throws and the error is only logged.
-                    _layoutsGroup.SaveAsData(newname);
+                    // this throws, the error is logged and the save reports false.
+                    result = _layoutsGroup.SaveAsData(newname);
                 }
                 catch (Exception exc)
                 {
                     imosLogging.Log(CoderE.LOCATION, SeverityE.ERROR, @"ElevationDimensioningPropertyGridViewModel->SaveAs Error:" + exc.ToString());
+                    result = false;
                 }
             }
+            return result;
         }
 
 
