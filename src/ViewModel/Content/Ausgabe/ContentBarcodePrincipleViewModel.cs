@@ -66,7 +66,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe
         }
 
         /// <summary>
-        /// Always reports success; errors inside SaveData are not turned into false here.
+        /// Reports the grid's result: false when the principle or its layouts could not be written.
         /// </summary>
         public override bool Save()
         {
@@ -74,7 +74,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe
 
             if (_barcodePropertyGrid != null)
             {
-                _barcodePropertyGrid.SaveData();
+                success = _barcodePropertyGrid.SaveData();
             }
             return success;
         }
@@ -85,7 +85,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe
 
             if (_barcodePropertyGrid != null)
             {
-                _barcodePropertyGrid.SaveAs(newName);
+                success = _barcodePropertyGrid.SaveAs(newName);
             }
             return success;
         }

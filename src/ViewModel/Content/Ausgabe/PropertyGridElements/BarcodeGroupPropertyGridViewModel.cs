@@ -68,12 +68,13 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             // well as an empty one.
             return test;
         }
-        public void SaveAsData(string name)
+        public bool SaveAsData(string name)
         {
             if (_propertyGridVM != null)
             {
-                _propertyGridVM.SaveAsData(name);
+                return _propertyGridVM.SaveAsData(name);
             }
+            return true;
         }
 
         /// <summary>

@@ -299,6 +299,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             {
 
                 imosLogging.Log(CoderE.Error, ex, string.Format("BarcodeLayoutPropertyGridViewModel->save failed! ", ex.ToString()));
+                retval = false;
             }
             if (retval == false)
             {

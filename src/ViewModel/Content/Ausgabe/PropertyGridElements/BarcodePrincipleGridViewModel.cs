@@ -98,10 +98,12 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
 
         /// <summary>
         /// Saves by deleting every row stored under the current name, then inserting the principle
-        /// and its layouts again, so the insert never meets a duplicate name.
+        /// and its layouts again, so the insert never meets a duplicate name. Returns false when
+        /// the principle or its layouts could not be written.
         /// </summary>
-        public void SaveData()
+        public bool SaveData()
         {
+            bool retVal = true;
             if (_barcodePrinciple != null)
             {
                 try
@@ -111,23 +113,27 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                     DeleteDatabaseData(_sqlConnect, _barcodePrinciple.Name, false);
 
                     _barcodePrinciple.Insert();
-                    // Needs CreateProperties to have run; a null _layoutsGroup throws here and is
-                    // only logged, after the principle row was already inserted.
-                    _layoutsGroup.SaveAsData(_barcodePrinciple.Name);
+                    // Needs CreateProperties to have run; a null _layoutsGroup throws here, after
+                    // the principle row was already inserted, and the save reports false.
+                    retVal = _layoutsGroup.SaveAsData(_barcodePrinciple.Name);
                 }
                 catch (Exception ex)
                 {
                     imosLogging.Log(CoderE.imos, SeverityE.Error, "BarcodePrincipleGridViewModel->SaveData Error:" + ex.ToString());
+                    retVal = false;
                 }
             }
+
+            return retVal;
         }
 
         /// <summary>
         /// Clears any record already stored under newname first, so saving over an existing name
         /// replaces it instead of adding a duplicate.
         /// </summary>
-        public void SaveAs(string newname)
+        public bool SaveAs(string newname)
         {
+            bool retVal = true;
             if (_barcodePrinciple != null)
             {
                 try
@@ -140,13 +146,16 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                     // refers to the copy and no longer to the record it was loaded from.
                     _barcodePrinciple.Name = newname;
                     _barcodePrinciple.Insert();
-                    _layoutsGroup.SaveAsData(newname);
+                    retVal = _layoutsGroup.SaveAsData(newname);
                 }
                 catch (Exception ex)
                 {
                     imosLogging.Log(CoderE.imos, SeverityE.Error, "BarcodePrincipleGridViewModel->SaveAs Error:" + ex.ToString());
+                    retVal = false;
                 }
             }
+
+            return retVal;
         }
 
         /// <summary>
