@@ -64,19 +64,22 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 imosLogging.Log(CoderE._6100_InternalException, ex, "BarcodeFileNameCollectionGridViewModel->FillObjectFilterProperty: ");
             }
         }
-        public void SaveAs(string Name)
+        public bool SaveAs(string Name)
         {
+            bool retVal = true;
             try 
 	        {
                 if (_fileNameCollection != null)
                 {
-                    this._fileNameCollection.SaveAs(Name);
+                    retVal = this._fileNameCollection.SaveAs(Name);
                 }
 	        }
 	        catch (Exception ex)
 	        {
 		        imosLogging.Log(CoderE._6100_InternalException, ex, "BarcodeFileNameCollectionGridViewModel->SaveAs: ");
+                retVal = false;
 	        }           
+            return retVal;
         }
 
         /// <summary>

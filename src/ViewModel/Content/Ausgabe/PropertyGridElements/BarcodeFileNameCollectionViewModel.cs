@@ -224,15 +224,19 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
         }
         /// <summary>
         /// Every row is inserted under the new name, so the whole set is written even if only one
-        /// row changed.
+        /// row changed. Returns false when a row could not be written.
         /// </summary>
-        public void SaveAs(string principleName)
+        public bool SaveAs(string principleName)
         {
+            bool retVal = true;
             try
             {
                 foreach (BarcodeFileNameItemViewModel barcodeFileName in FileNameCollection)
                 {
-                    barcodeFileName.SaveAs(principleName);
+                    if (!barcodeFileName.SaveAs(principleName))
+                    {
+                        retVal = false;
+                    }
                 }
                 // This clears only the collection's flag; each row clears its own flag in its own
                 // SaveAs.
@@ -241,7 +245,9 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             catch (Exception ex)
             {
                 imosLogging.Log(CoderE.imosCoder, ex, string.Format("BarcodeFileNameCollectionViewModel->SaveAs: ", ex.ToString()));
+                retVal = false;
             }
+            return retVal;
         }
         private void RefreshNumber()
         {

@@ -354,8 +354,12 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             FillAttributeList();
         }
 
-        public void SaveAs(string principleName)
+        /// <summary>
+        /// Inserts the part under the principle's name; returns false when it could not be written.
+        /// </summary>
+        public bool SaveAs(string principleName)
         {
+            bool retVal = true;
             try
             {
                 _fileNameAttr.Name = principleName;
@@ -366,7 +370,9 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
             catch (Exception ex)
             {
                 imosLogging.Log(CoderE.imosCoder, ex, string.Format("BarcodeFileNameItemViewModel->SaveAs: ", ex.ToString()));
+                retVal = false;
             }
+            return retVal;
         }
         private void FillAttributeTypeList()
         {

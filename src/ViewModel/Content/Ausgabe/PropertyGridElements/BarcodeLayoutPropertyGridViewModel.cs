@@ -289,7 +289,10 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 Clean();
                 foreach (BarcodeLayoutsItemViewModel item in RowCollection)
                 {
-                    item.SaveAs(name);
+                    if (!item.SaveAs(name))
+                    {
+                        retval = false;
+                    }
                 }
                 // DataChanged is cleared only after every row has been saved; an exception skips
                 // this and leaves the flag set.

@@ -534,10 +534,12 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
         /// Saves under a new name by inserting the layout and then saving the content and file name
         /// groups under the same name. The row counts as clean only when Insert returns more than
         /// 0. The groups are saved even when Insert returns 0 or less. An exception is logged, and
-        /// the rest of the save is skipped.
+        /// the rest of the save is skipped. Returns false when the layout or its file name parts
+        /// could not be written.
         /// </summary>
-        public void SaveAs(string name)
+        public bool SaveAs(string name)
         {
+            bool retVal = true;
             if (_barcodeLayouts != null)
             {
                 try
@@ -545,7 +547,7 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                     _barcodeLayouts.Name = name;
                     int result = _barcodeLayouts.Insert();
                     _contentGroup.SaveAs(name);
-                    _fileNameGroup.SaveAs(name);
+                    retVal = _fileNameGroup.SaveAs(name);
 
                     if (result > 0)
                     {
@@ -555,8 +557,10 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 }catch(Exception e)
                 {
                     imosLogging.Log(CoderE.IMOSLIBRARY, e, String.Format("BarcodeLayoutsItemViewModel->SaveAs: ", e.ToString()));
+                    retVal = false;
                 }
             }
+            return retVal;
         }
 
         /// <summary>
