@@ -290,10 +290,11 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
 
         /// <summary>
         /// Saves the order tab first and then the address tab. An exception in the first skips the
-        /// second and is only logged.
+        /// second; it is logged and false is returned, so the caller knows the data was not saved.
         /// </summary>
-        public void SaveContent()
+        public bool SaveContent()
         {
+            bool retVal = true;
             try
             {
                 if (_proadminVM != null)
@@ -308,13 +309,17 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
             catch (Exception exp)
             {
                 imosLogging.Log(CoderE.C2019, SeverityE.Fatal, "OrderDataDetailTabContentViewModel.SaveContent Error:" + exp.ToString());
+                retVal = false;
             }
+            return retVal;
         }
         /// <summary>
-        /// Only the order tab takes part; the address copy goes through SaveAsAdressContent.
+        /// Only the order tab takes part; the address copy goes through SaveAsAdressContent. An
+        /// exception is logged and false is returned.
         /// </summary>
-        public void SaveAsContent(string _currentSaveOrderName, int newTreeID, int iMenge)
+        public bool SaveAsContent(string _currentSaveOrderName, int newTreeID, int iMenge)
         {
+            bool retVal = true;
             try
             {
                 if (_proadminVM != null)
@@ -325,11 +330,14 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
             catch (Exception exp)
             {
                 imosLogging.Log(CoderE.C2019, SeverityE.Fatal, "OrderDataDetailTabContentViewModel.SaveAsContent Error:" + exp.ToString());
+                retVal = false;
             }
+            return retVal;
         }
 
-        public void SaveAsAdressContent(string newOrdername, int newOrderID)
+        public bool SaveAsAdressContent(string newOrdername, int newOrderID)
         {
+            bool retVal = true;
             try
             {
                 if (_adressVM != null)
@@ -340,7 +348,9 @@ namespace ElementManagerControl.ViewModel.Content.OrderData
             catch (Exception exp)
             {
                 imosLogging.Log(CoderE.C2019, SeverityE.Fatal, "OrderDataDetailTabContentViewModel.SaveAsAdressContent Error:" + exp.ToString());
+                retVal = false;
             }
+            return retVal;
         }
 
         /// <summary>
