@@ -510,7 +510,9 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
         /// Saves all entries with the given name in database.
         /// </summary>
         /// <param name="name">The name.</param>
-        public void SaveAs(string name) {
+        /// <returns>False when the line or its attribute could not be written.</returns>
+        public bool SaveAs(string name) {
+          bool result = true;
           // Does nothing when no line is bound.
           if (_dimelevLayouts != null) {
             try {
@@ -529,28 +531,30 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
                 if (bDimensionWidth)
                   val = "1";
 
-                InsertAttributeSet(1958, val);
+                result = InsertAttributeSet(1958, val);
               }
               if (DimType == 1951) {
                 string val = "0";
                 if (bDimensionAPLHeight)
                   val = "1";
-                InsertAttributeSet(1959, val);
+                result = InsertAttributeSet(1959, val);
               }
               if (DimType == 1952) {
                 string val = "0";
                 if (bDimensionWidth)
                   val = "1";
 
-                InsertAttributeSet(1958, val);
+                result = InsertAttributeSet(1958, val);
               }
 
 
             }
             catch (Exception ex) {
               imosLogging.Log(CoderE.Cde7155, ex, "ElevationDimensioningItemViewModel->SaveAs: ");
+              result = false;
             }
           }
+          return result;
         }
 
         /// <summary>
@@ -558,9 +562,10 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
         /// </summary>
         /// <param name="iAttributeNumber"></param>
         /// <param name="strValue"></param>
-        private void InsertAttributeSet(int iAttributeNumber, string strValue) {
+        private bool InsertAttributeSet(int iAttributeNumber, string strValue) {
           // A failure is logged and not rethrown, so SaveAs keeps going and writes the remaining
-          // attributes.
+          // attributes; it returns false then.
+          bool result = true;
           try {
             DimElevAtt att = new DimElevAtt(_sqlConnect);
             att.ReadEmptyFields();
@@ -574,7 +579,9 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
           }
           catch (Exception ex) {
             imosLogging.Log(CoderE.Cde7155, ex, "ElevationDimensioningItemViewModel->InsertAttributeSet: ");
+            result = false;
           }
+          return result;
         }
 
         /// <summary>

@@ -216,7 +216,7 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 
         /// <summary>
         /// An exception thrown part-way through the loop is logged and makes this return false;
-        /// rows saved before it stay saved.
+        /// rows saved before it stay saved. A row that could not be written also makes it false.
         /// </summary>
         public bool SaveAsData(string name)
         {
@@ -228,7 +228,10 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
                 Clean();
                 foreach (ElevationDimensioningItemViewModel child in RowCollection)
                 {
-                    child.SaveAs(name);
+                    if (!child.SaveAs(name))
+                    {
+                        result = false;
+                    }
                 }
                 DataChanged = false;
             }
