@@ -65,19 +65,22 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe
                 imosLogging.Log(CoderE._6100_InternalException, ex, "BarcodeContentGroupPropertyGridViewModel->FillObjectFilterProperty: ");
             }
         }
-        public void SaveAs(string Name)
+        public bool SaveAs(string Name)
         {
+            bool retVal = true;
             try 
 	        {
                 if (_fileNameCollection != null)
                 {
-                    this._fileNameCollection.SaveAs(Name);
+                    retVal = this._fileNameCollection.SaveAs(Name);
                 }
 	        }
 	        catch (Exception ex)
 	        {
 		        imosLogging.Log(CoderE._6100_InternalException, ex, "BarcodeContentGroupPropertyGridViewModel->SaveAs: ");
+                retVal = false;
 	        }           
+            return retVal;
         }
 
         /// <summary>

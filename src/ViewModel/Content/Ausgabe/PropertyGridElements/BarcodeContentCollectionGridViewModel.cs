@@ -379,22 +379,28 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
 
         /// <summary>
         /// Saves every row under the new name, then clears the dirty flag. A row that throws stops
-        /// the loop and leaves the flag set.
+        /// the loop and leaves the flag set. Returns false when a row could not be written.
         /// </summary>
-        public void SaveAs(string contentName)
+        public bool SaveAs(string contentName)
         {
+            bool retVal = true;
             try
             {
                 foreach (BarcodeContentItemViewModel item in FileNameCollection)
                 {
-                    item.SaveAs(contentName);
+                    if (!item.SaveAs(contentName))
+                    {
+                        retVal = false;
+                    }
                 }
                 DataChanged = false;
             }
             catch (Exception ex)
             {
                 imosLogging.Log(CoderE._DORRONO_SYSTEM, ex, string.Format("BarcodeContentCollectionGridViewModel->SaveAs: ", ex.ToString()));
+                retVal = false;
             }
+            return retVal;
         }
 
         /// <summary>

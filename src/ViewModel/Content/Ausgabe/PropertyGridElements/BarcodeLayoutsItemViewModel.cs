@@ -534,8 +534,8 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
         /// Saves under a new name by inserting the layout and then saving the content and file name
         /// groups under the same name. The row counts as clean only when Insert returns more than
         /// 0. The groups are saved even when Insert returns 0 or less. An exception is logged, and
-        /// the rest of the save is skipped. Returns false when the layout or its file name parts
-        /// could not be written.
+        /// the rest of the save is skipped. Returns false when the layout, its content parts or its
+        /// file name parts could not be written.
         /// </summary>
         public bool SaveAs(string name)
         {
@@ -546,8 +546,11 @@ namespace ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements
                 {
                     _barcodeLayouts.Name = name;
                     int result = _barcodeLayouts.Insert();
-                    _contentGroup.SaveAs(name);
-                    retVal = _fileNameGroup.SaveAs(name);
+                    retVal = _contentGroup.SaveAs(name);
+                    if (!_fileNameGroup.SaveAs(name))
+                    {
+                        retVal = false;
+                    }
 
                     if (result > 0)
                     {

@@ -1,0 +1,40 @@
+using System;
+using ElementManagerControl.ViewModel.Content.Ausgabe.PropertyGridElements;
+using imos.Data;
+using imos.Data.Model.Basisdaten;
+using Xunit;
+
+namespace ElementManagerControl.Tests
+{
+    /// <summary>A save whose rows fail to be written tells its caller so.</summary>
+    public class SaveFailureChainTests
+    {
+        /// <summary>A barcode content part whose insert fails, as on a database error.</summary>
+        private class FailingBarcodeContentAttr : BarcodeContentAttr
+        {
+            public FailingBarcodeContentAttr() : base(null) { }
+
+            public override int Insert()
+            {
+                throw new InvalidOperationException("insert failed");
+            }
+        }
+
+        [Fact]
+        public void BarcodeContentRows_SaveAs_ReportsAFailedInsert()
+        {
+            ImosTableStore.Clear();
+            try
+            {
+                var grid = new BarcodeContentCollectionGridViewModel(new BarcodeLayouts(null) { Name = "P1" });
+                grid.FileNameCollection.Add(new BarcodeContentItemViewModel(new FailingBarcodeContentAttr(), 10250, 0));
+
+                Assert.False(grid.SaveAs("P2"));
+            }
+            finally
+            {
+                ImosTableStore.Clear();
+            }
+        }
+    }
+}
