@@ -53,14 +53,14 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning
         public override bool Save()
         {
             if (_floorDimensioningPropertyGridViewModel != null)
-                _floorDimensioningPropertyGridViewModel.SaveData();
+                return _floorDimensioningPropertyGridViewModel.SaveData();
             return true;
         }
 
         public override bool Save_As(string newName)
         {
             if (_floorDimensioningPropertyGridViewModel != null)
-                _floorDimensioningPropertyGridViewModel.SaveAs(newName);
+                return _floorDimensioningPropertyGridViewModel.SaveAs(newName);
             return true;
         }
 

@@ -68,12 +68,13 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
             return items;
         }
 
-        public void SaveAsData(string name)
+        public bool SaveAsData(string name)
         {
             if (_propertyGridVM != null)
             {
-                _propertyGridVM.SaveAsData(name);
+                return _propertyGridVM.SaveAsData(name);
             }
+            return true;
         }
 
         private void FloorDimensioningLayoutPropertyGridViewModel_OnNewButtonClick(object sender, EventArgs e)

@@ -107,32 +107,36 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 		}
 
 
-		public void SaveData()
+		public bool SaveData()
 		{
+			bool result = true;
 			if (_dimPlan != null)
 			{
 				try
 				{
 					// The setup is saved by delete-then-insert: every stored record under the name
 					// is removed, then the header is inserted, then the lines are saved under the
-					// same name. An exception after the delete is only logged, leaving the name
-					// without its stored records.
+					// same name. An exception after the delete is logged and the save reports
+					// false, leaving the name without its stored records.
 					DeleteDatabaseData(_sqlConnect, _dimPlan.Name);
 					_dimPlan.Insert();
 
 					if (_layoutsGroup != null)
-						_layoutsGroup.SaveAsData(_dimPlan.Name);
+						result = _layoutsGroup.SaveAsData(_dimPlan.Name);
 				}
 				catch (Exception ex)
 				{
 					imosLogging.Log(CoderE.GENERIC, SeverityE.ERROR, "FloorDimensioningPropertyGridViewModel->SaveData Error:" + ex.ToString());
+					result = false;
 				}
 			}
+			return result;
 		}
 
 
-		public void SaveAs(string newname)
+		public bool SaveAs(string newname)
 		{
+			bool result = true;
 			if (_dimPlan != null)
 			{
 				try
@@ -144,13 +148,15 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 					_dimPlan.Name = newname;
 					_dimPlan.Insert();
 
-					_layoutsGroup.SaveAsData(newname);
+					result = _layoutsGroup.SaveAsData(newname);
 				}
 				catch (Exception ex)
 				{
 					imosLogging.Log(CoderE.GENERIC, SeverityE.ERROR, "FloorDimensioningPropertyGridViewModel->SaveAs Error:" + ex.ToString());
+					result = false;
 				}
 			}
+			return result;
 		}
 
 
