@@ -574,8 +574,13 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
             
         }
 
-        public void SaveAs(string name)
+        /// <summary>
+        /// Inserts the line and its attributes under the name; returns false when they could not be
+        /// written.
+        /// </summary>
+        public bool SaveAs(string name)
         {
+            bool result = true;
             if (_dimplanLayouts != null)
             {
                 try
@@ -601,18 +606,18 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
                         string strValue = "0";
                        
                         if (bDimensionDepth) { strValue = "1"; } else { strValue = "0"; }
-                        InsertAttributeSet(1956, strValue);
+                        if (!InsertAttributeSet(1956, strValue)) { result = false; }
                     }
 
                     if (DimType == 1951)
                     {
                         string strValue = "0";
                         if (bDimensionDepth) { strValue = "1"; } else { strValue = "0"; }
-                        InsertAttributeSet(1956, strValue);
+                        if (!InsertAttributeSet(1956, strValue)) { result = false; }
 
                         strValue = "0";
                         if (bDimensionCutout) { strValue = "1"; } else { strValue = "0"; }
-                        InsertAttributeSet(1957, strValue);
+                        if (!InsertAttributeSet(1957, strValue)) { result = false; }
                     }
                  
                   
@@ -620,12 +625,15 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
                 catch (Exception ex)
                 {
                     imosLogging.Log(CoderE.ElMgr_DIMEN_PARA, ex, String.Format("FloorDimensioningItemViewModel->SaveAs: ", ex));
+                    result = false;
                 }
             }
+            return result;
         }
 
-        void InsertAttributeSet(int iAttributeNumber, string strValue)
+        bool InsertAttributeSet(int iAttributeNumber, string strValue)
         {
+            bool result = true;
             try
             {
                 // ReadEmptyFields is called before the key and value fields are set, so every
@@ -642,7 +650,9 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
             catch (Exception ex)
             {
                 imosLogging.Log(CoderE.ElMgr_DIMEN_PARA, ex, String.Format("FloorDimensioningItemViewModel->InsertAttributeSet: ", ex));
+                result = false;
             }
+            return result;
         }
 
         private void ResetChangedState()

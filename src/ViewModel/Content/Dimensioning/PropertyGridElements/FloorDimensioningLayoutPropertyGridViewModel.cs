@@ -214,7 +214,10 @@ namespace ElementManagerControl.ViewModel.Content.Dimensioning.PropertyGridEleme
 				Clean();
 				foreach (FloorDimensioningItemViewModel row in RowCollection)
 				{
-					row.SaveAs(name);
+					if (!row.SaveAs(name))
+					{
+						success = false;
+					}
 				}
 
 				// The dirty flag is cleared only after every row has been saved. A failure partway
