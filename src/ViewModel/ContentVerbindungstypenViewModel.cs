@@ -133,7 +133,7 @@ namespace ElementManagerControl.ViewModel
       {
 
 
-        this._verbindungstypenPropertyGrid.SaveAs(newName);
+        retval = this._verbindungstypenPropertyGrid.SaveAs(newName);
 
       }
 

@@ -184,8 +184,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
         /// aktuelle Einstellungen unter neuen namen abspeichern
         /// </summary>
         /// <param name="newname">neuer Dateiname</param>
-        public void SaveAs(string newname)
+        /// <returns>True only when the insert added the connection type's row.</returns>
+        public bool SaveAs(string newname)
         {
+            bool result = false;
             if (_connectiontype != null)
             {
                 // The loaded object is renamed in place, so after SaveAs this view model refers to
@@ -197,6 +199,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                 // reports a row; otherwise nothing is written.
                 if (_connectiontype.Insert() > 0)
                 {
+                    result = true;
                     if (_groupMerkmale != null)
                         _groupMerkmale.SaveAs(newname);
 
@@ -228,6 +231,7 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
                     folderItem.Insert();
                 }
             }
+            return result;
         }
 
         /// <summary>
