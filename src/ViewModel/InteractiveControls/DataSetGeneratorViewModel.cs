@@ -800,7 +800,7 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
             else
             {
                 returnVal = false;
-                // DataSet name doppelt
+                // DataSet name doppelt, or the report file could not be read or parsed
                 string title = Translation.Translate(19917, "DataSet Generator");
                 string msg = Translation.Translate(19939, "Ein Dataset mit diesem Namen existiert bereits. Bitte geben Sie einen anderen Namen ein.");
                 new MessageBoxHelper(title, msg, MessageBoxImage.Information, null).ShowOKBox();
@@ -812,7 +812,7 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
         /// Prüfen ob DataSet-Name schon im RDL als Element vorhanden ist
         /// </summary>
         /// <param name="rdlfile"></param>
-        /// <returns></returns>
+        /// <returns>true if the name is found, or if the file cannot be read or parsed, so that nothing is inserted</returns>
         private bool CheckDataSetName(string rdlfile)
         {
             bool returnVal = false;
@@ -859,6 +859,7 @@ namespace ElementManagerControl.ViewModel.InteractiveControls
             catch (Exception ex1)
             {
                 imosLogging.Log(CoderE.DORRONO_WPFLib, ex1);
+                returnVal = true;
             }
             return returnVal;
         }
