@@ -154,12 +154,12 @@ namespace ElementManagerControl.ViewModel
         /// <returns>true if successful</returns>
         public override bool Save()
         {
-            // This always returns true, whatever SaveData does.
+            // Returns SaveData's result: false when the article could not be written.
             bool retval = true;
 
             if (_artikelPropertyGrid != null)
             {
-                _artikelPropertyGrid.SaveData();
+                retval = _artikelPropertyGrid.SaveData();
             }
 
             return retval;
@@ -176,7 +176,7 @@ namespace ElementManagerControl.ViewModel
 
             if (_artikelPropertyGrid != null)
             {
-                _artikelPropertyGrid.SaveAs(newName);
+                retval = _artikelPropertyGrid.SaveAs(newName);
             }
 
             return retval;

@@ -212,10 +212,11 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 
 
 		/// <summary>
-		/// Update errors are logged and swallowed, so callers get no sign that the save failed.
+		/// Update errors are logged and the save returns false.
 		/// </summary>
-		public void SaveData()
+		public bool SaveData()
 		{
+			bool retVal = true;
 			try
 			{
 				if (_article != null)
@@ -226,12 +227,16 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 			catch (Exception ex)
 			{
 				imosLogging.Log(CoderE.IMOS, SeverityE.ERROR, "ArtikelPropertyGridViewModel-> SaveData Error:" + ex.ToString());
+				retVal = false;
 			}
+
+			return retVal;
 		}
 
 
-		public void SaveAs(string newname)
+		public bool SaveAs(string newname)
 		{
+			bool retVal = true;
 			try
 			{
 				if (_article != null)
@@ -267,7 +272,10 @@ namespace ElementManagerControl.ViewModel.PropertyGridViewModel
 			catch (Exception ex)
 			{
 				imosLogging.Log(CoderE.IMOS, SeverityE.ERROR, "ArtikelPropertyGridViewModel-> SaveAs Error:" + ex.ToString());
+				retVal = false;
 			}
+
+			return retVal;
 		}
 
 		public static void DeleteData(ISQLConnect sqlConnect, string name, bool temporary)
